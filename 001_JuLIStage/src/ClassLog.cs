@@ -1,0 +1,232 @@
+using System;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace JuLIStage
+{
+    /// <summary>
+    /// Logs go through a ring buffer of MAX_QUEUE slots. Callers add entries with WriteLog, and a
+    /// pool thread drains them to disk one line at a time.
+    /// </summary>
+    public class ClassLog
+    {
+        // Log Queue Class
+        const int MAX_QUEUE = 256;
+        /// <summary>
+        /// Entries are stored at m_Front and read at m_Rear. When both indices are equal the queue
+        /// counts as empty.
+        /// </summary>
+        Log[] m_queue;
+        int m_Front;
+        int m_Rear;
+
+        // Log Thread Flag
+        bool LOG_THREAD = false;
+        bool LOG_CHECK_THREAD = false;
+
+        public void StartLogThread()
+        {
+            // A fresh buffer is made on each start, so any entries not yet written are dropped.
+            m_queue = new Log[MAX_QUEUE];
+            m_Rear = m_Front = 0;
+
+            // The flags are cleared first and then set again below, so both loops start with their
+            // flags true.
+            StopLogThread();
+
+            LOG_THREAD = true;
+            LOG_CHECK_THREAD = true;
+
+            // LogThread writes the entries. CheckLogThread restarts LogThread whenever LOG_THREAD
+            // reads false.
+            ThreadPool.QueueUserWorkItem(LogThread);
+            ThreadPool.QueueUserWorkItem(CheckLogThread);
+        }
+
+        public void StopLogThread()
+        {
+            LOG_THREAD = false;
+            LOG_CHECK_THREAD = false;
+        }
+
+        /// <summary>
+        /// Writes at most one entry per call. A null entry, or one with an empty path or text, is
+        /// consumed and skipped.
+        /// </summary>
+        public void CheckLog()
+        {
+            Log log = ReadLog();
+
+            if (log == null || log.m_path == null || log.m_path == "" || log.m_log == null || log.m_log == "")
+                return;
+
+            try
+            {
+                // Opening in append mode creates the day's file if it is missing. Otherwise each
+                // line goes at the end.
+                using (StreamWriter file = new StreamWriter(log.m_path, true))
+                {
+                    file.WriteLine(log.m_log);
+                    file.Close();
+                }
+            }
+            catch
+            {
+                // not completed.
+                // Error Log
+                m_Rear--;
+                // If the write fails, the read index steps back so the same entry is tried on the
+                // next pass. It wraps from 0 to the last slot (255).
+                if (m_Rear < 0) m_Rear = (m_queue.Length - 1);
+            }
+        }
+
+
+        // Thread
+        private void LogThread(object param)
+        {
+            while (LOG_THREAD)
+            {
+                // With a 10 ms sleep and one entry per pass, this drains at most about 100 lines
+                // per second.
+                Thread.Sleep(10);
+                
+                if (AbleUseQueue())
+                {
+                    CheckLog();
+                }
+            }
+            LOG_THREAD = false;
+        }
+
+        private void CheckLogThread(object param)
+        {
+            while (LOG_CHECK_THREAD)
+            {
+                Thread.Sleep(10);
+
+                // This watchdog brings the writer loop back after it has exited.
+                if (LOG_THREAD == false)
+                {
+                    LOG_THREAD = true;
+                    ThreadPool.QueueUserWorkItem(LogThread);
+                }
+            }
+            LOG_CHECK_THREAD = false;
+        }
+
+        // Queue Method
+        private Log ReadLog()
+        {
+            Log log = m_queue[m_Rear];
+            m_Rear++;
+            // The read index wraps after the last slot, 255, back to 0.
+            if (m_Rear >= m_queue.Length) m_Rear = 0;
+            return log;
+        }
+
+        private void WriteLog(Log _log)
+        {
+            m_queue[m_Front] = _log;
+            m_Front++;
+            // The write index wraps the same way. Nothing here checks for a full buffer.
+            if (m_Front == m_queue.Length) m_Front = 0;
+        }
+
+        private int CheckDataLength()
+        {
+            if (m_Rear > m_Front)
+            {
+                return m_queue.Length - m_Rear + m_Front;
+            }
+            else
+            {
+                return m_Front - m_Rear;
+            }
+        }
+
+        private bool AbleUseQueue()
+        {
+            if (m_Rear == m_Front)
+                return false;
+            else
+                return true;
+        }
+
+        // Print Log
+        public void PrintCameraLog(Form form, string syspath, String log)
+        {
+            Log p_log = new Log();
+            // A null syspath falls back to the process's current directory. The folder is created
+            // before the file name is added.
+            p_log.m_path = (syspath == null ? Environment.CurrentDirectory : syspath) + "\\CAMERALOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            // Daily file name: year, then month and day padded to two digits, so month 3, day 5
+            // give "0305" after the year.
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_Camera.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            // The timestamp uses DateTime.ToString, so its format follows the current culture.
+            p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        public void PrintDeviceChangeLog(Form form, string syspath, String log)
+        {
+            Log p_log = new Log();
+            p_log.m_path = (syspath == null ? Environment.CurrentDirectory : syspath) + "\\CAMERALOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_Device.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        public void PrintCameraTestLog(Form form, string syspath, String log)
+        {
+            Log p_log = new Log();
+            p_log.m_path = (syspath == null ? Environment.CurrentDirectory : syspath) + "\\CAMERATESTLOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_CameraTest.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        public void PrintLog(Form form, string syspath, String log)
+        {
+            Log p_log = new Log();
+            p_log.m_path = (syspath == null ? Environment.CurrentDirectory : syspath) + "\\LOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_System.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        public void PrintFunctionTraceLog(System.Windows.Forms.Form form, String rootPath, String log)
+        {
+            Log p_log = new Log();
+
+            // Function traces share the LOG folder with the system log but use their own daily
+            // file.
+            p_log.m_path = (rootPath == null ? Environment.CurrentDirectory : rootPath) + "\\LOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_FunctionTrace.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        #region Log class
+        private class Log
+        {
+            public string m_path;
+            /// <summary>
+            /// Defaults to "", which CheckLog treats as nothing to write.
+            /// </summary>
+            public string m_log = "";
+        }
+        #endregion
+    }
+}

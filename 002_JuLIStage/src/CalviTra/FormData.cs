@@ -1,0 +1,51 @@
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+
+using OpenCvSharp;
+
+using Microsoft.DirectX.AudioVideoPlayback;
+
+namespace CalviTra
+{
+    public partial class FormData : Form
+    {
+        enum VIEWMODE
+        {
+            IMAGE, GRAPH, CONFLUENCETABLE
+        }
+
+
+
+
+        private void dp()
+        {
+            LoadVideo();
+        }
+        /// <summary>
+        /// Closes the export panel and always unlocks the export button's image, even when the
+        /// panel was already hidden.
+        /// </summary>
+        private void dq()
+        {
+            if (panDataExport.Visible == true) panDataExport.Visible = false;
+            btnDataExport.SetImageLock(false);
+        }
+
+
+
+
+        #region "Draw Picturebox"
+        delegate int ASyncGetImageListCount();
+        delegate int ASyncGetImageListSelectIndex();
+        delegate void ASyncImageListSelectIndex(int nIndex);
+
+        private delegate void DelegatePreviewForBitmap(Bitmap bitmap);
+
+        delegate void DelegateLoadDirectoryThread(object objects);
+        delegate void DelegateTimelapseImageRefresh();
+        #endregion
+
+    }
+}

@@ -1,0 +1,1296 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace JuLIStage
+{
+    /// <summary>
+    /// Maps every on-screen text key to a display string. SelectedLanguage holds the chosen pack
+    /// and DefaultLanguage holds the English texts, which GetCaption falls back to key by key. The
+    /// fields are public and mutable, so callers can replace the dictionaries; the fallback rules
+    /// below hold only for what is in them at lookup time.
+    /// </summary>
+    public class ClassLanguagePack
+    {
+        /// <summary>
+        /// Lists every text key. Only the first member has an explicit value and the rest count up
+        /// by declaration order, so inserting a member in the middle renumbers every member after
+        /// it.
+        /// </summary>
+        public enum KEY
+        {
+            CAPTION_LANGUAGE = 0,
+            CAPTION_LANGUAGE_USED,
+            CAPTION_ADMINOPTION,
+            CAPTION_ADMINOPTION_LOCKING,
+            CAPTION_ADMINSETTING_SHOWCHARACTER,
+            CAPTION_AF,
+            CAPTION_AF_ALLCHANNEL,
+            CAPTION_AF_ALLPOSITION,
+            CAPTION_AF_CUSTOMSET,
+            CAPTION_AF_CYCLE,
+            CAPTION_AF_EXTENDEDRANGE,
+            CAPTION_AF_SET,
+            CAPTION_ALLCHANNEL,
+            CAPTION_ALLCYCLE,
+            CAPTION_ALLDATA,
+            CAPTION_ALLPOSITION,
+            CAPTION_ALLWELL,
+            CAPTION_APPLY,
+            CAPTION_APPLYALLPOSITIONS,
+            CAPTION_APPLYPOSITIONS,
+            CAPTION_CALIBRATION,
+            CAPTION_CALIBRATION_MOVE,
+            CAPTION_CAMERA_EXPOSURE,
+            CAPTION_CAMERA_BRIGHTNESS,
+            CAPTION_CAMERA_CONTRAST,
+            CAPTION_CAMERA_LED,
+            CAPTION_CHANNEL,
+            CAPTION_CANCEL,
+            CAPTION_CAPTURE,
+            CAPTION_CHANNEL_BRIGHT,
+            CAPTION_CHANNEL_DAPI,
+            CAPTION_CHANNEL_GFP,
+            CAPTION_CHANNEL_RFP,
+            CAPTION_CHANNEL_SELECT,
+            CAPTION_CHECK,
+            CAPTION_CLEAR,
+            CAPTION_CLOSE,
+            CAPTION_CONFLUENCE,
+            CAPTION_CONFLUENCE_BACKGROUNDLEVEL,
+            CAPTION_CONFLUENCE_DATA,
+            CAPTION_CONFLUENCE_PARAMETER,
+            CAPTION_CONFLUENCE_SENSITIVITY,
+            CAPTION_CONFLUENCE_TABLE,
+            CAPTION_CONFLUENCE_TYPEA,
+            CAPTION_CONFLUENCE_TYPEB,
+            CAPTION_CONFLUENCE_TYPEC,
+            CAPTION_CONFLUENCE_TABLE_PLATE,
+            CAPTION_CONFLUENCE_TABLE_POSITION,
+            CAPTION_CONFLUENCE_TABLE_IMAGE,
+            CAPTION_CONFLUENCE_TABLE_BRIGHTCELLAREA,
+            CAPTION_CONFLUENCE_TABLE_BRIGHTCELL,
+            CAPTION_CONFLUENCE_TABLE_GFPCELLAREA,
+            CAPTION_CONFLUENCE_TABLE_GFPCELL,
+            CAPTION_CONFLUENCE_TABLE_RFPCELLAREA,
+            CAPTION_CONFLUENCE_TABLE_RFPCELL,
+            CAPTION_CONFLUENCE_TABLE_DAPICELLAREA,
+            CAPTION_CONFLUENCE_TABLE_DAPICELL,
+            CAPTION_CONFLUENCE_TABLE_AVERAGE,
+            CAPTION_CYCLE,
+            CAPTION_DATALIST,
+            CAPTION_DAY,
+            CAPTION_DEFAULT,
+            CAPTION_DELETE,
+            CAPTION_DIRECTION_DOWN,
+            CAPTION_DIRECTION_UP,
+            CAPTION_DISK_FREESPACE,
+            CAPTION_DISK_SPACE,
+            CAPTION_DISK_TOTALSPACE,
+            CAPTION_DISK_USEDSPACE,
+            CAPTION_DISPLAYDATA,
+            CAPTION_DPHASE,
+            CAPTION_EDIT,
+            CAPTION_INFORMATION,
+            CAPTION_ENCODINGFPS,
+            CAPTION_EXPORT,
+            CAPTION_FOCUS_INFO,
+            CAPTION_FOCUS_OPTION,
+            CAPTION_FOCUS_SET,
+            CAPTION_GRAPH,
+            CAPTION_GRAPH_MAKE,
+            CAPTION_HOUR,
+            CAPTION_IMAGEEDIT_CROP,
+            CAPTION_IMAGEEDIT_REGULATE,
+            CAPTION_IMAGEFORMAT,
+            CAPTION_IMAGEFORMAT_BMP,
+            CAPTION_IMAGEFORMAT_JPEG,
+            CAPTION_IMAGEFORMAT_PNG,
+            CAPTION_IMAGEFORMAT_TIFF_16BIT,
+            CAPTION_IMAGEFORMAT_TIFF_8BIT,
+            CAPTION_IMAGEPATH,
+            CAPTION_INDEX,
+            CAPTION_INTERVAL,
+            CAPTION_LABEL_ADD,
+            CAPTION_LABEL_LOAD,
+            CAPTION_LABEL_DELETE,
+            CAPTION_LABEL_GOTO,
+            CAPTION_LABEL_GUIDELINE,
+            CAPTION_LABEL_LIST,
+            CAPTION_ANNOTATION_LIST,
+            CAPTION_LABEL_MOVE,
+            CAPTION_LABEL_SAVE,
+            CAPTION_LABEL_SETPOSITION,
+            CAPTION_LABEL_SETALLPOSITION,
+            CAPTION_MULTISELECT,
+            CAPTION_MANUALFOCUS,
+            CAPTION_MANUALUPDATE,
+            CAPTION_MAP_LOAD,
+            CAPTION_MAP_MAKE,
+            CAPTION_MAP_MODE,
+            CAPTION_MAP_NAVIGATION,
+            CAPTION_MAP_POSITIONEDITOR,
+            CAPTION_MAP_RANGE,
+            CAPTION_MAP_HOLEWELL,
+            CAPTION_MICROMETER,
+            CAPTION_MIN,
+            CAPTION_MODE,
+            CAPTION_MODE_REALMOVIE,
+            CAPTION_GROWTHCURVE,
+            CAPTION_MODE_GROWTHCURVE,
+            CAPTION_MODE_NORMAL,
+            CAPTION_MODE_STITCHMODE,
+            CAPTION_MODE_WOUNDHEALING,
+            CAPTION_WOUNDHEALING,
+            CAPTION_MONTH,
+            CAPTION_MOVIE_LABEL,
+            CAPTION_MOVIE_MAKE,
+            CAPTION_MOVIE_MATRIX,
+            CAPTION_NOFIMAGE,
+            CAPTION_OBJECTIVELENS,
+            CAPTION_OFF,
+            CAPTION_OK,
+            CAPTION_ON,
+            CAPTION_ONLINEUPDATE,
+            CAPTION_OVERLAY,
+            CAPTION_WOUND_CALIBRATION,
+            CAPTION_OVERLAP_CALIBRATION_VERTICAL,
+            CAPTION_OVERLAP_CALIBRATION_HORIZONTAL,
+            CAPTION_OVERLAP_CALIBRATION_DISTANCE,
+            CAPTION_PATH,
+            CAPTION_PARAMETER_DAYSAGO,
+            CAPTION_PARAMETER_TIMERANGE,
+            CAPTION_POSITION_ADD,
+            CAPTION_POSITION_ALLSELECT,
+            CAPTION_POSITION_DELETE,
+            CAPTION_POSITION_LIST,
+            CAPTION_POSITION_SET,
+            CAPTION_POSITION_UNDO,
+            CAPTION_POSITIONLIST_WELL,
+            CAPTION_POSITIONLIST_POSITIONINDEX,
+            CAPTION_POSITIONLIST_XAXIS,
+            CAPTION_POSITIONLIST_YAXIS,
+            CAPTION_POSITIONLIST_ZAXIS,
+            CAPTION_PROJECT_MODE,
+            CAPTION_PROJECT_PROTOCOL,
+            CAPTION_PROJECT_START,
+            CAPTION_PROJECT_TITLE,
+            CAPTION_PSEUDOCOLOR,
+            CAPTION_PLATE_CALIBRATION_MOVETO,
+            CAPTION_PLATE_CALIBRATION_CHECK,
+            CAPTION_PLATE_CALIBRATION_CALIBRATION,
+            CAPTION_RECORD,
+            CAPTION_RECORD_MODE,
+            CAPTION_RECORD_QUALITYH,
+            CAPTION_RECORD_QUALITYL,
+            CAPTION_RECORD_RUNNINGTIME,
+            CAPTION_RECORD_SPEEDH,
+            CAPTION_RECORD_SPEEDL,
+            CAPTION_RECORD_TIME,
+            CAPTION_RECORD_VIBRATIONREDUCTION,
+            CAPTION_SAVE,
+            CAPTION_SAVEAS,
+            CAPTION_SCALEBAR,
+            CAPTION_SET,
+            CAPTION_SHOW,
+            CAPTION_STAGE,
+            CAPTION_STITCH_RANGE,
+            CAPTION_STITCHI_MATRIX,
+            CAPTION_STITCHI_SEPERATECHANNEL,
+            CAPTION_STITCH_HOLEWELL,
+            CAPTION_TIME_RESET,
+            CAPTION_TIMESTAMP,
+            CAPTION_TOTALTIME,
+            CAPTION_UNKNOWN,
+            CAPTION_VESSEL,
+            CAPTION_VESSEL_CCHIP,
+            CAPTION_VESSEL_DISH035,
+            CAPTION_VESSEL_DISH060,
+            CAPTION_VESSEL_DISH100,
+            CAPTION_VESSEL_FLASK025,
+            CAPTION_VESSEL_FLASK075,
+            CAPTION_VESSEL_SLIDEGLASS,
+            CAPTION_VESSEL_TYPE,
+            CAPTION_VESSEL_WELL006,
+            CAPTION_VESSEL_WELL012,
+            CAPTION_VESSEL_WELL024,
+            CAPTION_VESSEL_WELL048,
+            CAPTION_VESSEL_WELL096,
+            CAPTION_VESSEL_WELL384,
+            CAPTION_YEAR,
+            CAPTION_ZSTACK,
+            CAPTION_ZSTACK_DEPTH,
+            CAPTION_ZSTACK_ROLLBACK,
+            CAPTION_ZSTACK_ALL_APPLY,
+            CAPTION_ZSTACK_ALL_CYCLE,
+            CAPTION_ZSTACK_ALL_WELL,
+            CAPTION_SAVE_PROTOCOL,
+            CAPTION_PLATE_CLOSE,
+            CAPTION_ALL,
+            CAPTION_CURRENT,
+            CAPTION_DEVICE_SERIAL,
+            CAPTION_OBJECTIVE_LENS_SETTING,
+            CAPTION_DATA_PATH,
+            CAPTION_MOUSE_CONTROL,
+            CAPTION_FIRMWARE_INFORMATION,
+            CAPTION_SOFTWARE_INFORMATION,
+            CAPTION_SOFTWARE_VERSION,
+            CAPTION_ACTIVATION,
+            CAPTION_ACTIVATED,
+            CAPTION_DISPLAY_SYSTEMTIME,           
+            CAPTION_SELECT_LANGUAGE,
+
+
+
+
+            /// <summary>
+            /// Message-body keys start here. CAPTION_ versus DETAIL_ is only a naming split;
+            /// GetCaption handles both the same way.
+            /// </summary>
+            DETAIL_ADMIN_PASSWORD,
+            DETAIL_AUTOFOCUS_PROGRESS,
+            DETAIL_CALIBRATION_DETAIL,
+            DETAIL_CALIBRATION_RESULTAPPLY,
+            DETAIL_CAMERA_FAIL01,
+            DETAIL_CAPTURE_FAIL,
+            DETAIL_CAPTURE_FAIL02,
+            DETAIL_CHANNEL_FOCUS_CHANGED,
+            DETAIL_CONFLUENCE_FAIL01,
+            DETAIL_CONFLUENCE_FAIL02,
+            DETAIL_CONFLUENEC_PROGRESS,
+            DETAIL_CYCLE_CHANGED,
+            DETAIL_CYCLE_ERROR01,
+            DETAIL_CYCLE_ERROR02,
+            DETAIL_DATA_EXPORT_CONFLUENCEDATA,
+            DETAIL_DATA_EXPORT_PROGRESS,
+            DETAIL_DATA_EXPORT_SELECTCHANNEL,
+            DETAIL_DATA_EXPORT_SELECTWELL,
+            DETAIL_FIRMWARE_FAIL,
+            DETAIL_FIRMWARE_SUCCESS,
+            DETAIL_FOCUSINFO_DETAIL,
+            DETAIL_IMAGE_ERROR1,
+            DETAIL_INIT_CAMERA_PROGRESS01,
+            DETAIL_INIT_CAMERA_PROGRESS02,
+            DETAIL_INIT_COMPLETE,
+            DETAIL_INIT_FAIL01,
+            DETAIL_INIT_FAIL02,
+            DETAIL_INIT_FAIL03,
+            DETAIL_INIT_FAIL04,
+            DETAIL_INIT_FAIL05,
+            DETAIL_INIT_FAIL06,
+            DETAIL_INIT_FAIL07,
+            DETAIL_INIT_FAIL08,
+            DETAIL_INIT_FAIL09,
+            DETAIL_INIT_FAIL10,
+            DETAIL_INIT_FAIL11,
+            DETAIL_INIT_FAIL12,
+            DETAIL_INIT_PROGRESS01,
+            DETAIL_INIT_PROGRESS02,
+            DETAIL_INIT_PROGRESS03,
+            DETAIL_INIT_PROGRESS04,
+            DETAIL_INIT_PROGRESS05,
+            DETAIL_INIT_PROGRESS06,
+            DETAIL_INIT_PROGRESS07,
+            DETAIL_INIT_PROGRESS08,
+            DETAIL_INIT_PROGRESS09,
+            DETAIL_INIT_PROGRESS10,
+            DETAIL_DEVICE_ERROR1,            
+            DETAIL_CALIBRATION_ALERT1,
+            DETAIL_CYCLE_CHANGE_ALERT1,
+            DETAIL_ZSTACK_ALERT1,
+            DETAIL_ACTIVATION_ALERT1,
+            DETAIL_ACTIVATION_ALERT2,
+            DETAIL_CAMERA_CONNECT_ALERT1,
+            DETAIL_CAMERA_CONNECT_ALERT2,
+            DETAIL_CONNECTION_ALERT1,
+            DETAIL_CONNECTION_ALERT2,
+            DETAIL_CONNECTION_ALERT3,
+            DETAIL_SAVED_POSITION_DELETE,
+            DETAIL_WHOLEWELL_ALERT1,
+            DETAIL_WHOLEWELL_ALERT2,
+            DETAIL_WHOLEWELL_ALERT3,
+            DETAIL_WHOLEWELL_ALERT4,
+            DETAIL_MOVE_ALERT1,
+            DETAIL_SOFTWARE_CLOSE_ALERT1,
+            DETAIL_WOUNDMODE_ALERT1,
+            DETAIL_INSTALL_DIRECTX,
+            DETAIL_INTERVAL_ERROR01,
+            DETAIL_LABEL_SAVED,
+            DETAIL_MANUALFOCUS_DETAIL,
+            DETAIL_MANUALFOCUS_TURNON,
+            DETAIL_MAP_MAKE_PROGRESS,
+            DETAIL_MAP_MAKE_SELECT,
+            DETAIL_MAP_MAKE_STOP,
+            DETAIL_MAP_REFRESH,
+            DETAIL_MAP_REFRESH2,
+            DETAIL_MOVIE_MAKEPROGRESS,
+            DETAIL_MOVIE_MATRIX_INITSETTING,
+            DETAIL_MOVIE_SAVE_OVERWRITE,
+            DETAIL_OPTION_INTERVALERROR,
+            DETAIL_OVERLAY_FAIL,
+            DETAIL_PARAMETER_APPLY,
+            DETAIL_PARAMETER_LOAD,
+            DETAIL_PARAMETER_LOAD_ERROR01,            
+            DETAIL_POSITION_ADD_CASE01,
+            DETAIL_POSITION_ALLAPPLY,
+            DETAIL_POSITION_APPLYDEFAULTFOCUS01,
+            DETAIL_POSITION_APPLYDEFAULTFOCUS02,
+            DETAIL_POSITION_APPLYDEFAULTFOCUS03,
+            DETAIL_POSITION_DELETE,
+            DETAIL_POSITION_DELETEFOCUSVALUE,
+            DETAIL_POSITION_DONOTSELECTED,
+            DETAIL_POSITION_DONOTSEPECIFICFOCUS,
+            DETAIL_POSITION_ERROR01,            
+            DETAIL_POSITION_FOCUS_CHANGED,
+            DETAIL_POSITION_MOVEPROGRESS,
+            DETAIL_POSITION_MOVETO,
+            DETAIL_POSITION_OUTOFAREA,
+            DETAIL_POSITION_OVERLAP,
+            DETAIL_UPDATE_COMPLETE_RESTART_FAIL2,
+            DETAIL_PROJECT_APPLY_PREVIOUSOPTIONS,
+            DETAIL_PROJECT_DELETE,
+            DETAIL_PROJECT_DISKERROR01,
+            DETAIL_PROJECT_FINISH,
+            DETAIL_PROJECT_FINISHPROGRESS,
+            DETAIL_PROJECT_INFORMATIONERROE01,
+            DETAIL_PROJECT_OVERWRITE,
+            DETAIL_PROJECT_SAVEPARAMETER,
+            DETAIL_RECORD_AREADYUSE,
+            DETAIL_RECORD_CHANNELERROR01,
+            DETAIL_RECORD_NAMEERROR01,            
+            DETAIL_SAVE_IMAGE_COMPLETE,
+            DETAIL_SAVE_SAMENAME1,
+            DETAIL_SAVE_SAMENAME2,
+            DETAIL_SERVER_ACCEPT,
+            DETAIL_STAGE_ALREADYRUNNING,
+            DETAIL_STAGE_MOVEERROR01,            
+            DETAIL_UPDATE_APPLYFIRMWARE,
+            DETAIL_UPDATE_APPLYSOFTWARE,
+            DETAIL_UPDATE_CHECKONLINE,
+            DETAIL_UPDATE_CHECKONLINE_FIRMWARE,
+            DETAIL_UPDATE_CHECKONLINE_SOFTWARE,
+            DETAIL_UPDATE_COMPLETE_RESTART,
+            DETAIL_UPDATE_COMPLETE_RESTART_FAIL,
+            DETAIL_UPDATE_FIRMWARE_DOWNLOADFAIL,
+            DETAIL_UPDATE_NETWORKERROR01,
+            DETAIL_UPDATE_REQUIREDFIRMWARE,
+            DETAIL_UPDATE_SERVERERROR01,
+            DETAIL_UPDATE_LANGUAGE,
+            DETAIL_ZSTACK_APPLY,
+            DETAIL_ZSTACK_ROLLBACK,
+            DETAIL_PLEASEWAIT1,
+            
+            
+            /// <summary>
+            /// These heating keys are declared after the DETAIL_ block even though half of them are
+            /// CAPTION_ keys. Where a key sits in this list affects only its numeric value, not any
+            /// lookup.
+            /// </summary>
+            CAPTION_HEATING_ALERT1,
+            CAPTION_HEATING_ALERT2,
+            CAPTION_HEATING_ALERT3,
+            CAPTION_HEATING_ALERT4,
+            CAPTION_HEATING_ALERT5,
+            DETAIL_HEATING_ALERT1,
+            DETAIL_HEATING_ALERT2,
+            DETAIL_HEATING_ALERT3,
+            DETAIL_HEATING_WARNING1
+
+
+
+        }
+        /// <summary>
+        /// Texts of the currently chosen language. It is empty after construction until
+        /// GetDefaultLanguage or SetLanguage fills it. It only ever holds keys that are also in
+        /// KEYS.
+        /// </summary>
+        public Dictionary<KEY, string> SelectedLanguage = new Dictionary<KEY, string>();
+        /// <summary>
+        /// Registry of keys that a language may supply, each mapped to the text of its own member
+        /// name. SetLanguage and GetDefaultLanguage copy only keys found here, so a key missing
+        /// from GetKeys can never be translated and always shows its English default.
+        /// </summary>
+        public Dictionary<KEY, string> KEYS = new Dictionary<KEY, string>();
+        /// <summary>
+        /// English texts used whenever SelectedLanguage lacks a key. A key missing here and in the
+        /// selected language yields an empty caption.
+        /// </summary>
+        public Dictionary<KEY, string> DefaultLanguage = new Dictionary<KEY, string>();
+        /// <summary>
+        /// Loaded language packs keyed by display name. SetLanguage(string) matches this name
+        /// exactly, with case-sensitive ordinal comparison.
+        /// </summary>
+        public Dictionary<string, Dictionary<KEY, string>> LanguagePack = new Dictionary<string, Dictionary<KEY, string>>();
+        /// <summary>
+        /// KEYS must be built before anything copies from a language, because every copy is
+        /// filtered through it. Both builders clear their dictionary first, so calling them again
+        /// later does not throw on duplicate keys.
+        /// </summary>
+        public ClassLanguagePack()
+        {
+            GetKeys();
+            SetDefaultLanguage();
+        }
+        /// <summary>
+        /// Resets the selection to English. The result is the English texts for the keys registered
+        /// in KEYS, not the whole DefaultLanguage table.
+        /// </summary>
+        public void GetDefaultLanguage()
+        {
+            // Clearing first lets the Add calls below run without duplicate-key exceptions on a
+            // second call.
+            SelectedLanguage.Clear();
+            foreach (var data in KEYS)
+            {
+                if (DefaultLanguage.ContainsKey(data.Key))
+                {
+                    SelectedLanguage.Add(data.Key, DefaultLanguage[data.Key]);
+                }
+            }
+        }
+        /// <summary>
+        /// Replaces the selection with the registered keys that the given pack contains. Keys the
+        /// pack omits are simply absent afterwards, and GetCaption falls back to English for them.
+        /// The strings are copied into SelectedLanguage, so later edits to the pack dictionary are
+        /// not seen until this runs again.
+        /// </summary>
+        public void SetLanguage(Dictionary<KEY, string> language)
+        {            
+            // The clear happens before the pack is read. A null pack therefore throws with
+            // SelectedLanguage already empty, and every caption then shows English.
+            SelectedLanguage.Clear();
+            foreach (var data in KEYS)
+            {
+                if (language.ContainsKey(data.Key))
+                {
+                    SelectedLanguage.Add(data.Key, language[data.Key]);
+                }
+            }
+        }
+        /// <summary>
+        /// Selects a loaded pack by name. If no name matches, including a null name, nothing
+        /// changes and the previous selection stays in effect. Dictionary keys are unique, so at
+        /// most one entry can match.
+        /// </summary>
+        public void SetLanguage(string language)
+        {
+            foreach (var data in LanguagePack)
+            {
+                if (data.Key.Equals(language))
+                {
+                    SetLanguage(data.Value);
+                    return;
+                }
+            }
+        }
+        /// <summary>
+        /// Looks up the text for a key, checking the selected language first, then English, and
+        /// returning "" when neither has it. Some texts contain {0} or {1} placeholders, so callers
+        /// pass them through string.Format, and a translation must keep the same placeholders or
+        /// formatting will throw or drop values.
+        /// </summary>
+        public string GetCaption(KEY key)
+        {
+            string caption = "";
+            if(SelectedLanguage.ContainsKey(key))
+            {
+                caption = SelectedLanguage[key];
+            }
+            else if (DefaultLanguage.ContainsKey(key))
+            {
+                caption = DefaultLanguage[key];
+            }
+
+            return caption;
+        }
+        /// <summary>
+        /// Registers each key with its member name as text. Dictionary.Add throws ArgumentException
+        /// on a repeated key, so a duplicated line here fails construction. A member left out here
+        /// is silently excluded from every translation.
+        /// </summary>
+        public void GetKeys()
+        {
+            // Keeps a repeat call from throwing on the Add calls below.
+            KEYS.Clear();
+            KEYS.Add(KEY.CAPTION_LANGUAGE, "CAPTION_LANGUAGE");
+            KEYS.Add(KEY.CAPTION_LANGUAGE_USED, "CAPTION_LANGUAGE_USED");
+            KEYS.Add(KEY.CAPTION_ADMINOPTION, "CAPTION_ADMINOPTION");
+            KEYS.Add(KEY.CAPTION_ADMINOPTION_LOCKING, "CAPTION_ADMINOPTION_LOCKING");
+            KEYS.Add(KEY.CAPTION_ADMINSETTING_SHOWCHARACTER, "CAPTION_ADMINSETTING_SHOWCHARACTER");
+            KEYS.Add(KEY.CAPTION_AF, "CAPTION_AF");
+            KEYS.Add(KEY.CAPTION_AF_ALLCHANNEL, "CAPTION_AF_ALLCHANNEL");
+            KEYS.Add(KEY.CAPTION_AF_ALLPOSITION, "CAPTION_AF_ALLPOSITION");
+            KEYS.Add(KEY.CAPTION_AF_CUSTOMSET, "CAPTION_AF_CUSTOMSET");
+            KEYS.Add(KEY.CAPTION_AF_SET, "CAPTION_AF_SET");
+            KEYS.Add(KEY.CAPTION_AF_CYCLE, "CAPTION_AF_CYCLE");
+            KEYS.Add(KEY.CAPTION_AF_EXTENDEDRANGE, "CAPTION_AF_EXTENDEDRANGE");
+            KEYS.Add(KEY.CAPTION_ALLCHANNEL, "CAPTION_ALLCHANNEL");
+            KEYS.Add(KEY.CAPTION_ALLCYCLE, "CAPTION_ALLCYCLE");
+            KEYS.Add(KEY.CAPTION_ALLDATA, "CAPTION_ALLDATA");
+            KEYS.Add(KEY.CAPTION_ALLPOSITION, "CAPTION_ALLPOSITION");
+            KEYS.Add(KEY.CAPTION_ALLWELL, "CAPTION_ALLWELL");
+            KEYS.Add(KEY.CAPTION_APPLY, "CAPTION_APPLY");
+            KEYS.Add(KEY.CAPTION_APPLYALLPOSITIONS, "CAPTION_APPLYALLPOSITIONS");
+            KEYS.Add(KEY.CAPTION_APPLYPOSITIONS, "CAPTION_APPLYPOSITIONS");
+            KEYS.Add(KEY.CAPTION_CALIBRATION, "CAPTION_CALIBRATION");
+            KEYS.Add(KEY.CAPTION_CALIBRATION_MOVE, "CAPTION_CALIBRATION_MOVE");
+            KEYS.Add(KEY.CAPTION_CAMERA_EXPOSURE, "CAPTION_CAMERA_EXPOSURE");
+            KEYS.Add(KEY.CAPTION_CAMERA_BRIGHTNESS, "CAPTION_CAMERA_BRIGHTNESS");
+            KEYS.Add(KEY.CAPTION_CAMERA_CONTRAST, "CAPTION_CAMERA_CONTRAST");
+            KEYS.Add(KEY.CAPTION_CAMERA_LED, "CAPTION_CAMERA_LED");
+            KEYS.Add(KEY.CAPTION_CHANNEL, "CAPTION_CHANNEL");
+            KEYS.Add(KEY.CAPTION_CANCEL, "CAPTION_CANCEL");
+            KEYS.Add(KEY.CAPTION_CAPTURE, "CAPTION_CAPTURE");
+            KEYS.Add(KEY.CAPTION_CHANNEL_BRIGHT, "CAPTION_CHANNEL_BRIGHT");
+            KEYS.Add(KEY.CAPTION_CHANNEL_DAPI, "CAPTION_CHANNEL_DAPI");
+            KEYS.Add(KEY.CAPTION_CHANNEL_GFP, "CAPTION_CHANNEL_GFP");
+            KEYS.Add(KEY.CAPTION_CHANNEL_RFP, "CAPTION_CHANNEL_RFP");
+            KEYS.Add(KEY.CAPTION_CHANNEL_SELECT, "CAPTION_CHANNEL_SELECT");
+            KEYS.Add(KEY.CAPTION_CHECK, "CAPTION_CHECK");
+            KEYS.Add(KEY.CAPTION_CLEAR, "CAPTION_CLEAR");
+            KEYS.Add(KEY.CAPTION_CLOSE, "CAPTION_CLOSE");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE, "CAPTION_CONFLUENCE");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_BACKGROUNDLEVEL, "CAPTION_CONFLUENCE_BACKGROUNDLEVEL");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_DATA, "CAPTION_CONFLUENCE_DATA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_PARAMETER, "CAPTION_CONFLUENCE_PARAMETER");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_SENSITIVITY, "CAPTION_CONFLUENCE_SENSITIVITY");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE, "CAPTION_CONFLUENCE_TABLE");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TYPEA, "CAPTION_CONFLUENCE_TYPEA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TYPEB, "CAPTION_CONFLUENCE_TYPEB");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TYPEC, "CAPTION_CONFLUENCE_TYPEC");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_PLATE, "CAPTION_CONFLUENCE_TABLE_PLATE");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_POSITION, "CAPTION_CONFLUENCE_TABLE_POSITION");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_IMAGE, "CAPTION_CONFLUENCE_TABLE_IMAGE");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_BRIGHTCELLAREA, "CAPTION_CONFLUENCE_TABLE_BRIGHTCELLAREA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_BRIGHTCELL, "CAPTION_CONFLUENCE_TABLE_BRIGHTCELL");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_GFPCELLAREA, "CAPTION_CONFLUENCE_TABLE_GFPCELLAREA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_GFPCELL, "CAPTION_CONFLUENCE_TABLE_GFPCELL");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_RFPCELLAREA, "CAPTION_CONFLUENCE_TABLE_RFPCELLAREA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_RFPCELL, "CAPTION_CONFLUENCE_TABLE_RFPCELL");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_DAPICELLAREA, "CAPTION_CONFLUENCE_TABLE_DAPICELLAREA");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_DAPICELL, "CAPTION_CONFLUENCE_TABLE_DAPICELL");
+            KEYS.Add(KEY.CAPTION_CONFLUENCE_TABLE_AVERAGE, "CAPTION_CONFLUENCE_TABLE_AVERAGE");
+            KEYS.Add(KEY.CAPTION_CYCLE, "CAPTION_CYCLE");
+            KEYS.Add(KEY.CAPTION_DATALIST, "CAPTION_DATALIST");
+            KEYS.Add(KEY.CAPTION_DAY, "CAPTION_DAY");
+            KEYS.Add(KEY.CAPTION_DEFAULT, "CAPTION_DEFAULT");
+            KEYS.Add(KEY.CAPTION_DELETE, "CAPTION_DELETE");
+            KEYS.Add(KEY.CAPTION_DIRECTION_DOWN, "CAPTION_DIRECTION_DOWN");
+            KEYS.Add(KEY.CAPTION_DIRECTION_UP, "CAPTION_DIRECTION_UP");
+            KEYS.Add(KEY.CAPTION_DISK_FREESPACE, "CAPTION_DISK_FREESPACE");
+            KEYS.Add(KEY.CAPTION_DISK_SPACE, "CAPTION_DISK_SPACE");
+            KEYS.Add(KEY.CAPTION_DISK_TOTALSPACE, "CAPTION_DISK_TOTALSPACE");
+            KEYS.Add(KEY.CAPTION_DISK_USEDSPACE, "CAPTION_DISK_USEDSPACE");
+            KEYS.Add(KEY.CAPTION_DISPLAYDATA, "CAPTION_DISPLAYDATA");
+            KEYS.Add(KEY.CAPTION_DPHASE, "CAPTION_DPHASE");
+            KEYS.Add(KEY.CAPTION_EDIT, "CAPTION_EDIT");
+            KEYS.Add(KEY.CAPTION_INFORMATION, "CAPTION_INFORMATION");
+            KEYS.Add(KEY.CAPTION_ENCODINGFPS, "CAPTION_ENCODINGFPS");
+            KEYS.Add(KEY.CAPTION_EXPORT, "CAPTION_EXPORT");
+            KEYS.Add(KEY.CAPTION_FOCUS_INFO, "CAPTION_FOCUS_INFO");
+            KEYS.Add(KEY.CAPTION_FOCUS_OPTION, "CAPTION_FOCUS_OPTION");
+            KEYS.Add(KEY.CAPTION_FOCUS_SET, "CAPTION_FOCUS_SET");
+            KEYS.Add(KEY.CAPTION_GRAPH, "CAPTION_GRAPH");
+            KEYS.Add(KEY.CAPTION_GRAPH_MAKE, "CAPTION_GRAPH_MAKE");
+            KEYS.Add(KEY.CAPTION_HOUR, "CAPTION_HOUR");
+            KEYS.Add(KEY.CAPTION_IMAGEEDIT_CROP, "CAPTION_IMAGEEDIT_CROP");
+            KEYS.Add(KEY.CAPTION_IMAGEEDIT_REGULATE, "CAPTION_IMAGEEDIT_REGULATE");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT, "CAPTION_IMAGEFORMAT");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT_BMP, "CAPTION_IMAGEFORMAT_BMP");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT_JPEG, "CAPTION_IMAGEFORMAT_JPEG");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT_PNG, "CAPTION_IMAGEFORMAT_PNG");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT_TIFF_16BIT, "CAPTION_IMAGEFORMAT_TIFF_16BIT");
+            KEYS.Add(KEY.CAPTION_IMAGEFORMAT_TIFF_8BIT, "CAPTION_IMAGEFORMAT_TIFF_8BIT");
+            KEYS.Add(KEY.CAPTION_IMAGEPATH, "CAPTION_IMAGEPATH");
+            KEYS.Add(KEY.CAPTION_INDEX, "CAPTION_INDEX");
+            KEYS.Add(KEY.CAPTION_INTERVAL, "CAPTION_INTERVAL");
+            KEYS.Add(KEY.CAPTION_LABEL_LOAD, "CAPTION_LABEL_LOAD");
+            KEYS.Add(KEY.CAPTION_LABEL_ADD, "CAPTION_LABEL_ADD");
+            KEYS.Add(KEY.CAPTION_LABEL_DELETE, "CAPTION_LABEL_DELETE");
+            KEYS.Add(KEY.CAPTION_LABEL_GOTO, "CAPTION_LABEL_GOTO");
+            KEYS.Add(KEY.CAPTION_LABEL_GUIDELINE, "CAPTION_LABEL_GUIDELINE");
+            KEYS.Add(KEY.CAPTION_LABEL_LIST, "CAPTION_LABEL_LIST");
+            KEYS.Add(KEY.CAPTION_ANNOTATION_LIST, "CAPTION_ANNOTATION_LIST");
+            KEYS.Add(KEY.CAPTION_LABEL_MOVE, "CAPTION_LABEL_MOVE");
+            KEYS.Add(KEY.CAPTION_LABEL_SAVE, "CAPTION_LABEL_SAVE");
+            KEYS.Add(KEY.CAPTION_LABEL_SETPOSITION, "CAPTION_LABEL_SETPOSITION");
+            KEYS.Add(KEY.CAPTION_LABEL_SETALLPOSITION, "CAPTION_LABEL_SETALLPOSITION");
+            KEYS.Add(KEY.CAPTION_MULTISELECT, "CAPTION_MULTISELECT");
+            KEYS.Add(KEY.CAPTION_MANUALFOCUS, "CAPTION_MANUALFOCUS");
+            KEYS.Add(KEY.CAPTION_MANUALUPDATE, "CAPTION_MANUALUPDATE");
+            KEYS.Add(KEY.CAPTION_MAP_LOAD, "CAPTION_MAP_LOAD");
+            KEYS.Add(KEY.CAPTION_MAP_MAKE, "CAPTION_MAP_MAKE");
+            KEYS.Add(KEY.CAPTION_MAP_MODE, "CAPTION_MAP_MODE");
+            KEYS.Add(KEY.CAPTION_MAP_NAVIGATION, "CAPTION_MAP_NAVIGATION");
+            KEYS.Add(KEY.CAPTION_MAP_POSITIONEDITOR, "CAPTION_MAP_POSITIONEDITOR");
+            KEYS.Add(KEY.CAPTION_MAP_RANGE, "CAPTION_MAP_RANGE");
+            KEYS.Add(KEY.CAPTION_MAP_HOLEWELL, "CAPTION_MAP_HOLEWELL");
+            KEYS.Add(KEY.CAPTION_MICROMETER, "CAPTION_MICROMETER");
+            KEYS.Add(KEY.CAPTION_MIN, "CAPTION_MIN");
+            KEYS.Add(KEY.CAPTION_MODE, "CAPTION_MODE");
+            KEYS.Add(KEY.CAPTION_MODE_REALMOVIE, "CAPTION_MODE_REALMOVIE");
+            KEYS.Add(KEY.CAPTION_GROWTHCURVE, "CAPTION_GROWTHCURVE");
+            KEYS.Add(KEY.CAPTION_MODE_GROWTHCURVE, "CAPTION_MODE_GROWTHCURVE");
+            KEYS.Add(KEY.CAPTION_MODE_NORMAL, "CAPTION_MODE_NORMAL");
+            KEYS.Add(KEY.CAPTION_MODE_STITCHMODE, "CAPTION_MODE_STITCHMODE");
+            KEYS.Add(KEY.CAPTION_MODE_WOUNDHEALING, "CAPTION_MODE_WOUNDHEALING");
+            KEYS.Add(KEY.CAPTION_WOUNDHEALING, "CAPTION_WOUNDHEALING");
+            KEYS.Add(KEY.CAPTION_MONTH, "CAPTION_MONTH");
+            KEYS.Add(KEY.CAPTION_MOVIE_LABEL, "CAPTION_MOVIE_LABEL");
+            KEYS.Add(KEY.CAPTION_MOVIE_MAKE, "CAPTION_MOVIE_MAKE");
+            KEYS.Add(KEY.CAPTION_MOVIE_MATRIX, "CAPTION_MOVIE_MATRIX");
+            KEYS.Add(KEY.CAPTION_NOFIMAGE, "CAPTION_NOFIMAGE");
+            KEYS.Add(KEY.CAPTION_OBJECTIVELENS, "CAPTION_OBJECTIVELENS");
+            KEYS.Add(KEY.CAPTION_OFF, "CAPTION_OFF");
+            KEYS.Add(KEY.CAPTION_OK, "CAPTION_OK");
+            KEYS.Add(KEY.CAPTION_ON, "CAPTION_ON");
+            KEYS.Add(KEY.CAPTION_ONLINEUPDATE, "CAPTION_ONLINEUPDATE");
+            KEYS.Add(KEY.CAPTION_OVERLAY, "CAPTION_OVERLAY");            
+            KEYS.Add(KEY.CAPTION_WOUND_CALIBRATION, "CAPTION_WOUND_CALIBRATION");            
+            KEYS.Add(KEY.CAPTION_SAVE_PROTOCOL, "CAPTION_SAVE_PROTOCOL");            
+            KEYS.Add(KEY.CAPTION_PLATE_CLOSE, "CAPTION_PLATE_CLOSE");            
+            KEYS.Add(KEY.CAPTION_OVERLAP_CALIBRATION_VERTICAL, "CAPTION_OVERLAP_CALIBRATION_VERTICAL");
+            KEYS.Add(KEY.CAPTION_OVERLAP_CALIBRATION_HORIZONTAL, "CAPTION_OVERLAP_CALIBRATION_HORIZONTAL");
+            KEYS.Add(KEY.CAPTION_OVERLAP_CALIBRATION_DISTANCE, "CAPTION_OVERLAP_CALIBRATION_DISTANCE");
+            
+            KEYS.Add(KEY.CAPTION_PARAMETER_DAYSAGO, "CAPTION_PARAMETER_DAYSAGO");
+            KEYS.Add(KEY.CAPTION_PARAMETER_TIMERANGE, "CAPTION_PARAMETER_TIMERANGE");
+            KEYS.Add(KEY.CAPTION_PATH, "CAPTION_PATH");
+            KEYS.Add(KEY.CAPTION_POSITION_ADD, "CAPTION_POSITION_ADD");
+            KEYS.Add(KEY.CAPTION_POSITION_ALLSELECT, "CAPTION_POSITION_ALLSELECT");
+            KEYS.Add(KEY.CAPTION_POSITION_DELETE, "CAPTION_POSITION_DELETE");
+            KEYS.Add(KEY.CAPTION_POSITION_LIST, "CAPTION_POSITION_LIST");
+            KEYS.Add(KEY.CAPTION_POSITION_SET, "CAPTION_POSITION_SET");
+            KEYS.Add(KEY.CAPTION_POSITION_UNDO, "CAPTION_POSITION_UNDO");
+            KEYS.Add(KEY.CAPTION_POSITIONLIST_WELL, "CAPTION_POSITIONLIST_WELL");
+            KEYS.Add(KEY.CAPTION_POSITIONLIST_POSITIONINDEX, "CAPTION_POSITIONLIST_POSITIONINDEX");
+            KEYS.Add(KEY.CAPTION_POSITIONLIST_XAXIS, "CAPTION_POSITIONLIST_XAXIS");
+            KEYS.Add(KEY.CAPTION_POSITIONLIST_YAXIS, "CAPTION_POSITIONLIST_YAXIS");
+            KEYS.Add(KEY.CAPTION_POSITIONLIST_ZAXIS, "CAPTION_POSITIONLIST_ZAXIS");
+            KEYS.Add(KEY.CAPTION_PROJECT_MODE, "CAPTION_PROJECT_MODE");
+            KEYS.Add(KEY.CAPTION_PROJECT_PROTOCOL, "CAPTION_PROJECT_PROTOCOL");
+            KEYS.Add(KEY.CAPTION_PROJECT_START, "CAPTION_PROJECT_START");
+            KEYS.Add(KEY.CAPTION_PROJECT_TITLE, "CAPTION_PROJECT_TITLE");
+            KEYS.Add(KEY.CAPTION_PSEUDOCOLOR, "CAPTION_PSEUDOCOLOR");
+            KEYS.Add(KEY.CAPTION_PLATE_CALIBRATION_MOVETO, "CAPTION_PLATE_CALIBRATION_MOVETO");
+            KEYS.Add(KEY.CAPTION_PLATE_CALIBRATION_CHECK, "CAPTION_PLATE_CALIBRATION_CHECK");
+            KEYS.Add(KEY.CAPTION_PLATE_CALIBRATION_CALIBRATION, "CAPTION_PLATE_CALIBRATION_CALIBRATION");
+            KEYS.Add(KEY.CAPTION_RECORD, "CAPTION_RECORD");
+            KEYS.Add(KEY.CAPTION_RECORD_MODE, "CAPTION_RECORD_MODE");
+            KEYS.Add(KEY.CAPTION_RECORD_QUALITYH, "CAPTION_RECORD_QUALITYH");
+            KEYS.Add(KEY.CAPTION_RECORD_QUALITYL, "CAPTION_RECORD_QUALITYL");
+            KEYS.Add(KEY.CAPTION_RECORD_RUNNINGTIME, "CAPTION_RECORD_RUNNINGTIME");
+            KEYS.Add(KEY.CAPTION_RECORD_SPEEDH, "CAPTION_RECORD_SPEEDH");
+            KEYS.Add(KEY.CAPTION_RECORD_SPEEDL, "CAPTION_RECORD_SPEEDL");
+            KEYS.Add(KEY.CAPTION_RECORD_TIME, "CAPTION_RECORD_TIME");
+            KEYS.Add(KEY.CAPTION_RECORD_VIBRATIONREDUCTION, "CAPTION_RECORD_VIBRATIONREDUCTION");
+            KEYS.Add(KEY.CAPTION_SAVE, "CAPTION_SAVE");
+            KEYS.Add(KEY.CAPTION_SAVEAS, "CAPTION_SAVEAS");
+            KEYS.Add(KEY.CAPTION_SCALEBAR, "CAPTION_SCALEBAR");
+            KEYS.Add(KEY.CAPTION_SET, "CAPTION_SET");
+            KEYS.Add(KEY.CAPTION_ALL, "CAPTION_ALL");
+            KEYS.Add(KEY.CAPTION_CURRENT, "CAPTION_CURRENT");
+            KEYS.Add(KEY.CAPTION_DEVICE_SERIAL, "CAPTION_DEVICE_SERIAL");
+            KEYS.Add(KEY.CAPTION_OBJECTIVE_LENS_SETTING, "CAPTION_OBJECTIVE_LENS_SETTING");
+            KEYS.Add(KEY.CAPTION_DATA_PATH, "CAPTION_DATA_PATH");
+            KEYS.Add(KEY.CAPTION_MOUSE_CONTROL, "CAPTION_MOUSE_CONTROL");
+            KEYS.Add(KEY.CAPTION_FIRMWARE_INFORMATION, "CAPTION_FIRMWARE_INFORMATION");
+            KEYS.Add(KEY.CAPTION_SOFTWARE_INFORMATION, "CAPTION_SOFTWARE_INFORMATION");
+            KEYS.Add(KEY.CAPTION_SOFTWARE_VERSION, "CAPTION_SOFTWARE_VERSION");
+            KEYS.Add(KEY.CAPTION_ACTIVATION, "CAPTION_ACTIVATION");
+            KEYS.Add(KEY.CAPTION_ACTIVATED, "CAPTION_ACTIVATED");
+            KEYS.Add(KEY.CAPTION_DISPLAY_SYSTEMTIME, "CAPTION_DISPLAY_SYSTEMTIME");
+            KEYS.Add(KEY.CAPTION_SELECT_LANGUAGE, "CAPTION_SELECT_LANGUAGE");
+            KEYS.Add(KEY.CAPTION_SHOW, "CAPTION_SHOW");
+            KEYS.Add(KEY.CAPTION_STAGE, "CAPTION_STAGE");
+            KEYS.Add(KEY.CAPTION_STITCH_RANGE, "CAPTION_STITCH_RANGE");
+            KEYS.Add(KEY.CAPTION_STITCHI_MATRIX, "CAPTION_STITCHI_MATRIX");
+            KEYS.Add(KEY.CAPTION_STITCHI_SEPERATECHANNEL, "CAPTION_STITCHI_SEPERATECHANNEL");
+            KEYS.Add(KEY.CAPTION_STITCH_HOLEWELL, "CAPTION_STITCH_HOLEWELL");
+            KEYS.Add(KEY.CAPTION_TIME_RESET, "CAPTION_TIME_RESET");
+            KEYS.Add(KEY.CAPTION_TIMESTAMP, "CAPTION_TIMESTAMP");
+            KEYS.Add(KEY.CAPTION_TOTALTIME, "CAPTION_TOTALTIME");
+            KEYS.Add(KEY.CAPTION_UNKNOWN, "CAPTION_UNKNOWN");
+            KEYS.Add(KEY.CAPTION_VESSEL, "CAPTION_VESSEL");
+            KEYS.Add(KEY.CAPTION_VESSEL_CCHIP, "CAPTION_VESSEL_CCHIP");
+            KEYS.Add(KEY.CAPTION_VESSEL_DISH035, "CAPTION_VESSEL_DISH035");
+            KEYS.Add(KEY.CAPTION_VESSEL_DISH060, "CAPTION_VESSEL_DISH060");
+            KEYS.Add(KEY.CAPTION_VESSEL_DISH100, "CAPTION_VESSEL_DISH100");
+            KEYS.Add(KEY.CAPTION_VESSEL_FLASK025, "CAPTION_VESSEL_FLASK025");
+            KEYS.Add(KEY.CAPTION_VESSEL_FLASK075, "CAPTION_VESSEL_FLASK075");
+            KEYS.Add(KEY.CAPTION_VESSEL_SLIDEGLASS, "CAPTION_VESSEL_SLIDEGLASS");
+            KEYS.Add(KEY.CAPTION_VESSEL_TYPE, "CAPTION_VESSEL_TYPE");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL006, "CAPTION_VESSEL_WELL006");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL012, "CAPTION_VESSEL_WELL012");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL024, "CAPTION_VESSEL_WELL024");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL048, "CAPTION_VESSEL_WELL048");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL096, "CAPTION_VESSEL_WELL096");
+            KEYS.Add(KEY.CAPTION_VESSEL_WELL384, "CAPTION_VESSEL_WELL384");
+            KEYS.Add(KEY.CAPTION_YEAR, "CAPTION_YEAR");
+            KEYS.Add(KEY.CAPTION_ZSTACK, "CAPTION_ZSTACK");
+            KEYS.Add(KEY.CAPTION_ZSTACK_DEPTH, "CAPTION_ZSTACK_DEPTH");
+            KEYS.Add(KEY.CAPTION_ZSTACK_ROLLBACK, "CAPTION_ZSTACK_ROLLBACK");
+            KEYS.Add(KEY.CAPTION_ZSTACK_ALL_APPLY, "CAPTION_ZSTACK_ALL_APPLY");
+            KEYS.Add(KEY.CAPTION_ZSTACK_ALL_CYCLE, "CAPTION_ZSTACK_ALL_CYCLE");
+            KEYS.Add(KEY.CAPTION_ZSTACK_ALL_WELL, "CAPTION_ZSTACK_ALL_WELL");
+            
+            // Heating captions are registered among the CAPTION_ entries, while their enum members
+            // sit after the DETAIL_ block. The position of a line here does not matter; it only
+            // has to be present.
+            KEYS.Add(KEY.CAPTION_HEATING_ALERT1, "CAPTION_HEATING_ALERT1");
+            KEYS.Add(KEY.CAPTION_HEATING_ALERT2, "CAPTION_HEATING_ALERT2");
+            KEYS.Add(KEY.CAPTION_HEATING_ALERT3, "CAPTION_HEATING_ALERT3");
+            KEYS.Add(KEY.CAPTION_HEATING_ALERT4, "CAPTION_HEATING_ALERT4");
+            KEYS.Add(KEY.CAPTION_HEATING_ALERT5, "CAPTION_HEATING_ALERT5"); 
+
+
+            KEYS.Add(KEY.DETAIL_ADMIN_PASSWORD, "DETAIL_ADMIN_PASSWORD");
+            KEYS.Add(KEY.DETAIL_AUTOFOCUS_PROGRESS, "DETAIL_AUTOFOCUS_PROGRESS");
+            KEYS.Add(KEY.DETAIL_CALIBRATION_DETAIL, "DETAIL_CALIBRATION_DETAIL");
+            KEYS.Add(KEY.DETAIL_CALIBRATION_RESULTAPPLY, "DETAIL_CALIBRATION_RESULTAPPLY");
+            KEYS.Add(KEY.DETAIL_CAMERA_FAIL01, "DETAIL_CAMERA_FAIL01");
+            KEYS.Add(KEY.DETAIL_CAPTURE_FAIL, "DETAIL_CAPTURE_FAIL");
+            KEYS.Add(KEY.DETAIL_CAPTURE_FAIL02, "DETAIL_CAPTURE_FAIL02");
+            KEYS.Add(KEY.DETAIL_CHANNEL_FOCUS_CHANGED, "DETAIL_CHANNEL_FOCUS_CHANGED");
+            KEYS.Add(KEY.DETAIL_CONFLUENCE_FAIL01, "DETAIL_CONFLUENCE_FAIL01");
+            KEYS.Add(KEY.DETAIL_CONFLUENCE_FAIL02, "DETAIL_CONFLUENCE_FAIL02");
+            KEYS.Add(KEY.DETAIL_CONFLUENEC_PROGRESS, "DETAIL_CONFLUENEC_PROGRESS");
+
+            KEYS.Add(KEY.DETAIL_CYCLE_CHANGED, "DETAIL_CYCLE_CHANGED");
+            KEYS.Add(KEY.DETAIL_CYCLE_ERROR01, "DETAIL_CYCLE_ERROR01");
+            KEYS.Add(KEY.DETAIL_CYCLE_ERROR02, "DETAIL_CYCLE_ERROR02");
+            KEYS.Add(KEY.DETAIL_DATA_EXPORT_CONFLUENCEDATA, "DETAIL_DATA_EXPORT_CONFLUENCEDATA");
+            KEYS.Add(KEY.DETAIL_DATA_EXPORT_PROGRESS, "DETAIL_DATA_EXPORT_PROGRESS");
+            KEYS.Add(KEY.DETAIL_DATA_EXPORT_SELECTCHANNEL, "DETAIL_DATA_EXPORT_SELECTCHANNEL");
+            KEYS.Add(KEY.DETAIL_DATA_EXPORT_SELECTWELL, "DETAIL_DATA_EXPORT_SELECTWELL");
+            KEYS.Add(KEY.DETAIL_FIRMWARE_FAIL, "DETAIL_FIRMWARE_FAIL");
+            KEYS.Add(KEY.DETAIL_FIRMWARE_SUCCESS, "DETAIL_FIRMWARE_SUCCESS");
+            KEYS.Add(KEY.DETAIL_FOCUSINFO_DETAIL, "DETAIL_FOCUSINFO_DETAIL");
+
+            KEYS.Add(KEY.DETAIL_IMAGE_ERROR1, "DETAIL_IMAGE_ERROR1");
+            KEYS.Add(KEY.DETAIL_INIT_CAMERA_PROGRESS01, "DETAIL_INIT_CAMERA_PROGRESS01");
+            KEYS.Add(KEY.DETAIL_INIT_CAMERA_PROGRESS02, "DETAIL_INIT_CAMERA_PROGRESS02");
+            KEYS.Add(KEY.DETAIL_INIT_COMPLETE, "DETAIL_INIT_COMPLETE");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL01, "DETAIL_INIT_FAIL01");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL02, "DETAIL_INIT_FAIL02");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL03, "DETAIL_INIT_FAIL03");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL04, "DETAIL_INIT_FAIL04");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL05, "DETAIL_INIT_FAIL05");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL06, "DETAIL_INIT_FAIL06");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL07, "DETAIL_INIT_FAIL07");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL08, "DETAIL_INIT_FAIL08");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL09, "DETAIL_INIT_FAIL09");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL10, "DETAIL_INIT_FAIL10");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL11, "DETAIL_INIT_FAIL11");
+            KEYS.Add(KEY.DETAIL_INIT_FAIL12, "DETAIL_INIT_FAIL12");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS01, "DETAIL_INIT_PROGRESS01");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS02, "DETAIL_INIT_PROGRESS02");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS03, "DETAIL_INIT_PROGRESS03");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS04, "DETAIL_INIT_PROGRESS04");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS05, "DETAIL_INIT_PROGRESS05");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS06, "DETAIL_INIT_PROGRESS06");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS07, "DETAIL_INIT_PROGRESS07");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS08, "DETAIL_INIT_PROGRESS08");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS09, "DETAIL_INIT_PROGRESS09");
+            KEYS.Add(KEY.DETAIL_INIT_PROGRESS10, "DETAIL_INIT_PROGRESS10");
+            KEYS.Add(KEY.DETAIL_DEVICE_ERROR1, "DETAIL_DEVICE_ERROR1");
+
+            KEYS.Add(KEY.DETAIL_CALIBRATION_ALERT1, "DETAIL_CALIBRATION_ALERT1");
+            KEYS.Add(KEY.DETAIL_CYCLE_CHANGE_ALERT1, "DETAIL_CYCLE_CHANGE_ALERT1");
+            KEYS.Add(KEY.DETAIL_ZSTACK_ALERT1, "DETAIL_ZSTACK_ALERT1");
+            KEYS.Add(KEY.DETAIL_ACTIVATION_ALERT1, "DETAIL_ACTIVATION_ALERT1");
+            KEYS.Add(KEY.DETAIL_ACTIVATION_ALERT2, "DETAIL_ACTIVATION_ALERT2");
+            KEYS.Add(KEY.DETAIL_CAMERA_CONNECT_ALERT1, "DETAIL_CAMERA_CONNECT_ALERT1");
+            KEYS.Add(KEY.DETAIL_CAMERA_CONNECT_ALERT2, "DETAIL_CAMERA_CONNECT_ALERT2");
+            KEYS.Add(KEY.DETAIL_CONNECTION_ALERT1, "DETAIL_CONNECTION_ALERT1");
+            KEYS.Add(KEY.DETAIL_CONNECTION_ALERT2, "DETAIL_CONNECTION_ALERT2");
+            KEYS.Add(KEY.DETAIL_CONNECTION_ALERT3, "DETAIL_CONNECTION_ALERT3");
+            KEYS.Add(KEY.DETAIL_SAVED_POSITION_DELETE, "DETAIL_SAVED_POSITION_DELETE");
+
+            KEYS.Add(KEY.DETAIL_WHOLEWELL_ALERT1, "DETAIL_WHOLEWELL_ALERT1");
+            KEYS.Add(KEY.DETAIL_WHOLEWELL_ALERT2, "DETAIL_WHOLEWELL_ALERT2");
+            KEYS.Add(KEY.DETAIL_WHOLEWELL_ALERT3, "DETAIL_WHOLEWELL_ALERT3");
+            KEYS.Add(KEY.DETAIL_WHOLEWELL_ALERT4, "DETAIL_WHOLEWELL_ALERT4");
+            KEYS.Add(KEY.DETAIL_MOVE_ALERT1, "DETAIL_MOVE_ALERT1");
+            KEYS.Add(KEY.DETAIL_SOFTWARE_CLOSE_ALERT1, "DETAIL_SOFTWARE_CLOSE_ALERT1");
+            KEYS.Add(KEY.DETAIL_WOUNDMODE_ALERT1, "DETAIL_WOUNDMODE_ALERT1");
+            KEYS.Add(KEY.DETAIL_INSTALL_DIRECTX, "DETAIL_INSTALL_DIRECTX");
+            KEYS.Add(KEY.DETAIL_INTERVAL_ERROR01, "DETAIL_INTERVAL_ERROR01");
+            KEYS.Add(KEY.DETAIL_LABEL_SAVED, "DETAIL_LABEL_SAVED");
+            KEYS.Add(KEY.DETAIL_MANUALFOCUS_DETAIL, "DETAIL_MANUALFOCUS_DETAIL");
+            KEYS.Add(KEY.DETAIL_MANUALFOCUS_TURNON, "DETAIL_MANUALFOCUS_TURNON");
+            KEYS.Add(KEY.DETAIL_MAP_MAKE_PROGRESS, "DETAIL_MAP_MAKE_PROGRESS");
+            KEYS.Add(KEY.DETAIL_MAP_MAKE_SELECT, "DETAIL_MAP_MAKE_SELECT");
+            KEYS.Add(KEY.DETAIL_MAP_MAKE_STOP, "DETAIL_MAP_MAKE_STOP");
+            KEYS.Add(KEY.DETAIL_MAP_REFRESH, "DETAIL_MAP_REFRESH");
+            KEYS.Add(KEY.DETAIL_MAP_REFRESH2, "DETAIL_MAP_REFRESH2");
+            KEYS.Add(KEY.DETAIL_MOVIE_MAKEPROGRESS, "DETAIL_MOVIE_MAKEPROGRESS");
+            KEYS.Add(KEY.DETAIL_MOVIE_MATRIX_INITSETTING, "DETAIL_MOVIE_MATRIX_INITSETTING");
+            KEYS.Add(KEY.DETAIL_MOVIE_SAVE_OVERWRITE, "DETAIL_MOVIE_SAVE_OVERWRITE");
+            KEYS.Add(KEY.DETAIL_OPTION_INTERVALERROR, "DETAIL_OPTION_INTERVALERROR");
+            KEYS.Add(KEY.DETAIL_OVERLAY_FAIL, "DETAIL_OVERLAY_FAIL");
+            KEYS.Add(KEY.DETAIL_PARAMETER_APPLY, "DETAIL_PARAMETER_APPLY");
+            KEYS.Add(KEY.DETAIL_PARAMETER_LOAD, "DETAIL_PARAMETER_LOAD");
+            KEYS.Add(KEY.DETAIL_PARAMETER_LOAD_ERROR01, "DETAIL_PARAMETER_LOAD_ERROR01");
+            KEYS.Add(KEY.DETAIL_POSITION_ADD_CASE01, "DETAIL_POSITION_ADD_CASE01");
+            KEYS.Add(KEY.DETAIL_POSITION_ALLAPPLY, "DETAIL_POSITION_ALLAPPLY");
+            KEYS.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS01, "DETAIL_POSITION_APPLYDEFAULTFOCUS01");
+            KEYS.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS02, "DETAIL_POSITION_APPLYDEFAULTFOCUS02");
+            KEYS.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS03, "DETAIL_POSITION_APPLYDEFAULTFOCUS03");
+            KEYS.Add(KEY.DETAIL_POSITION_DELETE, "DETAIL_POSITION_DELETE");
+            KEYS.Add(KEY.DETAIL_POSITION_DELETEFOCUSVALUE, "DETAIL_POSITION_DELETEFOCUSVALUE");
+            KEYS.Add(KEY.DETAIL_POSITION_DONOTSELECTED, "DETAIL_POSITION_DONOTSELECTED");
+            KEYS.Add(KEY.DETAIL_POSITION_DONOTSEPECIFICFOCUS, "DETAIL_POSITION_DONOTSEPECIFICFOCUS");
+            KEYS.Add(KEY.DETAIL_POSITION_ERROR01, "DETAIL_POSITION_ERROR01");
+            KEYS.Add(KEY.DETAIL_POSITION_FOCUS_CHANGED, "DETAIL_POSITION_FOCUS_CHANGED");
+            KEYS.Add(KEY.DETAIL_POSITION_MOVEPROGRESS, "DETAIL_POSITION_MOVEPROGRESS");
+            KEYS.Add(KEY.DETAIL_POSITION_MOVETO, "DETAIL_POSITION_MOVETO");
+            KEYS.Add(KEY.DETAIL_POSITION_OUTOFAREA, "DETAIL_POSITION_OUTOFAREA");
+            KEYS.Add(KEY.DETAIL_POSITION_OVERLAP, "DETAIL_POSITION_OVERLAP");
+            KEYS.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART_FAIL2, "DETAIL_UPDATE_COMPLETE_RESTART_FAIL2");
+            KEYS.Add(KEY.DETAIL_PROJECT_APPLY_PREVIOUSOPTIONS, "DETAIL_PROJECT_APPLY_PREVIOUSOPTIONS");
+            KEYS.Add(KEY.DETAIL_PROJECT_DELETE, "DETAIL_PROJECT_DELETE");
+            KEYS.Add(KEY.DETAIL_PROJECT_DISKERROR01, "DETAIL_PROJECT_DISKERROR01");
+            KEYS.Add(KEY.DETAIL_PROJECT_FINISH, "DETAIL_PROJECT_FINISH");
+            KEYS.Add(KEY.DETAIL_PROJECT_FINISHPROGRESS, "DETAIL_PROJECT_FINISHPROGRESS");
+            KEYS.Add(KEY.DETAIL_PROJECT_INFORMATIONERROE01, "DETAIL_PROJECT_INFORMATIONERROE01");
+            KEYS.Add(KEY.DETAIL_PROJECT_OVERWRITE, "DETAIL_PROJECT_OVERWRITE");
+            KEYS.Add(KEY.DETAIL_PROJECT_SAVEPARAMETER, "DETAIL_PROJECT_SAVEPARAMETER");
+            KEYS.Add(KEY.DETAIL_RECORD_AREADYUSE, "DETAIL_RECORD_AREADYUSE");
+            KEYS.Add(KEY.DETAIL_RECORD_CHANNELERROR01, "DETAIL_RECORD_CHANNELERROR01");
+            KEYS.Add(KEY.DETAIL_RECORD_NAMEERROR01, "DETAIL_RECORD_NAMEERROR01");
+            KEYS.Add(KEY.DETAIL_SAVE_IMAGE_COMPLETE, "DETAIL_SAVE_IMAGE_COMPLETE");
+            KEYS.Add(KEY.DETAIL_SAVE_SAMENAME1, "DETAIL_SAVE_SAMENAME1");
+            KEYS.Add(KEY.DETAIL_SAVE_SAMENAME2, "DETAIL_SAVE_SAMENAME2");
+            KEYS.Add(KEY.DETAIL_SERVER_ACCEPT, "DETAIL_SERVER_ACCEPT");
+            KEYS.Add(KEY.DETAIL_STAGE_ALREADYRUNNING, "DETAIL_STAGE_ALREADYRUNNING");
+            KEYS.Add(KEY.DETAIL_STAGE_MOVEERROR01, "DETAIL_STAGE_MOVEERROR01");
+            KEYS.Add(KEY.DETAIL_UPDATE_APPLYFIRMWARE, "DETAIL_UPDATE_APPLYFIRMWARE");
+            KEYS.Add(KEY.DETAIL_UPDATE_APPLYSOFTWARE, "DETAIL_UPDATE_APPLYSOFTWARE");
+            KEYS.Add(KEY.DETAIL_UPDATE_CHECKONLINE, "DETAIL_UPDATE_CHECKONLINE");
+            KEYS.Add(KEY.DETAIL_UPDATE_CHECKONLINE_FIRMWARE, "DETAIL_UPDATE_CHECKONLINE_FIRMWARE");
+            KEYS.Add(KEY.DETAIL_UPDATE_CHECKONLINE_SOFTWARE, "DETAIL_UPDATE_CHECKONLINE_SOFTWARE");
+            KEYS.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART, "DETAIL_UPDATE_COMPLETE_RESTART");
+            KEYS.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART_FAIL, "DETAIL_UPDATE_COMPLETE_RESTART_FAIL");
+            KEYS.Add(KEY.DETAIL_UPDATE_FIRMWARE_DOWNLOADFAIL, "DETAIL_UPDATE_FIRMWARE_DOWNLOADFAIL");
+            KEYS.Add(KEY.DETAIL_UPDATE_NETWORKERROR01, "DETAIL_UPDATE_NETWORKERROR01");
+            KEYS.Add(KEY.DETAIL_UPDATE_REQUIREDFIRMWARE, "DETAIL_UPDATE_REQUIREDFIRMWARE");
+            KEYS.Add(KEY.DETAIL_UPDATE_SERVERERROR01, "DETAIL_UPDATE_SERVERERROR01");
+            KEYS.Add(KEY.DETAIL_UPDATE_LANGUAGE, "DETAIL_UPDATE_LANGUAGE");
+            KEYS.Add(KEY.DETAIL_ZSTACK_APPLY, "DETAIL_ZSTACK_APPLY");
+            KEYS.Add(KEY.DETAIL_ZSTACK_ROLLBACK, "DETAIL_ZSTACK_ROLLBACK");
+            KEYS.Add(KEY.DETAIL_PLEASEWAIT1, "DETAIL_PLEASEWAIT1");            
+
+            KEYS.Add(KEY.DETAIL_HEATING_ALERT1, "DETAIL_HEATING_ALERT1");
+            KEYS.Add(KEY.DETAIL_HEATING_ALERT2, "DETAIL_HEATING_ALERT2");
+            KEYS.Add(KEY.DETAIL_HEATING_ALERT3, "DETAIL_HEATING_ALERT3");
+
+
+            KEYS.Add(KEY.DETAIL_HEATING_WARNING1, "DETAIL_HEATING_WARNING1");
+        }
+        /// <summary>
+        /// Builds the English fallback table. Not every key has an English entry; for example
+        /// DETAIL_INIT_PROGRESS02 is present while several other INIT progress and failure keys are
+        /// not. A key with no entry shows "" unless the selected pack supplies it.
+        /// </summary>
+        public void SetDefaultLanguage()
+        {
+            // Keeps a repeat call from throwing on duplicate keys in the Add calls below.
+            DefaultLanguage.Clear();
+            // This value is the language's own name rather than a label, so each pack is expected
+            // to give its own name here.
+            DefaultLanguage.Add(KEY.CAPTION_LANGUAGE, "ENGLISH");
+            DefaultLanguage.Add(KEY.CAPTION_LANGUAGE_USED, "Selected Language");
+            DefaultLanguage.Add(KEY.CAPTION_ADMINOPTION, "Admin Option");
+            DefaultLanguage.Add(KEY.CAPTION_ADMINOPTION_LOCKING, "Locking Set");
+            DefaultLanguage.Add(KEY.CAPTION_ADMINSETTING_SHOWCHARACTER, "show character");
+            DefaultLanguage.Add(KEY.CAPTION_AF, "Auto Focus");
+            DefaultLanguage.Add(KEY.CAPTION_AF_ALLCHANNEL, "All Channel AF");
+            DefaultLanguage.Add(KEY.CAPTION_AF_ALLPOSITION, "All Positions AF");
+            DefaultLanguage.Add(KEY.CAPTION_AF_CUSTOMSET, "Custom Set");
+            DefaultLanguage.Add(KEY.CAPTION_AF_CYCLE, "Every Cycle AF");
+            DefaultLanguage.Add(KEY.CAPTION_AF_EXTENDEDRANGE, "Extended Range");
+            DefaultLanguage.Add(KEY.CAPTION_AF_SET, "Set");
+            DefaultLanguage.Add(KEY.CAPTION_ALLCHANNEL, "All Channel");
+            DefaultLanguage.Add(KEY.CAPTION_ALLCYCLE, "Every Cycle");
+            DefaultLanguage.Add(KEY.CAPTION_ALLDATA, "All Data");
+            DefaultLanguage.Add(KEY.CAPTION_ALLPOSITION, "All Positions");
+            DefaultLanguage.Add(KEY.CAPTION_ALLWELL, "All Well");
+            DefaultLanguage.Add(KEY.CAPTION_APPLY, "Apply");
+            DefaultLanguage.Add(KEY.CAPTION_APPLYALLPOSITIONS, "Apply All Positions");
+            DefaultLanguage.Add(KEY.CAPTION_APPLYPOSITIONS, "Apply Position");
+            // Some values, such as "Calibration ", "Move To " and "Check ", carry a trailing
+            // space, and the UI shows them exactly as stored.
+            DefaultLanguage.Add(KEY.CAPTION_CALIBRATION, "Calibration ");
+            DefaultLanguage.Add(KEY.CAPTION_CALIBRATION_MOVE, "Move To ");
+            DefaultLanguage.Add(KEY.CAPTION_CAMERA_EXPOSURE, "Exposure");
+            DefaultLanguage.Add(KEY.CAPTION_CAMERA_BRIGHTNESS, "Brightness");
+            DefaultLanguage.Add(KEY.CAPTION_CAMERA_CONTRAST, "Contrast");
+            DefaultLanguage.Add(KEY.CAPTION_CAMERA_LED, "LED Power");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL, "Channel");
+            DefaultLanguage.Add(KEY.CAPTION_CANCEL, "Cancel");
+            DefaultLanguage.Add(KEY.CAPTION_CAPTURE, "Capture");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL_BRIGHT, "BRIGHT");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL_DAPI, "DAPI");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL_GFP, "GFP");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL_RFP, "RFP");
+            DefaultLanguage.Add(KEY.CAPTION_CHANNEL_SELECT, "Select Channels");
+            DefaultLanguage.Add(KEY.CAPTION_CHECK, "Check ");
+            DefaultLanguage.Add(KEY.CAPTION_CLEAR, "Clear");
+            DefaultLanguage.Add(KEY.CAPTION_CLOSE, "Close");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE, "Confluence");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_BACKGROUNDLEVEL, "Background Level");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_DATA, "Confluence Data");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_PARAMETER, "Confluence Parameter");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_SENSITIVITY, "Sensitivity");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE, "Confluence Table");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TYPEA, "A Type");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TYPEB, "B Type");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TYPEC, "C Type");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_PLATE, "Plate");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_POSITION, "Position");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_IMAGE, "Image");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_BRIGHTCELLAREA, "Bright Cell Area(mm^2)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_BRIGHTCELL, "Bright Cell (%)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_GFPCELLAREA, "GFP Cell Area(mm^2)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_GFPCELL, "GFP Cell (%)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_RFPCELLAREA, "RFP Cell Area(mm^2)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_RFPCELL, "RFP Cell (%)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_DAPICELLAREA, "DAPI Cell Area(mm^2)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_DAPICELL, "DAPI Cell (%)");
+            DefaultLanguage.Add(KEY.CAPTION_CONFLUENCE_TABLE_AVERAGE, "Average");
+            DefaultLanguage.Add(KEY.CAPTION_GROWTHCURVE, "Growth Curve");
+            DefaultLanguage.Add(KEY.CAPTION_WOUNDHEALING, "Wound Healing");
+            DefaultLanguage.Add(KEY.CAPTION_CYCLE, "Cycle");
+            DefaultLanguage.Add(KEY.CAPTION_DATALIST, "Data List");
+            DefaultLanguage.Add(KEY.CAPTION_DAY, "Day");
+            DefaultLanguage.Add(KEY.CAPTION_DEFAULT, "Default");
+            DefaultLanguage.Add(KEY.CAPTION_DELETE, "Delete");
+            DefaultLanguage.Add(KEY.CAPTION_DIRECTION_DOWN, "DOWN");
+            DefaultLanguage.Add(KEY.CAPTION_DIRECTION_UP, "UP");
+            DefaultLanguage.Add(KEY.CAPTION_DISK_FREESPACE, "Free Space");
+            DefaultLanguage.Add(KEY.CAPTION_DISK_SPACE, "Space");
+            DefaultLanguage.Add(KEY.CAPTION_DISK_TOTALSPACE, "Total Space");
+            DefaultLanguage.Add(KEY.CAPTION_DISK_USEDSPACE, "Used Space");
+            DefaultLanguage.Add(KEY.CAPTION_DISPLAYDATA, "Display Data");
+            DefaultLanguage.Add(KEY.CAPTION_DPHASE, "D-Phase");
+            DefaultLanguage.Add(KEY.CAPTION_EDIT, "Edit");
+            DefaultLanguage.Add(KEY.CAPTION_INFORMATION, "Information");
+            DefaultLanguage.Add(KEY.CAPTION_ENCODINGFPS, "Encoding FPS");
+            DefaultLanguage.Add(KEY.CAPTION_EXPORT, "Export");
+            DefaultLanguage.Add(KEY.CAPTION_FOCUS_INFO, "Focus Info");
+            DefaultLanguage.Add(KEY.CAPTION_FOCUS_OPTION, "Focus Option");
+            DefaultLanguage.Add(KEY.CAPTION_FOCUS_SET, "Set Focus");
+            DefaultLanguage.Add(KEY.CAPTION_GRAPH, "Graph");
+            DefaultLanguage.Add(KEY.CAPTION_GRAPH_MAKE, "Make Graph");
+            DefaultLanguage.Add(KEY.CAPTION_HOUR, "Hour");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEEDIT_CROP, "Image Crop");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEEDIT_REGULATE, "Image Regulate");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT, "Image Output");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT_BMP, "BMP");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT_JPEG, "JPEG");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT_PNG, "PNG");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT_TIFF_16BIT, "TIFF");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEFORMAT_TIFF_8BIT, "TIFF (8bit)");
+            DefaultLanguage.Add(KEY.CAPTION_IMAGEPATH, "Image Path");
+            DefaultLanguage.Add(KEY.CAPTION_INDEX, "Index");
+            DefaultLanguage.Add(KEY.CAPTION_INTERVAL, "Interval");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_LOAD, "Load");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_ADD, "Add");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_DELETE, "Delete");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_GOTO, "Go to position");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_GUIDELINE, "Guide Line");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_LIST, "Position List");
+            DefaultLanguage.Add(KEY.CAPTION_ANNOTATION_LIST, "Annotation List");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_MOVE, "Move");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_SAVE, "Save");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_SETPOSITION, "Current Position");
+            DefaultLanguage.Add(KEY.CAPTION_LABEL_SETALLPOSITION, "All Positions");
+            DefaultLanguage.Add(KEY.CAPTION_MULTISELECT, "Multi Select");
+            DefaultLanguage.Add(KEY.CAPTION_MANUALFOCUS, "Manual Focus");
+            DefaultLanguage.Add(KEY.CAPTION_MANUALUPDATE, "Manual Update");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_LOAD, "Load");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_MAKE, "Make Map");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_MODE, "Map Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_NAVIGATION, "Map Navigation");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_POSITIONEDITOR, "Map Position Editor");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_RANGE, "Map Range");
+            DefaultLanguage.Add(KEY.CAPTION_MAP_HOLEWELL, "Whole Well");
+            DefaultLanguage.Add(KEY.CAPTION_MICROMETER, "μm");
+            DefaultLanguage.Add(KEY.CAPTION_MIN, "Min");
+            DefaultLanguage.Add(KEY.CAPTION_MODE, "Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MODE_REALMOVIE, "Real Movie");
+            DefaultLanguage.Add(KEY.CAPTION_MODE_GROWTHCURVE, "Growth Curve Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MODE_NORMAL, "Normal Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MODE_STITCHMODE, "Stitching Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MODE_WOUNDHEALING, "Wound Healing Mode");
+            DefaultLanguage.Add(KEY.CAPTION_MONTH, "Month");
+            DefaultLanguage.Add(KEY.CAPTION_MOVIE_LABEL, "Movie Label");
+            DefaultLanguage.Add(KEY.CAPTION_MOVIE_MAKE, "Make Movie");
+            DefaultLanguage.Add(KEY.CAPTION_MOVIE_MATRIX, "Movie Matrix");
+            DefaultLanguage.Add(KEY.CAPTION_NOFIMAGE, "# of Images");
+            DefaultLanguage.Add(KEY.CAPTION_OBJECTIVELENS, "Objective Lens Information");
+            DefaultLanguage.Add(KEY.CAPTION_OFF, "off");
+            DefaultLanguage.Add(KEY.CAPTION_OK, "OK");
+            DefaultLanguage.Add(KEY.CAPTION_PLATE_CLOSE, "Close");
+            DefaultLanguage.Add(KEY.CAPTION_ON, "on");
+            DefaultLanguage.Add(KEY.CAPTION_ONLINEUPDATE, "Online Update");
+            DefaultLanguage.Add(KEY.CAPTION_OVERLAY, "Overlay");
+            DefaultLanguage.Add(KEY.CAPTION_WOUND_CALIBRATION, "Wound Calibration");
+            DefaultLanguage.Add(KEY.CAPTION_SAVE_PROTOCOL, "Save Setup");            
+            DefaultLanguage.Add(KEY.CAPTION_ALL, "All");
+            DefaultLanguage.Add(KEY.CAPTION_CURRENT, "current");
+            DefaultLanguage.Add(KEY.CAPTION_DEVICE_SERIAL, "Device Serial");
+            DefaultLanguage.Add(KEY.CAPTION_OBJECTIVE_LENS_SETTING, "Objective Lens");
+            DefaultLanguage.Add(KEY.CAPTION_DATA_PATH, "Data Path");
+            DefaultLanguage.Add(KEY.CAPTION_MOUSE_CONTROL, "Mouse Control");
+            DefaultLanguage.Add(KEY.CAPTION_FIRMWARE_INFORMATION, "Firmware Information");
+            DefaultLanguage.Add(KEY.CAPTION_SOFTWARE_INFORMATION, "Software Information");
+            DefaultLanguage.Add(KEY.CAPTION_SOFTWARE_VERSION, "Software Version");
+            DefaultLanguage.Add(KEY.CAPTION_ACTIVATION, "Activation");
+            DefaultLanguage.Add(KEY.CAPTION_ACTIVATED, "Activated");
+            DefaultLanguage.Add(KEY.CAPTION_DISPLAY_SYSTEMTIME, "Display SystemTime");
+            DefaultLanguage.Add(KEY.CAPTION_SELECT_LANGUAGE, "Selected Language");
+            DefaultLanguage.Add(KEY.CAPTION_OVERLAP_CALIBRATION_VERTICAL, "Vertical Axis Mode");
+            DefaultLanguage.Add(KEY.CAPTION_OVERLAP_CALIBRATION_HORIZONTAL, "Horizontal Axis Mode");
+            DefaultLanguage.Add(KEY.CAPTION_OVERLAP_CALIBRATION_DISTANCE, "Calibration Distance");
+            DefaultLanguage.Add(KEY.CAPTION_PATH, "Path");
+            DefaultLanguage.Add(KEY.CAPTION_PARAMETER_DAYSAGO, "Days ago (Last Used)");
+            DefaultLanguage.Add(KEY.CAPTION_PARAMETER_TIMERANGE, "Time Range");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_ADD, "Add Position");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_ALLSELECT, "Select All");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_DELETE, "Position Delete");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_LIST, "Annotation List");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_SET, "Position Set");
+            DefaultLanguage.Add(KEY.CAPTION_POSITION_UNDO, "Undo");
+            DefaultLanguage.Add(KEY.CAPTION_POSITIONLIST_WELL, "Well");
+            DefaultLanguage.Add(KEY.CAPTION_POSITIONLIST_POSITIONINDEX, "Position Index");
+            DefaultLanguage.Add(KEY.CAPTION_POSITIONLIST_XAXIS, "X Axis");
+            DefaultLanguage.Add(KEY.CAPTION_POSITIONLIST_YAXIS, "Y Axis");
+            DefaultLanguage.Add(KEY.CAPTION_POSITIONLIST_ZAXIS, "Z Axis");
+            DefaultLanguage.Add(KEY.CAPTION_PROJECT_MODE, "Mode");
+            DefaultLanguage.Add(KEY.CAPTION_PROJECT_PROTOCOL, "Load Setup");
+            DefaultLanguage.Add(KEY.CAPTION_PROJECT_START, "Start");
+            DefaultLanguage.Add(KEY.CAPTION_PROJECT_TITLE, "Project Title");
+            DefaultLanguage.Add(KEY.CAPTION_PSEUDOCOLOR, "Pseudo Color");
+            DefaultLanguage.Add(KEY.CAPTION_PLATE_CALIBRATION_MOVETO, "Move To ");
+            DefaultLanguage.Add(KEY.CAPTION_PLATE_CALIBRATION_CHECK, "Check ");
+            DefaultLanguage.Add(KEY.CAPTION_PLATE_CALIBRATION_CALIBRATION, "Calibration ");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD, "Record");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_MODE, "Record Mode");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_QUALITYH, "High Quality");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_QUALITYL, "Low Quality");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_RUNNINGTIME, "Running Time");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_SPEEDH, "H Speed");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_SPEEDL, "L Speed");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_TIME, "Record Time");
+            DefaultLanguage.Add(KEY.CAPTION_RECORD_VIBRATIONREDUCTION, "Vibration Reduction");
+            DefaultLanguage.Add(KEY.CAPTION_SAVE, "Save");
+            DefaultLanguage.Add(KEY.CAPTION_SAVEAS, "Save As");
+            DefaultLanguage.Add(KEY.CAPTION_SCALEBAR, "Scale Bar");
+            DefaultLanguage.Add(KEY.CAPTION_SHOW, "Show");
+            DefaultLanguage.Add(KEY.CAPTION_STAGE, "Stage");
+            DefaultLanguage.Add(KEY.CAPTION_STITCH_RANGE, "Stiching Range");
+            DefaultLanguage.Add(KEY.CAPTION_STITCHI_MATRIX, "Matrix");
+            DefaultLanguage.Add(KEY.CAPTION_STITCHI_SEPERATECHANNEL, "Separate Channel");
+            DefaultLanguage.Add(KEY.CAPTION_STITCH_HOLEWELL, "Whole");
+            DefaultLanguage.Add(KEY.CAPTION_SET, "Set");
+            DefaultLanguage.Add(KEY.CAPTION_TIME_RESET, "Reset");
+            DefaultLanguage.Add(KEY.CAPTION_TIMESTAMP, "Time Stamp");
+            DefaultLanguage.Add(KEY.CAPTION_TOTALTIME, "Total Time");
+            DefaultLanguage.Add(KEY.CAPTION_UNKNOWN, "UnKnown");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL, "Vessel");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_CCHIP, "C-Chip");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_DISH035, "35㎜ Dish");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_DISH100, "100㎜ Dish");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_DISH060, "60㎜ Dish");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_FLASK025, "25㎠ Flask");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_FLASK075, "75㎠ Flask");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_SLIDEGLASS, "Glass Slide");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_TYPE, "Vessel Type List");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL006, "6 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL012, "12 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL024, "24 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL096, "96 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL048, "48 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_VESSEL_WELL384, "384 Well Plate");
+            DefaultLanguage.Add(KEY.CAPTION_YEAR, "Year");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK, "Z-Stack");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK_DEPTH, "Depth");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK_ROLLBACK, "Roll Back");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK_ALL_APPLY, "Auto Apply");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK_ALL_CYCLE, "Every Cycle");
+            DefaultLanguage.Add(KEY.CAPTION_ZSTACK_ALL_WELL, "All Well");
+            
+            // {0} is filled by the caller with an hour count, for example "Start 2 hour warm-up".
+            // This and DETAIL_HEATING_ALERT1 and DETAIL_HEATING_ALERT2 each take one argument.
+            DefaultLanguage.Add(KEY.CAPTION_HEATING_ALERT1, "Start {0} hour warm-up");
+            DefaultLanguage.Add(KEY.CAPTION_HEATING_ALERT2, "Install a device in an incubator");
+            DefaultLanguage.Add(KEY.CAPTION_HEATING_ALERT3, "Skip warm-up");
+            DefaultLanguage.Add(KEY.CAPTION_HEATING_ALERT4, "Re-initialization");
+            DefaultLanguage.Add(KEY.CAPTION_HEATING_ALERT5, "Exit");
+
+            
+            DefaultLanguage.Add(KEY.DETAIL_ADMIN_PASSWORD, "Password required to change administrator setting. Please enter the password.");
+            DefaultLanguage.Add(KEY.DETAIL_AUTOFOCUS_PROGRESS, "Please wait until the auto focus is completed.");
+            DefaultLanguage.Add(KEY.DETAIL_CALIBRATION_DETAIL, "Please click the buttons on the right side from top to bottom.\r\nAdjust the well borders by double-clicking the well border positions and press - Calibration for the required wells.");
+            DefaultLanguage.Add(KEY.DETAIL_CALIBRATION_RESULTAPPLY, "Calibration results are saved and applied from now on.");
+            DefaultLanguage.Add(KEY.DETAIL_CAMERA_FAIL01, "Preview function of MuviCyte encountered a problem and needs to restart.");
+            DefaultLanguage.Add(KEY.DETAIL_FIRMWARE_SUCCESS, "Firmware update is complete. MuviCyte is restarting. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_COMPLETE, "All of the MuviCyte initialization is completed.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL06, "Failed to initialize the MuviCyte. (Stage axis error)");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL07, "Failed to initialize the MuviCyte. (Camera connection error)");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL08, "Failed to initialize the MuviCyte. (Finding camera error)");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS01, "Initializing to connect with MuviCyte. Please wait.");
+
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS03, "Verify the connection status to connect with MuviCyte.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS07, "Initializing the MuviCyte.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS10, "Checking MuviCyte system information.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_CHECKONLINE, "Verifying updated MuviCyte software and firmware.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART_FAIL, "Firmware download is complete, but failed to restart MuviCyte. Would you like to try again?");
+            // Takes one format argument, the hour count. A translation must keep {0}.
+            DefaultLanguage.Add(KEY.DETAIL_HEATING_ALERT1, "Before operation in an incubator, allow the MuviCyte system to equilibrate to the surrounding temperature inside the incubator for {0} hours to avoid condensation.");
+
+            DefaultLanguage.Add(KEY.DETAIL_CAPTURE_FAIL, "Failed to capture image. Please try again.");
+            DefaultLanguage.Add(KEY.DETAIL_CAPTURE_FAIL02, "There is not an image on this channel.");
+            DefaultLanguage.Add(KEY.DETAIL_CHANNEL_FOCUS_CHANGED, "The channel focus of the selected position will be changed.");
+            DefaultLanguage.Add(KEY.DETAIL_CONFLUENCE_FAIL01, "Failed to calculate confluence. Reset the confluence parameter and retry.");
+            DefaultLanguage.Add(KEY.DETAIL_CONFLUENCE_FAIL02, "Failed to calculate confluence due to image capture failure.");
+            DefaultLanguage.Add(KEY.DETAIL_CONFLUENEC_PROGRESS, "Calculating the confluence results. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_CYCLE_CHANGED, "The cycle you entered will be applied. Press 'Play' to start.");
+            DefaultLanguage.Add(KEY.DETAIL_CYCLE_ERROR01, "Cannot enter a shorter cycle than the previous one.");
+            DefaultLanguage.Add(KEY.DETAIL_CYCLE_ERROR02, "You need to set cycle greater than 0. Please check the Cycle option.");
+            DefaultLanguage.Add(KEY.DETAIL_DATA_EXPORT_CONFLUENCEDATA, "All of the confluence calculation is complete. Do you want to save this result?");
+            DefaultLanguage.Add(KEY.DETAIL_DATA_EXPORT_PROGRESS, "Exporting selected data. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_DATA_EXPORT_SELECTCHANNEL, "Select one or more channels to export data. Please check.");
+            DefaultLanguage.Add(KEY.DETAIL_DATA_EXPORT_SELECTWELL, "Select one or more wells to export data. Please check.");
+            DefaultLanguage.Add(KEY.DETAIL_FIRMWARE_FAIL, "Failed to update the firmware.");
+            DefaultLanguage.Add(KEY.DETAIL_FOCUSINFO_DETAIL, "Displayed information of selected channel.\r\n\r\n - Green: well with focus information\r\n - Red: well without focus information");
+
+            DefaultLanguage.Add(KEY.DETAIL_IMAGE_ERROR1, "The selected image does not exist.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_CAMERA_PROGRESS01, "Initialize a camera. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_CAMERA_PROGRESS02, "Find the a camera and initialize.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL01, "An essential component to drive the software is not installed. Restart now to finish installing updates.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL02, "The DirectX which is essential component is not installed. Please contact your system administrator or check the Internet connection.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL03, "An essential component to drive software(Codec) is not installed. Please contact your system administrator.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL04, "An essential component to drive software(DirectX) is not installed. Please contact your system administrator.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL05, "Failed to initialize the a camera. Please try again.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL09, "Failed to initialize the system. Please restart software to try again");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL10, "Failed to initialize the filter changer.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL11, "Failed to initialize the X, Y axis.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_FAIL12, "Failed to initialize the Z axis.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS02, "Verification of connection/communication status completed successfully.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS04, "Preparing system initialization.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS05, "Please wait until all the components are completed.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS06, "Initializing the Filter Changer. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS08, "Initializing the X, Y axis. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_INIT_PROGRESS09, "Initializing the Z axis. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_DEVICE_ERROR1, "There was a problem connecting to the device. Please wait until this problem is resolved.");
+            DefaultLanguage.Add(KEY.DETAIL_CALIBRATION_ALERT1, "Applied by default position.");
+            DefaultLanguage.Add(KEY.DETAIL_CYCLE_CHANGE_ALERT1, "The cycle you entered will be applied.");
+            DefaultLanguage.Add(KEY.DETAIL_ZSTACK_ALERT1, "You should first select a well to check.");
+            DefaultLanguage.Add(KEY.DETAIL_ACTIVATION_ALERT1, "The key value you entered is invalid. Please check and re-enter.");
+            DefaultLanguage.Add(KEY.DETAIL_ACTIVATION_ALERT2, "You have to be licensed to use this software. Please contact your administrator.");
+            DefaultLanguage.Add(KEY.DETAIL_CAMERA_CONNECT_ALERT1, "The Device was not connected. Please, check a status of serial connection.");
+            DefaultLanguage.Add(KEY.DETAIL_CAMERA_CONNECT_ALERT2, "This device has a problem about camera connection. Do you want to continue?");
+            DefaultLanguage.Add(KEY.DETAIL_CONNECTION_ALERT1, "This project was stopped, because the camera has a problem. Please reconnect the cable between the device and the PC and restart the software.");
+            DefaultLanguage.Add(KEY.DETAIL_CONNECTION_ALERT2, "This project was stopped, because the serial communication has a problem. Please reconnect the cable between the device and the PC and restart the software.");
+            DefaultLanguage.Add(KEY.DETAIL_CONNECTION_ALERT3, "This project was stopped, because the serial communication has a problem (serial open/close). Please Please reconnect the cable between the device and the PC and restart the software.");
+            DefaultLanguage.Add(KEY.DETAIL_SAVED_POSITION_DELETE, "Would you like to delete all positions?");
+
+            DefaultLanguage.Add(KEY.DETAIL_WHOLEWELL_ALERT1, "In the whole well mode, only the default position is available. To use this function, first turn off whole well mode.");
+            DefaultLanguage.Add(KEY.DETAIL_WHOLEWELL_ALERT2, "In the whole well mode, only the default position is available. Positions that do not satisfy the condition are excluded.");
+            DefaultLanguage.Add(KEY.DETAIL_WHOLEWELL_ALERT3, "All of selected positions have been applied.");
+            DefaultLanguage.Add(KEY.DETAIL_WHOLEWELL_ALERT4, "All positions have been applied.");
+            DefaultLanguage.Add(KEY.DETAIL_MOVE_ALERT1, "Please wait while the stage is moving.");
+            DefaultLanguage.Add(KEY.DETAIL_SOFTWARE_CLOSE_ALERT1, "Do you want to close this software?");
+            DefaultLanguage.Add(KEY.DETAIL_WOUNDMODE_ALERT1, "This function is only available for specified experiments. Please check and use.");
+            DefaultLanguage.Add(KEY.DETAIL_INSTALL_DIRECTX, "The DirectX, which is an essential component, is not installed.\r\nPress OK button to install. Keep maintain the Internet connection while the program is being installed.");
+            DefaultLanguage.Add(KEY.DETAIL_INTERVAL_ERROR01, "Time setting is less than the minimum interval. Press 'OK' to continue, or press 'Cancel' to change interval.");
+            DefaultLanguage.Add(KEY.DETAIL_LABEL_SAVED, "This information is saved.");
+            DefaultLanguage.Add(KEY.DETAIL_MANUALFOCUS_DETAIL, "Using Manual Focus option, you can set each of the channel focuses independantly ");
+            DefaultLanguage.Add(KEY.DETAIL_MANUALFOCUS_TURNON, "Need Manual Focus option. Will you use this function?");
+            DefaultLanguage.Add(KEY.DETAIL_MAP_MAKE_PROGRESS, "Creating a map. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_MAP_MAKE_SELECT, "To create a map, select a well first. Press 'OK' to create a map in the current position.");
+            DefaultLanguage.Add(KEY.DETAIL_MAP_REFRESH, "If you want to stop the map refreshing, press cancel button.");
+            DefaultLanguage.Add(KEY.DETAIL_MAP_REFRESH2, "If you want to stop the image refreshing, press cancel button.");
+            DefaultLanguage.Add(KEY.DETAIL_MAP_MAKE_STOP, "Making a map has stopped working. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_MOVIE_MAKEPROGRESS, "Making a movie. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_MOVIE_MATRIX_INITSETTING, "Do you want to initialize the current settings?");
+            DefaultLanguage.Add(KEY.DETAIL_MOVIE_SAVE_OVERWRITE, "There is already a video with the same name. Do you want to continue?");
+            DefaultLanguage.Add(KEY.DETAIL_OPTION_INTERVALERROR, "You have to set the interval time.");
+            DefaultLanguage.Add(KEY.DETAIL_OVERLAY_FAIL, "To save the image, select a channel at overlay button.");
+            DefaultLanguage.Add(KEY.DETAIL_PARAMETER_APPLY, "Do you want to use this option?");
+            DefaultLanguage.Add(KEY.DETAIL_PARAMETER_LOAD, "Import saved the X, Y coordinate values. The focus information of Z stage will not be applied. Do you want to use this option?");
+            DefaultLanguage.Add(KEY.DETAIL_PARAMETER_LOAD_ERROR01, "Cannot apply because the basic information of this parameter is different. (Vessel Type)");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_ADD_CASE01, "Press 'All' to add position to the selected well. Press 'current' to add position to only the current well.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_ALLAPPLY, "Do you want to apply the same position to all selected wells?");
+            // {0} is a well name and must survive translation, or string.Format will drop the
+            // value.
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS01, "To apply a default Z-value of this [{0}]well to the focus value of this position, press the 'OK' button.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS02, "The focus value of [{0}] well doesn't exist. To apply the current Z-value as the focus value of all positions, press the 'Ok' button. ");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_APPLYDEFAULTFOCUS03, "To apply the current Z-value as the focus value of all positions, press the 'Ok' button. \r\nTo apply the default focus value of select well, press the 'Cancel' button.");
+            // Needs two format arguments: {0} is the well and {1} is the position number, for
+            // example "[B3 / Position 2]". A pack that drops {1} loses the number, and one that
+            // adds {2} makes string.Format throw.
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_DELETE, "Would you like to delete a select position[{0} / Position {1}].");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_DELETEFOCUSVALUE, "Would you like to delete all of the specified manual focus values?");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_DONOTSELECTED, "No well has been selected. Will you add this position to the current well?");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_DONOTSEPECIFICFOCUS, "The well you're moving to has no defined focus value. (Manual focus option is turned on)");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_ERROR01, "For Timelapse function, select at least one position.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_FOCUS_CHANGED, "Channel focus of current well will be changed.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_MOVEPROGRESS, "Moving to the specified position. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_MOVETO, "The clicked region already has a selected position. Will you move to the selected position?");
+            // Takes one format argument, {0}.
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_OUTOFAREA, "This position[{0}] is out of the selected plate. Please check again.");
+            DefaultLanguage.Add(KEY.DETAIL_POSITION_OVERLAP, "Cannot add this position. Overlapped area already exists.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART_FAIL2, "Failed to reset. Would you like to try again?");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_APPLY_PREVIOUSOPTIONS, "There is previous option information. Will you use previous option?");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_DELETE, "Would you like to delete the project? Press 'OK' to confirm deletion.");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_DISKERROR01, "There is not enough space available to complete this operation.");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_FINISH, "Do you really want to finish this project?");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_FINISHPROGRESS, "Finishing project. Please wait.");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_INFORMATIONERROE01, "The project information does not exist. Please check.(xml)");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_OVERWRITE, "A folder with the same name already exists. Would you like to delete the existing folder and continue?");
+            DefaultLanguage.Add(KEY.DETAIL_PROJECT_SAVEPARAMETER, "Will you save current option as a protocol?");
+            DefaultLanguage.Add(KEY.DETAIL_RECORD_AREADYUSE, "The Recoder application is already running.");
+            DefaultLanguage.Add(KEY.DETAIL_RECORD_CHANNELERROR01, "The 'Real Movie' option supports only bright channel.");
+            DefaultLanguage.Add(KEY.DETAIL_RECORD_NAMEERROR01, "Please name the video to save. Please check.");
+
+            DefaultLanguage.Add(KEY.DETAIL_SAVE_IMAGE_COMPLETE, "Saving the image has been completed.");
+            DefaultLanguage.Add(KEY.DETAIL_SAVE_SAMENAME1, "Same named file is already existed. Do you want to overwrite?");
+            DefaultLanguage.Add(KEY.DETAIL_SAVE_SAMENAME2, "There is already the same name. Please write different name.");
+            DefaultLanguage.Add(KEY.DETAIL_SERVER_ACCEPT, "Request remote assistance from a server. Do you accept it?");
+            DefaultLanguage.Add(KEY.DETAIL_STAGE_ALREADYRUNNING, "Software is already running. Please check Window's taskbar.");
+            DefaultLanguage.Add(KEY.DETAIL_STAGE_MOVEERROR01, "Cannot move since entered coordinates are out of the selected plate.");
+
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_APPLYFIRMWARE, "To apply new firmware, updates are in progress.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_APPLYSOFTWARE, "To apply new software, updates are in progress.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_CHECKONLINE_FIRMWARE, "Verified new version firmware. Do you want to update now?");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_CHECKONLINE_SOFTWARE, "Verified new version software. Do you want to update now?");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_COMPLETE_RESTART, "The updates were successfully installed.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_FIRMWARE_DOWNLOADFAIL, "Failed to download the firmware.");
+       
+     
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_NETWORKERROR01, "Cannot download new version because the network status is unstable. Check \u00A0your network connection.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_REQUIREDFIRMWARE, "The current firmware version needs to be updated. Please contact your system administrator.");         
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_SERVERERROR01, "Cannot update the software because there is no file for an update. Please check update file.");
+            DefaultLanguage.Add(KEY.DETAIL_UPDATE_LANGUAGE, "The languagepack was successfully applyed. Restart now to finish changing this language.");
+            DefaultLanguage.Add(KEY.DETAIL_ZSTACK_APPLY, "Do you want to specify the selected image as a representative image?");
+            DefaultLanguage.Add(KEY.DETAIL_ZSTACK_ROLLBACK, "Do you want to roll back to the default image?");
+            DefaultLanguage.Add(KEY.DETAIL_PLEASEWAIT1, "Please wait a moment until all work is done.");
+
+            
+            // Takes one format argument, the hour count, in {0}.
+            DefaultLanguage.Add(KEY.DETAIL_HEATING_ALERT2, "SW is automatically shutting down. Please install a device in an incubator and then must conduct Warming-up for the device inside of the incubator for {0} hour before use.");
+            // The leading space is part of the stored text.
+            DefaultLanguage.Add(KEY.DETAIL_HEATING_ALERT3, " Warming-up Process");
+
+            // \r\n line breaks are embedded for multi-line message boxes, and the typographic
+            // quotes are literal characters of the text.
+            DefaultLanguage.Add(KEY.DETAIL_HEATING_WARNING1, "Malfunction of the device is detected.\r\nPress ‘Re - initialization’ button.\r\n\r\n**If you have this message once again, even after completing ‘Re - initialization’ process, press ‘Exit’ button and contact a local service engineer to check the device.");
+
+
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using JuLTinyFrame.Functions;
+using JuLTinyFrame.Controls;
+using JuLTinyFrame.Display;
+using System.Threading;
+using JuPushPool;
+using System.Drawing.Drawing2D;
+using OpenCvSharp.Blob;
+using OpenCvSharp;
+using JuCore;
+using JuLibrary;
+using JuStageModel;
+using RestoreWindowPos;
+using JuLTinyFrame;
+using LifeCycleMessageFilter;
+using JuConfocal;
+using JuConfocal.Vision;
+
+namespace JuLIStage
+{
+    public partial class FormMain : Form
+    {
+        public SERIAL m_Serial = null;
+        public CAMERA m_Camera = null;
+        public PREVIEWVESSELINFO m_PreviewVesselInfo = null;
+        public Global.CHANNEL m_PreviewMode = Global.CHANNEL.NONE;
+        public Global.CHANNEL m_LastPreviewMode = Global.CHANNEL.NONE;
+
+        private Global.CAMERASETTINGTAG m_LastCameraSettingTag = Global.CAMERASETTINGTAG.NONE;
+
+        /// <summary>
+        /// When set, overlays use m_MapInfo images and MapResolution instead of live snapshots.
+        /// </summary>
+        private bool m_bMapModeCapture = false;
+        private ControlButton2[] m_OverrayButton = null;
+        private ControlSettingSlider[] m_CameraSettingSlider = null;
+        private Label[] m_CameraSettingLabel = null;
+        private Label[] m_OverraySettingLabel = null;
+
+        /// <summary>
+        /// This guard lets code set combo selections without triggering ComboBoxSelectIndexChange.
+        /// </summary>
+        private bool m_bComboBoxSelectIndexChange = false;
+
+        /// <summary>
+        /// This decides whether a cycle change recomputes the interval (TotalTime) or the total
+        /// (Cycle).
+        /// </summary>
+        private TimeLapseTimeType m_LastTimeType = TimeLapseTimeType.Cycle;
+
+        private Label txtFocus1;
+        private Label txtnTotal;
+        private Label txtnInterval;
+        private ControlButton2 btnPowerDown;
+        private ControlButton2 btnPowerUp;
+        private ControlButton2 btnExposureDown;
+        private ControlButton2 btnGainDown;
+        private ControlButton2 btnExposureUp;
+        private ControlButton2 btnGainUp;
+        private System.Windows.Forms.Timer CameraSettingTimer;
+        private Label txtnCycle;
+        private Label txtnTotal2;
+        private Label txtRealMoviePlayTime;
+        private ControlButton2 btnDPhaseDown;
+        private ControlButton2 btnDPhaseUp;
+        private ControlSettingSlider trbDPhase;
+        private ComboBox cmbScanRangeX;
+        private ComboBox cmbScanRangeY;
+        private ComboBox cmbMovieSec;
+        private ComboBox cmbMovieMin;
+        private ComboBox cmbAutoFocusInterval;
+        private ComboBox cmbAFAllPositionInterval;
+        private PictureBox picBright;
+        private PictureBox picDAPI;
+        private PictureBox picRFP;
+        private PictureBox picGFP;
+        private ComboBox cmbScanRangeY10;
+        private ComboBox cmbScanRangeX10;
+        private ComboBox cmbZStackRange;
+        private ComboBox cmbZStackDepth;
+        private ControlButton2 btnSeperateCh;
+
+        /// <summary>
+        /// The handle of the open numpad form, or zero when none is open.
+        /// </summary>
+        public IntPtr m_NumPadHandle = IntPtr.Zero;
+
+        public List<PLATEPOINT> m_PlateDefaultPoint = new List<PLATEPOINT>();
+
+        public PREVIEWMODEINFO m_CameraSetInfo = new PREVIEWMODEINFO();
+        public PROJECTINFO m_TimelapseInfo = new PROJECTINFO();
+
+        /// <summary>
+        /// Snapshot images are indexed by the channel enum value 0 to 3. A null entry means nothing
+        /// is shown for that channel.
+        /// </summary>
+        private byte[][] m_SnapImages = null;
+        public byte[] m_SnapImageBrightness = null;
+        public double[] m_SnapImageContrast = null;
+
+        public MAPINFO m_MapInfo = null;
+        
+    }
+}

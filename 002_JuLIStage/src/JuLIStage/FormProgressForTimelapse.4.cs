@@ -1,0 +1,21 @@
+using JuLI_Control_2.API;
+using JuLI_Control_2.Configuration.GlobalManagement;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+
+namespace JuLIStage
+{
+    public partial class FormProgressForTimelapse : Form
+    {
+        /// <summary>
+        /// Selects which content the progress window shows: images, growth graph or confluence
+        /// table.
+        /// </summary>
+        private enum VIEWMODE
+        {
+            IMAGE,
+            GRAPH,
+            CONFLUENCETABLE
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System.Drawing.Printing;
+using System.Management;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using OpenCvSharp;
+using OpenCvSharp.Extensions;
+using REV1LibraryV10;
+using STAT;
+using STAT.Scan;
+using STATLibrary.Common.Reporting;
+using STATLibrary.Common.Reporting.Templates;
+using STATLibrary.Common.Tools;
+using StatusChangedEventArgs = STATLibrary.Common.Reporting.StatusChangedEventArgs;
+
+namespace STATLibrary.Common
+{
+    public partial class FormMain : Form
+    {
+        /// <summary>
+        /// Selects what the main window shows: one view at a time, either the captured image, the
+        /// measurement chart, or the confluence table.
+        /// </summary>
+        private enum VIEWMODE
+        {
+            IMAGE,
+            GRAPH,
+            /// <summary>
+            /// Table of how much of the surface the cells cover.
+            /// </summary>
+            CONFLUENCETABLE
+        }
+    }
+}

@@ -1,0 +1,13 @@
+namespace STATLibrary.Draw
+{
+    /// <summary>
+    /// Has no members yet beyond a parameterless constructor.
+    /// </summary>
+    class PreviewStitchImage
+    {
+        public PreviewStitchImage()
+        {
+
+        }
+    }
+}
