@@ -1,6 +1,6 @@
 using System;
 
-namespace CalviTra
+namespace JuLIStage
 {
     /// <summary>
     /// Fixed indices into the key arrays, each naming a feature slot.

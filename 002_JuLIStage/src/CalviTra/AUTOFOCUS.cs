@@ -8,7 +8,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using OpenCvSharp;
 
-namespace CalviTra
+namespace JuLIStage
 {
     /// <summary>
     /// Steps the Z axis, scores a frame at each step, and returns the stage to the sharpest sample.

@@ -1,4 +1,4 @@
-namespace CalviTra
+namespace JuLIStage
 {
     public class AUTOFOCUSPROTOCOLPARAM
     {

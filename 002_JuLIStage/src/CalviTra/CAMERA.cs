@@ -7,7 +7,7 @@ using OpenCvSharp;
 using System.Threading;
 using System.Drawing;
 
-namespace CalviTra
+namespace JuLIStage
 {
     /// <summary>
     /// Wraps one camera opened through the LuCam API. m_hLT365 is the live camera handle; every

@@ -7,7 +7,7 @@ using OpenCvSharp;
 
 using Microsoft.DirectX.AudioVideoPlayback;
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormData : Form
     {

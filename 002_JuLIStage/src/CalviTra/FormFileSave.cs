@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using WIN32API = STATLibrary.WIN32API;
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormFileSave : Form
     {

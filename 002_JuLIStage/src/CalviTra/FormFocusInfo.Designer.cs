@@ -1,4 +1,4 @@
-namespace CalviTra
+namespace JuLIStage
 {
     partial class FormFocusInfo
     {
@@ -122,7 +122,7 @@ namespace CalviTra
             // FormFocusInfo
             // 
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-            this.BackgroundImage = global::CalviTra.Properties.Resources.FocusInfoBg;
+            this.BackgroundImage = global::JuLIStage.Properties.Resources.FocusInfoBg;
             this.ClientSize = new System.Drawing.Size(955, 706);
             this.Controls.Add(this.btnCancel);
             this.Controls.Add(this.btnSelectAll);

@@ -10,7 +10,7 @@ using WIN32API = STATLibrary.WIN32API;
 
 using System.Xml.Serialization;
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormFocusInfo : Form
     {

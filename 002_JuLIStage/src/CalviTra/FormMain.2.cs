@@ -6,13 +6,10 @@ using System.ComponentModel;
 using System.Text.RegularExpressions;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using CalviTra.Properties;
-using CalviTra.LUCAM;
-using CalviTra.CORVUS;
-using CalviTra.Peration;
+using JuLIStage.Properties;
 using static System.Convert;
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormMain : Form
     {

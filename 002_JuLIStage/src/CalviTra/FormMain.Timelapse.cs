@@ -10,7 +10,7 @@ using Lumenera_D;
 using STATLibrary;
 
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormMain : System.Windows.Forms.Form
     {

@@ -3,14 +3,14 @@ using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
-using CalviTra.Properties;
+using JuLIStage.Properties;
 using System.IO.Ports;
 using System.Drawing;
 using Lumenera.USB;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-namespace CalviTra
+namespace JuLIStage
 {
     public partial class FormMain : Form
     {

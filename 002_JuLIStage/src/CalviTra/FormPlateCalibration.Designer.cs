@@ -1,4 +1,4 @@
-namespace CalviTra
+namespace JuLIStage
 {
 	partial class FormPlateCalibration
 	{
@@ -128,7 +128,7 @@ namespace CalviTra
 			// btnFocusDown1
 			// 
 			this.btnFocusDown1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnFocusDown1.BackgroundImage = global::CalviTra.Properties.Resources.down_nor;
+			this.btnFocusDown1.BackgroundImage = global::JuLIStage.Properties.Resources.down_nor;
 			this.btnFocusDown1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnFocusDown1.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnFocusDown1.ForeColor = System.Drawing.Color.White;
@@ -145,7 +145,7 @@ namespace CalviTra
 			// btnFocusUp1
 			// 
 			this.btnFocusUp1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnFocusUp1.BackgroundImage = global::CalviTra.Properties.Resources.up_nor;
+			this.btnFocusUp1.BackgroundImage = global::JuLIStage.Properties.Resources.up_nor;
 			this.btnFocusUp1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnFocusUp1.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnFocusUp1.ForeColor = System.Drawing.Color.White;
@@ -162,7 +162,7 @@ namespace CalviTra
 			// btnFocusDown2
 			// 
 			this.btnFocusDown2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnFocusDown2.BackgroundImage = global::CalviTra.Properties.Resources.down2_nor;
+			this.btnFocusDown2.BackgroundImage = global::JuLIStage.Properties.Resources.down2_nor;
 			this.btnFocusDown2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnFocusDown2.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnFocusDown2.ForeColor = System.Drawing.Color.White;
@@ -179,7 +179,7 @@ namespace CalviTra
 			// btnFocusUp2
 			// 
 			this.btnFocusUp2.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnFocusUp2.BackgroundImage = global::CalviTra.Properties.Resources.up2_nor;
+			this.btnFocusUp2.BackgroundImage = global::JuLIStage.Properties.Resources.up2_nor;
 			this.btnFocusUp2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnFocusUp2.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnFocusUp2.ForeColor = System.Drawing.Color.White;
@@ -312,7 +312,7 @@ namespace CalviTra
 			// btnDown
 			// 
 			this.btnDown.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnDown.BackgroundImage = global::CalviTra.Properties.Resources.down_nor;
+			this.btnDown.BackgroundImage = global::JuLIStage.Properties.Resources.down_nor;
 			this.btnDown.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnDown.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnDown.ForeColor = System.Drawing.Color.White;
@@ -329,7 +329,7 @@ namespace CalviTra
 			// btnLeft
 			// 
 			this.btnLeft.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnLeft.BackgroundImage = global::CalviTra.Properties.Resources.left_nor;
+			this.btnLeft.BackgroundImage = global::JuLIStage.Properties.Resources.left_nor;
 			this.btnLeft.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnLeft.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnLeft.ForeColor = System.Drawing.Color.White;
@@ -346,7 +346,7 @@ namespace CalviTra
 			// btnRight
 			// 
 			this.btnRight.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnRight.BackgroundImage = global::CalviTra.Properties.Resources.right_nor;
+			this.btnRight.BackgroundImage = global::JuLIStage.Properties.Resources.right_nor;
 			this.btnRight.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnRight.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnRight.ForeColor = System.Drawing.Color.White;
@@ -363,7 +363,7 @@ namespace CalviTra
 			// btnUp
 			// 
 			this.btnUp.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(161)))), ((int)(((byte)(222)))));
-			this.btnUp.BackgroundImage = global::CalviTra.Properties.Resources.up_nor;
+			this.btnUp.BackgroundImage = global::JuLIStage.Properties.Resources.up_nor;
 			this.btnUp.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Stretch;
 			this.btnUp.Font = new System.Drawing.Font("Segoe UI", 24.25F);
 			this.btnUp.ForeColor = System.Drawing.Color.White;
@@ -397,7 +397,7 @@ namespace CalviTra
 			// FormPlateCalibration
 			// 
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.None;
-			this.BackgroundImage = global::CalviTra.Properties.Resources.calibration_bg;
+			this.BackgroundImage = global::JuLIStage.Properties.Resources.calibration_bg;
 			this.ClientSize = new System.Drawing.Size(1920, 1080);
 			this.Controls.Add(this.btnDefaultSet);
 			this.Controls.Add(this.btnSave);

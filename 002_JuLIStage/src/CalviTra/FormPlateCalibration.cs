@@ -7,7 +7,7 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 using System.Drawing.Drawing2D;
 
-namespace CalviTra
+namespace JuLIStage
 {
 	public partial class FormPlateCalibration : Form
 	{

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace CalviTra
+namespace JuLIStage
 {
     /// <summary>
     /// P/Invoke declarations for gdi32 bitmap copying.
