@@ -13,7 +13,7 @@ namespace JuLIStage
     {
         enum VIEWMODE
         {
-            IMAGE, GRAPH, CONFLUENCETABLE
+            IMAGE, GRAPH, CONFLUENCETABLE, TIMELAPSE
         }
 
 

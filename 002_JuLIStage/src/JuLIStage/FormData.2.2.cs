@@ -184,7 +184,7 @@ namespace JuLIStage
             // it is stopped or paused.
             if (!m_bShowTimelapseImagesThread || m_bShowTimelapseImagesThreadPause)
             {
-                PreviewByMode(MoveImageIndex: false, ForcePreview: true);
+                PreviewByMode(false, true);
             }
         }
 
@@ -402,7 +402,7 @@ namespace JuLIStage
             {
                 int num = 0;
                 ImageListSelectIndex(num);
-                PreviewByMode(MoveImageIndex: false, ForcePreview: false);
+                PreviewByMode(false, false);
                 while (m_bShowTimelapseImagesThread && !m_bShowTimelapseImagesThreadForceStop)
                 {
                     Thread.Sleep(1);

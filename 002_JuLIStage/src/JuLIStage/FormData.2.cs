@@ -746,7 +746,7 @@ namespace JuLIStage
             {
                 // For image series the index selects the frame, and the preview is redrawn.
                 m_nImageSelectedIndex = index;
-                PreviewByMode(false);
+                PreviewByMode(false, false);
             }
         }
 

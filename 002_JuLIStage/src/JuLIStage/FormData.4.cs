@@ -371,7 +371,7 @@ namespace JuLIStage
                 // The movie control uses positions starting at one, so the list index is shifted
                 // by one.
                 MoveMovieControl(m_nImageSelectedIndex + 1);
-                PreviewByMode(MoveImageIndex: false, ForcePreview: true);
+                PreviewByMode(false, true);
             }
         }
 

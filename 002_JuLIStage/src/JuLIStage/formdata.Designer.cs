@@ -1709,6 +1709,7 @@ namespace JuLIStage
             this.ZStackList.Name = "ZStackList";
             this.ZStackList.ReadOnly = true;
             this.ZStackList.RowTemplate.Height = 23;
+            this.ZStackList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.ZStackList.Size = new System.Drawing.Size(148, 774);
             this.ZStackList.TabIndex = 217;
             this.ZStackList.SelectionChanged += new System.EventHandler(this.ZStackList_SelectionChanged);
@@ -1959,6 +1960,8 @@ namespace JuLIStage
             // contextMenuStrip1
             // 
             this.contextMenuStrip1.Name = "contextMenuStrip1";
+            this.contextMenuStrip1.Items.Add("Delete").MouseUp += new System.Windows.Forms.MouseEventHandler(this.MenuDelete_Click);
+            this.contextMenuStrip1.Items.Add("Rename").MouseUp += new System.Windows.Forms.MouseEventHandler(this.MenuRename_Click);
             this.contextMenuStrip1.Size = new System.Drawing.Size(61, 4);
             // 
             // label1
@@ -1979,12 +1982,14 @@ namespace JuLIStage
             this.FolderList.AllowUserToAddRows = false;
             this.FolderList.AllowUserToDeleteRows = false;
             this.FolderList.BackgroundColor = System.Drawing.Color.White;
+            this.FolderList.ContextMenuStrip = this.contextMenuStrip1;
             this.FolderList.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.FolderList.Location = new System.Drawing.Point(1358, 54);
             this.FolderList.MultiSelect = false;
             this.FolderList.Name = "FolderList";
             this.FolderList.ReadOnly = true;
             this.FolderList.RowTemplate.Height = 23;
+            this.FolderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.FolderList.Size = new System.Drawing.Size(470, 273);
             this.FolderList.TabIndex = 216;
             this.FolderList.Scroll += new System.Windows.Forms.ScrollEventHandler(this.FolderList_Scroll);
