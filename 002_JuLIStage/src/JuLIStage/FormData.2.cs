@@ -543,7 +543,7 @@ namespace JuLIStage
                 g.Clear(Color.Transparent);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
 
-                ClassFunctions.PlateDraw(g, vesselinfo, false, Global.VIEWMODE.PREVIEW);
+                ClassFunctions.PlateDraw(g, vesselinfo, false, Global.VIEWMODE.PREVIEW, -1);
                 PlateUserPointDraw(g, vesselinfo, StagePoint);
                 ClassFunctions.PlateAreaDraw(vesselinfo, g);
             }

@@ -350,7 +350,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -437,7 +437,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -461,7 +461,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
