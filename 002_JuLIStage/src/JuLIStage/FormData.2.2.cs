@@ -254,16 +254,16 @@ namespace JuLIStage
                     SlideShowBackgroundWorker.RunWorkerAsync();
                     // The button shows the pause image while playing and the play image while
                     // paused or stopped.
-                    btnPlay.InitImageButton(Properties.Resources.data_player_일시정지_누르기전, Properties.Resources.data_player_일시정지_누른후, Properties.Resources.data_player_일시정지_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_일시정지_누르기전, Properties.Resources.data_player_일시정지_누른후, Properties.Resources.data_player_일시정지_누른후 });
                 }
                 else if (m_bShowTimelapseImagesThread && !m_bShowTimelapseImagesThreadPause)
                 {
                     m_bShowTimelapseImagesThreadPause = true;
-                    btnPlay.InitImageButton(Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후 });
                 }
                 else if (m_bShowTimelapseImagesThread && m_bShowTimelapseImagesThreadPause)
                 {
-                    btnPlay.InitImageButton(Properties.Resources.data_player_일시정지_누르기전, Properties.Resources.data_player_일시정지_누른후, Properties.Resources.data_player_일시정지_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_일시정지_누르기전, Properties.Resources.data_player_일시정지_누른후, Properties.Resources.data_player_일시정지_누른후 });
                     m_bShowTimelapseImagesThreadPause = false;
                 }
             }
@@ -276,7 +276,7 @@ namespace JuLIStage
                 if (m_ProjecteInfo.m_bRealAVIRecord)
                 {
                     StopVideo();
-                    btnPlay.InitImageButton(Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후 });
                     return;
                 }
                 // The stop flag is set at once; the worker runs on until it next checks it, so the
@@ -287,7 +287,7 @@ namespace JuLIStage
                     ThreadPool.QueueUserWorkItem(SlideStopThread);
                     m_Delegate.ShowDialogProgress();
                 }
-                btnPlay.InitImageButton(Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후);
+                btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후 });
             }
         }
 
@@ -448,7 +448,7 @@ namespace JuLIStage
                 {
                     Invoke((MethodInvoker)delegate
                     {
-                        btnPlay.InitImageButton(Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후);
+                        btnPlay.InitImageButton(new Bitmap[] { Properties.Resources.data_player_재생_누르기전, Properties.Resources.data_player_재생_누른후, Properties.Resources.data_player_재생_누른후 });
                         if (btnSlowPlay.m_bLock)
                         {
                             btnSlowPlay.SetImageLock(false);

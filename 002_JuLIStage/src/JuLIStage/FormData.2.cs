@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ClassLanguagePack;
+using static JuLIStage.ClassLanguagePack;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using LibraryDRALAREN;
-using LibraryNL.Statistics;
-using StopWatchMeasure;
 using OpenCvSharp;
 
 namespace JuLIStage

@@ -945,7 +945,7 @@ namespace JuLIStage
                     m_AviPosition = 0;
                     m_Video.CurrentPosition = m_AviPosition;
                     m_Video.Play();
-                    btnPlay.InitImageButton(Resources.data_player_일시정지_누르기전, Resources.data_player_일시정지_누른후, Resources.data_player_일시정지_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Resources.data_player_일시정지_누르기전, Resources.data_player_일시정지_누른후, Resources.data_player_일시정지_누른후 });
                     VideoDurationTimer.Enabled = true;
                 }
                 else if (m_Video == null)

@@ -1,8 +1,6 @@
-using JuLIColony;
 using Microsoft.DirectX.AudioVideoPlayback;
 using System;
 using System.ComponentModel;
-using System.Data.SQLite;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;

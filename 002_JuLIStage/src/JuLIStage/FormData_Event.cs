@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.IO;
 using System.Threading;
-using CanvasMode;
 using Microsoft.DirectX.AudioVideoPlayback;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Diagnostics;
