@@ -235,7 +235,7 @@ namespace JuLIStage
                 return;
             }
 
-            PREVIEWINFO previewInfo = this.m_PreviewInfo.Clone();
+            PREVIEWINFO previewInfo = this.m_PreviewInfo.Clone() as PREVIEWINFO;
 
             Bitmap map_image = new Bitmap(this.m_ViewerSize.Width, this.m_ViewerSize.Height);
             using (Graphics g = Graphics.FromImage(map_image))
