@@ -26,8 +26,8 @@ namespace JuLIStage
         }
 
         /// <summary>
-        /// Lists the project folders of the current m_ProjectMode under the data path, newest
-        /// first, and opens the first one.
+        /// Lists the project folders of the current m_ProjectMode under the data path by name, and
+        /// opens the first one.
         /// </summary>
         private void LoadDirectoryThread(object objects)
         {
@@ -49,9 +49,11 @@ namespace JuLIStage
             }
             if (directoryInfo.Exists)
             {
-                foreach (DirectoryInfo project in directoryInfo.GetDirectories().OrderByDescending(d => d.CreationTime))
+                foreach (DirectoryInfo project in directoryInfo.GetDirectories().OrderBy(d => d.Name))
                     FolderList.Rows.Add(project.Name, project.FullName);
             }
+            if (FolderList.Rows.Count > 0)
+                FolderList.CurrentCell = FolderList.Rows[0].Cells["Name"];
             m_LastFolderSelectedIndex = -1;
             m_bLoadDirectory = false;
             FolderList_SelectedIndexChanged(null, null);
