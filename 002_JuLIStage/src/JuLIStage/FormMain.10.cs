@@ -14,7 +14,6 @@ namespace JuLIStage
 {
     public partial class FormMain : Form
     {
-        public PLATEPOINT m_ScanPoint;
 
         #region - Declare Function -
 

@@ -23,11 +23,8 @@ namespace JuLIStage
 {
     public partial class FormMain : Form
     {
-        public bool m_bChannelColor = false;
         public bool m_bCameraImageCheck = false;
 
-        public SERIAL m_Serial;
-        public CAMERA m_Camera;
         public PREVIEWVESSELINFO m_PreviewVesselInfo = new PREVIEWVESSELINFO();
         public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo = new ClassFunctions.VIEWRESOLUTIONBYMAGNIFICATION();
         public Global.CHANNEL m_PreviewMode = Global.CHANNEL.BRIGHT;
@@ -45,27 +42,11 @@ namespace JuLIStage
         bool m_bTimelapseAllProcessSaveThread = false;
         public bool m_bTimelapseAllImageAddThread = false;
 
-        public static readonly Size AllImageResolution;
-        public IntPtr m_ProgressTimelapseHandle = IntPtr.Zero;
 
-        PREVIEWINFO m_SnapImageInfo = new PREVIEWINFO();
 
-        public List<TIMELAPSEIMAGEINFO> m_TimelapseImageInfo = new List<TIMELAPSEIMAGEINFO>();
-        public List<PLATEPOINT> m_PlateMovePoint = new List<PLATEPOINT>();
-        public List<PLATEPOINT> m_PlateDefaultPoint = new List<PLATEPOINT>();
-        public List<PLATEPOINT> m_PlateCompletePoint = new List<PLATEPOINT>();
 
-        /// <summary>
-        /// Protocol info...
-        /// </summary>
-        public PROJECTINFO m_TimelapseInfo = new PROJECTINFO();
 
-        /// <summary>
-        /// timelapse status info
-        /// </summary>
-        public TIMELAPSESTATUSINFO m_TimelapseStatusInfo = new TIMELAPSESTATUSINFO();
 
-        public double[] m_nFocusOffset = { 0, 0, 0, 0 };
 
         #region scan image save
 

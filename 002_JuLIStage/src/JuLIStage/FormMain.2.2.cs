@@ -24,16 +24,10 @@ namespace JuLIStage
     {
         public SERIAL m_Serial = null;
         public CAMERA m_Camera = null;
-        public PREVIEWVESSELINFO m_PreviewVesselInfo = null;
-        public Global.CHANNEL m_PreviewMode = Global.CHANNEL.NONE;
         public Global.CHANNEL m_LastPreviewMode = Global.CHANNEL.NONE;
 
         private Global.CAMERASETTINGTAG m_LastCameraSettingTag = Global.CAMERASETTINGTAG.NONE;
 
-        /// <summary>
-        /// When set, overlays use m_MapInfo images and MapResolution instead of live snapshots.
-        /// </summary>
-        private bool m_bMapModeCapture = false;
         private ControlButton2[] m_OverrayButton = null;
         private ControlSettingSlider[] m_CameraSettingSlider = null;
         private Label[] m_CameraSettingLabel = null;
@@ -87,20 +81,9 @@ namespace JuLIStage
         /// </summary>
         public IntPtr m_NumPadHandle = IntPtr.Zero;
 
-        public List<PLATEPOINT> m_PlateDefaultPoint = new List<PLATEPOINT>();
 
-        public PREVIEWMODEINFO m_CameraSetInfo = new PREVIEWMODEINFO();
-        public PROJECTINFO m_TimelapseInfo = new PROJECTINFO();
 
-        /// <summary>
-        /// Snapshot images are indexed by the channel enum value 0 to 3. A null entry means nothing
-        /// is shown for that channel.
-        /// </summary>
-        private byte[][] m_SnapImages = null;
-        public byte[] m_SnapImageBrightness = null;
-        public double[] m_SnapImageContrast = null;
 
-        public MAPINFO m_MapInfo = null;
         
     }
 }

@@ -27,12 +27,8 @@ namespace JuLIStage
         public bool m_bPseudoColor = true;
 
         // Serial
-        public SERIAL m_Serial;
 
         //Camera
-        public CAMERA m_Camera;
-        public Global.CHANNEL m_PreviewMode;    //카메라 프리뷰중 어떤 채널로 설정하고 있는지 기억해둠.(노랑, 형광)
-        public Global.CHANNEL m_LastPreviewMode;
         public Global.VIEWMODE m_ViewMode;
 
         #region Software path
@@ -118,8 +114,6 @@ namespace JuLIStage
 
         #region 카메라설정값------------------------------------
 
-        private ControlSettingSlider[] m_CameraSettingSlider;
-        private Label[] m_CameraSettingLabel;
 
         private bool m_bCameraDeviceChangeApply = false;
 
@@ -135,33 +129,17 @@ namespace JuLIStage
         private Panel panVesselType;    //Plate overRay관련 panel
         #endregion
 
-        public IntPtr m_SystemHandle;            //Under system setting panel win handle
 
         //Calibration Handle
-        public IntPtr m_PlateCalibrationHandle;
-        public IntPtr m_PlateAutoCalibrationHandle;
-        public IntPtr m_OverlapCalibrationHandle;
 
-        private PREVIEWINFO m_PreviewInfo;      //Camera Preview Info
-        private PREVIEWINFO m_SnapImageInfo;        //Camera Capture Info
 
-        public PREVIEWMODEINFO m_CameraSetInfo; //Camera Mode infomation
 
-        private System.Drawing.Size m_CameraSnapSize = System.Drawing.Size.Empty;
 
-        public Point m_ImageCheckPoint = Point.Empty;
 
         //Platemode info
-        private int m_nSelectedPlateIndex = -1;
-        public MAPINFO m_MapInfo;        //기준 맵 setting info
 
-        public double m_RunningTime;
         #endregion
 
-        /// <summary>
-        /// Camera Reset Sleep time(milisecond)
-        /// </summary>
-        public int m_CameraResetSleep = 0;
 
         public void CameraConnect(bool bChangeMode, bool bCameraReset = true)
         {

@@ -42,7 +42,6 @@ namespace JuLIStage
         public IntPtr m_PlateAutoCalibrationHandle = IntPtr.Zero;
         public IntPtr m_OverlapCalibrationHandle = IntPtr.Zero;
         public IntPtr m_KeyBoardHandle = IntPtr.Zero;
-        public IntPtr m_NumPadHandle = IntPtr.Zero;
         public IntPtr m_MapNaviHandle = IntPtr.Zero;
         public IntPtr m_MapPositionHandle = IntPtr.Zero;
         private PREVIEWINFO m_PreviewInfo = new PREVIEWINFO();

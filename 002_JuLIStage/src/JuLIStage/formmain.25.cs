@@ -15,34 +15,22 @@ namespace JuLIStage
 {
     public partial class FormMain : Form
     {
-        public SERIAL m_Serial;
-        public CAMERA m_Camera;
 
-        public PREVIEWVESSELINFO m_PreviewVesselInfo;
-        public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo;
 
-        public Global.CHANNEL m_PreviewMode; //모니터링 카메라 모드
-        public Global.VIEWMODE m_ViewMode;
 
-        public string m_softwarepath;
 
-        private byte[] m_CameraSnap;
 
         public ClassXml m_MapXml;
 
         private Size m_ViewPictureSize;
 
         private bool m_bMapContains;
-        private bool m_bMapModeCapture;
 
-        private MAPINFO[] m_LoadMapInfo;
 
         private bool m_bShowMakePannel;
         private bool m_bMakeMapThread;
         private ControlButton[] m_MapButton;
-        private ControlButton btnCapture;
         private ControlButton btnAddPoint;
-        private ControlButton btnLoadMap;
         private Panel panMapmode;
         private Panel panRealMovie;
         private ControlButton btnLoadMap2;
@@ -442,19 +430,10 @@ namespace JuLIStage
         }
 
         
-        public List<PLATEPOINT> m_PlateDefaultPoint;
-        public List<PLATEPOINT> m_PlateOptionPoint;
-        public List<PLATEPOINT> m_PlateUserSelectPoint;
-        public PREVIEWMODEINFO m_CameraSetInfo;
-        public List<PLATEPOINT> m_PlateCompletePoint;
 
-        private PREVIEWINFO m_SnapImageInfo;
 
-        private int m_nSelectedPlateIndex;
 
-        public MAPINFO m_MapInfo;
 
-        private int m_nLastMapLoadIndex; //마지막에 로드한 MAP 대상 인덱스
 
         #region 맵 이미지 생성관련 함수
 
