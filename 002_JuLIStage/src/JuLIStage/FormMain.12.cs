@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 
-using Common;
 using OpenCvSharp;
 
 namespace JuLIStage

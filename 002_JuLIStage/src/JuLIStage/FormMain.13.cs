@@ -13,9 +13,9 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
 
-using static Global;
+using Information;
 using static MessageBoxForm;
-using static ClassFunctions;
+using static JuLIStage.ClassFunctions;
 using static Lumenera.USB.dll;
 using static MOVIE;
 

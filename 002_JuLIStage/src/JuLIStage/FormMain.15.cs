@@ -7,7 +7,7 @@ using System.IO;
 using System.IO.Ports;
 using System.Threading;
 using System.Windows.Forms;
-using Global;
+using Information;
 using System.Management;
 using Microsoft.DirectX.AudioVideoPlayback;
 using System.Drawing.Imaging;

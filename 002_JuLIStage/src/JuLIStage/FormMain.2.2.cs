@@ -1,22 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using JuLTinyFrame.Functions;
-using JuLTinyFrame.Controls;
-using JuLTinyFrame.Display;
 using System.Threading;
-using JuPushPool;
 using System.Drawing.Drawing2D;
 using OpenCvSharp.Blob;
 using OpenCvSharp;
-using JuCore;
-using JuLibrary;
-using JuStageModel;
-using RestoreWindowPos;
-using JuLTinyFrame;
-using LifeCycleMessageFilter;
-using JuConfocal;
-using JuConfocal.Vision;
 
 namespace JuLIStage
 {

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Linq;
 using System.Xml.Serialization;
 using STATLibrary;
-using STATLibrary.Core.IO;
 using Lumenera.USB;
 using Lumenera.USB.Controls;
 using Microsoft.Win32;

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using JuLIStage.Global;
+using Information;
 
 namespace JuLIStage
 {

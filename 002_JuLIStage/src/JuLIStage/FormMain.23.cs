@@ -10,7 +10,6 @@ using System.Net.Sockets;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using Hardware;
 using OpenCvSharp;
 
 namespace JuLIStage;

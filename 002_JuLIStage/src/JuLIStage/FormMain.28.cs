@@ -8,24 +8,9 @@ using System.Data.SQLite;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 
-using ATF;
-using ATF.UI;
-using ATF.Auto;
-using ATF.Devices;
-using ATF.IniHandler;
-using Infinity.ATF.CaseHandler;
 
-using MuviCyte.Control;
-using MuviCyte.Control.MessagePopup;
-using MuviCyte.Control.MessagePopInterface;
 
-using CSScriptIntellisense;
-using JuLib;
-using JuLib.Carl;
 
-using JuLIStage.Status;
-using JuLIStage.Device;
-using JuLIStage.Utility;
 
 using OpenCvSharp;
 using OpenCvSharp.CPlusPlus;

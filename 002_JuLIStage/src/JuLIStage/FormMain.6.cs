@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using lumenera;
 using JuLTinyFrame.Controls;
-using JuPushPool;
 using OpenCvSharp.Blob;
 
 namespace JuLIStage

@@ -8,13 +8,11 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Ports;
 using System.Management;
-using CavLib;
 using System.Reflection;
 using System.Security.Cryptography;
 using Point = System.Drawing.Point;
 using Size = System.Drawing.Size;
 using OpenCvSharp;
-using lltranslib_Namespace;
 
 
 using System.Runtime.InteropServices;

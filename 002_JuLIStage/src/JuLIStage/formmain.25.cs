@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using System.Threading;
 using System.IO;
 
-using JuLIStage.CustomControls;
 using JuLIStage.Properties;
 using System.Runtime;
 namespace JuLIStage
