@@ -690,7 +690,7 @@ namespace JuLIStage
 
                             AUTOFOCUS AF = new AUTOFOCUS(
                                 this,
-                                new Common.Global.DELEGATE()
+                                new Global.DELEGATE()
                                 {
                                     StageSingleMove = StageSingleMove,
                                     CameraStatusCheck = CameraStatusCheck,

@@ -25,8 +25,7 @@ namespace JuLIStage
     {
         public bool m_bCameraImageCheck = false;
 
-        public PREVIEWVESSELINFO m_PreviewVesselInfo = new PREVIEWVESSELINFO();
-        public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo = new ClassFunctions.VIEWRESOLUTIONBYMAGNIFICATION();
+        public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo = new VIEWRESOLUTIONBYMAGNIFICATION();
         public Global.CHANNEL m_PreviewMode = Global.CHANNEL.BRIGHT;
 
         #region Timelapse

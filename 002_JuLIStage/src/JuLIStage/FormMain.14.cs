@@ -687,7 +687,7 @@ namespace JuLIStage
         /// Returns every stored point whose field overlaps the new one. The point with the largest
         /// overlap area seen so far is moved to the front.
         /// </summary>
-        public List<PLATEPOINT> CheckOverlapAreaOptionPoint(VIEWRESOLUTIONBYMAGNIFICATION magnificationInfo, List<PLATEPOINT> plateOptionPoint, PLATEPOINT platepoint, bool bShowMessage, string caption)
+        public List<PLATEPOINT> CheckOverlapAreaOptionPoint(VIEWRESOLUTIONBYMAGNIFICATION magnificationInfo, List<PLATEPOINT> plateOptionPoint, PLATEPOINT platepoint, bool bShowMessage = false, string caption = null)
         {
             RectangleF rect = new RectangleF((float)(platepoint.X - (magnificationInfo.ViewResolution.Width / 2)), (float)(platepoint.Y - (magnificationInfo.ViewResolution.Height / 2)), magnificationInfo.ViewResolution.Width, magnificationInfo.ViewResolution.Height);
 
@@ -748,7 +748,7 @@ namespace JuLIStage
         /// <summary>
         /// Returns every stored field that contains the point. The alert can repeat once per match.
         /// </summary>
-        public List<PLATEPOINT> CheckContainOptionPoint(VIEWRESOLUTIONBYMAGNIFICATION magnificationInfo, List<PLATEPOINT> plateOptionPoint, PLATEPOINT platepoint, bool bShowMeaasge, string caption)
+        public List<PLATEPOINT> CheckContainOptionPoint(VIEWRESOLUTIONBYMAGNIFICATION magnificationInfo, List<PLATEPOINT> plateOptionPoint, PLATEPOINT platepoint, bool bShowMeaasge = false, string caption = null)
         {
             List<PLATEPOINT> listcontain = new List<PLATEPOINT>();
             foreach (PLATEPOINT tplateoptionpoint in plateOptionPoint)

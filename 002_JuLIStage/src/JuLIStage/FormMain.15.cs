@@ -349,7 +349,7 @@ namespace JuLIStage
 				var nCam =  Lumenera.USB.dll.LucamNumCameras();
 				if (nCam == 0)
 				{
-					LogDisplayAdd("SnapCameraBuffer : Number of camera is zero!!! ");
+					PrintLog("SnapCameraBuffer : Number of camera is zero!!! ");
 					return false;
 				}
                 Lumenera.USB.api.GetFormat(m_Camera.m_hLT365);
@@ -649,7 +649,7 @@ namespace JuLIStage
                 {
                     PrintLog(string.Format("### Camera failed(Scan). Try reconnect{0}.", nCameraErrorCheck));
                     PrintCameraLog(string.Format("### Camera failed(Scan). Try reconnect{0}.", nCameraErrorCheck));
-                    CameraResetResult ret = CameraReset(nCameraErrorCheck > 2);
+                    CameraResetResult ret = CameraReset(nCameraErrorCheck > 2, false, false);
                     if (!TimelapseStatusCheck())
                     {
                         return TimelapseScanMemoryImageSaveParam;
@@ -926,7 +926,7 @@ namespace JuLIStage
             }
         }
 
-        private void PlateViewDraw(VESSELINFO vesselinfo, List<PLATEPOINT> StagePoint, PLATEPOINT currentPoint, bool bDrawPoint, bool bUserPoint)
+        private void PlateViewDraw(VESSELINFO vesselinfo, List<PLATEPOINT> StagePoint, PLATEPOINT currentPoint, bool bDrawPoint = true, bool bUserPoint = true)
         {
             Bitmap resultImage = new Bitmap(m_PreviewPlateSize.Width, m_PreviewPlateSize.Height);
             using (Graphics g = Graphics.FromImage(resultImage))

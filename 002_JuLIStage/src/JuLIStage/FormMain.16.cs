@@ -1,6 +1,5 @@
 namespace JuLIStage
 {
-    using STAT_LIB;
     using System;
     using System.Collections.Generic;
     using System.Drawing;
@@ -9,7 +8,6 @@ namespace JuLIStage
     using System.Management;
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
-    using ToolKit;
 
     public partial class FormMain : Form
     {
@@ -286,7 +284,7 @@ namespace JuLIStage
         /// Redraws the single-well picture into a new bitmap and hands it to the picture box;
         /// skipped entirely while the map thread runs.
         /// </summary>
-        public void WellViewDraw(VESSELINFO dishinfo, bool bDrawPoint, bool bScanning)
+        public void WellViewDraw(VESSELINFO dishinfo, bool bDrawPoint = false, bool bScanning = false)
         {
 
             if (this.m_MapInfo.bMakeMapThread)

@@ -1,6 +1,5 @@
 namespace JuLIStage
 {
-    using JuLIStage.Common.Path;
 
     using OpenCvSharp;
 
@@ -9,10 +8,8 @@ namespace JuLIStage
     using System.Windows.Forms;
     using System.Drawing.Drawing2D;
     using System.Threading;
-    using JuLIStage_Engine;
     using System.Collections.Generic;
     using System.Management;
-    using Tayx.Graphics.Color;
 
     public partial class FormMain : Form
     {

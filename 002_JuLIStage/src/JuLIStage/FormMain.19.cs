@@ -124,7 +124,7 @@ namespace JuLIStage
         /// Moves the stage to a stored plate point. The Z target comes from a saved focus height
         /// when there is one; otherwise only X and Y move and Z stays where it is.
         /// </summary>
-        public void MovePlatePoint(int nPointIndex, bool bThread, bool bDialog = true)
+        public void MovePlatePoint(int nPointIndex, bool bThread = false, bool bDialog = true)
         {
 
             STAGEMOVETHREADINFO param = new STAGEMOVETHREADINFO();

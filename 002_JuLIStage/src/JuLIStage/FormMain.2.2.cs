@@ -12,6 +12,7 @@ namespace JuLIStage
     {
         public SERIAL m_Serial = null;
         public CAMERA m_Camera = null;
+        public PREVIEWVESSELINFO m_PreviewVesselInfo = null;
         public Global.CHANNEL m_LastPreviewMode = Global.CHANNEL.NONE;
 
         private Global.CAMERASETTINGTAG m_LastCameraSettingTag = Global.CAMERASETTINGTAG.NONE;

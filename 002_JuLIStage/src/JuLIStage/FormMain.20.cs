@@ -15,7 +15,7 @@ namespace JuLIStage
     /// camera when serial is connected. The preview is never stopped while a timelapse thread is
     /// running.
     /// </summary>
-    public void CameraValueSetting(Global.CHANNEL mode, bool bFilterThread, bool bHideProgress, bool bPreview = true)
+    public void CameraValueSetting(Global.CHANNEL mode, bool bFilterThread = false, bool bHideProgress = false, bool bPreview = true)
     {
       if (bPreview == true && m_bTimelapseThread == false)
       {

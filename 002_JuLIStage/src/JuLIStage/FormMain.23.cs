@@ -102,7 +102,7 @@ public partial class FormMain : Form
                     };
                     this.m_PlateOptionPoint.Add(item2);
                 }
-                PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, drawTable: true);
+                PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, true);
                 CalculateMoveTime();
                 btnPositionEdit.Text = GetCaption(ClassLanguagePack.KEY.CAPTION_LABEL_LIST);
             }
@@ -165,7 +165,7 @@ public partial class FormMain : Form
         this.btnLoadMap2.SetImageEnable(this.btnLoadMap.Enabled && this.btnLoadMap.m_bLock);
         if (this.btnLoadMap2.m_bLock)
         {
-            this.btnLoadMap2.SetImageLock(@lock: false);
+            this.btnLoadMap2.SetImageLock(false);
         }
     }
 
@@ -180,7 +180,7 @@ public partial class FormMain : Form
     /// </summary>
     private void btnMapMode_MouseUp(object sender, MouseEventArgs e)
     {
-        this.SetOverRayChannelControlEnable(Global.CHANNEL.ALL, on: false);
+        this.SetOverRayChannelControlEnable(Global.CHANNEL.ALL, false);
         if (!this.m_bMapMode)
         {
             if (this.btnVesselType.m_bLock)
@@ -204,15 +204,15 @@ public partial class FormMain : Form
             {
                 item.bSelected = false;
             }
-            this.btnMapMode.SetImageLock(@lock: true);
+            this.btnMapMode.SetImageLock(true);
             this.panRealMovie.Visible = false;
             this.btnMakeMapLoad.Visible = true;
-            this.btnMakeMapLoad.SetImageLock(@lock: false);
+            this.btnMakeMapLoad.SetImageLock(false);
             this.btnLoadMap.Visible = true;
             this.btnLoadMap2.Visible = true;
-            this.btnLoadMap.SetImageEnable(on: false);
-            this.btnLoadMap2.SetImageEnable(on: false);
-            this.btnPointUndo.SetImageEnable(on: false);
+            this.btnLoadMap.SetImageEnable(false);
+            this.btnLoadMap2.SetImageEnable(false);
+            this.btnPointUndo.SetImageEnable(false);
             this.m_LoadMapInfo = null;
             // There is one slot per well in a row-major grid of nX by nY. The array is rebuilt on
             // each entry so that it matches the current vessel.
@@ -231,7 +231,7 @@ public partial class FormMain : Form
         }
         else
         {
-            this.btnMapMode.SetImageLock(@lock: false);
+            this.btnMapMode.SetImageLock(false);
             this.btnMakeMapLoad.Visible = false;
             this.btnLoadMap.Visible = false;
             this.btnLoadMap2.Visible = false;
@@ -255,16 +255,16 @@ public partial class FormMain : Form
             // ChangePreviewMode then reapplies the saved channel and starts its sequences.
             Global.CHANNEL pREVIEW_MODE = m_PreviewMode;
             m_PreviewMode = Global.CHANNEL.NONE;
-            SetCameraPlay(bPlay: true);
+            SetCameraPlay(true);
             m_PreviewMode = pREVIEW_MODE;
             SetCameraChannelControlLock(m_PreviewMode, true);
-            ChangePreviewMode(m_PreviewMode, true, start_sequences: true);
+            ChangePreviewMode(m_PreviewMode, true, true);
             this.m_nSelectedPlateIndex = -1;
-            this.btnLoadMap.SetImageLock(@lock: false);
-            this.btnLoadMap2.SetImageEnable(on: false);
-            this.btnLoadMap2.SetImageLock(@lock: false);
+            this.btnLoadMap.SetImageLock(false);
+            this.btnLoadMap2.SetImageEnable(false);
+            this.btnLoadMap2.SetImageLock(false);
             this.m_bMapMode = false;
-            PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, drawTable: true);
+            PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, true);
             // All four channel map images are dropped so that their memory can be freed after
             // leaving map mode.
             for (int i = 0; i < 4; i++)
@@ -317,7 +317,7 @@ public partial class FormMain : Form
                 }
             }
         }
-        PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, drawTable: true);
+        PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, true);
         HideProgress(bProgressStop: false);
     }
 
@@ -345,7 +345,7 @@ public partial class FormMain : Form
                     {
                         // On cancel, the toggle, the flag and the stitch panel are restored. The
                         // scan range set by ApplyWholeWellOption stays as it is.
-                        this.btnWholeWell.SetImageLock(@lock: false);
+                        this.btnWholeWell.SetImageLock(false);
                         this.m_bWholeWell = false;
                         this.panStitchOption.Enabled = true;
                         return;
@@ -579,7 +579,7 @@ public partial class FormMain : Form
                 }
             }
             num = 1;
-            PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, drawTable: true);
+            PlateViewDraw(this.m_PreviewVesselInfo.m_VesselInfo, this.m_PlateDefaultPoint, this.m_Serial.m_StagePosition, true);
         }
         this.m_bShowMakePannel = (this.panMapmode.Visible = false);
         this.panRealMovie.Visible = false;
@@ -603,7 +603,7 @@ public partial class FormMain : Form
             return;
         }
         // The stage position read here is not used afterwards in this method.
-        PLATEPOINT plateOriPoint = StagePositionRead(bMotorStop: false, bNagative: false, out var _);
+        PLATEPOINT plateOriPoint = StagePositionRead(false, false, out var _);
         PLATEPOINT pLATEPOINT = this.m_PlateDefaultPoint[this.m_PreviewVesselInfo.m_VesselInfo.PointIndex - 1];
         foreach (PLATEPOINT item3 in this.m_PlateUserSelectPoint)
         {
@@ -632,7 +632,7 @@ public partial class FormMain : Form
         }
         // The step total is ScanRangeX × ScanRangeY, with one extra step when autofocus is on.
         // Example: 5 × 4 gives 20, or 21 with autofocus. num is the number of wells.
-        ShowProgressMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_MAP_MAKE_PROGRESS), bUnknown: true, bProgressbar: true, bCancel: false, bHandle: true, bClose: false, this.btnMakeMapAF.m_bLock ? (this.m_MapInfo.ScanRangeX * this.m_MapInfo.ScanRangeY + 1) : (this.m_MapInfo.ScanRangeX * this.m_MapInfo.ScanRangeY), num, false);
+        ShowProgressMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_MAP_MAKE_PROGRESS), true, true, false, true, false, this.btnMakeMapAF.m_bLock ? (this.m_MapInfo.ScanRangeX * this.m_MapInfo.ScanRangeY + 1) : (this.m_MapInfo.ScanRangeX * this.m_MapInfo.ScanRangeY), num, false);
         // Depending on the view mode, either the navigator or the position editor opens. The
         // editor call blocks here until it is closed.
         if (this.m_ViewMode == Global.VIEWMODE.DEFAULT)

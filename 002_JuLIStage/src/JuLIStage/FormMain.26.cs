@@ -10,6 +10,7 @@ using lumenera.CCamChanAdapter;
 using lumenera.api.Lucamapi;
 using System.Net.Sockets;
 using System.Drawing.Drawing2D;
+using static STATLibrary.Activation.ClassActivation;
 
 namespace JuLIStage
 {

@@ -28,7 +28,11 @@ namespace JuLIStage
         {
             SUCCESSED = 0, // 0 카메라 동작후 정상
             FAILED, // 1 카메라 동작 이상
-            PROCESSED// 2 카메라 리셋 중복
+            PROCESSED,// 2 카메라 리셋 중복
+            // Other names the callers use for a reset that left the camera running.
+            OK = SUCCESSED,
+            Success = SUCCESSED,
+            NONE = SUCCESSED
         }
         /// <summary>
         /// Explicit values keep each number fixed if members move.

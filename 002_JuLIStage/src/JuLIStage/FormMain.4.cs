@@ -225,7 +225,7 @@ namespace JuLIStage
 
             // Speed Control
             if (m_Serial != null && m_Serial.GetSerialStatus())
-                CameraValueSetting(m_PreviewMode, bNext: false, bPrevious: false, bMessageView: true);
+                CameraValueSetting(m_PreviewMode, false, false, true);
 
             // Exposure control
             m_CameraSettingSlider[0].moveToValue(m_CameraSetInfo.CameraValue(m_PreviewMode).EXPOSURE);

@@ -577,22 +577,22 @@ namespace JuLIStage
 
             if (sender.Equals(btnZUp2))
             {
-                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.P, MidStep, waitResponse: false, checkPosition: false, checkZPosition: true);
+                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.P, MidStep, true, false, false, true);
                 m_LastMotorDirection = m_MotorDirection = Global.MOTORDIRECTION.Z_UP_MID;
             }
             else if (sender.Equals(btnZDown2))
             {
-                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.M, MidStep, waitResponse: false, checkPosition: false, checkZPosition: true);
+                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.M, MidStep, true, false, false, true);
                 m_LastMotorDirection = m_MotorDirection = Global.MOTORDIRECTION.Z_DN_MID;
             }
             else if (sender.Equals(btnZUp3))
             {
-                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.P, MinStep, waitResponse: false, checkPosition: false, checkZPosition: true);
+                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.P, MinStep, true, false, false, true);
                 m_LastMotorDirection = m_MotorDirection = Global.MOTORDIRECTION.Z_UP_MIN;
             }
             else if (sender.Equals(btnZDown3))
             {
-                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.M, MinStep, waitResponse: false, checkPosition: false, checkZPosition: true);
+                StageSingleMove(Global.STAGE_AXIS.Z, Global.STAGE_DIRECTION.M, MinStep, true, false, false, true);
                 m_LastMotorDirection = m_MotorDirection = Global.MOTORDIRECTION.Z_DN_MIN;
             }
         }
@@ -791,7 +791,7 @@ namespace JuLIStage
         /// Moves only one kind of motion per call, in this priority: X and Y together, then X, then
         /// Y, then Z. A Z component is ignored whenever X or Y moves.
         /// </summary>
-        public PLATEPOINT StageMove(PLATEPOINT distance, bool waitreponse, bool bPositionCheck, bool bSecondLimit = false)
+        public PLATEPOINT StageMove(PLATEPOINT distance, bool waitreponse, bool bPositionCheck = false, bool bSecondLimit = false)
         {
             PLATEPOINT readstage = new PLATEPOINT();
             // Components of 1 or less count as no motion on that axis.
@@ -808,17 +808,17 @@ namespace JuLIStage
             else if (distance.AbsX > 1)
             {
                 readstage = StageSingleMove(Global.STAGE_AXIS.X, distance.X > 0 ? Global.STAGE_DIRECTION.M : Global.STAGE_DIRECTION.P,
-                                                distance.AbsX, waitResponse: waitreponse, checkPosition: bPositionCheck);
+                                                distance.AbsX, true, waitreponse, bPositionCheck);
             }
             else if (distance.AbsY > 1)
             {
                 readstage = StageSingleMove(Global.STAGE_AXIS.Y, distance.Y > 0 ? Global.STAGE_DIRECTION.M : Global.STAGE_DIRECTION.P,
-                                                distance.AbsY, waitResponse: waitreponse, checkPosition: bPositionCheck);
+                                                distance.AbsY, true, waitreponse, bPositionCheck);
             }
             else if (distance.AbsZ > 1)
             {
                 readstage = StageSingleMove(Global.STAGE_AXIS.Z, distance.Z > 0 ? Global.STAGE_DIRECTION.M : Global.STAGE_DIRECTION.P,
-                                               distance.AbsZ, waitResponse: waitreponse, checkPosition: bPositionCheck, checkZPosition: bSecondLimit);
+                                               distance.AbsZ, true, waitreponse, bPositionCheck, bSecondLimit);
             }
             else
             {

@@ -13,6 +13,7 @@ using System.IO;
 using System.Management;
 using System.Linq;
 using System.Text;
+using static STATLibrary.Activation.ClassActivation;
 
 namespace JuLIStage
 {
@@ -106,7 +107,7 @@ namespace JuLIStage
             // Column offset for the selected well: PointIndex is 1-based and wraps every nX wells,
             // so with nX = 12 and PointIndex = 14 the column is 14 - 1*12 - 1 = 1, giving one
             // DistanceX. The cast to int truncates toward zero before multiplying.
-            float _xDistance = _VesselInfo.DistanceX * ((_VesselInfo.PointIndex) - (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)) * _VesselInfo.nX) - 1);
+            float _xDistance = (float)(_VesselInfo.DistanceX * ((_VesselInfo.PointIndex) - (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)) * _VesselInfo.nX) - 1));
             // Row offset for the selected well: with nX = 12 and PointIndex = 14 the row is (14 -
             // 1) / 12 = 1, so the offset is one DistanceY. nX must not be zero or the integer
             // division throws.
@@ -440,7 +441,7 @@ namespace JuLIStage
                 _point.bSelected = false;//파일 완료 유무
                 _point.bComfluenceComplete = false;
             }
-            m_TimelapseInfo.m_ImageResolution = this.CAMERA.CameraResolution;
+            m_TimelapseInfo.m_ImageResolution = CAMERA.CameraResolution;
             m_TimelapseInfo.m_nOverlap = m_ScanInfo.m_OverlapDistance;
             if (m_bScratchModeEnable == false)
             {

@@ -571,7 +571,7 @@ namespace JuLIStage
             }
         }
 
-        public void ChangePreviewMode(Global.CHANNEL mode, bool bFilterThread, bool bHideProgress)
+        public void ChangePreviewMode(Global.CHANNEL mode, bool bFilterThread, bool bHideProgress = false)
         {
             // Marshals to the UI thread because ChannelOffThread calls this from a pool thread.
             if (InvokeRequired)

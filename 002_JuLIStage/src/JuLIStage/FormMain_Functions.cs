@@ -183,7 +183,7 @@ namespace JuLIStage {
         /// This moves one axis by a relative distance in the given direction. Distance is limited
         /// by StageMoveDistance, and bApplySecondCondition is passed through to it.
         /// </summary>
-        private PLATEPOINT StageSingleMove(Global.STAGE_AXIS axis, Global.STAGE_DIRECTION direction, int Distance, bool bSingleMotion, bool waitreponse, bool bReadPosition = true, bool bApplySecondCondition = false) {
+        private PLATEPOINT StageSingleMove(Global.STAGE_AXIS axis, Global.STAGE_DIRECTION direction, int Distance, bool bSingleMotion = true, bool waitreponse = false, bool bReadPosition = true, bool bApplySecondCondition = false) {
             int nRequireMoveTime = -1;
             PLATEPOINT Oldpoint = this.m_Serial.m_StagePosition.Clone() as PLATEPOINT;
             bool bResult = false;

@@ -355,7 +355,7 @@ namespace JuLIStage
         /// </summary>
         /// <param name="viewmode"></param>
         /// <param name="bOptionInit"></param>
-        public void ChangeMainMode(Global.VIEWMODE viewmode, bool bOptionInit)
+        public void ChangeMainMode(Global.VIEWMODE viewmode, bool bOptionInit = false)
         {
             //Delegate될때 Invoke가 없다고 오류가 날때가 있어 수정, Invoke가 필요하면 한번더 된다.
 
