@@ -25,7 +25,6 @@ namespace JuLIStage
     {
         public bool m_bCameraImageCheck = false;
 
-        public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo = new VIEWRESOLUTIONBYMAGNIFICATION();
         public Global.CHANNEL m_PreviewMode = Global.CHANNEL.BRIGHT;
 
         #region Timelapse

@@ -17,6 +17,7 @@ namespace JuLIStage
 
 
 
+        public VIEWRESOLUTIONBYMAGNIFICATION m_MagnificationInfo;
 
 
         public ClassXml m_MapXml;
