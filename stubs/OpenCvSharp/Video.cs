@@ -1,0 +1,48 @@
+// Stand-in for OpenCvSharp 2.x CvVideoWriter and CvCapture (movie files), handed on to OpenCvSharp4's VideoWriter
+// and VideoCapture (FFmpeg inside the linux-x64 runtime).
+extern alias Cv4;
+using System;
+using X = Cv4::OpenCvSharp;
+
+namespace OpenCvSharp
+{
+    public class CvVideoWriter : IDisposable
+    {
+        readonly X.VideoWriter writer;
+
+        public CvVideoWriter(string fileName, FourCC fourcc, double fps, CvSize frameSize, bool isColor = true)
+        {
+            writer = new X.VideoWriter(fileName, (int)fourcc, fps, new X.Size(frameSize.Width, frameSize.Height), isColor);
+        }
+
+        public int WriteFrame(IplImage image)
+        {
+            writer.Write(image.Mat);
+            return 1;
+        }
+
+        public void Dispose() => writer.Dispose();
+    }
+
+    public class CvCapture : IDisposable
+    {
+        readonly X.VideoCapture capture;
+
+        public CvCapture(string fileName) { capture = new X.VideoCapture(fileName); }
+
+        /// <summary>The next frame as a new 8-bit image, or null at the end.</summary>
+        public IplImage QueryFrame()
+        {
+            using (var frame = new X.Mat())
+            {
+                if (!capture.Read(frame) || frame.Empty()) return null;
+                var img = new IplImage(frame.Width, frame.Height, BitDepth.U8, frame.Channels());
+                frame.CopyTo(img.Mat);
+                img.Check();
+                return img;
+            }
+        }
+
+        public void Dispose() => capture.Dispose();
+    }
+}
