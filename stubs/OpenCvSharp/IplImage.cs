@@ -87,6 +87,8 @@ namespace OpenCvSharp
             return new CvScalar(s.Val0, s.Val1, s.Val2, s.Val3);
         }
 
+        public void MinMaxLoc(out double minVal, out double maxVal) => Cv.MinMaxLoc(this, out minVal, out maxVal);
+
         public void Not(IplImage dst) => Cv.Not(this, dst);
 
         public void Line(CvPoint pt1, CvPoint pt2, CvScalar color, int thickness = 1) =>
