@@ -17,6 +17,8 @@ namespace OpenCvSharp
         X.Mat mat;
         readonly int step;
 
+        static IplImage() { Native.Load(); }
+
         public IplImage(int width, int height, BitDepth depth, int channels)
         {
             Width = width; Height = height; Depth = depth; NChannels = channels;

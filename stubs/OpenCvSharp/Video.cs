@@ -10,6 +10,8 @@ namespace OpenCvSharp
     {
         readonly X.VideoWriter writer;
 
+        static CvVideoWriter() { Native.Load(); }
+
         public CvVideoWriter(string fileName, FourCC fourcc, double fps, CvSize frameSize, bool isColor = true)
         {
             writer = new X.VideoWriter(fileName, (int)fourcc, fps, new X.Size(frameSize.Width, frameSize.Height), isColor);
@@ -27,6 +29,8 @@ namespace OpenCvSharp
     public class CvCapture : IDisposable
     {
         readonly X.VideoCapture capture;
+
+        static CvCapture() { Native.Load(); }
 
         public CvCapture(string fileName) { capture = new X.VideoCapture(fileName); }
 

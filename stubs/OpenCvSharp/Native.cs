@@ -1,0 +1,38 @@
+// Loads OpenCvSharp4's native library libOpenCvSharpExtern.so (linux-x64 only) before OpenCvSharp4 first calls it.
+// It is looked for beside the program (AppDomain base folder) and beside this assembly's original file, so a
+// host that runs shadow copies (the xunit console) finds it too; Mono's own lookup then finds it already loaded.
+// The library carries its own libjpeg/libpng/zlib with unversioned symbols: it is loaded with RTLD_DEEPBIND so
+// that it binds to its own copies, after System.Drawing's libgdiplus, so that libgdiplus keeps binding to the
+// system's libjpeg (else reading a JPEG through System.Drawing fails with "Wrong JPEG library version").
+using System;
+using System.Drawing;
+using System.IO;
+using System.Runtime.InteropServices;
+
+namespace OpenCvSharp
+{
+    internal static class Native
+    {
+        const int RTLD_NOW = 2, RTLD_DEEPBIND = 8;
+        const string FileName = "libOpenCvSharpExtern.so";
+        static bool loaded;
+
+        [DllImport("libdl.so.2")]
+        static extern IntPtr dlopen(string fileName, int flags);
+
+        internal static void Load()
+        {
+            lock (typeof(Native))
+            {
+                if (loaded || Environment.OSVersion.Platform != PlatformID.Unix) return;
+                loaded = true;
+                using (new Bitmap(1, 1)) { }
+                foreach (string dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(new Uri(typeof(Native).Assembly.CodeBase).LocalPath) })
+                {
+                    string path = Path.Combine(dir ?? "", FileName);
+                    if (File.Exists(path) && dlopen(path, RTLD_NOW | RTLD_DEEPBIND) != IntPtr.Zero) return;
+                }
+            }
+        }
+    }
+}
