@@ -12,9 +12,10 @@ namespace OpenCvSharp
 {
     public class IplImage : IDisposable
     {
-        static readonly ConcurrentDictionary<IntPtr, IplImage> live = new ConcurrentDictionary<IntPtr, IplImage>();
+        static readonly ConcurrentDictionary<IntPtr, WeakReference<IplImage>> live = new ConcurrentDictionary<IntPtr, WeakReference<IplImage>>();
         IntPtr data;
         X.Mat mat;
+        IntPtr key;
         readonly int step;
 
         static IplImage() { Native.Load(); }
@@ -25,9 +26,9 @@ namespace OpenCvSharp
             step = (width * channels * (depth == BitDepth.F32 ? 4 : 1) + 3) & ~3;
             ImageSize = step * height;
             data = Marshal.AllocHGlobal(Math.Max(ImageSize, 1));
+            GC.AddMemoryPressure(Math.Max(ImageSize, 1));
             using (var all = X.Mat.FromPixelData(1, Math.Max(ImageSize, 1), X.MatType.CV_8UC1, data)) all.SetTo(0);
-            mat = Header();
-            live[mat.CvPtr] = this;
+            Register();
         }
 
         public IplImage(CvSize size, BitDepth depth, int channels) : this(size.Width, size.Height, depth, channels) { }
@@ -53,23 +54,27 @@ namespace OpenCvSharp
             }
         }
 
-        X.Mat Header() => X.Mat.FromPixelData(Height, Width, Type, data, step);
+        void Register()
+        {
+            mat = X.Mat.FromPixelData(Height, Width, Type, data, step);
+            key = mat.CvPtr;
+            live[key] = new WeakReference<IplImage>(this);
+        }
 
         /// <summary>Called after a call wrote into this image: an OpenCV call that found this image of the wrong size or
         /// type would have moved its Mat to new memory; the C API fails such a call, and so does this.</summary>
         internal void Check()
         {
             if (mat.Data == data) return;
-            live.TryRemove(mat.CvPtr, out _);
+            live.TryRemove(key, out _);
             mat.Dispose();
-            mat = Header();
-            live[mat.CvPtr] = this;
+            Register();
             throw new ArgumentException("OpenCV: the destination image has the wrong size, depth or number of channels");
         }
 
         internal static IplImage FromPtr(IntPtr cvPtr)
         {
-            if (live.TryGetValue(cvPtr, out IplImage img)) return img;
+            if (live.TryGetValue(cvPtr, out WeakReference<IplImage> r) && r.TryGetTarget(out IplImage img)) return img;
             throw new ArgumentException("no live IplImage has this CvPtr", nameof(cvPtr));
         }
 
@@ -130,10 +135,11 @@ namespace OpenCvSharp
             lock (live)
             {
                 if (mat == null) return;
-                live.TryRemove(mat.CvPtr, out _);
+                live.TryRemove(key, out _);
                 mat.Dispose();
                 mat = null;
                 Marshal.FreeHGlobal(data);
+                GC.RemoveMemoryPressure(Math.Max(ImageSize, 1));
                 data = IntPtr.Zero;
             }
         }
