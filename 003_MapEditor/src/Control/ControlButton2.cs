@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 
-namespace Control
+namespace STATLibrary.Control
 {
 	public class ControlButton2 : PictureBox
 	{

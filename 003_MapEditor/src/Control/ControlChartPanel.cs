@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-namespace Control
+namespace STATLibrary.Control
 {
     public partial class ControlChartPanel : UserControl
     {

@@ -1,4 +1,4 @@
-namespace Control
+namespace STATLibrary.Control
 {
     partial class ControlMovieSlider2
     {

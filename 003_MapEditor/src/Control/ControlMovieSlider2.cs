@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Control
+namespace STATLibrary.Control
 {
     public partial class ControlMovieSlider2 : PictureBox
     {

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Control
+namespace STATLibrary.Control
 {
     /// <summary>
     /// 설정용 슬라이더

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Control
+namespace STATLibrary.Control
 {
     /// <summary>
     /// Horizontal slider built from two step buttons, a track picture box that shows the gauge

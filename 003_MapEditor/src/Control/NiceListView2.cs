@@ -1,4 +1,4 @@
-namespace Control
+namespace STATLibrary.Control
 {
     /// <summary>
     /// Options for the list view's appearance and behaviour.

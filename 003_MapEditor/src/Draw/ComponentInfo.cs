@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using System.IO;
 using Vessel;
-using Control;
+using STATLibrary.Control;
 
 
 
@@ -96,7 +96,7 @@ namespace Draw
             //Drawing 예상 사이즈
             m_PreviewWellSize = WellView;
             //Process에서 사용하는 디쉬 정보
-            m_VesselInfo = Vessel.Plate.GetVesselPreviewInfo(plateInfo, projectManager.ProjectInfo.m_ZeroPoint, projectManager.ProjectInfo.m_VesselType, new Point(0, 0), m_PreviewPlateSize, new Point(0, 0), m_PreviewWellSize);
+            m_VesselInfo = Draw.Plate.GetVesselPreviewInfo(plateInfo, projectManager.ProjectInfo.m_ZeroPoint, projectManager.ProjectInfo.m_VesselType, new Point(0, 0), m_PreviewPlateSize, new Point(0, 0), m_PreviewWellSize);
         }
 
         #region DISPLAY
@@ -156,7 +156,7 @@ namespace Draw
             if (plateInfo == null) plateInfo = new PlateInfo();
 
             //6)표시 되는 디쉬에 대한 정보
-            m_VesselInfo = Vessel.Plate.GetVesselPreviewInfo(plateInfo, projectManager.ProjectInfo.m_ZeroPoint, projectManager.ProjectInfo.m_VesselType, new Point(0, 0), m_PreviewPlateSize, new Point(0, 0), m_PreviewWellSize);
+            m_VesselInfo = Draw.Plate.GetVesselPreviewInfo(plateInfo, projectManager.ProjectInfo.m_ZeroPoint, projectManager.ProjectInfo.m_VesselType, new Point(0, 0), m_PreviewPlateSize, new Point(0, 0), m_PreviewWellSize);
 
 
 

@@ -1,4 +1,3 @@
-using OpenCvSharp;
 using System.Collections.Generic;
 using System.Drawing;
 

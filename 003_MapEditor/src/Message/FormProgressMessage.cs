@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Message
+namespace STATLibrary.Message
 {
     /// <summary>
     /// This is a borderless, top-most dialog that shows a message with an optional percentage bar

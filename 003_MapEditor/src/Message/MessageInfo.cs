@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace Message
+namespace STATLibrary.Message
 {
     public class MessageInfo
     {

@@ -1,4 +1,4 @@
-using OpenCvSharp;
+using Control = STATLibrary.Control;
 
 namespace Method
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Vessel;
 using Information;
+using Control = STATLibrary.Control;
 
 namespace Project
 {

@@ -182,7 +182,7 @@ namespace Vessel
             /// <summary>
             /// 생성자
             /// </summary>
-            public Point(int x, int y, int z, int index, VesselInfo vesselinfo, int wellIndex, string wellstring)
+            public Point(int x, int y, int z, int index, VesselInfo vesselinfo, int wellIndex = -1, string wellstring = null)
             {
                 m_X = x;
                 m_Y = y;

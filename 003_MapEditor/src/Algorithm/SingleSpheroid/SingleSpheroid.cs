@@ -4,11 +4,9 @@ using System.IO;
 
 using System.Drawing;
 using System.Windows.Forms;
-using STAT.Algorithm;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Runtime.InteropServices;
 using BitmapHandler;
-using Algorithm.Analyses;
 
 using OpenCvSharp;
 

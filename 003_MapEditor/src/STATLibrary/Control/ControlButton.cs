@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-using STATLibrary.Information;
+using Information;
 #endregion
 
 namespace STATLibrary.Control
@@ -33,6 +33,7 @@ namespace STATLibrary.Control
             DAPI,
             DRALAREN1,
             DRALAREN2,
+            PKI2,
         }
         #region Variables
 
@@ -165,7 +166,7 @@ namespace STATLibrary.Control
             if (m_Angle != 0)
                 GenerateTexture();
         }
-        public void InitColorButton(ButtonType type, int nBolderSize, int nAngle)
+        public void InitColorButton(ButtonType type, int nBolderSize, int nAngle = 0)
         {
             m_bImageMode = false;
             FlatAppearance.BorderSize = nBolderSize;

@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.Collections.Generic;
-using STATLibrary.Information;
+using Information;
 #endregion
 
 namespace STATLibrary.Control

@@ -2,7 +2,7 @@
 
 using System;
 using System.Drawing;
-using STATLibrary.Information;
+using Information;
 #endregion
 
 namespace STATLibrary.Draw
