@@ -137,7 +137,7 @@ namespace Draw
             }
             //Project 리스트의 첫번재 Project 선택
 
-            selectProject(workSpace.ProjectList[0].ToString());
+            selectProject(workSpace.ProjectList[0].Name);
         }
 
         /// <summary>
