@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using OpenCvSharp;
 using BitmapHandler;
 using System.Drawing.Imaging;
 using Draw;
