@@ -6,7 +6,7 @@ namespace STATLibrary.Control
     /// <summary>
     /// The plate picture of the library's windows.
     /// </summary>
-    public class ControlPlate : PictureBox
+    public partial class ControlPlate : PictureBox
     {
         /// <summary>
         /// Whether grid position (nx, ny) of the vessel holds a well: DISH60 has no wells in

@@ -3,10 +3,9 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using STDF;
 using Draw;
 using MapEditor;
-using PlateMap;
+using static MapEditor.PlateMap;
 
 namespace MapEditor
 {

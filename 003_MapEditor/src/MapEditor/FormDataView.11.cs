@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using Vessel;
 
-using Control = MapEditor.Control;
+using Control = STATLibrary.Control;
 
 namespace MapEditor
 {

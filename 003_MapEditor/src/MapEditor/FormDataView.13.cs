@@ -1,6 +1,5 @@
 using System.Windows.Forms;
-using PlateMap;
-using CommonUtils;
+using static MapEditor.PlateMap;
 
 namespace MapEditor
 {

@@ -4,16 +4,13 @@ namespace MapEditor
     using System.Drawing;
     using System.Windows.Forms;
     using Information;
-    using Device;
     using System.Collections.Generic;
-    using Control;
+    using STATLibrary.Control; using Control = STATLibrary.Control;
     using System.Threading;
     using System.Windows.Forms.DataVisualization.Charting;
     using System.Reflection;
-    using Algorithm.Count.ClassFindMaxima;
-    using PlateMap;
-    using Tracking;
-    using ImageManager;
+    using static Algorithm.Count.ClassFindMaxima;
+    using static MapEditor.PlateMap;
 
     public partial class FormDataView : Form
     {

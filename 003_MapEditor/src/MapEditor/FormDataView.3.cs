@@ -6,10 +6,10 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
-using Control;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 using Draw;
 using Information;
-using PlateMap;
+using static MapEditor.PlateMap;
 using STATLibrary.Properties;
 
 namespace MapEditor

@@ -12,9 +12,9 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Xml.Linq;
 using Information;
-using Control;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 using BitmapHandler;
-using PlateMap;
+using static MapEditor.PlateMap;
 
 namespace MapEditor
 {

@@ -3,63 +3,13 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 
-using UtilityLibrary;
 using Information;
-using Control;
-using OBVILIXLibrary;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 
 namespace MapEditor
 {
     public partial class FormDataView : Form
     {
-        private AnalysisType m_analysis;
-        private Draw.PreviewImage m_Preview;
-
-        private Panel panPrintSpheroidResult;
-        private RadioButton chkScaleBarOFF;
-        private RadioButton chkSpheroidAreaMarkON;
-        private RadioButton chkSpheroidAreaMarkOFF;
-        private RadioButton chkPerimeterLineMarkON;
-        private RadioButton chkPerimeterLineMarkOFF;
-        private Panel panel30;
-        private PictureBox picMarkImage;
-        private ControlButton btnMarkBright;
-        private ControlButton btnMarkGFP;
-        private ControlButton btnMarkRFP;
-        private ControlButton btnMarkDAPI;
-        private Panel panIntensity;
-        private RadioButton chkIntensityOFF;
-        private RadioButton chkPrintResultON;
-        private RadioButton chkPrintResultOFF;
-        private RadioButton chkInitialWoundLineON;
-        private RadioButton chkInitialWoundLineOFF;
-        private RadioButton chkCellConfluenceMarkON;
-        private RadioButton chkCellConfluenceMarkOFF;
-        private RadioButton chkWoundConfluenceMarkON;
-        private RadioButton chkInitialWoundAreaMarkON;
-        private RadioButton chkScaleBarON;
-        private RadioButton chkWoundConfluenceMarkOFF;
-        private RadioButton chkInitialWoundAreaMarkOFF;
-        private Panel panPrintWoundHealingResult;
-        private RadioButton chkWoundAreaMarkOFF;
-        private RadioButton chkWoundAreaMarkON;
-        private DataGridView ListResult;
-
-
-        public PlateMap.PlateCellGroup m_PlateCellGroup;
-        private int m_nSelectWellChannel = -1;
-        private PlateMap.GraphValues GraphValue;
-        private int m_nSelectRawChannel = -1;
-        private int m_nImageSelectedIndex;
-
-        private bool m_bPreviewShowThread;
-
-        private int m_nSelectMarkChannel;
-        private ResultOption[] m_ResultOption;
-
-
-        private bool m_bChangeOptionStatus;
-
         /// <summary>
         /// Each radio button change fires twice, once for the button being unchecked and once for
         /// the one being checked. The Checked test on every branch lets only the newly checked

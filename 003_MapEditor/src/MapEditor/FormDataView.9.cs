@@ -2,10 +2,8 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Information;
-using RestAPI;
-using PlateMap;
+using static MapEditor.PlateMap;
 using BitmapHandler;
-using ImageProcessing;
 using Microsoft.Win32;
 
 namespace MapEditor

@@ -5,16 +5,11 @@ using OpenCvSharp;
 using System.Drawing;
 using System.Xml.Serialization;
 using Information;
-using Message;
-using PlateMap;
+using STATLibrary.Message; using Message = STATLibrary.Message;
+using static MapEditor.PlateMap;
 using Method;
-using Control;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 using System.Windows.Forms.DataVisualization.Charting;
-using Export;
-using Bitmap;
-using Edge;
-using Drawing;
-using Menu;
 
 namespace MapEditor
 {

@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using PlateMap;
-using STAT;
+using static MapEditor.PlateMap;
 using Project;
 using System.IO;
 using System.Linq;

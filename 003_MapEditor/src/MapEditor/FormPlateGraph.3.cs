@@ -7,8 +7,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Information;
-using PlateMap;
-using Control;
+using static MapEditor.PlateMap;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 
 namespace MapEditor
 {

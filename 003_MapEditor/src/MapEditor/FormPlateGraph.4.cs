@@ -1,8 +1,8 @@
 namespace MapEditor
 {
-	using Control;
+	using STATLibrary.Control; using Control = STATLibrary.Control;
 	using Information;
-	using PlateMap;
+	using static MapEditor.PlateMap;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;

@@ -7,10 +7,9 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Resources;
 using Information;
-using PlateMap;
+using static MapEditor.PlateMap;
 using Method;
-using Control;
-using Database;
+using STATLibrary.Control; using Control = STATLibrary.Control;
 using System.Collections.Concurrent;
 namespace MapEditor
 {

@@ -9,10 +9,10 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading;
 using System.Windows.Forms;
 
-using PlateMap;
+using static MapEditor.PlateMap;
 using Information;
 using BitmapHandler;
-using Message;
+using STATLibrary.Message; using Message = STATLibrary.Message;
 
 namespace MapEditor
 {
