@@ -1,2 +1,4 @@
 // The files under src/CalviTra are pieces of the main program that name their namespace CalviTra.
 global using CalviTra = JuLIStage;
+// Part 003's namespace Information is the main program's Global (Global.CHANNEL, Global.DELEGATE, ...).
+global using Global = Information;

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using WIN32API = STATLibrary.WIN32API;
 
 namespace JuLIStage
 {
@@ -74,7 +73,7 @@ namespace JuLIStage
             // so nothing happens.
             int i = pathControl.m_FolderList.Find(((ControlList)sender).SelectedIndex);
             if (i < 0) return;
-            if (pathControl.m_FolderList.m_List[i].m_Type == FOLDERLISTINFO.ENUMTYPE.FOLDER)
+            if (pathControl.m_FolderList.m_List[i].m_Type == FOLDERLISTINFO.FILETYPE.DIRECTORY)
             {
                 // The trailing backslash is kept on every path set on pathControl.
                 pathControl.m_CurrentPath = pathControl.m_FolderList.m_List[i].m_FullPath + "\\";

@@ -67,7 +67,7 @@ namespace JuLIStage
             m_bSelected = false;
             m_bMove = false;
         }
-        public PLATEPOINT(int x, int y, int z, int index, VESSELINFO vesselinfo, int wellIndex, string wellstring)
+        public PLATEPOINT(int x, int y, int z, int index, VESSELINFO vesselinfo, int wellIndex = -1, string wellstring = null)
         {
             m_X = x;
             m_Y = y;
@@ -200,7 +200,7 @@ namespace JuLIStage
             }
             m_bMove = false;
         }
-        public PLATEPOINT(int x, int y, int z, int index, bool bselected, VESSELINFO vesselinfo, int wellIndex, string wellstring)
+        public PLATEPOINT(int x, int y, int z, int index, bool bselected, VESSELINFO vesselinfo, int wellIndex = -1, string wellstring = null)
         {
             m_X = x;
             m_Y = y;

@@ -1,4 +1,3 @@
-using OpenCvSharp;
 using System.Drawing;
 using System.Drawing.Imaging;
 

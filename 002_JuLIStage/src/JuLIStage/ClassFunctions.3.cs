@@ -660,7 +660,7 @@ namespace JuLIStage
             }
 
 
-            using (System.Drawing.Pen Grid_pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, Global.DRALAREN_GREEN1), 1.5f))
+            using (System.Drawing.Pen Grid_pen = new System.Drawing.Pen(System.Drawing.Color.FromArgb(255, Global.SoftwareInfo.DRALAREN_GREEN1), 1.5f))
             {
                 if (stagepoint.X - dishinfo.LoadPoint.X >= 0)
                     g.DrawLine(Grid_pen, new System.Drawing.Point(drawing_pre_dx, (int)dishinfo.DrawPlateArea.Y), new System.Drawing.Point(drawing_pre_dx, (int)dishinfo.DrawPlateArea.Bottom));

@@ -73,7 +73,7 @@ namespace JuLIStage
                 {
                     using (Pen outline = new Pen(cr, 1))
                     {
-                        g.Clear(Global.DRALAREN_GRAY1);
+                        g.Clear(Global.SoftwareInfo.DRALAREN_GRAY1);
                         g.SmoothingMode = SmoothingMode.AntiAlias;
                         g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.ClearTypeGridFit;
 
@@ -187,7 +187,7 @@ namespace JuLIStage
                     {
                         if (bIsVerticalScanPlate == true ? (dishinfo.nY * j + i + 1 == dishinfo.PointIndex) : (dishinfo.nX * i + j + 1 == dishinfo.PointIndex))
                         {
-                            using (SolidBrush highlighter = new SolidBrush(Color.FromArgb(255, Global.DRALAREN_GREEN2)))
+                            using (SolidBrush highlighter = new SolidBrush(Color.FromArgb(255, Global.SoftwareInfo.DRALAREN_GREEN2)))
                             {
                                 // The highlight covers 4/5 of the well diameter and is offset by
                                 // 1/10 on each side, so it sits centred inside the outline.
@@ -393,7 +393,7 @@ namespace JuLIStage
             {
                 using (Graphics g = Graphics.FromImage(drawbitmap))
                 {
-                    using (SolidBrush brush = new SolidBrush(Global.DRALAREN_GRAY2))
+                    using (SolidBrush brush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GRAY2))
                     {
                         // The font size follows the tile width, so labels scale with the grid.
                         using (Font font = new Font("Segoe UI", (float)(ImageBoxSize.Width * 0.2f), FontStyle.Regular, GraphicsUnit.Point, ((byte)(129))))

@@ -1,7 +1,6 @@
 using System.Xml;
 using System.Collections.Generic;
 using System.IO;
-using OpenCvSharp;
 namespace JuLIStage
 {
     public partial class ClassXml 

@@ -6,7 +6,7 @@ using System.Drawing;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Global;
+using Information;
 
 namespace JuLIStage
 {

@@ -4,7 +4,7 @@ using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
 
-using Global;
+using Information;
 
 namespace JuLIStage
 {

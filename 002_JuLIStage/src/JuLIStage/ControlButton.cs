@@ -25,7 +25,8 @@ namespace JuLIStage
             RFP,
             DAPI,
             DRALAREN1,
-            DRALAREN2
+            DRALAREN2,
+            PKI2 = DRALAREN2
         }
 
         public object SubTag { get; set; }
@@ -75,9 +76,9 @@ namespace JuLIStage
 
             this.FlatStyle = FlatStyle.Flat;
 
-            m_BgColor = new System.Drawing.Color[] { Global.DRALAREN_BLUE2, Global.DRALAREN_BLUE1, Global.DRALAREN_GRAY2 };
+            m_BgColor = new System.Drawing.Color[] { Global.SoftwareInfo.DRALAREN_BLUE2, Global.SoftwareInfo.DRALAREN_BLUE1, Global.SoftwareInfo.DRALAREN_GRAY2 };
             m_TxtColor = new System.Drawing.Color[] { System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Color.FromArgb(255, 255, 255) };
-            m_BolderColor = new System.Drawing.Color[] { Global.DRALAREN_BLUE2, Global.DRALAREN_BLUE1, Global.DRALAREN_GRAY2 };
+            m_BolderColor = new System.Drawing.Color[] { Global.SoftwareInfo.DRALAREN_BLUE2, Global.SoftwareInfo.DRALAREN_BLUE1, Global.SoftwareInfo.DRALAREN_GRAY2 };
             FlatAppearance.BorderColor = m_BolderColor[0];
             m_bImageMode = false;
 
@@ -168,9 +169,9 @@ namespace JuLIStage
             FlatAppearance.BorderSize = nBolderSize;
 
 
-            m_BgColor = new System.Drawing.Color[] { Global.DRALAREN_BLUE2, Global.DRALAREN_BLUE1, Global.DRALAREN_GRAY2 };
+            m_BgColor = new System.Drawing.Color[] { Global.SoftwareInfo.DRALAREN_BLUE2, Global.SoftwareInfo.DRALAREN_BLUE1, Global.SoftwareInfo.DRALAREN_GRAY2 };
             m_TxtColor = new System.Drawing.Color[] { System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Color.FromArgb(255, 255, 255), System.Drawing.Color.FromArgb(255, 255, 255) };
-            m_BolderColor = new System.Drawing.Color[] { Global.DRALAREN_BLUE2, Global.DRALAREN_BLUE1, Global.DRALAREN_GRAY2 };
+            m_BolderColor = new System.Drawing.Color[] { Global.SoftwareInfo.DRALAREN_BLUE2, Global.SoftwareInfo.DRALAREN_BLUE1, Global.SoftwareInfo.DRALAREN_GRAY2 };
             //Set Control
             this.BackColor = m_BgColor[0];
             this.ForeColor = m_TxtColor[0];

@@ -164,14 +164,14 @@ namespace JuLIStage
                     // the list's current selection.
                     st.m_bSelected = (e.State & DrawItemState.Selected) == DrawItemState.Selected;
 
-                    using (System.Drawing.Brush balckBrush = st.m_bSelected ? new SolidBrush(Global.PKI_GREEN1) : new SolidBrush(m_colorBack))
+                    using (System.Drawing.Brush balckBrush = st.m_bSelected ? new SolidBrush(Global.SoftwareInfo.PKI_GREEN1) : new SolidBrush(m_colorBack))
                     using (Pen borderPen = st.m_bSelected ? new Pen(Color.FromArgb(0, 112, 178), 0.5f) : new Pen(Color.FromArgb(0, 0, 0), 0.5f))
                     using (System.Drawing.SolidBrush myBrush1 = st.m_bSelected ? new System.Drawing.SolidBrush(Color.FromArgb(255, 255, 255)) : new System.Drawing.SolidBrush(Color.FromArgb(255, 0, 0, 0)))
                     using (System.Drawing.SolidBrush myBrush2 = new System.Drawing.SolidBrush(Color.FromArgb(255, 0, 0, 0)))
                     using (SolidBrush sBrush1 = new SolidBrush(Color.Red))
                     using (SolidBrush sBrush2 = new SolidBrush(Color.Blue))
                     using (Pen p = new Pen(m_colorBorder, 2))
-                    using (Pen border = new Pen(Global.PKI_GREEN1, 0.5f))
+                    using (Pen border = new Pen(Global.SoftwareInfo.PKI_GREEN1, 0.5f))
                     {
                         // Draw the selection and background rectangle.
                         Rectangle rect = new Rectangle(0, 0, e.Bounds.Width, e.Bounds.Height);

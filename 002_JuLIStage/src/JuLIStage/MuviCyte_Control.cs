@@ -4,12 +4,9 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.Threading;
-using OpenCvSharp;
-using lumenera;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using STAT;
 using System.IO.Ports;
 using System.Diagnostics;
 

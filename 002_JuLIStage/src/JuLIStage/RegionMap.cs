@@ -763,7 +763,7 @@ namespace JuLIStage
     {
         public List<PATH> m_List = new List<PATH>();
 
-        public enum FILETYPE { DIRECTOTY = 0, FILE, STRING }
+        public enum FILETYPE { DIRECTOTY = 0, FILE, STRING, DIRECTORY = DIRECTOTY }
 
         public FOLDERLISTINFO()
         {

@@ -521,7 +521,8 @@ namespace Draw
             // The path takes the form <project>\<well>\POINT <point>\<channel>\<cycle><format>.
             // For example, well A01, point 1, cycle 3 gives ...\A01\POINT 00001\<channel>\00003
             // followed by the format suffix.
-            string ImageSelectPath = string.Format("{0}\\{1}{2}\\{3}\\{4}", projectManager.getProjectPath(), well, strPointPath, channel.ToString(),cycleString);//A01:P00001:Well A11 Image FileList [0] OISE00001
+            // The channel folder is named here: CHANNEL has several names per value, so its ToString may give another.
+            string ImageSelectPath = string.Format("{0}\\{1}{2}\\{3}\\{4}", projectManager.getProjectPath(), well, strPointPath, new[] { "BRIGHT", "GFP", "RFP", "DAPI" }[(int)channel],cycleString);//A01:P00001:Well A11 Image FileList [0] OISE00001
 
             return ImageSelectPath;
         }

@@ -45,7 +45,23 @@ namespace Information
         ADMINSYSTEM,
         OPTIONPARAM,
         EDITOPTIONPOINTS,
-        CELLCOUNT
+        CELLCOUNT,
+
+        // Other names of the main mode the main program sets (PREVIEW), and tags of its own.
+        MAIN = PREVIEW,
+        CONTROL = PREVIEW,
+        AUTO = PREVIEW,
+        LIVEIMAGEVIEW = PREVIEW,
+        DEFAULT = PREVIEW,
+        MANUAL = PREVIEW,
+        PATTERN = PREVIEW,
+        WORKTABLE = PREVIEW,
+        RECORDMODE = CELLCOUNT + 1,
+        PREVIEWLABEL,
+        TIMELAPSELABEL,
+        PLATE,
+        MAP,
+        MERGE
     };
 
     public enum AWS : byte
@@ -114,14 +130,24 @@ namespace Information
         OPTIONSCANCOMBOY,
         OPTIONAFCOMBO,
         OPTIONAMAPCOMBOX,
-        OPTIONAMAPCOMBOY
+        OPTIONAMAPCOMBOY,
+        OPTIONAFINTERVAL = OPTIONAFCOMBO,
+        OPTIONAFALLINTERVAL = OPTIONAMAPCOMBOY + 1,
+        OPTIONSCANCOMBOX10,
+        OPTIONSCANCOMBOY10,
+        OPTIONAMAPCOMBOX10,
+        OPTIONAMAPCOMBOY10,
+        OPTIONREALMOVIEMINCOMBOX,
+        OPTIONREALMOVIESECCOMBOX
     };
 
     public enum NUMPADTAG : int
     {
         OPTIONINTERVAL = 0,
         OPTIONCYCLE,
-        TIMELAPSECYCLE
+        TIMELAPSECYCLE,
+        OPTIONTIMEINTERVAL = OPTIONINTERVAL,
+        UNKNOWN = TIMELAPSECYCLE + 1
     };
 
     //칼라채널을 구분한다.
@@ -132,7 +158,22 @@ namespace Information
         RFP,
         DAPI,
         NONE,
-        ALL
+        ALL,
+
+        // Other names of the four imaging channels used by the main program.
+        BF = BRIGHT,
+        PHASECONTRAST = BRIGHT,
+        FIRST = BRIGHT,
+        FITC = GFP,
+        GREEN = GFP,
+        TRITC = RFP,
+        Texas = RFP,
+        RED = RFP,
+        BLUE = DAPI,
+        Cy5 = DAPI,
+        CH3 = DAPI,
+        FOUR = DAPI,
+        MAX = NONE
     };
 
     /// <summary>
@@ -191,7 +232,9 @@ namespace Information
         CONTRASTDOWN,
         CONTRASTUP,
         GAMMADOWN,
-        GAMMAUP
+        GAMMAUP,
+        DPHASEDOWN,
+        DPHASEUP
     }
 
     //파일타입을 정의한다.
@@ -200,7 +243,9 @@ namespace Information
         JPEG = 0,
         TIFF,
         BMP,
-        PNG
+        PNG,
+        SEMITIFF,
+        JPG = JPEG
     }
 
     public enum DATATAG : byte
@@ -208,7 +253,8 @@ namespace Information
         FOLDER = 0,
         IMAGE,
         MOVIESLIDER,
-        FULLMOVIESLIDER
+        FULLMOVIESLIDER,
+        ITEM = IMAGE
     }
 
     public enum DATASUBMENUMODE : byte
@@ -223,7 +269,8 @@ namespace Information
     {
         IMAGE = 0,
         SCAN,
-        TIMELAPSE
+        TIMELAPSE,
+        SNAP = IMAGE
     }
 
     //윌상태
@@ -234,14 +281,19 @@ namespace Information
         USED,
         PROGRESS,
         COMPLETE,
-        SELECT
+        SELECT,
+        NONE = NOTUSED
     }
 
     //스캔방향
     public enum STAGE_DIRECTION : byte
     {
         P = 0,
-        M
+        M,
+        PLUS = P,
+        FORWARD = P,
+        MINUS = M,
+        BACKWARD = M
     }
 
     //축의 방향
@@ -249,7 +301,12 @@ namespace Information
     {
         X = 0,
         Y,
-        Z
+        Z,
+        STAGE_X = X,
+        X_AXIS = X,
+        STAGE_Y = Y,
+        Y_AXIS = Y,
+        STAGE_Z = Z
     }
 
     //하드웨어상의 MOTOR방향
@@ -287,6 +344,18 @@ namespace Information
         SubUp,
         SubFocusUp1,		// 보정렌즈초점 UP
         SubFocusDown1		// 보정렌즈초점 Down
+        ,
+
+        // The joystick and Z buttons of the main program store these; StagePulseComplete repeats
+        // the move by the same axis, direction and step.
+        MOVE_Y_MINUS = Up,
+        MOVE_Y_PLUS = Down,
+        MOVE_X_MINUS = Left,
+        MOVE_X_PLUS = Right,
+        Z_UP_MID = FocusUp2,
+        Z_DN_MID = FocusDown2,
+        Z_UP_MIN = FocusUp3,
+        Z_DN_MIN = FocusDown3
     }
 
     //비젼의 ZSTACK 측정방향
@@ -294,7 +363,10 @@ namespace Information
     {
         UPDOWN = 0,
         UP,
-        DOWN
+        DOWN,
+        BOTH = UPDOWN,
+        UPNDOWN = UPDOWN,
+        BOTTOM_TOP = UP
     }
 
     //배율 계산
@@ -302,7 +374,10 @@ namespace Information
     {
         X4 = 0,
         X10,
-        X20
+        X20,
+        X04 = X4,
+        _4X = X4,
+        X5 = X4
     }
 
     //Overay Sub메뉴 모드
@@ -352,7 +427,8 @@ namespace Information
         DISH35,
         FLASK25,
         FLASK75,
-        WELL96WH
+        WELL96WH,
+        UNDEFINED = NONE
     }
 
     /// <summary>

@@ -36,6 +36,12 @@ namespace Information
         public static Color DRALAREN_GRAY1 = Color.FromArgb(234, 234, 234);
         public static Color DRALAREN_GRAY2 = Color.FromArgb(210, 213, 216);
 
+        // The main program's names of the same greens and blue.
+        public static Color PKI_GREEN1 = DRALAREN_GREEN1;
+        public static Color PKI_GREEN2 = DRALAREN_GREEN2;
+        public static Color PKI_GREEN3 = DRALAREN_GREEN3;
+        public static Color PKI_BLUE2 = DRALAREN_BLUE2;
+
 
         /// <summary>
         /// This is an absolute path on drive D.
@@ -62,6 +68,11 @@ namespace Information
             return JPEG;
 
 
+        }
+        // The main program's name for the text written to PROJECTINFO.XML; GetImageFormat reads it back.
+        public static string GetImageFormatInformationString(IMAGEFORMAT format)
+        {
+            return GetImageFormatString(format);
         }
         public static IMAGEFORMAT GetImageFormat(string format)
         {
