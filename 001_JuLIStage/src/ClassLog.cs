@@ -44,6 +44,15 @@ namespace JuLIStage
             ThreadPool.QueueUserWorkItem(CheckLogThread);
         }
 
+        // The main program's start: the log folders go under syspath. The database path and the
+        // flag are not used; the log stays in daily text files.
+        private string m_SysPath = null;
+        public void StartLogThread(string syspath, string dbpath, bool bFlag)
+        {
+            m_SysPath = syspath;
+            StartLogThread();
+        }
+
         public void StopLogThread()
         {
             LOG_THREAD = false;
@@ -214,6 +223,20 @@ namespace JuLIStage
             ClassFunctions.CreateDirectory(p_log.m_path, false);
             p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_FunctionTrace.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
             p_log.m_log = DateTime.Now.ToString() + ": " + log;
+
+            WriteLog(p_log);
+        }
+
+        // Where the stage was for each image of a time-lapse or scan, in the day's coordinate log.
+        public void PrintCoordinateLog(Form form, PROJECTINFO projectinfo, TIMELAPSESTATUSINFO statusinfo, PLATEPOINT position, Global.CHANNEL filter, string well, string point, Global.CHANNEL channel)
+        {
+            Log p_log = new Log();
+            p_log.m_path = (m_SysPath == null ? Environment.CurrentDirectory : m_SysPath) + "\\LOG";
+            ClassFunctions.CreateDirectory(p_log.m_path, false);
+            p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_Coordinate.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
+            p_log.m_log = DateTime.Now.ToString() + ": " + string.Format("{0} cycle {1} well {2} point {3} {4} filter {5} X {6} Y {7} Z {8}",
+                projectinfo == null ? "" : projectinfo.m_ProjectName, statusinfo == null ? -1 : statusinfo.m_Index, well, point, channel, filter,
+                position == null ? 0 : position.X, position == null ? 0 : position.Y, position == null ? 0 : position.Z);
 
             WriteLog(p_log);
         }

@@ -85,6 +85,29 @@ namespace JuLIStage
 
         }
 
+        /// <summary>
+        /// The main program's form (MESSAGECLASS): the flags shrink the message and button fonts
+        /// until their text fits. This form has no Abort button, so bAbort and strAbort show
+        /// nothing.
+        /// </summary>
+        public FormAlertMessage(Form owner, string _message, bool bStep, bool bOK, bool bCancel, bool bAbort, bool bResizeMessageFont, bool bResizeButtonFont, string strOK, string strCancel, string strAbort)
+            : this(owner, _message, bStep, bOK, bCancel, strOK, strCancel)
+        {
+            if (bResizeMessageFont)
+            {
+                while (this.txtMessage.Font.Size > 8F && TextRenderer.MeasureText(_message, this.txtMessage.Font, new Size(this.txtMessage.Width, int.MaxValue), TextFormatFlags.WordBreak).Height > this.txtMessage.Height)
+                    this.txtMessage.Font = new Font(this.txtMessage.Font.FontFamily, this.txtMessage.Font.Size - 1F, this.txtMessage.Font.Style);
+            }
+            if (bResizeButtonFont)
+            {
+                foreach (ControlButton button in new[] { this.btnOK, this.btnCancel })
+                {
+                    while (button.Font.Size > 8F && TextRenderer.MeasureText(button.Text, button.Font).Width > button.Width)
+                        button.Font = new Font(button.Font.FontFamily, button.Font.Size - 1F, button.Font.Style);
+                }
+            }
+        }
+
         #endregion
 
         #region Event Function

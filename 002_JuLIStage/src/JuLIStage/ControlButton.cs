@@ -163,7 +163,7 @@ namespace JuLIStage
         /// The type argument is ignored; every type gets the default blue/gray set. This overload
         /// leaves m_Angle unchanged.
         /// </summary>
-        public void InitColorButton(ButtonType type, int nBolderSize, int nAngle)
+        public void InitColorButton(ButtonType type, int nBolderSize = 1, int nAngle = 0)
         {
             m_bImageMode = false;
             FlatAppearance.BorderSize = nBolderSize;
