@@ -173,7 +173,8 @@ namespace Information
         Cy5 = DAPI,
         CH3 = DAPI,
         FOUR = DAPI,
-        MAX = NONE
+        MAX = NONE,
+        FL4 = NONE
     };
 
     /// <summary>

@@ -1,3 +1,4 @@
+using Control = STATLibrary.Control;
 namespace MapEditor
 {
     partial class FormPlateMapApply

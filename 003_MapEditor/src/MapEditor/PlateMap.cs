@@ -12,6 +12,7 @@ using Information;
 using FormPlateMapApply = MapEditor.FormPlateMapApply;
 
 using Draw;
+using static MapEditor.PlateMap.Unit;
 
 namespace MapEditor
 {
