@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using System.Threading;
 
-using Lumenera_D;
 using STATLibrary;
 
 

@@ -8,7 +8,7 @@ using System.Threading;
 using System.Windows.Forms;
 using JuLIStage.Properties;
 using JuLIStage.STATLibrary;
-using Lumenera.USB.dll;
+using static Lumenera.USB.dll;
 using System.Management;
 using System.Data.SQLite;
 

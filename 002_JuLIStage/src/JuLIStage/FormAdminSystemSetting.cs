@@ -8,7 +8,7 @@ using System.Drawing.Imaging;
 using System.Threading;
 using System.Collections.Generic;
 
-using Lumenera.USB.dll;
+using static Lumenera.USB.dll;
 using Lumenera.USB;
 
 

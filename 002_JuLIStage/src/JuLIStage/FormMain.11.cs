@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using lumenera.api;
 using System.Media;
 
 namespace JuLIStage

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Microsoft.DirectX.AudioVideoPlayback;
-using lumenera;
 using opencv;
 using OpenCvSharp;
 namespace JuLIStage

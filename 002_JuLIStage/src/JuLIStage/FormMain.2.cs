@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using STATLibrary;
 using STATLibrary.Core.IO;
 using Lumenera.USB;
-using Lumenera.USB.Controls;
 using Microsoft.Win32;
 using OpenCvSharp;
 

@@ -6,8 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
-using lumenera.CCamChanAdapter;
-using lumenera.api.Lucamapi;
 using System.Net.Sockets;
 using System.Drawing.Drawing2D;
 

@@ -14,9 +14,7 @@ using System.Reflection;
 using OpenCvSharp;
 
 using Lumenera.USB;
-using Lumenera.Utilities;
 
-using Lumenera.USB.Controls;
 
 namespace JuLIStage
 {

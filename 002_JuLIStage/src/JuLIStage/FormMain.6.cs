@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using lumenera;
 using JuLTinyFrame.Controls;
 using JuPushPool;
 using OpenCvSharp.Blob;

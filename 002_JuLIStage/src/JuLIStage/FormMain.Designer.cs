@@ -328,8 +328,8 @@ namespace JuLIStage
 			Lumenera.USB.dll.LucamTakeVideo(m_Camera.m_hLT365 , 1 , pLumTakeVideo);
 			Lumenera.Geometry.Rectangle withInRect = new Lumenera.Geometry.Rectangle(0, 0, curFormat.Width , curFormat.Height);
 			float curIntensit = Lumenera.USB.api.GetImageIntensity(m_Camera.m_hLT365, pLumTakeVideo, curFormat, withInRect);
-			int cur_expo = Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.EXPOSURE).CurrentValue;
-			int cur_gain = Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.GAIN).CurrentValue;
+			int cur_expo = (int)Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.EXPOSURE);
+			int cur_gain = (int)Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.GAIN);
 
 			float tartgetIntensit = 0;
 			if(float.TryParse(txtAE.Text, out tartgetIntensit))
@@ -340,8 +340,8 @@ namespace JuLIStage
 					Lumenera.USB.dll.LucamOneShotAutoExposure(m_Camera.m_hLT365,(int)tartgetIntensit,0,0, CAMERA.CameraResolution.Width, CAMERA.CameraResolution.Height);
 					System.Threading.Thread.Sleep(250);
 				}
-				cur_expo = Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.EXPOSURE).CurrentValue;
-				cur_gain = Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.GAIN).CurrentValue;
+				cur_expo = (int)Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.EXPOSURE);
+				cur_gain = (int)Lumenera.USB.api.GetProperty(m_Camera.m_hLT365, Lumenera.USB.dll.LucamProperty.GAIN);
 			}
         }
 

@@ -5,7 +5,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using OpenCvSharp;
-using lumenera;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
