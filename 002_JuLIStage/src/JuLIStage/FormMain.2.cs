@@ -5,7 +5,6 @@ using System.Linq;
 using System.Xml.Serialization;
 using STATLibrary;
 using Lumenera.USB;
-using Lumenera.USB.Controls;
 using Microsoft.Win32;
 using OpenCvSharp;
 
