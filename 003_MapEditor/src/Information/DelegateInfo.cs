@@ -25,5 +25,12 @@ namespace Information
         /// <summary>ControlMovieSlider: whether a slide show is playing, and the jump it takes.</summary>
         public SLIDE_SHOW_STATUS SlideShowStatus = null;
         public SLIDE_SHOW_CHANGE SlideShowChange = null;
+
+        public delegate void FORM_CLOSED(System.Windows.Forms.Control control);
+        public delegate void SELECTED_POSITION_VIEW(string well);
+        /// <summary>A child window (FormDataView, FormPlateMapEditor, FormPlateGraph) tells its opener it closed.</summary>
+        public FORM_CLOSED FormClosed = null;
+        /// <summary>FormDataView: a double click on the plate heat-map asks the opener to show that well.</summary>
+        public SELECTED_POSITION_VIEW SelectedPositionView = null;
     }
 }

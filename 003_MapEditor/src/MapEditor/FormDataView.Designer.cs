@@ -1,3 +1,4 @@
+using Control = STATLibrary.Control;
 namespace MapEditor
 {
     public partial class FormDataView : System.Windows.Forms.Form

@@ -1055,6 +1055,8 @@ namespace MapEditor
         private System.Windows.Forms.TabControl tabControl1;
         private System.Windows.Forms.TabPage tabPage5;
         private System.Windows.Forms.TabPage tabPage6;
+        private System.Windows.Forms.TabPage tabPage7;
+        private System.Windows.Forms.TabPage tabPage8;
         private System.Windows.Forms.Button btnCellTypeAdd;
         private System.Windows.Forms.Label label4;
         private System.Windows.Forms.Button btnCellTypeSelect;
