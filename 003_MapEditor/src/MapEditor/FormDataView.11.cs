@@ -358,7 +358,7 @@ namespace MapEditor
                                             // Maps the confluence type to unit slot 0 (Percent), 1
                                             // (uM2) or 2 (any other value). The same mapping is
                                             // used for wound confluence and wound area.
-                                            yIndex = options.m_CellConfluenceType == ResultOption.ConfluenceTypeType.Percent ? 0 : options.m_CellConfluenceType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
+                                            yIndex = options.m_CellConfluenceType == ResultOption.ConfluenceTypeType.PERCENT ? 0 : options.m_CellConfluenceType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
                                             yFactor = PlateMap.Unit.GetFactor(m_analysis, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution, PlateMap.CELL_CONFLUENCE, yIndex, GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
                                             yStringFormat = PlateMap.Unit.GetStringFormat(m_analysis, PlateMap.CELL_CONFLUENCE, yIndex, false);
                                             strUnit = PlateMap.Unit.GetYaxisStrings(m_analysis, PlateMap.CELL_CONFLUENCE)[yIndex];
@@ -385,7 +385,7 @@ namespace MapEditor
                                         }
                                         if (options.m_bWoundConfluence == true)
                                         {
-                                            yIndex = options.m_WoundConfluenceType == ResultOption.ConfluenceTypeType.Percent ? 0 : options.m_WoundConfluenceType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
+                                            yIndex = options.m_WoundConfluenceType == ResultOption.ConfluenceTypeType.PERCENT ? 0 : options.m_WoundConfluenceType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
                                             yFactor = PlateMap.Unit.GetFactor(m_analysis, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution, PlateMap.WOUND_CONFLUENCE, yIndex, GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
                                             yStringFormat = PlateMap.Unit.GetStringFormat(m_analysis, PlateMap.WOUND_CONFLUENCE, yIndex, false);
                                             strUnit = PlateMap.Unit.GetYaxisStrings(m_analysis, PlateMap.WOUND_CONFLUENCE)[yIndex];
@@ -414,7 +414,7 @@ namespace MapEditor
                                         }
                                         if (options.m_bWoundArea == true)
                                         {
-                                            yIndex = options.m_WoundAreaType == ResultOption.ConfluenceTypeType.Percent ? 0 : options.m_WoundAreaType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
+                                            yIndex = options.m_WoundAreaType == ResultOption.ConfluenceTypeType.PERCENT ? 0 : options.m_WoundAreaType == ResultOption.ConfluenceTypeType.uM2 ? 1 : 2;
                                             yFactor = PlateMap.Unit.GetFactor(m_analysis, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution, PlateMap.WOUND_AREA, yIndex, GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
                                             yStringFormat = PlateMap.Unit.GetStringFormat(m_analysis, PlateMap.WOUND_AREA, yIndex, false);
                                             strUnit = PlateMap.Unit.GetYaxisStrings(m_analysis, PlateMap.WOUND_AREA)[yIndex];

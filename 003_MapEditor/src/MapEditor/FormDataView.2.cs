@@ -146,7 +146,7 @@ namespace MapEditor
                                          GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
 
             //initial Unit Setting
-            if (m_analysis == AnalysisType.Cell_Proliferation || m_analysis == AnalysisType.Wound_Healing) GraphValue.m_Unit.SetUnit(Unit.CONFLUENCE.PERCENT);
+            if (m_analysis == AnalysisType.Growth_Curve || m_analysis == AnalysisType.Wound_Healing) GraphValue.m_Unit.SetUnit(Unit.CONFLUENCE.PERCENT);
             else if (m_analysis == AnalysisType.Scratch) GraphValue.m_Unit.SetUnit(Unit.CONFLUENCE.PERCENT);
             else if (m_analysis == AnalysisType.Attached_Cell_Counting) GraphValue.m_Unit.SetUnit(Unit.COUNT.PER_IMAGE);
             else if (m_analysis == AnalysisType.Whole_Intensity_Level) GraphValue.m_Unit.SetUnit(Unit.WHOLEINTENSITY.INTENSITY);
@@ -328,10 +328,10 @@ namespace MapEditor
                 panViewType.Dock = DockStyle.Fill;
 
                 // Only enabled buttons are updated, so channels that were not saved stay unlit.
-                if (btnPlateBright.Enabled)  btnPlateBright.SetImageLock(m_PlateCellGroup.GetChannel() == CHANNEL.Bright);
-                if (btnPlateGFP.Enabled) btnPlateGFP.SetImageLock(m_PlateCellGroup.GetChannel() == CHANNEL.GFP);
-                if (btnPlateRFP.Enabled) btnPlateRFP.SetImageLock(m_PlateCellGroup.GetChannel() == CHANNEL.RFP);
-                if (btnPlateDAPI.Enabled) btnPlateDAPI.SetImageLock(m_PlateCellGroup.GetChannel() == CHANNEL.DAPI);
+                if (btnPlateBright.Enabled)  btnPlateBright.SetImageLock(m_PlateCellGroup.GetChannel() == (int)CHANNEL.BRIGHT);
+                if (btnPlateGFP.Enabled) btnPlateGFP.SetImageLock(m_PlateCellGroup.GetChannel() == (int)CHANNEL.GFP);
+                if (btnPlateRFP.Enabled) btnPlateRFP.SetImageLock(m_PlateCellGroup.GetChannel() == (int)CHANNEL.RFP);
+                if (btnPlateDAPI.Enabled) btnPlateDAPI.SetImageLock(m_PlateCellGroup.GetChannel() == (int)CHANNEL.DAPI);
             }
             else if (chkRawDataAverage.SelectedIndex == 1) // Well View
             {

@@ -1146,10 +1146,10 @@ namespace MapEditor
             this.cmbSpeedWoundClosure.ItemHeight = 17;
             this.cmbSpeedWoundClosure.Items.AddRange(new object[] {
             "% / hour",
-            "% / min",
             "㎛2 / hour",
-            "㎛2 / min",
             "㎜2 / hour",
+            "% / min",
+            "㎛2 / min",
             "㎜2 / min"});
             this.cmbSpeedWoundClosure.Location = new System.Drawing.Point(295, 142);
             this.cmbSpeedWoundClosure.Name = "cmbSpeedWoundClosure";

@@ -103,7 +103,7 @@ namespace MapEditor
                         // Only one statistic is taken, chosen by m_RawDataType. If the chosen one
                         // has no entry for this cycle, dValue stays null and the well adds
                         // nothing.
-                        if (this.m_RawDataType == RawDataType.Average && wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
+                        if (this.m_RawDataType == RawDataType.Mean && wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
                         else if (this.m_RawDataType == RawDataType.Median && wellValue.Median[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.Median[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
                         else if (this.m_RawDataType == RawDataType.Error && wellValue.StErr[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.StErr[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
                         else if (this.m_RawDataType == RawDataType.Deviation && wellValue.StDev[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.StDev[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
@@ -250,7 +250,7 @@ namespace MapEditor
                 double result = fFactor * values[columnIndex];
                 // Counting and whole-intensity results are rounded to whole numbers. The other
                 // listed analyses keep the scaled value as is.
-                if (this.m_analysis == Information.AnalysisType.Confluence || this.m_analysis == Information.AnalysisType.Wound_Healing) AddRow.Cells[columnIndex + 3].Value = result;
+                if (this.m_analysis == Information.AnalysisType.Growth_Curve || this.m_analysis == Information.AnalysisType.Wound_Healing) AddRow.Cells[columnIndex + 3].Value = result;
                 else if (this.m_analysis == Information.AnalysisType.Scratch) AddRow.Cells[columnIndex + 3].Value = result;
                 else if (this.m_analysis == Information.AnalysisType.Attached_Cell_Counting) AddRow.Cells[columnIndex + 3].Value = Math.Round(result);
                 else if (this.m_analysis == Information.AnalysisType.Whole_Intensity_Level) AddRow.Cells[columnIndex + 3].Value = Math.Round(result);

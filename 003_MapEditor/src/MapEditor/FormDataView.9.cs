@@ -372,20 +372,20 @@ namespace MapEditor
                 return;
 
             ResultOption option = m_ResultOption[m_nSelectMarkChannel];
-            // The combo box items must stay in the same order as these branches. Index 0 to 4 map
-            // to 0, 6, 12, 24 and 48 hours, and any higher index falls through to 72 hours.
+            // The combo box items must stay in the same order as these branches: index n is the
+            // WoundClosureType member of value n, and any higher index falls through to the last.
             if (cmbSpeedWoundClosure.SelectedIndex == 0)
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize0Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_HOUR;
             else if (cmbSpeedWoundClosure.SelectedIndex == 1)
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize6Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_HOUR_uM2;
             else if (cmbSpeedWoundClosure.SelectedIndex == 2)
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize12Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_HOUR_MM2;
             else if (cmbSpeedWoundClosure.SelectedIndex == 3)
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize24Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_MIN;
             else if (cmbSpeedWoundClosure.SelectedIndex == 4)
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize48Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_MIN_uM2;
             else
-                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.WoundSize72Hr;
+                option.m_SpeedofWoundClosureType = ResultOption.WoundClosureType.SPEED_CLOSURE_MIN_MM2;
 
             // This handler does not check m_bChangeOptionStatus, so setting SelectedIndex from
             // ChangeOptionStatus also rebuilds the columns and refreshes the table.

@@ -301,7 +301,7 @@ namespace MapEditor
             double[] wellMedianX = null;
 
             double factor = 1;
-            if (m_ErrorType != PlateCellGroup.ERRORBARSTYPE.NO)
+            if (m_ErrorType != PlateCellGroup.ERRORBARSTYPE.NONE)
             {
                 double dAll_minX = double.MaxValue;
                 double dAll_maxX = double.MinValue;

@@ -210,7 +210,7 @@ namespace MapEditor
             // vessel type and radius. The unit for the analysis is then set explicitly. Any
             // analysis not listed keeps whatever default Unit gives it.
             GraphValue.m_Unit = new PlateMap.Unit(m_analysis, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution, GraphValue.m_DrawComponentInfo.m_VesselInfo.VesselType, GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
-            if (m_analysis == AnalysisType.Wound_Confluency || m_analysis == AnalysisType.Wound_Healing)
+            if (m_analysis == AnalysisType.Growth_Curve || m_analysis == AnalysisType.Wound_Healing)
                 GraphValue.m_Unit.SetUnit(PlateMap.Unit.CONFLUENCE.PERCENT);
             else if (m_analysis == AnalysisType.Scratch)
                 GraphValue.m_Unit.SetUnit(PlateMap.Unit.CONFLUENCE.PERCENT);
