@@ -57,5 +57,29 @@ namespace Tests.STATLibrary
             Assert.InRange(found.m_Area, 0.8 * Math.PI * 140 * 140, 1.2 * Math.PI * 140 * 140);
             Assert.Equal(size.Width * size.Height, spheroid.m_Mask.Length);
         }
+            [Fact]
+        public void AutoFocusScoresASharpFrameAboveTheSameFrameOutOfFocus()
+        {
+            int w = 680, h = 512;
+            var random = new Random(3);
+            byte[] sharp = new byte[w * h * 3], blurred = new byte[w * h * 3];
+            for (int i = 0; i < w * h; i++) sharp[i * 3] = sharp[i * 3 + 1] = sharp[i * 3 + 2] = (byte)(random.Next(2) * 120 + 60);
+            // Out of focus: the mean of each 9x9 neighbourhood.
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    int sum = 0, n = 0;
+                    for (int dy = -4; dy <= 4; dy++)
+                        for (int dx = -4; dx <= 4; dx++)
+                            if (x + dx >= 0 && x + dx < w && y + dy >= 0 && y + dy < h) { sum += sharp[((y + dy) * w + x + dx) * 3]; n++; }
+                    blurred[(y * w + x) * 3] = blurred[(y * w + x) * 3 + 1] = blurred[(y * w + x) * 3 + 2] = (byte)(sum / n);
+                }
+            var option = new Method.AutoFocus.OPTION(Information.CHANNEL.BRIGHT, Information.FILTERTYPE.FFT, Information.MAGNIFICATION.X4);
+
+            ulong inFocus = Method.AutoFocus.GetCalculateVariance(sharp, w, h, option);
+            ulong outOfFocus = Method.AutoFocus.GetCalculateVariance(blurred, w, h, option);
+
+            Assert.True(inFocus > outOfFocus, inFocus + " <= " + outOfFocus);
+        }
     }
 }
