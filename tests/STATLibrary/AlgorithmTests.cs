@@ -99,12 +99,6 @@ namespace Tests.STATLibrary
         public void FluorescenceValueTabulatesEachImageOfEachPoint()
         {
             var value = new Algorithm.Confluence.ConfluenceValue();
-            for (int ch = 0; ch < 4; ch++)
-            {
-                value.Values[ch] = new List<double>();
-                value.Points[ch] = new List<List<Point>>();
-                value.AvgIntensity[ch] = new List<double>();
-            }
             value.Values[0].AddRange(new double[] { 35, 60 });
             value.Points[0].Add(new List<Point> { Point.Empty });
             value.Points[0].Add(new List<Point> { Point.Empty, Point.Empty });
