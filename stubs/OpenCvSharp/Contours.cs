@@ -51,7 +51,8 @@ namespace OpenCvSharp
         public void Dispose() { }
     }
 
-    /// <summary>Yields the contours of an image's non-zero pixels, one sequence each; the image is left as it is.</summary>
+    /// <summary>Yields the contours of an image's non-zero pixels, one sequence each, in the C API's scan order; the
+    /// image is left as it is (the 2.x C API binarised it and zeroed its 1-pixel frame while scanning).</summary>
     public class CvContourScanner : IEnumerable<CvSeq<CvPoint>>, IDisposable
     {
         readonly CvSeq<CvPoint>[] contours;
@@ -65,7 +66,9 @@ namespace OpenCvSharp
         {
             X.Cv2.FindContours(image.Mat, out X.Point[][] found, out X.HierarchyIndex[] hierarchy,
                 (X.RetrievalModes)mode, (X.ContourApproximationModes)method, Cv.P(offset));
-            return found.Select((pts, i) => new CvSeq<CvPoint>(pts, true, mode == ContourRetrieval.CComp && hierarchy[i].Parent >= 0)).ToArray();
+            // In the order the C API's scan finds them: by the point each trace starts from (its first point), row by row.
+            return found.Select((pts, i) => new CvSeq<CvPoint>(pts, true, mode == ContourRetrieval.CComp && hierarchy[i].Parent >= 0))
+                .OrderBy(c => c.Points[0].Y).ThenBy(c => c.Points[0].X).ToArray();
         }
 
         public IEnumerator<CvSeq<CvPoint>> GetEnumerator() => ((IEnumerable<CvSeq<CvPoint>>)contours).GetEnumerator();
