@@ -350,7 +350,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -437,7 +437,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -461,7 +461,7 @@ namespace JuLIStage
                 {
                     gc.Clear(Color.Transparent);
                     gc.SmoothingMode = SmoothingMode.AntiAlias;
-                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW);
+                    ClassFunctions.PlateDraw(gc, m_ExportVesselInfo, false, Global.VIEWMODE.PREVIEW, -1);
                     PlateUserPointDraw(gc, m_ExportVesselInfo, m_ExportPointInfo);
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -945,7 +945,7 @@ namespace JuLIStage
                     m_AviPosition = 0;
                     m_Video.CurrentPosition = m_AviPosition;
                     m_Video.Play();
-                    btnPlay.InitImageButton(Resources.data_player_일시정지_누르기전, Resources.data_player_일시정지_누른후, Resources.data_player_일시정지_누른후);
+                    btnPlay.InitImageButton(new Bitmap[] { Resources.data_player_일시정지_누르기전, Resources.data_player_일시정지_누른후, Resources.data_player_일시정지_누른후 });
                     VideoDurationTimer.Enabled = true;
                 }
                 else if (m_Video == null)
