@@ -1,6 +1,6 @@
 // Stand-in for OpenCvSharp 2.x `Cv` (the static C-API functions) and `CvInvoke.cvThreshold`: only the calls the
 // project makes, each handed on to the matching OpenCvSharp4 `Cv2` call on the images' own pixel buffers, with the
-// C API's defaults (e.g. replicated borders for Sobel and Smooth).
+// C API's choices (replicated borders for Sobel, Smooth, Dilate and Erode; CvtColor to as many channels as dst has).
 extern alias Cv4;
 using System;
 using System.Linq;
@@ -33,7 +33,7 @@ namespace OpenCvSharp
 
         public static void CvtColor(IplImage src, IplImage dst, ColorConversion code)
         {
-            X.Cv2.CvtColor(src.Mat, dst.Mat, (X.ColorConversionCodes)code);
+            X.Cv2.CvtColor(src.Mat, dst.Mat, (X.ColorConversionCodes)code, dst.NChannels);
             dst.Check();
         }
 
@@ -74,7 +74,7 @@ namespace OpenCvSharp
 
         public static void AddWeighted(IplImage src1, double alpha, IplImage src2, double beta, double gamma, IplImage dst)
         {
-            X.Cv2.AddWeighted(src1.Mat, alpha, src2.Mat, beta, gamma, dst.Mat);
+            X.Cv2.AddWeighted(src1.Mat, alpha, src2.Mat, beta, gamma, dst.Mat, dst.Mat.Depth());
             dst.Check();
         }
 
@@ -113,13 +113,13 @@ namespace OpenCvSharp
 
         public static void Dilate(IplImage src, IplImage dst, IplConvKernel element)
         {
-            X.Cv2.Dilate(src.Mat, dst.Mat, element.Mat, element.Anchor);
+            X.Cv2.Dilate(src.Mat, dst.Mat, element.Mat, element.Anchor, 1, X.BorderTypes.Replicate);
             dst.Check();
         }
 
         public static void Erode(IplImage src, IplImage dst, IplConvKernel element)
         {
-            X.Cv2.Erode(src.Mat, dst.Mat, element.Mat, element.Anchor);
+            X.Cv2.Erode(src.Mat, dst.Mat, element.Mat, element.Anchor, 1, X.BorderTypes.Replicate);
             dst.Check();
         }
 
