@@ -48,9 +48,9 @@ namespace OpenCvSharp
         public static implicit operator CvScalar(CvColor c) => new CvScalar(c.B, c.G, c.R);
     }
 
+    /// <summary>Only the whole sequence is ever asked for.</summary>
     public struct CvSlice
     {
-        public int StartIndex, EndIndex;
-        public static readonly CvSlice WholeSeq = new CvSlice { StartIndex = 0, EndIndex = 0x3fffffff };
+        public static readonly CvSlice WholeSeq = new CvSlice();
     }
 }
