@@ -33,31 +33,36 @@ namespace Tests.MapEditor
             throw new MissingFieldException(name);
         }
 
-        /// <summary>Runs answer on the next modal window (a Form, or the CommonDialog behind Mono's dialog form).</summary>
-        public static void Answer(Action<object> answer)
+        /// <summary>Runs answer on the next modal window of type T (a Form, or the CommonDialog behind Mono's dialog form).</summary>
+        public static void Answer<T>(Action<T> answer) where T : class
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (modal == null) return;
-                timer.Stop();
-                timer.Dispose();
-                FieldInfo owner = modal.GetType().GetField("owner", Any);
-                answer(owner != null ? owner.GetValue(modal) : modal);
+                foreach (Form modal in Application.OpenForms.Cast<Form>().Reverse())
+                {
+                    if (!modal.Modal || !modal.Visible) continue;
+                    FieldInfo owner = modal.GetType().GetField("owner", Any);
+                    T dialog = (owner != null ? owner.GetValue(modal) : modal) as T;
+                    if (dialog == null) continue;
+                    timer.Stop();
+                    timer.Dispose();
+                    answer(dialog);
+                    return;
+                }
             };
             timer.Start();
         }
 
         /// <summary>Answers the next Save/Open file dialog with path.</summary>
-        public static void FileName(string path) => Answer(d =>
+        public static void FileName(string path) => Answer<FileDialog>(d =>
         {
             Get<ComboBox>(d, "fileNameComboBox").Text = path;
             Get<Button>(d, "openSaveButton").PerformClick();
         });
 
         /// <summary>Answers the next folder dialog with path.</summary>
-        public static void Folder(string path) => Answer(d =>
+        public static void Folder(string path) => Answer<FolderBrowserDialog>(d =>
         {
             Set(d, "selectedPath", path);
             Form form = Get<Form>(d, "form");
