@@ -179,7 +179,8 @@ namespace MapEditor
                                 subPath = path + "\\RFP";
                             else if (channel == 3)
                                 subPath = path + "\\DAPI";
-                            subPath = subPath + "\\" + cycle.ToString("00000");
+                            subPath = subPath + "\\" + cycle.ToString("00000") + ".JPG";
+                            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(subPath));
                                                         
                             Bitmap bmpTmp = null;
                             // 이미지 다시 그림

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using Algorithm.Confluence;
+using Information;
+using MapEditor;
+using Tests.STATLibrary;
+using Xunit;
+
+namespace Tests.MapEditor
+{
+    public class DataViewTests
+    {
+        /// <summary>
+        /// The results viewer as the analysis window opens it: a 96-well project with two points in
+        /// A01 and three cycles, and growth-curve results of both points (bright: 10/20/30 and
+        /// 30/40/50 percent).
+        /// </summary>
+        internal static FormDataView Viewer()
+        {
+            string root = TestFolder.Make();
+            string project = TestProject.Make(root, "TL_1", 2, 3, new Size(40, 30));
+            for (int cycle = 0; cycle < 3; cycle++)
+                using (Bitmap image = TestProject.Plain(new Size(40, 30), 50 + 50 * cycle)) TestProject.SaveImage(project, 1, "BRIGHT", cycle, image);
+            var info = new Draw.ComponentInfo(root, new Size(302, 194), new Size(168, 168));
+            var values = new Dictionary<string, ConfluenceValue>();
+            for (int p = 1; p <= 2; p++)
+            {
+                var value = new ConfluenceValue { WellIndex = 1, PointIndex = p };
+                value.Values[0] = new List<double> { 20 * p - 10, 20 * p, 20 * p + 10 };
+                value.AvgIntensity[0] = new List<double> { 100, 110, 120 };
+                values.Add("A01" + p.ToString("00000"), value);
+            }
+            var graph = new PlateMap.GraphValues(AnalysisType.Growth_Curve) { m_DrawComponentInfo = info };
+            graph.ConvertValueFromConfluence(values, info.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution);
+
+            bool[,] used = new bool[12, 8];
+            used[0, 0] = true;
+            var view = new FormDataView(used, VESSELTYPE.WELL96, AnalysisType.Growth_Curve);
+            view.m_PlateCellGroup.GraphValue = graph;
+            view.m_Delegate = new DelegateInfo();
+            view.Show();
+            return view;
+        }
+
+        [Fact]
+        public void WellChartShowsASeriesPerPointOfTheWell()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Chart chart = Ui.Get<Chart>(view, "WellChart");
+                // Growth-curve confluence is drawn in percent of the stored value (factor 0.01).
+                Assert.Equal(new[] { 0.1, 0.2, 0.3 }, chart.Series["A0100001"].Points.Select(p => System.Math.Round(p.YValues[0], 6)).ToArray());
+                Assert.Equal(new[] { 0.3, 0.4, 0.5 }, chart.Series["A0100002"].Points.Select(p => System.Math.Round(p.YValues[0], 6)).ToArray());
+            }
+        }
+
+        [Fact]
+        public void RawDataIsCopiedAsTextWithTheProjectHeader()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Ui.Click(view, "btnExportRawData2_MouseDown");
+                string text = Clipboard.GetText();
+                Assert.StartsWith("Project name\tTL_1", text);
+                Assert.Contains("Cycle\t3", text);
+                Assert.Contains("Channel:\tBright", text);
+            }
+        }
+
+        [Fact]
+        public void ExcludedWellLeavesThePlateSelection()
+        {
+            using (FormDataView view = Viewer())
+            {
+                var cell = view.m_PlateCellGroup.m_Cells["A01"];
+                cell.bSelected = true;
+                Ui.Click(view, "btnCellExclude_MouseUp");
+                Assert.False(cell.bInclude);
+                Assert.False(cell.bSelected);
+                cell.bSelected = true;
+                Ui.Click(view, "btnCellInclude_MouseUp");
+                Assert.True(cell.bInclude);
+            }
+        }
+
+        [Fact]
+        public void PlateMapEditedFromTheViewerIsKept()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Ui.Answer<FormPlateMapEditor>(editor => Ui.Click(editor, "btnApply_MouseUp"));
+                Ui.Click(view, "btnPlateMap_MouseUp");
+                Assert.NotNull(Ui.Get<PlateMap.MapEditorParam>(view, "m_Param"));
+            }
+        }
+
+        [Fact]
+        public void BatchExportWritesAJpegPerCycleIntoTheWellsFolders()
+        {
+            string folder = TestFolder.Make();
+            using (FormDataView view = Viewer())
+            {
+                Ui.Click(view, "btnSaveAs_MouseUp");
+                Ui.Get<List<Vessel.PlateInfo.Point>>(view, "m_ExportPointInfo")[0].bSelected = true;
+                Ui.Folder(folder);
+                Ui.Click(view, "btnApply_MouseUp");
+                string point = Path.Combine(folder, "A01", "POINT 00001", "BRIGHT");
+                for (int i = 0; i < 100 && !File.Exists(Path.Combine(point, "00002.JPG")); i++) { System.Threading.Thread.Sleep(50); Application.DoEvents(); }
+                Assert.Equal(new[] { "00000.JPG", "00001.JPG", "00002.JPG" }, Directory.GetFiles(point).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                // The printed result is drawn in a strip below the 40x30 image.
+                using (var image = new Bitmap(Path.Combine(point, "00000.JPG"))) { Assert.Equal(40, image.Width); Assert.True(image.Height > 30); }
+            }
+        }
+
+        [Fact]
+        public void BatchExportWithNoWellChosenOnlyAsksForOne()
+        {
+            using (FormDataView view = Viewer())
+            {
+                string message = null;
+                Ui.Answer<Form>(alert => { message = string.Join(" ", alert.Controls.Cast<System.Windows.Forms.Control>().Select(c => c.Text)); alert.Close(); });
+                Ui.Click(view, "btnApply_MouseUp");
+                Assert.Contains("Please select a well.", message);
+            }
+        }
+
+        [Fact]
+        public void GraphWindowOpensOnTheViewersDataAndClosingRestoresTheViewer()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Ui.Click(view, "btnExport_MouseUp");
+                FormPlateGraph graph = Application.OpenForms.OfType<FormPlateGraph>().Single();
+                Assert.Contains(Ui.Get<Chart>(graph, "WellChart").Series, s => s.Points.Count == 3);
+                view.WindowState = FormWindowState.Minimized;
+                graph.Close();
+                Assert.Equal(FormWindowState.Normal, view.WindowState);
+            }
+        }
+    }
+}
