@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using STATLibrary;
-using WIN32API = STATLibrary.WIN32API;
 
 using System.Xml.Serialization;
 

@@ -1,11 +1,4 @@
-using CameraInterface;
-using ClassLanguagePack;
-using Daheng;
-using SlideMotionControl;
-using ImageAlgorithm;
-using MachineVisionAPI;
-using NoticeMessage;
-using PositionControl;
+using static JuLIStage.ClassLanguagePack;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;

@@ -7,10 +7,8 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using JuLIStage.Properties;
-using JuLIStage.STATLibrary;
 using static Lumenera.USB.dll;
 using System.Management;
-using System.Data.SQLite;
 
 
 namespace JuLIStage

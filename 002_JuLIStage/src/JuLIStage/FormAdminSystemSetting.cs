@@ -1,7 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using System.Data.SQLite;
 using System.Drawing;
 using System.Drawing.Imaging;
 

@@ -1,11 +1,9 @@
-using JuLIStage.DataObject;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 using System.IO.Ports;
-using ÜberStudio.STATLibrary;
 
 namespace JuLIStage
 {

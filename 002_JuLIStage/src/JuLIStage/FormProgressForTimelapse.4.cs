@@ -1,5 +1,3 @@
-using JuLI_Control_2.API;
-using JuLI_Control_2.Configuration.GlobalManagement;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
