@@ -13,7 +13,10 @@ namespace JuLIStage
         {
             IMAGE,
             GRAPH,
-            CONFLUENCETABLE
+            CONFLUENCETABLE,
+            // The image view goes by these names too.
+            VIEW = IMAGE,
+            THUMBNAIL = IMAGE
         }
     }
 }

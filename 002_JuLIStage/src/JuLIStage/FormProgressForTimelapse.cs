@@ -634,8 +634,8 @@ namespace JuLIStage
                                    , e.Location.Y - m_VesselInfo.DrawWellArea.Y);
                 // Splits the 0-based selected well index into a column and a row (nX per row) to
                 // get that well's offset from the first well.
-                float fX = m_VesselInfo.DistanceX * (m_nSelectWellIndex - (m_nSelectWellIndex / (m_VesselInfo.nX)) * m_VesselInfo.nX);
-                float fY = m_VesselInfo.DistanceY * ((m_nSelectWellIndex / (m_VesselInfo.nX)));
+                float fX = (float)m_VesselInfo.DistanceX * (m_nSelectWellIndex - (m_nSelectWellIndex / (m_VesselInfo.nX)) * m_VesselInfo.nX);
+                float fY = (float)m_VesselInfo.DistanceY * ((m_nSelectWellIndex / (m_VesselInfo.nX)));
                 // The inverse of the mapping in WellSelectPointDraw: pixel to stage coordinate,
                 // used to find the positions under the cursor.
                 double X = m_VesselInfo.LoadPoint.X + (m_VesselInfo.UpRadiusX - m_VesselInfo.RadiusX) + ((pt.X - m_VesselInfo.DrawWellHorizonSpace) / m_VesselInfo.DrawWellHorizonScale + (int)fX);
