@@ -62,10 +62,10 @@ namespace JuLIStage
         #region "ApplyLanguagePack"
         private void ApplyLanguagePack()
         {
-            btnSelectAll.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_POSITION_ALLSELECT);
-            btnOK.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_OK);
-            btnCancel.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_CANCEL);
-            btnClear.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_CLEAR);
+            btnSelectAll.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_POSITION_ALLSELECT);
+            btnOK.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_OK);
+            btnCancel.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_CANCEL);
+            btnClear.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_CLEAR);
         }
         #endregion
         #endregion
@@ -343,7 +343,7 @@ namespace JuLIStage
         {
             // After confirmation, selected points lose their focus values and are deselected. They
             // are marked bContain so OK applies the change.
-            if (m_Delegate.ShowAlertMessage(m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.DETAIL_POSITION_DELETEFOCUSVALUE), false, true, true) == DialogResult.OK)
+            if (m_Delegate.ShowAlertMessage(m_Delegate.GetCaption(ClassLanguagePack.KEY.DETAIL_POSITION_DELETEFOCUSVALUE), false, true, true) == DialogResult.OK)
             {
                 foreach (PLATEPOINT point in m_StagePoint)
                 {

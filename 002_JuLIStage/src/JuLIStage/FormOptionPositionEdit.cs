@@ -345,7 +345,7 @@ namespace JuLIStage
                     if (point.bSelected || !checkIndexs.Contains(nIndex))
                     {
                         checkIndexs.Add(nIndex);
-                        ClassFunctions.PlateFillDrawByVessel(g, dishinfo, point.bSelected ? selectedFillBrush : fillBrush, new RectangleF(dishinfo.DrawPlateArea.X + dishinfo.DrawHorizonDistance * point.Row, dishinfo.DrawPlateArea.Y + dishinfo.DrawVerticalDistance * point.Column, (float)(dishinfo.DrawPlateRadiusX * 2), (float)(dishinfo.DrawPlateRadiusY * 2)));
+                        ClassFunctions.PlateFillDrawByVessel(g, dishinfo, point.bSelected ? selectedFillBrush : fillBrush, new RectangleF((float)(dishinfo.DrawPlateArea.X + dishinfo.DrawHorizonDistance * point.Row), (float)(dishinfo.DrawPlateArea.Y + dishinfo.DrawVerticalDistance * point.Column), (float)(dishinfo.DrawPlateRadiusX * 2), (float)(dishinfo.DrawPlateRadiusY * 2)));
                     }
                 }
             }

@@ -619,7 +619,7 @@ namespace JuLIStage
 
             m_Delegate.PrintLog(string.Format("# software update @{0} --> @{1}", curSoftName, oldSoftName));
 
-            System.Reflection.Version curVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
+            System.Version curVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
 
             System.IO.FileInfo file = new System.IO.FileInfo(newPath);
 
@@ -998,7 +998,7 @@ namespace JuLIStage
             Thread.Sleep(5000);
 
             // Reconnect tries 57600 first, then 9600, and stops at the first rate where
-            // DeviceinformationCheck reports CORRECT_INFORMATION. If the port name is no longer
+            // DeviceinformationCheck reports RETURN.OK. If the port name is no longer
             // listed, both rates are skipped and bConnectFail stays true.
             int[] baudrates = new int[2] { 57600, 9600 };
             bool bConnectFail = true;
@@ -1017,7 +1017,7 @@ namespace JuLIStage
                     {
                         int res = ((FormMain)Owner).DeviceinformationCheck(false);
 
-                        bConnectFail = (res == (int)SERIAL.ResponseDevice.CORRECT_INFORMATION) ? false : true;
+                        bConnectFail = (res == (int)Global.RETURN.OK) ? false : true;
                     }
                 }
 
