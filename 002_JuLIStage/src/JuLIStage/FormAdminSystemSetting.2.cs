@@ -445,6 +445,7 @@ namespace JuLIStage
             {
                 if (fbDlg.ShowDialog() == DialogResult.OK)
                 {
+                    ((FormMain)Owner).m_databasepath = fbDlg.SelectedPath;
                     ((FormMain)Owner).m_SystemXml.SetSystemDatapath(((FormMain)Owner).m_databasepath);
                 }
             }

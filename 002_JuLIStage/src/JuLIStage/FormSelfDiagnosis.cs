@@ -183,7 +183,9 @@ namespace JuLIStage
             this.PrintLog("-> 장비 시리얼 넘버 요청");
             ((FormMain)this.Owner).m_Serial.StageSerialCheckRequest();
             int count = 0;
-            this.PrintLog("<- 장비 시리얼 넘버: " + ((FormMain)this.Owner).m_Serial.m_ResponseStatus.m_bDeviceSerialResponse);
+            while (!((FormMain)this.Owner).m_Serial.m_ResponseStatus.m_bDeviceSerialResponse && count++ < 500 && this.m_bSelfDiagnosisThread)
+                System.Threading.Thread.Sleep(1);
+            this.PrintLog("<- 장비 시리얼 넘버: " + ((FormMain)this.Owner).m_Serial.m_DeviceSerial);
 
             this.PrintLog("\r\n-> 장비 펌웨어 버전 체크");
             ((FormMain)this.Owner).m_Serial.FirmwareVerCheckRequest();

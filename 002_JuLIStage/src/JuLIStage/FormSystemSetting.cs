@@ -388,9 +388,9 @@ namespace JuLIStage
                         ((FormMain)Owner).m_databasepath = folderBrowserDialog.SelectedPath;
                         ((FormMain)Owner).m_SystemXml.SetSystemDatapath(((FormMain)Owner).m_databasepath);
 
-                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_softwarepath + "\\IMAGE", false);
-                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_softwarepath + "\\SCAN", false);
-                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_softwarepath + "\\TIMELAPSE", false);
+                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_databasepath + "\\IMAGE", false);
+                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_databasepath + "\\SCAN", false);
+                        ClassFunctions.CreateDirectory(((FormMain)Owner).m_databasepath + "\\TIMELAPSE", false);
 
                         bSelect = true;
                     }
@@ -1325,7 +1325,7 @@ namespace JuLIStage
         }
 
         /// <summary>
-        /// Pool-thread worker. It turns UV on, counts down m_UVRunningTime minutes, and can be
+        /// Pool-thread worker. It turns UV on, counts down m_UVRunningTime seconds (the UVTIME setting, 300 by default), and can be
         /// stopped through the progress dialog's cancel or by clearing m_bUVSterilizationThread.
         /// </summary>
         private void UVSterilizationThread(object param)
@@ -1354,8 +1354,8 @@ namespace JuLIStage
                     dateTime = DateTime.Now;
 
                     // Re-read every second, so a change to m_UVRunningTime during a run moves the
-                    // target. Example: 15 minutes gives 900 ticks.
-                    setSecond = ((FormMain)Owner).m_UVRunningTime * 60;
+                    // target. Example: 900 seconds gives 900 ticks.
+                    setSecond = ((FormMain)Owner).m_UVRunningTime;
 
                     // The sterilisation time is stored only on full completion; cancelling leaves
                     // the last date unchanged. If the per-device UV file is missing, it is created

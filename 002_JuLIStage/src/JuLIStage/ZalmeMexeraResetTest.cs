@@ -96,7 +96,7 @@ namespace JuLIStage
                 CameraResetTestParam.ntotalcycle = int.Parse(this.txtCycle.Text);
 
                 CameraResetTestParam.nswinitsleep = int.Parse(this.txtSWInitSleep.Text);
-                CameraResetTestParam.nhwinitsleep = int.Parse(this.txtSWInitSleep.Text);
+                CameraResetTestParam.nhwinitsleep = int.Parse(this.txtHWInitSleep.Text);
                 CameraResetTestParam.nswcyclesleep = int.Parse(this.txtSWCycleSleep.Text);
                 CameraResetTestParam.nhwcyclesleep = int.Parse(this.txtHWCycleSleep.Text);
                 CameraResetTestParam.nswcapture = int.Parse(this.txtSWCapture.Text);
