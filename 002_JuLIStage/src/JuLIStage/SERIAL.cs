@@ -188,6 +188,14 @@ namespace JuLIStage
         }
         
         /// <summary>
+        /// What DeviceinformationCheck returns for a device whose serial and firmware answered.
+        /// </summary>
+        public enum ResponseDevice : int
+        {
+            CORRECT_INFORMATION = (int)Global.RETURN.OK,
+        }
+
+        /// <summary>
         /// Reboot handshake state. FirmwareRebootReponse sets it from the device's answer, and
         /// other code polls it.
         /// </summary>
@@ -1911,13 +1919,13 @@ namespace JuLIStage
             m_ResponseStatus.m_bLedControl = true;
         }
 
-		public byte UVControlRequest(bool bON)
+		public byte UVControlRequest(bool bOn)
 		{
 			Packet packet = new Packet();
 			packet.Mid = 0x4c;
 			packet.Sid = (byte)LED.UV;
 			// On is the ASCII '1', but off is the byte 0, not '0'.
-			packet.Data = bON ? (byte)0x31 : (byte)0;
+			packet.Data = bOn ? (byte)0x31 : (byte)0;
 			m_ResponseStatus.m_bUVControl = false;
 			SendQueue(packet.MakePacket(), 0, packet.TotalLength);
 			return packet.Data;
@@ -2730,9 +2738,8 @@ namespace JuLIStage
             packet.Mid = (byte)DEVICEID.STAGE;
             packet.Sid = (byte)STAGE.XYZ_FILTER;
             packet.DataType = (byte)'C';
-            // Fifteen bytes hold only three direction bytes and three Int32 values. The filter
-            // byte written after them is outside this array and is never sent.
-            byte[] buffer = new byte[15];
+            // Three direction bytes, three Int32 values and the filter byte.
+            byte[] buffer = new byte[16];
             int index = 0;
             buffer[index++] = (byte)(Xdirection == Global.STAGE_DIRECTION.FORWARD ? '+' : '-');
             Array.Copy(ClassFunctions.BytesToInt(Xdistance), 0, buffer, index, 4);
