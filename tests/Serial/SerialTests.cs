@@ -19,24 +19,33 @@ namespace Tests.Serial
 
         public SerialTests()
         {
-            string dir = TestFolder.Make();
-            string dev = Path.Combine(dir, "dev"), app = Path.Combine(dir, "app");
-            socat = Start("socat", $"pty,raw,echo=0,link={dev} pty,raw,echo=0,link={app}");
-            for (int i = 0; i < 100 && !(File.Exists(dev) && File.Exists(app)); i++) Thread.Sleep(50);
-            device = Start("mono", $"\"{typeof(SerialDevice.Program).Assembly.Location}\" {dev}");
-            device.StandardOutput.ReadLine(); // the stand-in reports once its end is open
-
-            // Opened as FormMain's InitializeThread and AutoComportConnect open it; the first request
-            // comes after the pause DeviceinformationCheck makes.
-            SerialDevice.PtyModemLines.Apply();
+            // Created as FormMain's InitializeThread creates it.
             serial.m_Delegate = new Global.DELEGATE();
             serial.m_Delegate.TimelapsePauseCheck = () => false;
-            Assert.True(serial.StartSerialThread(app, 57600, false));
-            Thread.Sleep(1000);
+            string dir = TestFolder.Make();
+            string dev = Path.Combine(dir, "dev"), app = Path.Combine(dir, "app");
+            try
+            {
+                socat = Start("socat", $"pty,raw,echo=0,link={dev} pty,raw,echo=0,link={app}");
+                for (int i = 0; i < 100 && !(File.Exists(dev) && File.Exists(app)); i++) Thread.Sleep(50);
+                device = Start("mono", $"\"{typeof(SerialDevice.Program).Assembly.Location}\" {dev}");
+                device.StandardOutput.ReadLine(); // the stand-in reports once its end is open
+
+                // Opened as AutoComportConnect opens it; the first request comes after the pause
+                // DeviceinformationCheck makes.
+                SerialDevice.PtyModemLines.Apply();
+                Assert.True(serial.StartSerialThread(app, 57600, false));
+                Thread.Sleep(1000);
+            }
+            catch
+            {
+                Dispose();
+                throw;
+            }
         }
 
         static Process Start(string file, string args) =>
-            Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true });
+            Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
 
         static void Wait(Func<bool> done)
         {
@@ -50,6 +59,7 @@ namespace Tests.Serial
             serial.StopSerialThread();
             foreach (Process p in new[] { device, socat })
             {
+                if (p == null) continue;
                 if (!p.HasExited) p.Kill();
                 p.WaitForExit();
             }
