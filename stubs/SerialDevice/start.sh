@@ -17,7 +17,7 @@ if [ -z "$app" ]; then
   if [ -w /dev ]; then app=/dev/ttyUSB-sim; else app="$DIR/app"; fi
 fi
 dev="$DIR/dev"
-rm -f "$dev" "$app"
+for link in "$dev" "$app"; do [ -L "$link" ] && rm -f "$link"; done
 socat pty,raw,echo=0,link="$dev" pty,raw,echo=0,link="$app" >"$DIR/socat.log" 2>&1 &
 socat_pid=$!
 for _ in $(seq 50); do [ -e "$dev" ] && [ -e "$app" ] && break; sleep 0.1; done
