@@ -1,18 +1,19 @@
 using System;
 using System.Drawing;
-using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 
 namespace JuLIStage
 {
-    // Index of the four images ImageMerge and GetContrastLevel work on.
+    // Index of the four images ImageMerge and GetContrastLevel work on (the channel order
+    // BRIGHT, GFP, RFP, DAPI), named by the plane of the merged BGR image each goes to after
+    // brightfield: ImageMerge's Cv.Merge takes them as Red, Blue, Green.
     public enum COLORINDEX : int
     {
         Brightfield = 0,
+        Blue,
         Green,
-        Red,
-        Blue
+        Red
     }
 
     // The members of ClassFunctions its callers use that no part of it held.
@@ -161,20 +162,10 @@ namespace JuLIStage
             return bitmap;
         }
 
-        /// <summary>
-        /// A copy of the image with its alpha scaled by opacity (0 clear .. 1 as it is).
-        /// </summary>
+        // Another name of ChangeOpacity.
         public static Image SetImageOpacity(Image image, float opacity)
         {
-            Bitmap bitmap = new Bitmap(image.Width, image.Height, PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(bitmap))
-            using (ImageAttributes attributes = new ImageAttributes())
-            {
-                ColorMatrix matrix = new ColorMatrix { Matrix33 = opacity };
-                attributes.SetColorMatrix(matrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
-                g.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
-            }
-            return bitmap;
+            return ChangeOpacity(image, opacity);
         }
     }
 }
