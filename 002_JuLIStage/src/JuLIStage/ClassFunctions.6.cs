@@ -56,6 +56,116 @@ namespace JuLIStage
             bitmap = source.Clone(Rectangle.Intersect(new Rectangle(x, y, width, height), new Rectangle(Point.Empty, source.Size)), source.PixelFormat);
         }
 
+        // Saves a 24bpp buffer in the given format (path without extension); false when it could not be written.
+        public static bool ImageSave(byte[] buffer, Size size, string path, bool bRotateFlipX, Global.IMAGEFORMAT format)
+        {
+            try
+            {
+                BytesToBitmapFor24bppRgb(buffer, size, out Bitmap bitmap, bRotateFlipX);
+                if (bitmap == null) return false;
+                using (bitmap)
+                {
+                    VaryQualityLevel(bitmap, format, path);
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        // The 8-bit images of a time-lapse (TIFF goes through the camera's 16-bit save instead).
+        public static bool ImageSave8Bit(byte[] buffer, Size size, string path, bool bRotateFlipX, Global.IMAGEFORMAT format)
+        {
+            return ImageSave(buffer, size, path, bRotateFlipX, format);
+        }
+
+        // A 16-bit snapshot (2 bytes a pixel, low byte first) as the 24bpp grey image the views show.
+        public static void ConvertFrom16To8(byte[] source, Size size, out byte[] buffer)
+        {
+            int count = size.Width * size.Height;
+            buffer = new byte[count * 3];
+            for (int i = 0; i < count && i * 2 + 1 < source.Length; i++)
+            {
+                byte value = source[i * 2 + 1];
+                buffer[i * 3] = buffer[i * 3 + 1] = buffer[i * 3 + 2] = value;
+            }
+        }
+
+        // GetDPhaseImageDraw on a 16-bit snapshot: each pixel's difference from its 3x3 mean,
+        // scaled by the strength, added to the image mean.
+        public static void GetDPhaseImageDrawForTIFF(ref byte[] buffer, Size size, int nStrength, Global.CHANNEL channel)
+        {
+            if (buffer == null || nStrength <= 0) return;
+            int w = size.Width, h = size.Height;
+            int[] v = new int[w * h];
+            long total = 0;
+            for (int i = 0; i < v.Length && i * 2 + 1 < buffer.Length; i++)
+            {
+                v[i] = buffer[i * 2] | (buffer[i * 2 + 1] << 8);
+                total += v[i];
+            }
+            double mean = (double)total / Math.Max(1, v.Length);
+            byte[] result = new byte[buffer.Length];
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    int sum = 0, n = 0;
+                    for (int dy = -1; dy <= 1; dy++)
+                        for (int dx = -1; dx <= 1; dx++)
+                        {
+                            int xx = x + dx, yy = y + dy;
+                            if (xx < 0 || yy < 0 || xx >= w || yy >= h) continue;
+                            sum += v[yy * w + xx]; n++;
+                        }
+                    int value = (int)Math.Max(0, Math.Min(65535, Math.Round(mean + nStrength * (v[y * w + x] - (double)sum / n))));
+                    result[(y * w + x) * 2] = (byte)value;
+                    result[(y * w + x) * 2 + 1] = (byte)(value >> 8);
+                }
+            buffer = result;
+        }
+
+        // The grey image (one byte a pixel) of a 24bpp buffer and its 256-level histogram.
+        public static void GetGrayImageWithHisto(byte[] buffer, out byte[] gray, int nWidth, int nHeight, out double[] histo)
+        {
+            gray = new byte[nWidth * nHeight];
+            histo = new double[256];
+            for (int i = 0; i < gray.Length; i++)
+            {
+                int p = i * 3;
+                gray[i] = (byte)((buffer[p] * 114 + buffer[p + 1] * 587 + buffer[p + 2] * 299) / 1000);
+                histo[gray[i]]++;
+            }
+        }
+
+        // White where the grey image is above the histogram's Otsu level, black elsewhere.
+        public static void ApplyThreshold(byte[] gray, out byte[] result, double[] histo, int nWidth, int nHeight)
+        {
+            int level = BitmapHandler.Handler.Otsu(histo);
+            result = new byte[nWidth * nHeight];
+            for (int i = 0; i < result.Length; i++)
+                result[i] = gray[i] > level ? (byte)255 : (byte)0;
+        }
+
+        // The grey sample (one byte a pixel, rate of the image size) around grid point (x, y) of an
+        // nSampleSize x nSampleSize grid over the image, for RotateImage; returns its size.
+        public static Size GetSampleImage(byte[] source, out byte[] sample, Size imageSize, int nSampleSize, int x, int y, float sampleRate)
+        {
+            int bytes = source.Length >= imageSize.Width * imageSize.Height * 3 ? 3 : 1;
+            Size size = new Size(Math.Max(1, (int)(imageSize.Width * sampleRate)), Math.Max(1, (int)(imageSize.Height * sampleRate)));
+            int left = Math.Max(0, Math.Min(imageSize.Width - size.Width, x * imageSize.Width / (nSampleSize + 1) - size.Width / 2));
+            int top = Math.Max(0, Math.Min(imageSize.Height - size.Height, y * imageSize.Height / (nSampleSize + 1) - size.Height / 2));
+            sample = new byte[size.Width * size.Height];
+            for (int j = 0; j < size.Height; j++)
+                for (int i = 0; i < size.Width; i++)
+                {
+                    int p = ((top + j) * imageSize.Width + left + i) * bytes;
+                    sample[j * size.Width + i] = bytes == 3 ? (byte)((source[p] + source[p + 1] + source[p + 2]) / 3) : source[p];
+                }
+            return size;
+        }
+
         /// <summary>
         /// Creates the folder and every missing parent; false when it can't be made.
         /// </summary>
