@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Microsoft.DirectX.AudioVideoPlayback;
-using lumenera;
 using opencv;
 using OpenCvSharp;
 namespace JuLIStage
@@ -124,7 +123,7 @@ namespace JuLIStage
         /// Moves the stage to a stored plate point. The Z target comes from a saved focus height
         /// when there is one; otherwise only X and Y move and Z stays where it is.
         /// </summary>
-        public void MovePlatePoint(int nPointIndex, bool bThread, bool bDialog = true)
+        public void MovePlatePoint(int nPointIndex, bool bThread = false, bool bDialog = true)
         {
 
             STAGEMOVETHREADINFO param = new STAGEMOVETHREADINFO();
