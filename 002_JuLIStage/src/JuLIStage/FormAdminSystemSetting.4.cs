@@ -1,4 +1,4 @@
-using Global;
+using Information;
 using JuLIStage.Properties;
 using OpenCvSharp;
 using STATLibrary.Activation;
