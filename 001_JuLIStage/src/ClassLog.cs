@@ -235,7 +235,7 @@ namespace JuLIStage
             ClassFunctions.CreateDirectory(p_log.m_path, false);
             p_log.m_path += "\\" + string.Format("{0}{1:00}{2:00}_Coordinate.log", DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
             p_log.m_log = DateTime.Now.ToString() + ": " + string.Format("{0} cycle {1} well {2} point {3} {4} filter {5} X {6} Y {7} Z {8}",
-                projectinfo == null ? "" : projectinfo.m_ProjectName, statusinfo == null ? -1 : statusinfo.m_Index, well, point, channel, filter,
+                projectinfo == null ? "" : projectinfo.m_ProjectName, statusinfo == null ? -1 : statusinfo.m_Index, well, point, ClassFunctions.GetChannelXmlString(channel), ClassFunctions.GetChannelXmlString(filter),
                 position == null ? 0 : position.X, position == null ? 0 : position.Y, position == null ? 0 : position.Z);
 
             WriteLog(p_log);
