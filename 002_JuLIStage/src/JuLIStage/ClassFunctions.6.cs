@@ -50,6 +50,11 @@ namespace JuLIStage
             BitmapHandler.Handler.GetDPhaseImageDraw(ref buffer, size, nStrength, channel);
         }
 
+        public static OpenCvSharp.IplImage RobertsEdgeDetection(OpenCvSharp.IplImage source)
+        {
+            return BitmapHandler.Handler.RobertsEdgeDetection(source);
+        }
+
         // A copy of the area (x, y, width, height) of the bitmap.
         public static void GetSubBitmap(Bitmap source, int x, int y, int width, int height, ref Bitmap bitmap)
         {
