@@ -59,7 +59,7 @@ namespace JuLIStage
             m_nCheck = -1;
         }
 
-        public void SetMoveInfo(int nPointIndex, bool bUseSavePoint, bool bUseMovePoint, bool bStageHolding, bool bZAxisCheck, bool bHideProgress, bool bCheckPosition, int nCheck)
+        public void SetMoveInfo(int nPointIndex, bool bUseSavePoint, bool bUseMovePoint, bool bStageHolding, bool bZAxisCheck, bool bHideProgress, bool bCheckPosition, int nCheck = -1)
         {
             m_nPointIndex = nPointIndex;
             m_bUseSavePoint = bUseSavePoint;

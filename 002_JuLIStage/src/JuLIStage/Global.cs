@@ -52,15 +52,15 @@ namespace Information
         public delegate string DelegateGetCaption(ClassLanguagePack.KEY key);
         public delegate ClassLanguagePack DelegateGetLanguagePack();
         public delegate DialogResult DelegateShowAlertMessage(string strAlert, bool bStep = false, bool bOK = true, bool bCancel = false, bool bAbort = false, bool bResizeMessageFont = false, bool bResizeButtonFont = false, bool bTopMost = false, string strOK = "OK", string strCancel = "Cancel", string strAbort = "Abort");
-        public delegate void DelegateHideAlertMessage(DialogResult result = DialogResult.OK);
+        public delegate void DelegateHideAlertMessage(bool bWait, DialogResult result = DialogResult.OK);
         public delegate DialogResult DelegateShowProgressMessage(string strAlert, bool bStep, bool bSubStep, bool bOK, bool bCancel, bool bAbort = false, long ProgessMessageSubStep = 0, long ProgessMessageMainStep = 0, bool bProcessKeyEventCheck = false);
-        public delegate void DelegateHideProgressMessage(DialogResult result = DialogResult.OK);
+        public delegate void DelegateHideProgressMessage(bool bWait, DialogResult result = DialogResult.OK);
         public delegate void DelegateChangeProgressMessage(string message);
         public delegate void DelegateChangeProgressMessageStep(int nMainIndex, int nSubIndex, int nSubStep);
         public delegate bool DelegateProgessMessageCancel();
         public delegate IntPtr DelegateProgessMessageHandle();
         public delegate DialogResult DelegateShowDialogProgress();
-        public delegate void DelegateHideProgress();
+        public delegate void DelegateHideProgress(bool bProgressStop = false);
         public delegate bool DelegatActivationStatus(int nSeries);
         public delegate void DelegateAlertActivationStatus();
         public delegate void DelegateDoActivate(int nSeries, string key, bool bActivate = true);
@@ -129,5 +129,17 @@ namespace Information
         public DelegateHeatingReadStatus HeatingReadStatus;
         public DelegateHeatingReadyStatus HeatingReadyStatus;
         public DelegateHeatingReadVersion HeatingReadVersion;
+    }
+}
+
+namespace JuLIStage
+{
+    // The main program's form of IMAGEFORMATSTRING.GetImageFormatString (format.GetImageFormatString()).
+    public static class IMAGEFORMATEXTENSION
+    {
+        public static string GetImageFormatString(this Global.IMAGEFORMAT format)
+        {
+            return Global.IMAGEFORMATSTRING.GetImageFormatString(format);
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace JuLIStage
         /// Power comes before nTry here, unlike the field order. The byte type limits power to 0 to
         /// 255.
         /// </summary>
-        public LEDCHANGEPARAM(Global.CHANNEL _Channel, byte _Power, int _nTry, bool _bResponse = true, bool _bHideProgress = false)
+        public LEDCHANGEPARAM(Global.CHANNEL _Channel, byte _Power, int _nTry = 3, bool _bResponse = true, bool _bHideProgress = false)
         {
             this.Channel = _Channel;
             this.bResponse = _bResponse;

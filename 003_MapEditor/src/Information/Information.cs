@@ -54,6 +54,7 @@ namespace Information
         LIVEIMAGEVIEW = PREVIEW,
         DEFAULT = PREVIEW,
         MANUAL = PREVIEW,
+        LIVE = PREVIEW,
         PATTERN = PREVIEW,
         WORKTABLE = PREVIEW,
         RECORDMODE = CELLCOUNT + 1,
