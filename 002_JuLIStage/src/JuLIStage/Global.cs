@@ -134,6 +134,12 @@ namespace Information
 
 namespace JuLIStage
 {
+    // FormMain's name for DPHASEOPTION (a camera setting's DPHASE of 0 draws no phase image).
+    public enum OPTIONACTION : int
+    {
+        OPTION_OFF = Global.DPHASEOPTION.NONE
+    }
+
     // The main program's form of IMAGEFORMATSTRING.GetImageFormatString (format.GetImageFormatString()).
     public static class IMAGEFORMATEXTENSION
     {
