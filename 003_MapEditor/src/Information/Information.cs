@@ -54,6 +54,7 @@ namespace Information
         LIVEIMAGEVIEW = PREVIEW,
         DEFAULT = PREVIEW,
         MANUAL = PREVIEW,
+        LIVE = PREVIEW,
         PATTERN = PREVIEW,
         WORKTABLE = PREVIEW,
         RECORDMODE = CELLCOUNT + 1,
@@ -173,7 +174,8 @@ namespace Information
         Cy5 = DAPI,
         CH3 = DAPI,
         FOUR = DAPI,
-        MAX = NONE
+        MAX = NONE,
+        FL4 = NONE
     };
 
     /// <summary>
