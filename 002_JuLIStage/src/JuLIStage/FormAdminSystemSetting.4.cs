@@ -165,12 +165,12 @@ namespace JuLIStage
 
 		private void btnUV_ON_MouseUp(object sender, MouseEventArgs e)
 		{
-			m_Serial.UVControlRequest(bON: true);
+			m_Serial.UVControlRequest(bOn: true);
 		}
 
 		private void btnUV_OFF_MouseUp(object sender, MouseEventArgs e)
 		{
-			m_Serial.UVControlRequest(bON: false);
+			m_Serial.UVControlRequest(bOn: false);
 		}
 
 		private void btnReadHControl_MouseUp(object sender, MouseEventArgs e)

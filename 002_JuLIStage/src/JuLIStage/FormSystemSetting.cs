@@ -998,7 +998,7 @@ namespace JuLIStage
             Thread.Sleep(5000);
 
             // Reconnect tries 57600 first, then 9600, and stops at the first rate where
-            // DeviceinformationCheck reports RETURN.OK. If the port name is no longer
+            // DeviceinformationCheck reports CORRECT_INFORMATION. If the port name is no longer
             // listed, both rates are skipped and bConnectFail stays true.
             int[] baudrates = new int[2] { 57600, 9600 };
             bool bConnectFail = true;
@@ -1017,7 +1017,7 @@ namespace JuLIStage
                     {
                         int res = ((FormMain)Owner).DeviceinformationCheck(false);
 
-                        bConnectFail = (res == (int)Global.RETURN.OK) ? false : true;
+                        bConnectFail = (res == (int)SERIAL.ResponseDevice.CORRECT_INFORMATION) ? false : true;
                     }
                 }
 
