@@ -200,6 +200,8 @@ namespace JuLIStage
             this.SliderMovie.Location = new System.Drawing.Point(330, 620);
             this.SliderMovie.Size = new System.Drawing.Size(800, 30);
             this.SliderMovie.Name = "SliderMovie";
+            this.SliderMovie.Tag = Global.VIEWMODE.TIMELAPSE;
+            this.SliderMovie.SubTag = Global.DATATAG.MOVIESLIDER;
             this.Controls.Add(this.SliderMovie);
             this.btnRewind.Location = new System.Drawing.Point(330, 660);
             this.btnRewind.Size = new System.Drawing.Size(60, 34);
