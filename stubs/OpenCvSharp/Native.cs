@@ -17,6 +17,9 @@ namespace OpenCvSharp
         const string FileName = "libOpenCvSharpExtern.so";
         static bool loaded;
 
+        [DllImport("libgtk-x11-2.0.so.0")]
+        static extern bool gtk_init_check(IntPtr argc, IntPtr argv);
+
         [DllImport("libdl.so.2")]
         static extern IntPtr dlopen(string fileName, int flags);
 
@@ -27,6 +30,9 @@ namespace OpenCvSharp
                 if (loaded || Environment.OSVersion.Platform != PlatformID.Unix) return;
                 loaded = true;
                 using (new Bitmap(1, 1)) { }
+                // The library starts GTK+ 3; Mono's Windows Forms starts GTK+ 2 (desktop colours), which aborts once GTK+ 3
+                // runs in the process (the other order works): GTK+ 2 is started first, as Windows Forms starts it.
+                try { gtk_init_check(IntPtr.Zero, IntPtr.Zero); } catch (DllNotFoundException) { }
                 foreach (string dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(new Uri(typeof(Native).Assembly.CodeBase).LocalPath) })
                 {
                     string path = Path.Combine(dir ?? "", FileName);

@@ -14,8 +14,8 @@ namespace Tests.Camera
         public void ProgressSpinnerMovesToTheMouseCursor()
         {
             using (Form owner = new Form())
-            using (FormProgress progress = new FormProgress(owner))
             {
+                FormProgress progress = new FormProgress(owner);
                 owner.Show();
                 Cursor.Position = new Point(321, 234);
                 progress.StartPosition = FormStartPosition.Manual;
@@ -26,8 +26,15 @@ namespace Tests.Camera
                 {
                     Application.DoEvents();
                 }
+                Point location = progress.Location;
+                // Closed as HideProgressFunc closes it: the check thread disposes the form.
+                progress.m_bClose = true;
                 progress.m_bCheckProgress = false;
-                Assert.Equal(new Point(321, 234), progress.Location);
+                while (!progress.IsDisposed && DateTime.Now < end.AddSeconds(5))
+                {
+                    Application.DoEvents();
+                }
+                Assert.Equal(new Point(321, 234), location);
             }
         }
     }
