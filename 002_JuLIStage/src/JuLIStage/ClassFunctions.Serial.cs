@@ -1,21 +1,38 @@
+using System;
 using System.Threading;
 
 namespace JuLIStage
 {
-    // The members of ClassFunctions that talk to the controller through SERIAL; built with SERIAL.cs.
+    // The members of ClassFunctions that work through SERIAL; this file is built with SERIAL.cs.
     public partial class ClassFunctions
     {
         /// <summary>
-        /// Asks the controller for the stage position; with bWait, waits up to 3 s for the answer.
-        /// False when none came; point is the position SERIAL holds.
+        /// Asks the device for the stage position. With bWait it waits up to 3 s for the answer and
+        /// returns whether it came. The point is always set, to the position SERIAL holds (the
+        /// answer's, or the last one known).
         /// </summary>
         public static bool StagePositionRead(SERIAL serial, bool bResponse, bool bWait, out PLATEPOINT point)
         {
-            serial.StagePositionReadRequest(bResponse);
-            for (int i = 0; bWait && i < 300 && !serial.m_ResponseStatus.m_bStagePositionReadReponse; i++)
-                Thread.Sleep(10);
-            point = new PLATEPOINT { X = serial.m_StagePosition.X, Y = serial.m_StagePosition.Y, Z = serial.m_StagePosition.Z };
-            return !bWait || serial.m_ResponseStatus.m_bStagePositionReadReponse;
+            bool res = serial.GetSerialStatus();
+            if (res)
+            {
+                serial.StagePositionReadRequest(bResponse);
+                DateTime start = DateTime.Now;
+                while (bWait && !serial.m_ResponseStatus.m_bStagePositionReadReponse)
+                {
+                    Thread.Sleep(10);
+                    if (DateTime.Now.Subtract(start).TotalSeconds >= 3)
+                    {
+                        res = false;
+                        break;
+                    }
+                }
+            }
+            point = new PLATEPOINT();
+            point.X = serial.m_StagePosition.X;
+            point.Y = serial.m_StagePosition.Y;
+            point.Z = serial.m_StagePosition.Z;
+            return res;
         }
 
         public static bool StagePositionRead(SERIAL serial, bool bResponse, out PLATEPOINT point)
