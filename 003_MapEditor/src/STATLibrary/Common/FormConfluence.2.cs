@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using STATLibrary;
-using static STATLibrary.Information;
+using Information;
 
 namespace STATLibrary.Common
 {

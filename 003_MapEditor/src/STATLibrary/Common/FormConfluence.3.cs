@@ -6,106 +6,17 @@ using Algorithm;
 using Algorithm.Count;
 using Algorithm.Confluence;
 using BitmapHandler;
-using Control;
+using STATLibrary.Control;
 using Draw;
+using STATLibrary.Draw;
 using Information;
 using MapEditor;
-using Message;
+using STATLibrary.Message;
 
 namespace STATLibrary.Common
 {
     public partial class FormConfluence : Form
     {
-        private AnalysisType m_analysis;
-        private PreviewImage m_Preview;
-
-        private const int MaximumIntensityGationLevel = 255;
-
-        private ControlButton btnStartAnalysis;
-        private Label lblBasicBGLevel;
-        private Label lblBasicSensitivity;
-        private ControlButton btnBright;
-        private ControlButton btnGFP;
-        private ControlButton btnRFP;
-        private ControlButton btnDAPI;
-        private ControlButton btnConfluence;
-        private Label txtDAPIContrast;
-        private Label txtRFPContrast;
-        private Label txtGFPContrast;
-        private Label txtDAPIBrightness;
-        private Label txtRFPBrightness;
-        private Label txtGFPBrightness;
-        private Label txtBrightContrast;
-        private Label txtBrightBrightness;
-        private ControlButton btnBrightExport;
-        private ControlButton btnGFPExport;
-        private ControlButton btnRFPExport;
-        private ControlButton btnDAPIExport;
-        private Panel panDataExport;
-        private CheckBox chkEdge;
-        private CheckBox chkEqualize;
-        private CheckBox chkRemoveBG;
-        private CheckBox chkdphase;
-        private CheckBox chkSegment;
-        private CheckBox chkSmooth;
-        private Panel panelTimeSlide;
-        private Label lblTotalCycle;
-        private Label lblCurrCycleIndex;
-        private CheckBox chkImageCrop;
-        private CheckBox chkSizeOverZero;
-        private ControlMovieSlider2 trbSizeGatingLevel2;
-        private ControlSlider SliderCycle;
-        private CheckBox chkIntensityOverZero;
-        private TextBox txtTolerance;
-        private CheckBox chkUseConfluence;
-        private CheckBox chkstrechAuto;
-        private PictureBox picIntensityGating;
-        private TextBox txtIntensityGatingLevelMax;
-        private ControlMovieSlider2 trbIntensityGatingLevel2;
-        private TextBox txtIntensityGatingLevelMin;
-        private ControlButton btnSaveToRaw;
-        private ControlSlider trbBrightBrightness1;
-        private ControlSlider trbDAPIContrast1;
-        private ControlSlider trbDAPIBrightness1;
-        private ControlSlider trbRFPContrast1;
-        private ControlSlider trbRFPBrightness1;
-        private ControlSlider trbGFPContrast1;
-        private ControlSlider trbGFPBrightness1;
-        private ControlSlider trbBrightContrast1;
-        private DataGridView ListResult;
-        private ControlSlider trbSmoothLevel;
-        private ControlSlider trbContrastLevel;
-        private Label lblContrast;
-        private ControlSlider trbShrinkLevel;
-        private Label lblSpheroidBGLevel;
-        private Label lblFillholeLevel;
-        private ControlSlider trbFillholeLevel;
-        private Label lblShrink;
-        private Label lblCircularity;
-        private ControlSlider trbSpheroidBGLevel;
-        private ControlSlider trbCircularity;
-        private Label lblSmooth;
-        private CheckBox chkQuick;
-
-        public DelegateInfo m_Delegate;
-        private VIEWMODE m_ViewMode;
-        public MessageInfo m_MessageClass;
-        private ConfluenceInfo m_ConfluenceInfo;
-
-        public int m_BG2Level;
-        public int m_ShrinkLevel;
-        public int m_ContrastLevel;
-        public int m_SmoothLevel;
-
-        private bool m_bConfluenceAreaSetting;
-        private byte[] m_SnapImageBrightness;
-        private double[] m_SnapImageContrast;
-        private ClassFindMaxima m_FindMaxima;
-        private byte[][] m_Images;
-        private readonly Size m_ImageSize;
-        private int DIVIDE;
-        private ComponentInfo m_DrawComponentInfo;
-        private int m_nImageSelectedIndex;
 
         private void InitControlSliderMovie()
         {
@@ -567,8 +478,8 @@ namespace STATLibrary.Common
             chkImageCrop.Checked = false;
             m_bConfluenceAreaSetting = false;
             DisableCropAreaControl();
-            // The result flag is set as soon as the work is queued, not when the worker finishes.
-            m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true;
+            // The result flag is set once the worker has finished.
+            RunAfterAnalysis(() => m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true);
         }
 
         private void RunAnalysisScratch(CHANNEL selChannel)
@@ -626,10 +537,9 @@ namespace STATLibrary.Common
             chkImageCrop.Checked = false;
             m_bConfluenceAreaSetting = false;
             DisableCropAreaControl();
-            m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true;
+            RunAfterAnalysis(() => { m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true;
 
-            // This reads stored results right after queuing the worker, so it can reflect an
-            // earlier run rather than the one just started.
+            // The stored results are read once the worker has finished.
             var map3 = LoadAnalysisScratch();
             if (map3 != null)
             {
@@ -648,7 +558,7 @@ namespace STATLibrary.Common
                             btnSaveToRaw.SetImageEnable(true);
                     }
                 }
-            }
+            } });
         }
 
         private void RunAnalysisSpheroid(CHANNEL selChannel)
@@ -659,7 +569,7 @@ namespace STATLibrary.Common
             chkImageCrop.Checked = false;
             m_bConfluenceAreaSetting = false;
             DisableCropAreaControl();
-            m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true;
+            RunAfterAnalysis(() => { m_FindMaxima.m_AnalysisParam.m_bResult[(int)selChannel] = true;
 
             var map3 = LoadAnalysisSpheroid();
             if (map3 != null)
@@ -679,7 +589,7 @@ namespace STATLibrary.Common
                                 btnSaveToRaw.SetImageEnable(true);
                         }
                 }
-            }
+            } });
         }
 
         /// <summary>

@@ -4,10 +4,9 @@ using System.Drawing;
 using System.Windows.Forms; 
 
 using BitmapHandler;
-using Log;
 using Information;
-using Message;
-using Control;
+using STATLibrary.Message;
+using STATLibrary.Control;
 using Draw;
 using Project;
 using Vessel;

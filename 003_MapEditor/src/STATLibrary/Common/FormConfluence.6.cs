@@ -1,8 +1,8 @@
 using Algorithm.Count;
-using Control;
+using STATLibrary.Control;
 using Information;
 using MapEditor;
-using Message;
+using STATLibrary.Message;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

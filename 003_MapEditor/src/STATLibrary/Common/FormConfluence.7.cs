@@ -6,9 +6,9 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using OpenCvSharp;
 
-using STATLibrary.Information;
+using Information;
 using STATLibrary.Message;
-using STATLibrary.Algorithm;
+using Algorithm;
 using STATLibrary.Draw;
 
 namespace STATLibrary.Common

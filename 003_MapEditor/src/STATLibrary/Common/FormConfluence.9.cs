@@ -1,12 +1,12 @@
-using Control = STATLibrary.Common.Control;
+using Control = STATLibrary.Control;
 
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.IO;
-using STATLibrary.Common.Information;
-using STATLibrary.Common.Message;
+using Information;
+using STATLibrary.Message;
 namespace STATLibrary.Common
 {
     public partial class FormConfluence : Form

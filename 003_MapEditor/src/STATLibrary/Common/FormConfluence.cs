@@ -5,12 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using STATLibrary.Draw;
-using STATLibrary.MapEditor;
-using STATLibrary.Information;
+using MapEditor;
+using Information;
 
-using STATLibrary.Algorithm.Count;
-using STATLibrary.Algorithm.Confluence;
-using STATLibrary.Method;
+using Algorithm.Count;
+using Algorithm.Confluence;
+using Method;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace STATLibrary.Common
@@ -20,7 +20,7 @@ namespace STATLibrary.Common
         private Information.AnalysisType m_analysis;
         public Information.DelegateInfo m_Delegate = null;
 
-        enum VIEWMODE { VALUELIST = 0, COUNTGRAPH };
+        enum VIEWMODE { VALUELIST = 0, COUNTGRAPH, IMAGE };
         private VIEWMODE m_ViewMode = VIEWMODE.COUNTGRAPH;
         public Message.MessageInfo m_MessageClass = null;              // 팝업 정보
         private Information.WELLSTATUS[] m_bWellStatus = null;          // Plate Well 상태

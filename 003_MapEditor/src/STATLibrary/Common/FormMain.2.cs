@@ -5,11 +5,11 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 
-using STATLibrary.BitmapHandler;
+using BitmapHandler;
 using STATLibrary.Control;
 using STATLibrary.Draw;
-using STATLibrary.Information;
-using STATLibrary.Vessel;
+using Information;
+using Vessel;
 
 namespace STATLibrary.Common
 {

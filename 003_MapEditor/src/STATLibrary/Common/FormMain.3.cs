@@ -1,10 +1,10 @@
 using BitmapHandler;
 using STATLibrary.Activation;
 using STATLibrary.Control;
-using STATLibrary.Draw;
-using STATLibrary.Information;
+using Draw;
+using Information;
 using STATLibrary.Message;
-using STATLibrary.Vessel;
+using Vessel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -13,7 +13,7 @@ using System.IO;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Point = STATLibrary.Vessel.PlateInfo.Point;
+using Point = Vessel.PlateInfo.Point;
 
 namespace STATLibrary.Common
 {

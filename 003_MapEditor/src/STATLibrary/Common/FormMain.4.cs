@@ -6,13 +6,13 @@ using System.Windows.Forms;
 using System.Threading;
 
 
-using STATLibrary.BitmapHandler;
+using BitmapHandler;
 using STATLibrary.Draw;
-using STATLibrary.Vessel;
+using Vessel;
 using STATLibrary.Message;
 using STATLibrary.Control;
-using STATLibrary.Information;
-using STATLibrary.Method;
+using Information;
+using Method;
 
 namespace STATLibrary.Common
 {

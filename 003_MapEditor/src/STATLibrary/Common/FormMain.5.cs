@@ -3,14 +3,6 @@ using System.Management;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using OpenCvSharp;
-using OpenCvSharp.Extensions;
-using REV1LibraryV10;
-using STAT;
-using STAT.Scan;
-using STATLibrary.Common.Reporting;
-using STATLibrary.Common.Reporting.Templates;
-using STATLibrary.Common.Tools;
-using StatusChangedEventArgs = STATLibrary.Common.Reporting.StatusChangedEventArgs;
 
 namespace STATLibrary.Common
 {

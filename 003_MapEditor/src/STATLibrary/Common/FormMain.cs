@@ -10,12 +10,8 @@ using Microsoft.Win32;
 
 using BitmapHandler;
 using Information;
-using Loader;
-using Measure;
 using Draw;
-using Message;
-using SAStat;
-using Thread;
+using STATLibrary.Message;
 using STATLibrary.Activation;
 using Vessel;
 
