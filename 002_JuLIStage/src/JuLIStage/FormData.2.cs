@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using ClassLanguagePack;
+using static JuLIStage.ClassLanguagePack;
 using Microsoft.Win32;
 using System.Windows.Forms;
-using LibraryDRALAREN;
-using LibraryNL.Statistics;
-using StopWatchMeasure;
 using OpenCvSharp;
 
 namespace JuLIStage
@@ -543,7 +540,7 @@ namespace JuLIStage
                 g.Clear(Color.Transparent);
                 g.SmoothingMode = SmoothingMode.AntiAlias;
 
-                ClassFunctions.PlateDraw(g, vesselinfo, false, Global.VIEWMODE.PREVIEW);
+                ClassFunctions.PlateDraw(g, vesselinfo, false, Global.VIEWMODE.PREVIEW, -1);
                 PlateUserPointDraw(g, vesselinfo, StagePoint);
                 ClassFunctions.PlateAreaDraw(vesselinfo, g);
             }
@@ -746,7 +743,7 @@ namespace JuLIStage
             {
                 // For image series the index selects the frame, and the preview is redrawn.
                 m_nImageSelectedIndex = index;
-                PreviewByMode(false);
+                PreviewByMode(false, false);
             }
         }
 

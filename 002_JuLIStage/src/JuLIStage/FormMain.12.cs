@@ -10,7 +10,6 @@ using System.Collections.Generic;
 using System.Xml.Serialization;
 using Microsoft.Win32;
 
-using Common;
 using OpenCvSharp;
 
 namespace JuLIStage
@@ -691,7 +690,7 @@ namespace JuLIStage
 
                             AUTOFOCUS AF = new AUTOFOCUS(
                                 this,
-                                new Common.Global.DELEGATE()
+                                new Global.DELEGATE()
                                 {
                                     StageSingleMove = StageSingleMove,
                                     CameraStatusCheck = CameraStatusCheck,

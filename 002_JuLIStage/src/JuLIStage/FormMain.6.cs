@@ -1,9 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using lumenera;
 using JuLTinyFrame.Controls;
-using JuPushPool;
 using OpenCvSharp.Blob;
 
 namespace JuLIStage
