@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using STATLibrary.Draw;
+using Draw;
 using MapEditor;
 using Information;
 
@@ -123,7 +124,7 @@ namespace STATLibrary.Common
 
 
         // Draw component Information
-        private Draw.ComponentInfo m_DrawComponentInfo = null;
+        private ComponentInfo m_DrawComponentInfo = null;
 
         private string FileName = null;
 
