@@ -104,10 +104,11 @@ namespace STATLibrary.Common
             while (m_bPreviewShowThread && !IsDisposed)
             {
                 Thread.Sleep(5);
-                if (!m_Preview.m_bPreviewRefresh) continue;
+                // A refresh asked for while the window is hidden waits until it is shown.
+                if (!m_Preview.m_bPreviewRefresh || !Visible) continue;
                 try
                 {
-                    if (m_Preview.m_PreviewImage != null && Visible)
+                    if (m_Preview.m_PreviewImage != null)
                         Invoke(new MethodInvoker(() =>
                         {
                             if (m_bScaleBar) m_Preview.ChangePictureBoxImage(true, true, false, m_DrawComponentInfo.projectManager.ProjectInfo, m_nImageSelectedIndex);

@@ -142,6 +142,7 @@ namespace STATLibrary.Common
                 players[i].Name = playerNames[i];
                 players[i].Location = new System.Drawing.Point(8 + i * 40, 8);
                 players[i].Size = new System.Drawing.Size(36, 36);
+                players[i].BackColor = System.Drawing.Color.FromArgb(0, 161, 222);
             }
             this.btnRewind.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnRewind_MouseUp);
             this.btnSlowPlay.MouseUp += new System.Windows.Forms.MouseEventHandler(this.btnSlowPlay_MouseUp);
@@ -163,6 +164,7 @@ namespace STATLibrary.Common
             this.chkAllImage.Location = new System.Drawing.Point(768, 8);
             this.chkAllImage.Size = new System.Drawing.Size(36, 36);
             this.chkAllImage.Name = "chkAllImage";
+            this.chkAllImage.BackColor = System.Drawing.Color.FromArgb(0, 161, 222);
             System.Windows.Forms.Control[] channels = new System.Windows.Forms.Control[] { this.btnBright, this.btnGFP, this.btnRFP, this.btnDAPI };
             string[] channelNames = new string[] { "BRIGHT", "GFP", "RFP", "DAPI" };
             for (int i = 0; i < channels.Length; i++)

@@ -191,8 +191,9 @@ namespace STATLibrary.Common
             sb.AppendLine("Cycles: " + info.m_Cycle);
             sb.AppendLine("Points: " + m_DrawComponentInfo.projectManager.PlatePointList.Count);
             sb.Append("Channels:");
+            string[] names = new string[] { "BRIGHT", "GFP", "RFP", "DAPI" };
             for (int i = 0; i < 4; i++)
-                if (info.m_bChannelSave[i]) sb.Append(" " + ((CHANNEL)i));
+                if (info.m_bChannelSave[i]) sb.Append(" " + names[i]);
             lblProjectInfo.Text = sb.ToString();
         }
 
@@ -369,10 +370,11 @@ namespace STATLibrary.Common
             while (m_bPreviewShowThread)
             {
                 Thread.Sleep(5);
-                if (!m_Preview.m_bPreviewRefresh) continue;
+                // A refresh asked for while the window is hidden waits until it is shown.
+                if (!m_Preview.m_bPreviewRefresh || !Visible) continue;
                 try
                 {
-                    if (m_Preview.m_PreviewImage != null && Visible)
+                    if (m_Preview.m_PreviewImage != null)
                         Invoke(new MethodInvoker(() => m_Preview.ChangePictureBoxImage(true)));
                 }
                 catch (Exception)
