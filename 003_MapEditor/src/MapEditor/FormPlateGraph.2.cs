@@ -4,8 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
-using PlateMap;
-using STAT;
+using static MapEditor.PlateMap;
 using Project;
 using System.IO;
 using System.Linq;
@@ -302,7 +301,7 @@ namespace MapEditor
             double[] wellMedianX = null;
 
             double factor = 1;
-            if (m_ErrorType != PlateCellGroup.ERRORBARSTYPE.NO)
+            if (m_ErrorType != PlateCellGroup.ERRORBARSTYPE.NONE)
             {
                 double dAll_minX = double.MaxValue;
                 double dAll_maxX = double.MinValue;
