@@ -156,6 +156,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             float left = 56 + (string.IsNullOrEmpty(a.AxisY.Title) ? 0 : a.AxisY.TitleFont.Height);
             float right = y2 ? 56 + (string.IsNullOrEmpty(a.AxisY2.Title) ? 0 : a.AxisY2.TitleFont.Height) : 12;
             float below = 24 + (string.IsNullOrEmpty(a.AxisX.Title) ? 0 : a.AxisX.TitleFont.Height);
+            left = Math.Min(left, r.Width * 0.25f); right = Math.Min(right, r.Width * 0.2f); below = Math.Min(below, r.Height * 0.25f);
             var plot = new RectangleF(r.X + left, r.Y + 8, r.Width - left - right, r.Height - 8 - below);
             if (plot.Width < 4 || plot.Height < 4) return;
             Axis[] axes = { a.AxisX, a.AxisY, a.AxisY2 };
