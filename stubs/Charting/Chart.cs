@@ -54,6 +54,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Painter.Paint(this, e.Graphics, ClientRectangle, null, true);
         }
 
+        // What the code's mouse handlers change (series shown, zoom, legend images) shows at once.
+        protected override void OnMouseDown(MouseEventArgs e) { base.OnMouseDown(e); Changed(); }
+        protected override void OnMouseUp(MouseEventArgs e) { base.OnMouseUp(e); Changed(); }
+        protected override void OnMouseWheel(MouseEventArgs e) { base.OnMouseWheel(e); Changed(); }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);

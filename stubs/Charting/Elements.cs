@@ -205,7 +205,8 @@ namespace System.Windows.Forms.DataVisualization.Charting
         internal AxisScaleView(Axis axis) { this.axis = axis; }
         public bool Zoomable { get; set; } = true;
         public bool IsZoomed { get { return !double.IsNaN(Size); } }
-        public double Position { get; set; } = double.NaN;
+        double position = double.NaN;
+        public double Position { get { return position; } set { position = value; axis.area.chart?.Changed(); } }
         public double ViewMinimum { get { Resolve(); return axis.viewMin; } }
         public double ViewMaximum { get { Resolve(); return axis.viewMax; } }
 
