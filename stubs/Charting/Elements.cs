@@ -91,19 +91,24 @@ namespace System.Windows.Forms.DataVisualization.Charting
             return list;
         }
 
-        internal static double X(Series s, int i)
+        /// <summary>Point i's x: its index + 1 on an indexed series (or one with no x values), else its x value.</summary>
+        internal static double X(Series s, int i, bool indexed)
         {
-            return s.IsXValueIndexed || s.Points.AllXZero ? i + 1 : s.Points[i].XValue;
+            return indexed ? i + 1 : s.Points[i].XValue;
         }
+
+        internal static bool Indexed(Series s) { return s.IsXValueIndexed || s.Points.AllXZero; }
 
         /// <summary>Sets each axis' view range from its Minimum/Maximum, the zoom, or the data.</summary>
         internal void ResolveRanges()
         {
             double x0 = double.MaxValue, x1 = double.MinValue, y0 = x0, y1 = x1, z0 = x0, z1 = x1;
             foreach (Series s in DrawnSeries())
+            {
+                bool indexed = Indexed(s);
                 for (int i = 0; i < s.Points.Count; i++)
                 {
-                    double x = X(s, i);
+                    double x = X(s, i, indexed);
                     x0 = Math.Min(x0, x); x1 = Math.Max(x1, x);
                     foreach (double y in s.Points[i].YValues)
                     {
@@ -112,6 +117,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
                         else { y0 = Math.Min(y0, y); y1 = Math.Max(y1, y); }
                     }
                 }
+            }
             AxisX.Resolve(x0, x1, false);
             AxisY.Resolve(y0, y1, true);
             AxisY2.Resolve(z0 <= z1 ? z0 : y0, z0 <= z1 ? z1 : y1, true);
@@ -179,6 +185,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
         {
             if (dataMin > dataMax) { dataMin = 0; dataMax = 1; }
             if (fromZero && dataMin > 0) dataMin = 0;
+            if (fromZero && dataMax < 0) dataMax = 0;
             if (dataMin == dataMax) { dataMin -= 1; dataMax += 1; }
             double min = double.IsNaN(Minimum) ? dataMin : Minimum, max = double.IsNaN(Maximum) ? dataMax : Maximum;
             if (double.IsNaN(Minimum) || double.IsNaN(Maximum))

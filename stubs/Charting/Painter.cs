@@ -202,8 +202,11 @@ namespace System.Windows.Forms.DataVisualization.Charting
             else if (side == 0 && series.Exists(s => s.Points.Count > 0 && s.Points[0].AxisLabel != ""))
             {
                 foreach (Series s in series)
+                {
+                    bool indexed = ChartArea.Indexed(s);
                     for (int i = 0; i < s.Points.Count; i++)
-                        if (s.Points[i].AxisLabel != "") labels.Add(new KeyValuePair<double, string>(ChartArea.X(s, i), s.Points[i].AxisLabel));
+                        if (s.Points[i].AxisLabel != "") labels.Add(new KeyValuePair<double, string>(ChartArea.X(s, i, indexed), s.Points[i].AxisLabel));
+                }
             }
             else
             {
@@ -253,11 +256,12 @@ namespace System.Windows.Forms.DataVisualization.Charting
             Color col = SeriesColor(c, s);
             var pts = new List<PointF>();
             var idx = new List<int>();
+            bool indexed = ChartArea.Indexed(s);
             for (int i = 0; i < s.Points.Count; i++)
             {
                 double y = s.Points[i].YValues.Length > 0 ? s.Points[i].YValues[0] : double.NaN;
                 if (double.IsNaN(y) || double.IsInfinity(y)) continue;
-                pts.Add(new PointF(Clamp(a.AxisX.ValueToPixel(ChartArea.X(s, i))), Clamp(ya.ValueToPixel(y))));
+                pts.Add(new PointF(Clamp(a.AxisX.ValueToPixel(ChartArea.X(s, i, indexed))), Clamp(ya.ValueToPixel(y))));
                 idx.Add(i);
             }
             using (var pen = new Pen(col, Math.Max(1, s.BorderWidth)) { DashStyle = Dash(s.BorderDashStyle) })
