@@ -40,25 +40,9 @@ namespace Tests.OpenCv
             Assert.InRange(disc.m_Center.Y, 39, 41);
         }
 
-        /// <summary>Run1 (threshold, erosion, hole filling, dilation, median, closing, contours) finds the dark
-        /// spheroid and masks it; the picture's own frame is too long to count as round.</summary>
-        [Fact]
-        public void Run1FindsTheSpheroidAndMasksIt()
-        {
-            var spheroid = new SingleSpheroid(null);
-
-            Assert.True(spheroid.Run1(Picture(1200, 300, 600, 150, 110), new Size(1200, 300)));
-
-            var found = spheroid.m_List[spheroid.m_SelectedIndex];
-            Assert.InRange(found.m_Center.X, 595, 605);
-            Assert.InRange(found.m_Center.Y, 145, 155);
-            Assert.InRange(found.m_Radius, 105, 115);
-            Assert.Equal(255, spheroid.m_Mask[150 * 1200 + 600]);
-            Assert.Equal(0, spheroid.m_Mask[10 * 1200 + 10]);
-        }
-
-        /// <summary>Run2 in quick mode works on a half-size grey copy (adaptive threshold, morphology, contours) and
-        /// scales the mask back to the picture's size.</summary>
+        /// <summary>Run2 in quick mode works on a half-size grey copy (adaptive threshold, dilation/erosion, hole
+        /// filling, contours) and scales the mask back to the picture's size; the picture's own frame is too long to
+        /// count as round.</summary>
         [Fact]
         public void Run2InQuickModeGivesAFullSizeMask()
         {

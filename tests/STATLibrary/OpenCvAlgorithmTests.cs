@@ -40,7 +40,8 @@ namespace Tests.STATLibrary
         [Fact]
         public void SingleSpheroidOutlinesTheRoundSpheroidOfABrightFieldImage()
         {
-            var size = new Size(640, 480);
+            // Wide enough that the picture's own frame, traced first, is too long to pass as round (as with camera frames).
+            var size = new Size(1920, 480);
             string path = Path.Combine(TestFolder.Make(), "00000.PNG");
             using (Bitmap image = TestProject.Plain(size, 200))
             {
