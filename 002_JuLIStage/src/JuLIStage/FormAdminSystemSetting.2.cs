@@ -1,11 +1,4 @@
-using CameraInterface;
-using ClassLanguagePack;
-using Daheng;
-using SlideMotionControl;
-using ImageAlgorithm;
-using MachineVisionAPI;
-using NoticeMessage;
-using PositionControl;
+using static JuLIStage.ClassLanguagePack;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -452,6 +445,7 @@ namespace JuLIStage
             {
                 if (fbDlg.ShowDialog() == DialogResult.OK)
                 {
+                    ((FormMain)Owner).m_databasepath = fbDlg.SelectedPath;
                     ((FormMain)Owner).m_SystemXml.SetSystemDatapath(((FormMain)Owner).m_databasepath);
                 }
             }

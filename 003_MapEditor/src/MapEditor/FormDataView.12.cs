@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ImageManagement;
+using Message = STATLibrary.Message;
 
 namespace MapEditor
 {
