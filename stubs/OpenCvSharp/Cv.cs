@@ -11,6 +11,8 @@ namespace OpenCvSharp
 {
     public static class Cv
     {
+        static Cv() { Native.Load(); }
+
         internal static X.Point P(CvPoint p) => new X.Point(p.X, p.Y);
         internal static X.Scalar S(CvScalar s) => new X.Scalar(s.Val0, s.Val1, s.Val2, s.Val3);
 
@@ -223,6 +225,8 @@ namespace OpenCvSharp
         internal readonly X.Mat Mat;
         internal readonly X.Point Anchor;
 
+        static IplConvKernel() { Native.Load(); }
+
         internal IplConvKernel(int cols, int rows, int anchorX, int anchorY, ElementShape shape)
         {
             Mat = X.Cv2.GetStructuringElement((X.MorphShapes)shape, new X.Size(cols, rows), new X.Point(anchorX, anchorY));
@@ -234,6 +238,8 @@ namespace OpenCvSharp
     public class CvMat : IDisposable
     {
         internal X.Mat Mat;
+
+        static CvMat() { Native.Load(); }
 
         internal CvMat(X.Mat mat) { Mat = mat; }
         internal CvMat(int rows, int cols, MatrixType type) { Mat = new X.Mat(rows, cols, (X.MatType)(int)type, X.Scalar.All(0)); }

@@ -1,4 +1,5 @@
-// Loads OpenCvSharp4's native library libOpenCvSharpExtern.so (linux-x64 only) before OpenCvSharp4 first calls it.
+// Loads OpenCvSharp4's native library libOpenCvSharpExtern.so (linux-x64 only) before OpenCvSharp4 first calls it
+// (every class of this stand-in that calls OpenCvSharp4 first calls Load from its static constructor).
 // It is looked for beside the program (AppDomain base folder) and beside this assembly's original file, so a
 // host that runs shadow copies (the xunit console) finds it too; Mono's own lookup then finds it already loaded.
 // The library carries its own libjpeg/libpng/zlib with unversioned symbols: it is loaded with RTLD_DEEPBIND so
