@@ -34,14 +34,16 @@ namespace OpenCvSharp
 
         public CvCapture(string fileName) { capture = new X.VideoCapture(fileName); }
 
-        /// <summary>The next frame as a new 8-bit image, or null at the end.</summary>
+        /// <summary>The next frame as a new 8-bit image, or null at the end. Its rows come bottom-up, as the 2.x
+        /// capture of AVI files on Windows gave them (image origin bottom-left), which is why the project flips each
+        /// frame about the X axis before writing it on.</summary>
         public IplImage QueryFrame()
         {
             using (var frame = new X.Mat())
             {
                 if (!capture.Read(frame) || frame.Empty()) return null;
                 var img = new IplImage(frame.Width, frame.Height, BitDepth.U8, frame.Channels());
-                frame.CopyTo(img.Mat);
+                X.Cv2.Flip(frame, img.Mat, X.FlipMode.X);
                 img.Check();
                 return img;
             }
