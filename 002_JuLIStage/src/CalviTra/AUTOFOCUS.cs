@@ -7,6 +7,7 @@ using System.Threading;
 using System.Drawing;
 using System.Drawing.Imaging;
 using OpenCvSharp;
+using ClassFourier = Method.ClassFourier;
 
 namespace JuLIStage
 {
