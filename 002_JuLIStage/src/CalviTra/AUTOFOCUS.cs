@@ -7,6 +7,7 @@ using System.Threading;
 using System.Drawing;
 using System.Drawing.Imaging;
 using OpenCvSharp;
+using ClassFourier = Method.ClassFourier;
 
 namespace JuLIStage
 {
@@ -49,6 +50,7 @@ namespace JuLIStage
             public bool bHideProgress = false;
             public bool bDoublePeak = false;
             public bool bDorvenor = false;
+            public bool bFulidigm = false;
 
             public double m_nIndex = -1.0f;
             public bool m_bROIAF = false;

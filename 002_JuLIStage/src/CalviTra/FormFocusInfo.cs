@@ -105,8 +105,8 @@ namespace JuLIStage
             // decides the quarter markers and the outline.
             List<int> wellindex = new List<int>();
             Bitmap bitmap = new Bitmap(picPlate.Width, picPlate.Height);
-            using (SolidBrush brushGreen1 = new SolidBrush(Global.DRALAREN_GREEN2))
-            using (SolidBrush brushGreen2 = new SolidBrush(Global.DRALAREN_GREEN3))
+            using (SolidBrush brushGreen1 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN2))
+            using (SolidBrush brushGreen2 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;

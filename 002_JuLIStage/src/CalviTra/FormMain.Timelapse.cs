@@ -78,7 +78,7 @@ namespace JuLIStage
                             (float)(MapStagePoint.Y - (m_MagnificationInfo.ViewResolution.Height * dishinfo.DrawWellVerticalScale) / 2),
                             (float)(m_MagnificationInfo.ViewResolution.Width * dishinfo.DrawWellHorizonScale), (float)(m_MagnificationInfo.ViewResolution.Height * dishinfo.DrawWellVerticalScale));
 
-                        using (SolidBrush scanmapBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+                        using (SolidBrush scanmapBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                         {
                             g.FillRectangle(scanmapBrush, rectMapangle);
                         }
@@ -165,7 +165,7 @@ namespace JuLIStage
                                     (float)(m_MapInfo.MagnificationInfo.ViewResolution.Width * dishinfo.DrawWellHorizonScale), (float)(m_MapInfo.MagnificationInfo.ViewResolution.Height * dishinfo.DrawWellVerticalScale));
 
 
-                                using (SolidBrush scanmapBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+                                using (SolidBrush scanmapBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                                 {
                                     g.FillRectangle(scanmapBrush, rectmapangle);
                                 }

@@ -67,6 +67,7 @@ namespace JuLIStage
             m_bSelected = false;
             m_bMove = false;
         }
+        public PLATEPOINT(double x, double y, int z = 0, int index = 0, VESSELINFO _vesselinfo = null, int wellIndex = -1, string wellstring = null) : this((int)x, (int)y, z, index, _vesselinfo, wellIndex, wellstring) { }
         public PLATEPOINT(int x, int y, int z, int index, VESSELINFO vesselinfo, int wellIndex = -1, string wellstring = null)
         {
             m_X = x;

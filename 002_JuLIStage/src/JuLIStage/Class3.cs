@@ -13,6 +13,7 @@ namespace JuLIStage
         public Size m_FixedSize = new Size(0, 0);
         private int divide = 1;
 
+        public SCANINFO() { }
         public SCANINFO(int overlapdistance, int checkoverlapdistance, Size imagesize, Size magnificationsize)
         {
             m_OverlapDistance = overlapdistance;

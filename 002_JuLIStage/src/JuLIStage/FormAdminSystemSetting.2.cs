@@ -81,12 +81,12 @@ namespace JuLIStage
 
                     if (Info.ZoomLevel != 1)
                     {
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                         {
                             g.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
                         }
 
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                         {
                             // The current preview window, which is in camera pixels, is mapped
                             // into the navigator. Example: resolution width 2000, navigator width

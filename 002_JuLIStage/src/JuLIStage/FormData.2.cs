@@ -119,11 +119,11 @@ namespace JuLIStage
 
 
 
-                        using (SolidBrush brush2 = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                        using (SolidBrush brush2 = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                         {
                             g.FillRectangle(brush2, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
                         }
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                         {
                             // The pan offset and window size are mapped from preview pixels into
                             // the navigation box. Example: a window at X=500 in a 2000-wide
@@ -556,9 +556,9 @@ namespace JuLIStage
 
             //Draw User Point Plate
             List<int> nPointExist= new List<int>();
-            using (SolidBrush brush2 = new SolidBrush(Global.DRALAREN_GREEN3))
+            using (SolidBrush brush2 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
             {
-                using (SolidBrush brush = new SolidBrush(Global.DRALAREN_GREEN1))
+                using (SolidBrush brush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                 {
                     using (Pen pen = new Pen(Color.White, 1))
                     {
@@ -633,9 +633,9 @@ namespace JuLIStage
                 // Both sides use DrawWellRadiusX, so the well image is drawn square. The 2 px is
                 // trimmed to keep it inside the area.
                 ClassFunctions.PlateImageDrawByVessel(g, dishinfo, new Rectangle((int)(dishinfo.DrawWellArea.X + dishinfo.DrawWellHorizonSpace), (int)(dishinfo.DrawWellArea.Y + dishinfo.DrawWellVerticalSpace), (int)(dishinfo.DrawWellRadiusX * 2 - 2), (int)(dishinfo.DrawWellRadiusX * 2 - 2)));
-                using (SolidBrush brush = new SolidBrush(Global.DRALAREN_GREEN1))
+                using (SolidBrush brush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                 {
-                    using (SolidBrush brush2 = new SolidBrush(Global.DRALAREN_GREEN3))
+                    using (SolidBrush brush2 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
                     {
                         foreach (PLATEPOINT temp in StagePoint)
                         {

@@ -374,12 +374,12 @@ namespace JuLIStage
                                                 g.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                                 g.PixelOffsetMode = PixelOffsetMode.HighQuality;
 
-                                                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                                                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                                                 {   
                                                     g.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
                                                 }
 
-                                                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                                                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                                                 {
                                                     g.FillRectangle(brush,
                                                             m_NaviArea.X + (float)((m_PreviewInfo.X * m_NaviArea.Width) / (float)(m_PreImageSize.Width)),
@@ -688,12 +688,12 @@ namespace JuLIStage
                                                 #region 미니맵 & 레퍼런스 바
                                                 if (m_PreviewInfo.ZoomLevel != 1.0)
                                                 {
-                                                    using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                                                    using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                                                     {
                                                         g.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
                                                     }
 
-                                                    using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                                                    using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                                                     {
                                                         g.FillRectangle(brush,
                                                                 m_NaviArea.X + (float)((m_PreviewInfo.X * m_NaviArea.Width) / (float)(m_PreImageSize.Width)),

@@ -396,7 +396,7 @@ namespace JuLIStage
                     gc.Clear(Color.Transparent);
                     gc.DrawImage(PlateImage, new Point(0, 0));
 
-                    using (SolidBrush gate = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GRAY1)))
+                    using (SolidBrush gate = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GRAY1)))
                     {
                         // The gate runs from the press point to the current point,
                         // semi-transparent over the snapshot.

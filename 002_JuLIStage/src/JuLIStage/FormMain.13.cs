@@ -14,10 +14,9 @@ using System.Windows.Forms.DataVisualization.Charting;
 using System.Xml;
 
 using Information;
-using static MessageBoxForm;
 using static JuLIStage.ClassFunctions;
 using static Lumenera.USB.dll;
-using static MOVIE;
+using static JuLIStage.MOVIE;
 
 namespace JuLIStage
 {

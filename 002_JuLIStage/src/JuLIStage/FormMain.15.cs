@@ -302,7 +302,7 @@ namespace JuLIStage
                 // The sleep lets the exposure and the filter settle before a frame is taken. It
                 // equals the exposure time plus a mode offset: EXPOSURE_SS for stitch with
                 // separate channels, EXPOSURE_S for stitch, EXPOSURE_N otherwise.
-                float millisecond = m_Camera.ExposureTimeValue(cameraValue.EXPOSURE);
+                float millisecond = m_Camera.ExposureTimeValue((ulong)cameraValue.EXPOSURE);
                 if (bStitch == true)
                 {
                     if (bSeperate == true)
@@ -321,7 +321,7 @@ namespace JuLIStage
             return true;
         }
 
-		public bool SnapCameraBuffer(CHANNEL mode, CAMERASETVALUE cameraValue, bool bSplitChannel, out byte[] buffer, bool bCameracontrol, bool bPoweroff, bool rotate, bool bStitch = false, bool bSeperate = false)
+		public bool SnapCameraBuffer(CHANNEL mode, CAMERASETVALUE cameraValue, bool bSplitChannel, out byte[] buffer, bool bCameracontrol = true, bool bPoweroff = true, bool rotate = false, bool bStitch = false, bool bSeperate = false)
         {
             buffer = null;
             try
@@ -441,7 +441,7 @@ namespace JuLIStage
             return false;
         }
 
-		public bool SnapCameraBufferForTIFF(CHANNEL mode, CAMERASETVALUE cameraValue, out byte[] buffer, bool bCameracontrol, bool bPoweroff, bool rotate, bool bStitch = false, bool bSeperate = false)
+		public bool SnapCameraBufferForTIFF(CHANNEL mode, CAMERASETVALUE cameraValue, out byte[] buffer, bool bCameracontrol = true, bool bPoweroff = true, bool rotate = false, bool bStitch = false, bool bSeperate = false)
         {
             buffer = null;
             try
@@ -461,8 +461,8 @@ namespace JuLIStage
                 Lumenera.USB.dll.LucamFrameFormat old = Lumenera.USB.api.GetFormat(m_Camera.m_hLT365);
                 Lumenera.USB.dll.LucamSnapshot ss = new Lumenera.USB.dll.LucamSnapshot()
                 {
-                    Exposure = m_Camera.ExposureTimeValue(cameraValue.EXPOSURE),
-                    Gain = m_Camera.GainValue(cameraValue.GAIN),
+                    Exposure = m_Camera.ExposureTimeValue((ulong)cameraValue.EXPOSURE),
+                    Gain = m_Camera.GainValue((ushort)cameraValue.GAIN),
                     ExposureDelay = 0.0f,
                     ShutterType = Lumenera.USB.dll.LucamShutterType.LUCAM_SHUTTER_TYPE_GLOBAL,
                     StrobeDelay = 0.0f,

@@ -34,9 +34,9 @@ namespace JuLIStage
             {
                 SCANAREA = true;
             }
-            using (SolidBrush plateBrush = new SolidBrush(Color.FromArgb(0xff, Global.DRALAREN_GREEN3)))
+            using (SolidBrush plateBrush = new SolidBrush(Color.FromArgb(0xff, Global.SoftwareInfo.DRALAREN_GREEN3)))
             {
-                using (SolidBrush scanAreaBrush = new SolidBrush(Color.FromArgb(50, Global.DRALAREN_GREEN3)))
+                using (SolidBrush scanAreaBrush = new SolidBrush(Color.FromArgb(50, Global.SoftwareInfo.DRALAREN_GREEN3)))
                 {
                     foreach (PLATEPOINT point in StagePoint)
                     {
@@ -78,11 +78,11 @@ namespace JuLIStage
                 return -1;
             }
             int nSelWell = -1; 
-            using (SolidBrush selectWellBrush = new SolidBrush(Global.DRALAREN_GRAY2))
+            using (SolidBrush selectWellBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GRAY2))
             {
-                using (SolidBrush mapWellBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+                using (SolidBrush mapWellBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                 {
-                    using (SolidBrush makeWellBrush = new SolidBrush(Global.DRALAREN_GREEN2))
+                    using (SolidBrush makeWellBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN2))
                     {
                         if (this.m_bMapMode)
                         {
@@ -297,7 +297,7 @@ namespace JuLIStage
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
-                g.Clear(Global.DRALAREN_GRAY1);
+                g.Clear(Global.SoftwareInfo.DRALAREN_GRAY1);
                 // The well image height also uses RadiusX, keeping it square; it is inset by 2
                 // pixels.
                 ClassFunctions.PlateImageDrawByVessel(g, dishinfo, new Rectangle((int)(dishinfo.DrawWellArea.X + dishinfo.DrawWellHorizonSpace), (int)(dishinfo.DrawWellArea.Y + dishinfo.DrawWellVerticalSpace), (int)((dishinfo.DrawWellRadiusX * 2.0) - 2.0), (int)((dishinfo.DrawWellRadiusX * 2.0) - 2.0)));
@@ -363,9 +363,9 @@ namespace JuLIStage
                 return Point.Empty;
             }
             RectangleF rect = new RectangleF((float)(num3 - ((MagnificationInfo.ViewResolution.Width * dishinfo.DrawWellHorizonScale) / 2.0)), (float)(num4 - ((MagnificationInfo.ViewResolution.Height * dishinfo.DrawWellVerticalScale) / 2.0)), (float)(MagnificationInfo.ViewResolution.Width * dishinfo.DrawWellHorizonScale), (float)(MagnificationInfo.ViewResolution.Height * dishinfo.DrawWellVerticalScale));
-            using (Pen linePen = new Pen(Global.DRALAREN_GREEN1, 1f))
+            using (Pen linePen = new Pen(Global.SoftwareInfo.DRALAREN_GREEN1, 1f))
             {
-                using (SolidBrush selectWellBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+                using (SolidBrush selectWellBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                 {
                     // Each line is drawn only when the stage lies at or beyond the load point on
                     // that axis.
@@ -491,7 +491,7 @@ namespace JuLIStage
                 return;
             }
 
-            using (SolidBrush selectWellBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+            using (SolidBrush selectWellBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
             {
                 using(Pen selectWellpen = new Pen(Color.FromArgb(255,255,255,255),2))
                 {
@@ -539,9 +539,9 @@ namespace JuLIStage
         {
 
        
-            using (SolidBrush originBrush = new SolidBrush(Color.FromArgb(200, Global.DRALAREN_BLUE2)))
+            using (SolidBrush originBrush = new SolidBrush(Color.FromArgb(200, Global.SoftwareInfo.DRALAREN_BLUE2)))
             {
-                using (SolidBrush movingBrush = new SolidBrush(Color.FromArgb(200, Global.DRALAREN_BLUE1)))
+                using (SolidBrush movingBrush = new SolidBrush(Color.FromArgb(200, Global.SoftwareInfo.DRALAREN_BLUE1)))
                 {
                     foreach (PLATEPOINT point in wellpointinfo.m_WellMousePoint)
                     {

@@ -143,7 +143,7 @@ namespace JuLIStage
                     {
                         g.DrawImage(newBitmap, new Point(0, 0));
 
-                        using (SolidBrush br = new SolidBrush(Color.FromArgb(100, Global.DRALAREN_GREEN1)))
+                        using (SolidBrush br = new SolidBrush(Color.FromArgb(100, Global.SoftwareInfo.DRALAREN_GREEN1)))
                             g.FillRectangle(br, new Rectangle(m_OldPlateDown, new Size(m_NewPlateDown.X - m_OldPlateDown.X, m_NewPlateDown.Y - m_OldPlateDown.Y)));
 
                         if (m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH100)
@@ -294,7 +294,7 @@ namespace JuLIStage
                 CameraLedOff();
                 // Axis initialization is only requested here. The loop below polls for its
                 // completion.
-                m_Serial.AxisInitialize(true, true);
+                m_Serial.AxisInitialize(true, true, false);
 
                 DateTime dtStart = DateTime.Now;
                 // The wait ends on the first of three events: a stage-move response, a

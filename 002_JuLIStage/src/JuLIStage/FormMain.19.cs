@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 using Microsoft.DirectX.AudioVideoPlayback;
-using opencv;
 using OpenCvSharp;
 namespace JuLIStage
 {
@@ -547,7 +546,7 @@ namespace JuLIStage
                 op.SetPosition(0, 0, 0, 14, 16, 4, 4);
             else
                 op.SetPosition(0, 60, 6, 14, 5, 4, 4);
-            op.SetOffset(false, point.Z);
+            op.SetOffset(false, point.Z, false);
             op.SetImageTouch(false, true, false, 2);
             op.SetCameraSetting(true, (int)(m_PreviewMode == Global.CHANNEL.BRIGHT ? 100 : 50), m_PreviewMode == Global.CHANNEL.BRIGHT ? false : true, 40);
             op.bHideProgress = true;

@@ -320,7 +320,7 @@ namespace JuLIStage
             // Device-change messages are handled only after startup has set m_bWndProcStart and
             // while the admin system window is closed. Base processing runs first, so the message
             // is always passed on.
-            if (m.Msg == Global.WM_DEVICECHANGE && m_bWndProcStart && m_AdminSystemHandle == IntPtr.Zero)
+            if (m.Msg == Global.Win32.WM_DEVICECHANGE && m_bWndProcStart && m_AdminSystemHandle == IntPtr.Zero)
             {
                 OnDeviceChange(ref m);
             }
@@ -331,7 +331,7 @@ namespace JuLIStage
             // DBT_DEVNODES_CHANGED is handled, and KeyPreview is switched back on at the end.
             if (m_bDeviceChangeContinue) return;
             Message msgTemp = msg;
-            if ((int)msgTemp.WParam == Global.DBT_DEVNODES_CHANGED)
+            if ((int)msgTemp.WParam == Global.Win32.DBT_DEVNODES_CHANGED)
             {
                 m_nOnDeviceChange++;
                 // While the system settings form is downloading firmware, device changes are

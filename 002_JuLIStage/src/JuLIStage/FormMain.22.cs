@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Collections.Generic;
 
 using System.Management;
-using System.Data.SQLite;
 
 using OpenCvSharp;
 using Lumenera.USB;

@@ -307,7 +307,7 @@ namespace JuLIStage
                 // scan at 2592 x 1944 gives 25920 x 15552.
                 Size worldSize = new Size(m_MapInfo.ScanRangeX * m_MapInfo.CameraResolution.Width, m_MapInfo.ScanRangeY * m_MapInfo.CameraResolution.Height);
 
-                double mapResolution = m_MapInfo.MapResolution;
+                Size mapResolution = m_MapInfo.MapResolution;
                 double subMapResolutionW = m_MapInfo.SubMapResolution.Width;
                 double subMapResolutionH = m_MapInfo.SubMapResolution.Height;
                 double moveX = m_MapInfo.DumpSize.Width;
@@ -531,7 +531,7 @@ namespace JuLIStage
                                                 //Cell View
                                                 if (m_SnapImageInfo.ZoomLevel != 1)
                                                 {
-                                                    using (SolidBrush backMapBrush = new SolidBrush(Color.FromArgb(150, Global.PKI_GREEN2)))
+                                                    using (SolidBrush backMapBrush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.PKI_GREEN2)))
                                                     {
                                                         g.FillRectangle(backMapBrush,
                                                             m_NaviArea.X,
@@ -539,7 +539,7 @@ namespace JuLIStage
                                                             m_NaviArea.Width,
                                                             m_NaviArea.Height);
                                                     }
-                                                    using (SolidBrush SnapImageInfoBrush = new SolidBrush(Color.FromArgb(150, Global.PKI_GREEN1)))
+                                                    using (SolidBrush SnapImageInfoBrush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.PKI_GREEN1)))
                                                     {
                                                         g.FillRectangle(SnapImageInfoBrush,
                                                             m_NaviArea.X + (float)((m_SnapImageInfo.X * m_NaviArea.Width) / (float)m_CameraSnapSize.Width),

@@ -4,7 +4,6 @@ using System.IO.Ports;
 using System.Drawing;
 using System.Media;
 using System.Windows.Forms;
-using System.Data.SQLite;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
 

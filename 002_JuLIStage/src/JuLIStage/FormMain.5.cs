@@ -152,12 +152,12 @@ namespace JuLIStage
 						// 1920 on a 200-pixel-wide navigator, the marker starts 100 pixels in.
 						if (info.ZoomLevel != 1)
 						{
-							using (SolidBrush b = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+							using (SolidBrush b = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
 							{
 								g.FillRectangle(b, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
 							}
 
-							using (SolidBrush b = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+							using (SolidBrush b = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
 							{
 								g.FillRectangle(b,
 								m_NaviArea.X + (float)(info.X * m_NaviArea.Width) / (float)CameraResolution.Width,
@@ -531,7 +531,7 @@ namespace JuLIStage
 							{
 								// The outline color reflects m_bMapContains. The pen is 10 pixels
 								// wide so it stays visible on a reduced map.
-								using (Pen areaPen = new Pen(this.m_bMapContains == true ? Global.DRALAREN_GREEN1 : Global.DRALAREN_GREEN2, 10.0f))
+								using (Pen areaPen = new Pen(this.m_bMapContains == true ? Global.SoftwareInfo.DRALAREN_GREEN1 : Global.SoftwareInfo.DRALAREN_GREEN2, 10.0f))
 								{
 									g.SmoothingMode = SmoothingMode.HighQuality;
 									g.InterpolationMode = InterpolationMode.HighQualityBicubic;

@@ -791,7 +791,7 @@ namespace JuLIStage
         /// Moves only one kind of motion per call, in this priority: X and Y together, then X, then
         /// Y, then Z. A Z component is ignored whenever X or Y moves.
         /// </summary>
-        public PLATEPOINT StageMove(PLATEPOINT distance, bool waitreponse, bool bPositionCheck = false, bool bSecondLimit = false)
+        public PLATEPOINT StageMove(PLATEPOINT distance, bool waitreponse = false, bool bPositionCheck = false, bool bSecondLimit = false)
         {
             PLATEPOINT readstage = new PLATEPOINT();
             // Components of 1 or less count as no motion on that axis.

@@ -111,7 +111,7 @@ namespace JuLIStage
             // Row offset for the selected well: with nX = 12 and PointIndex = 14 the row is (14 -
             // 1) / 12 = 1, so the offset is one DistanceY. nX must not be zero or the integer
             // division throws.
-            float _yDistance = _VesselInfo.DistanceY * (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)));
+            float _yDistance = (float)(_VesselInfo.DistanceY * (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX))));
             // Converts the clicked preview pixel to stage units: subtract the drawing margin,
             // divide by the drawing scale, then add the radius difference and the well offset. A
             // zero DrawPlateScaleX gives infinity rather than an exception, because the division
@@ -268,8 +268,8 @@ namespace JuLIStage
 
             PLATEPOINT _StartPoint = m_Serial.m_StagePosition.Clone() as PLATEPOINT;
 
-            float _xDistance = _VesselInfo.DistanceX * ((_VesselInfo.PointIndex) - (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)) * _VesselInfo.nX) - 1);
-            float _yDistance = _VesselInfo.DistanceY * (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)));
+            float _xDistance = (float)(_VesselInfo.DistanceX * ((_VesselInfo.PointIndex) - (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX)) * _VesselInfo.nX) - 1));
+            float _yDistance = (float)(_VesselInfo.DistanceY * (((int)((_VesselInfo.PointIndex - 1) / _VesselInfo.nX))));
             // The same column and row arithmetic as the plate path, but it uses the well drawing
             // margins and scales, so these must match the well picture and not the plate picture.
             double _DrawWellOffsetX = (_VesselInfo.UpRadiusX - _VesselInfo.RadiusX) + ((_MovePoint.X - _VesselInfo.DrawWellHorizonSpace) / _VesselInfo.DrawWellHorizonScale) + (int)_xDistance;

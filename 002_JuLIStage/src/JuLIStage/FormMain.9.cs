@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
-using System.Data.SQLite;
 
 using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;

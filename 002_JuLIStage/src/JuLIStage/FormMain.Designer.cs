@@ -321,8 +321,8 @@ namespace JuLIStage
 
         void TakeFLAutoExposure(object objects)
         {
-            int CurExpo = m_Camera.GetExposureTime();
-            int CurGain = m_Camera.GetGainValue();
+            int CurExpo = (int)m_Camera.GetExposureTime();
+            int CurGain = (int)m_Camera.GetGainValue();
             if (!CameraStatusCheck()) return;
             Lumenera.USB.dll.LucamImageFormat curFormat = Lumenera.USB.api.GetImageFormat(m_Camera.m_hLT365);
 			Byte[] pLumTakeVideo = new byte[curFormat.Width * curFormat.Height];

@@ -286,7 +286,7 @@ namespace JuLIStage {
         /// position picks the direction: a positive difference (current above target) moves M,
         /// anything else moves P.
         /// </summary>
-        public PLATEPOINT StageSingleMove(Global.STAGE_AXIS axis, int PointValue, bool bSingleMotion, bool waitreponse, bool bPositionCheck, bool bReadPosition = true) {
+        public PLATEPOINT StageSingleMove(Global.STAGE_AXIS axis, int PointValue, bool bSingleMotion, bool waitreponse, bool bPositionCheck = false, bool bReadPosition = true) {
             int nRequireMoveTime = -1;
             PLATEPOINT Oldpoint = this.m_Serial.m_StagePosition.Clone() as PLATEPOINT;
             bool bResult = false;

@@ -202,7 +202,7 @@ namespace JuLIStage
                 if (bDrawArea)
                 {
                     // The area outline switches colour while the area is being dragged.
-                    using (Pen _p = new Pen(m_bMapContains ? Global.PKI_GREEN1 : Global.PKI_GREEN2, 10))
+                    using (Pen _p = new Pen(m_bMapContains ? Global.SoftwareInfo.PKI_GREEN1 : Global.SoftwareInfo.PKI_GREEN2, 10))
                     {
                         gra.DrawRectangle(_p, (float)m_MapInfo.SelectedArea.X, (float)m_MapInfo.SelectedArea.Y,
                                               (float)m_MapInfo.SelectedArea.Width, (float)m_MapInfo.SelectedArea.Height);

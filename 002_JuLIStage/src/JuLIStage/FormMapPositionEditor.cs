@@ -261,7 +261,7 @@ namespace JuLIStage
                         {
                             PointF pointf = new PointF(m_MapInfo.DumpSize.Width + (pos.m_Position.X * fRatioX) - (m_MapInfo.SubMapResolution.Width / 2.0f), m_MapInfo.DumpSize.Height + (pos.m_Position.Y * fRatioY) - (m_MapInfo.SubMapResolution.Height / 2.0f));
                             RectangleF rect = new RectangleF(pointf, m_MapInfo.SubMapResolution);
-                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN3)))
+                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN3)))
                             {
                                 graphic.FillRectangle(brush, rect);
                             }
@@ -285,7 +285,7 @@ namespace JuLIStage
                                     graphic.FillRectangle(brush1, rect1);
                                 }
                             }
-                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                             {
                                 graphic.FillRectangle(brush, rect);
                             }

@@ -68,7 +68,7 @@ namespace JuLIStage
             PositionsList.ControlStyle = ListStyles.SuperFlat;
             PositionsList.FullRowSelect = true;
             PositionsList.GridLineStyle = GridLineStyles.gridSolid;
-            PositionsList.SuperFlatHeaderColor = Global.DRALAREN_GREEN1;
+            PositionsList.SuperFlatHeaderColor = Global.SoftwareInfo.DRALAREN_GREEN1;
             PositionsList.SuperFlatHeaderForeColor = Color.FromArgb(255, 255, 255);
             PositionsList.HeaderFont = new Font("Segoe UI", 12, FontStyle.Regular);
             PositionsList.Font = new Font("Segoe UI", 10, FontStyle.Regular);
@@ -335,8 +335,8 @@ namespace JuLIStage
         {
             if (dishinfo == null || StagePoint == null) return;
             List<int> checkIndexs = new List<int>();
-            using (SolidBrush fillBrush = new SolidBrush(Global.DRALAREN_GREEN3))
-            using (SolidBrush selectedFillBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+            using (SolidBrush fillBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
+            using (SolidBrush selectedFillBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
             {
                 foreach (PLATEPOINT point in StagePoint)
                 {
@@ -368,8 +368,8 @@ namespace JuLIStage
                 g.SmoothingMode = SmoothingMode.AntiAlias;
                 ClassFunctions.PlateImageDrawByVessel(g, dishinfo, new Rectangle((int)(dishinfo.DrawWellArea.X + dishinfo.DrawWellHorizonSpace), (int)(dishinfo.DrawWellArea.Y + dishinfo.DrawWellVerticalSpace), (int)(dishinfo.DrawWellRadiusX * 2 - 2), (int)(dishinfo.DrawWellRadiusX * 2 - 2)));
                 ((JuLIStage.FormMain)this.Owner).WellDefaultPointDraw(g, dishinfo, ((JuLIStage.FormMain)this.Owner).m_PlateDefaultPoint);
-                using (SolidBrush fillBrush = new SolidBrush(Global.DRALAREN_GREEN3))
-                using (SolidBrush selectedFillBrush = new SolidBrush(Global.DRALAREN_GREEN1))
+                using (SolidBrush fillBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
+                using (SolidBrush selectedFillBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN1))
                 {
                     foreach (PLATEPOINT point in StagePoint)
                     {

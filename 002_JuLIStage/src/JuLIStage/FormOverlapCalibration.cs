@@ -232,7 +232,7 @@ namespace JuLIStage
                     if (overlapArea != RectangleF.Empty)
                     {
                         // Alpha 50 keeps the sample visible under the band.
-                        using (SolidBrush sb = new SolidBrush(Color.FromArgb(50, Global.DRALAREN_GREEN1)))
+                        using (SolidBrush sb = new SolidBrush(Color.FromArgb(50, Global.SoftwareInfo.DRALAREN_GREEN1)))
                         {
                             gp.FillRectangle(sb, overlapArea);
                         }
@@ -385,7 +385,7 @@ namespace JuLIStage
                 {
                     gp.DrawImage(bitmap, originArea);
 
-                    using (Pen p = new Pen(Global.DRALAREN_GREEN1, 2f))
+                    using (Pen p = new Pen(Global.SoftwareInfo.DRALAREN_GREEN1, 2f))
                     {
                         gp.DrawRectangle(p, originArea.X, originArea.Y, originArea.Width, originArea.Height);
                     }
@@ -465,7 +465,7 @@ namespace JuLIStage
                 {
                     gp.DrawImage(bitmap, originArea);
 
-                    using (Pen p = new Pen(Global.DRALAREN_GREEN1, 2f))
+                    using (Pen p = new Pen(Global.SoftwareInfo.DRALAREN_GREEN1, 2f))
                     {
                         gp.DrawRectangle(p, originArea.X, originArea.Y, originArea.Width, originArea.Height);
                     }

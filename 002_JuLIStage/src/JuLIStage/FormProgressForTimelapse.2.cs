@@ -324,9 +324,9 @@ namespace JuLIStage
                                             zoomGraphic.SmoothingMode = SmoothingMode.HighQuality;
                                             zoomGraphic.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                             zoomGraphic.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                                                 zoomGraphic.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
-                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                                                 zoomGraphic.FillRectangle(brush, m_NaviArea.X + (float)(m_SnapImageInfo.X * m_NaviArea.Width) / (float)m_CameraSnapSize.Width,
                                                     m_NaviArea.Y + (float)(m_SnapImageInfo.Y * m_NaviArea.Height) / (float)m_CameraSnapSize.Height,
                                                     (float)(m_SnapImageInfo.Width * m_NaviArea.Width / m_CameraSnapSize.Width),
@@ -613,9 +613,9 @@ namespace JuLIStage
                                             zoomGraphic.SmoothingMode = SmoothingMode.HighQuality;
                                             zoomGraphic.InterpolationMode = InterpolationMode.HighQualityBicubic;
                                             zoomGraphic.PixelOffsetMode = PixelOffsetMode.HighQuality;
-                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                                                 zoomGraphic.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
-                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                                            using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                                                 zoomGraphic.FillRectangle(brush, m_NaviArea.X + (float)(m_SnapImageInfo.X * m_NaviArea.Width) / (float)m_CameraSnapSize.Width,
                                                     m_NaviArea.Y + (float)(m_SnapImageInfo.Y * m_NaviArea.Height) / (float)m_CameraSnapSize.Height,
                                                     (float)(m_SnapImageInfo.Width * m_NaviArea.Width / m_CameraSnapSize.Width),

@@ -51,10 +51,10 @@ namespace JuLIStage
                     m_bWellStatus[nNumber - 1] = Global.WELLSTATUS.PROGRESS;
             }
 
-            using (SolidBrush brush = new SolidBrush(Color.FromArgb(200, Global.PKI_GREEN1)))
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(200, Global.SoftwareInfo.PKI_GREEN1)))
             using (SolidBrush brushused = new SolidBrush(Color.FromArgb(210, 213, 216)))
-            using (SolidBrush brushcomplete = new SolidBrush(Color.FromArgb(200, Global.PKI_GREEN2)))
-            using (SolidBrush brushprogress = new SolidBrush(Color.FromArgb(200, Global.PKI_GREEN3)))
+            using (SolidBrush brushcomplete = new SolidBrush(Color.FromArgb(200, Global.SoftwareInfo.PKI_GREEN2)))
+            using (SolidBrush brushprogress = new SolidBrush(Color.FromArgb(200, Global.SoftwareInfo.PKI_GREEN3)))
             {
                 for (int i = 0; i < m_bWellStatus.Length; i++)
                 {
@@ -116,9 +116,9 @@ namespace JuLIStage
             VIEWRESOLUTIONBYMAGNIFICATION magnificationinfo = aa.m_MagnificationInfo;
             SCANINFO scaninfo = aa.m_ScanInfo;
 
-            using (Brush brush = new SolidBrush(Global.PKI_GREEN1))
-            using (Brush brushused = new SolidBrush(Color.FromArgb(255, Global.PKI_BLUE2)))
-            using (Brush brushcomplete = new SolidBrush(Global.PKI_GREEN2))
+            using (Brush brush = new SolidBrush(Global.SoftwareInfo.PKI_GREEN1))
+            using (Brush brushused = new SolidBrush(Color.FromArgb(255, Global.SoftwareInfo.PKI_BLUE2)))
+            using (Brush brushcomplete = new SolidBrush(Global.SoftwareInfo.PKI_GREEN2))
             using (Brush brushprogress = new SolidBrush(Color.FromArgb(255, 154, 190, 225)))
             {
                 foreach (var gg in aa.m_PlateMovePoint)

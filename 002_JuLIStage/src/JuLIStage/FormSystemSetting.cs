@@ -327,9 +327,9 @@ namespace JuLIStage
                 {
                     using (Graphics g = Graphics.FromImage(bitmap))
                     {
-                        g.Clear(Global.DRALAREN_GRAY1);
+                        g.Clear(Global.SoftwareInfo.DRALAREN_GRAY1);
 
-                        using (SolidBrush gradientBrush = new SolidBrush(Global.DRALAREN_GREEN2))
+                        using (SolidBrush gradientBrush = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN2))
                         {
                             // Bar starts at x = 5 and is 12 px shorter than its share. Example:
                             // 360 px at 75 % gives 270 - 12 = 258 px. At about 3 % used or less,
