@@ -1,4 +1,5 @@
-// Loads OpenCvSharp4's native library libOpenCvSharpExtern.so (linux-x64 only) before OpenCvSharp4 first calls it.
+// Loads OpenCvSharp4's native library libOpenCvSharpExtern.so (linux-x64 only) before OpenCvSharp4 first calls it
+// (every class of this stand-in that calls OpenCvSharp4 first calls Load from its static constructor).
 // It is looked for beside the program (AppDomain base folder) and beside this assembly's original file, so a
 // host that runs shadow copies (the xunit console) finds it too; Mono's own lookup then finds it already loaded.
 // The library carries its own libjpeg/libpng/zlib with unversioned symbols: it is loaded with RTLD_DEEPBIND so
@@ -17,6 +18,9 @@ namespace OpenCvSharp
         const string FileName = "libOpenCvSharpExtern.so";
         static bool loaded;
 
+        [DllImport("libgtk-x11-2.0.so.0")]
+        static extern bool gtk_init_check(IntPtr argc, IntPtr argv);
+
         [DllImport("libdl.so.2")]
         static extern IntPtr dlopen(string fileName, int flags);
 
@@ -27,6 +31,9 @@ namespace OpenCvSharp
                 if (loaded || Environment.OSVersion.Platform != PlatformID.Unix) return;
                 loaded = true;
                 using (new Bitmap(1, 1)) { }
+                // The library starts GTK+ 3; Mono's Windows Forms starts GTK+ 2 (desktop colours), which aborts once GTK+ 3
+                // runs in the process (the other order works): GTK+ 2 is started first, as Windows Forms starts it.
+                try { gtk_init_check(IntPtr.Zero, IntPtr.Zero); } catch (DllNotFoundException) { }
                 foreach (string dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(new Uri(typeof(Native).Assembly.CodeBase).LocalPath) })
                 {
                     string path = Path.Combine(dir ?? "", FileName);

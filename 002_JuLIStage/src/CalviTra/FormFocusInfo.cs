@@ -6,7 +6,6 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using System.Windows.Forms;
 using STATLibrary;
-using WIN32API = STATLibrary.WIN32API;
 
 using System.Xml.Serialization;
 
@@ -63,10 +62,10 @@ namespace JuLIStage
         #region "ApplyLanguagePack"
         private void ApplyLanguagePack()
         {
-            btnSelectAll.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_POSITION_ALLSELECT);
-            btnOK.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_OK);
-            btnCancel.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_CANCEL);
-            btnClear.Text = m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.CAPTION_CLEAR);
+            btnSelectAll.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_POSITION_ALLSELECT);
+            btnOK.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_OK);
+            btnCancel.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_CANCEL);
+            btnClear.Text = m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_CLEAR);
         }
         #endregion
         #endregion
@@ -106,8 +105,8 @@ namespace JuLIStage
             // decides the quarter markers and the outline.
             List<int> wellindex = new List<int>();
             Bitmap bitmap = new Bitmap(picPlate.Width, picPlate.Height);
-            using (SolidBrush brushGreen1 = new SolidBrush(Global.DRALAREN_GREEN2))
-            using (SolidBrush brushGreen2 = new SolidBrush(Global.DRALAREN_GREEN3))
+            using (SolidBrush brushGreen1 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN2))
+            using (SolidBrush brushGreen2 = new SolidBrush(Global.SoftwareInfo.DRALAREN_GREEN3))
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 g.SmoothingMode = SmoothingMode.AntiAlias;
@@ -344,7 +343,7 @@ namespace JuLIStage
         {
             // After confirmation, selected points lose their focus values and are deselected. They
             // are marked bContain so OK applies the change.
-            if (m_Delegate.ShowAlertMessage(m_Delegate.GetCaption(CalviTra.Language.ClassLanguagePack.KEY.DETAIL_POSITION_DELETEFOCUSVALUE), false, true, true) == DialogResult.OK)
+            if (m_Delegate.ShowAlertMessage(m_Delegate.GetCaption(ClassLanguagePack.KEY.DETAIL_POSITION_DELETEFOCUSVALUE), false, true, true) == DialogResult.OK)
             {
                 foreach (PLATEPOINT point in m_StagePoint)
                 {

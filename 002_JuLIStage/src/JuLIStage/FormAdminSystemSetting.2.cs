@@ -1,11 +1,4 @@
-using CameraInterface;
-using ClassLanguagePack;
-using Daheng;
-using SlideMotionControl;
-using ImageAlgorithm;
-using MachineVisionAPI;
-using NoticeMessage;
-using PositionControl;
+using static JuLIStage.ClassLanguagePack;
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
@@ -88,12 +81,12 @@ namespace JuLIStage
 
                     if (Info.ZoomLevel != 1)
                     {
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN2)))
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN2)))
                         {
                             g.FillRectangle(brush, m_NaviArea.X, m_NaviArea.Y, m_NaviArea.Width, m_NaviArea.Height);
                         }
 
-                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.DRALAREN_GREEN1)))
+                        using (SolidBrush brush = new SolidBrush(Color.FromArgb(150, Global.SoftwareInfo.DRALAREN_GREEN1)))
                         {
                             // The current preview window, which is in camera pixels, is mapped
                             // into the navigator. Example: resolution width 2000, navigator width
@@ -452,6 +445,7 @@ namespace JuLIStage
             {
                 if (fbDlg.ShowDialog() == DialogResult.OK)
                 {
+                    ((FormMain)Owner).m_databasepath = fbDlg.SelectedPath;
                     ((FormMain)Owner).m_SystemXml.SetSystemDatapath(((FormMain)Owner).m_databasepath);
                 }
             }

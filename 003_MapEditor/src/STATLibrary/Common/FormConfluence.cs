@@ -5,12 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using STATLibrary.Draw;
-using STATLibrary.MapEditor;
-using STATLibrary.Information;
+using Draw;
+using MapEditor;
+using Information;
 
-using STATLibrary.Algorithm.Count;
-using STATLibrary.Algorithm.Confluence;
-using STATLibrary.Method;
+using Algorithm.Count;
+using Algorithm.Confluence;
+using Method;
 using System.Windows.Forms.DataVisualization.Charting;
 
 namespace STATLibrary.Common
@@ -20,7 +21,7 @@ namespace STATLibrary.Common
         private Information.AnalysisType m_analysis;
         public Information.DelegateInfo m_Delegate = null;
 
-        enum VIEWMODE { VALUELIST = 0, COUNTGRAPH };
+        enum VIEWMODE { VALUELIST = 0, COUNTGRAPH, IMAGE };
         private VIEWMODE m_ViewMode = VIEWMODE.COUNTGRAPH;
         public Message.MessageInfo m_MessageClass = null;              // 팝업 정보
         private Information.WELLSTATUS[] m_bWellStatus = null;          // Plate Well 상태
@@ -123,7 +124,7 @@ namespace STATLibrary.Common
 
 
         // Draw component Information
-        private Draw.ComponentInfo m_DrawComponentInfo = null;
+        private ComponentInfo m_DrawComponentInfo = null;
 
         private string FileName = null;
 
