@@ -112,7 +112,7 @@ namespace STATLibrary.Common
             this.FolderList.ReadOnly = true;
             this.FolderList.MultiSelect = false;
             this.FolderList.RowHeadersVisible = false;
-            this.FolderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.FolderList.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.CellSelect;
             this.FolderList.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.Fill;
             this.FolderList.Columns.Add("Project", "Project");
             this.FolderList.SelectionChanged += new System.EventHandler(this.FolderList_SelectedIndexChanged);

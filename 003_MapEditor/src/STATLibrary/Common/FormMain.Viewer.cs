@@ -148,7 +148,7 @@ namespace STATLibrary.Common
 
             if (FolderList.Rows.Count > 0)
             {
-                FolderList.Rows[0].Selected = true;
+                FolderList.Rows[0].Cells[0].Selected = true;
                 // setWorkSpace already loaded the first project; the name is cleared so that
                 // UpdateProjectInfo runs for it.
                 m_DrawComponentInfo.m_workSpaceName = null;
@@ -315,7 +315,7 @@ namespace STATLibrary.Common
             }
             m_bShowTimelapseImagesThreadPause = false;
             m_bShowTimelapseImagesThread = false;
-            if (!IsDisposed)
+            if (IsHandleCreated && !IsDisposed)
                 BeginInvoke(new MethodInvoker(() =>
                 {
                     btnPlay.InitImageButton(new Bitmap[3] { Properties.Resources.data_player_재생_누르기전,
@@ -331,7 +331,14 @@ namespace STATLibrary.Common
         /// </summary>
         private void ZStackImageLoadThread(object param)
         {
-            if (InvokeRequired) { Invoke(new MethodInvoker(() => ZStackImageLoadThread(param))); return; }
+            if (InvokeRequired)
+            {
+                // Queued from the constructor, the worker waits for the window's handle.
+                while (!IsHandleCreated && !IsDisposed) Thread.Sleep(10);
+                try { BeginInvoke(new MethodInvoker(() => ZStackImageLoadThread(param))); }
+                catch (Exception) { }
+                return;
+            }
             if (m_DrawComponentInfo == null || m_DrawComponentInfo.projectManager == null) return;
             Project.ProjectInfo info = m_DrawComponentInfo.projectManager.ProjectInfo;
             m_bZStackSelectedContinue = true;
