@@ -180,11 +180,13 @@ namespace JuLIStage
         #endregion
 
         /// <summary>
-        /// Starts another program (the software itself after its config file was written).
+        /// Starts another program (the software itself after its config file was written). The
+        /// callers join paths with '\'; it goes on with the system's separator, else under Mono the
+        /// new process takes the folder above for its own and finds none of its assemblies.
         /// </summary>
         public static void ProcessStart(string path)
         {
-            Process.Start(path);
+            Process.Start(path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
         }
 
         /// <summary>
