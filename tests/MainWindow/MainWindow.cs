@@ -156,8 +156,28 @@ namespace Tests.MainWindow
             return m.Invoke(Form, args);
         }
 
-        /// <summary>Runs on the UI thread, as the window's events do.</summary>
-        public void Ui(Action action) => Form.Invoke(action);
+        /// <summary>Runs on the UI thread, as the window's events do. A dialog left waiting for the user fails the test
+        /// (after closing it) instead of hanging the run.</summary>
+        public void Ui(Action action, int seconds = 30)
+        {
+            IAsyncResult r = Form.BeginInvoke(action);
+            if (!r.AsyncWaitHandle.WaitOne(seconds * 1000))
+            {
+                string open = string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f != Form).Select(f => f.GetType().Name));
+                Form.BeginInvoke(new Action(() => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList()) f.Close(); }));
+                throw new TimeoutException("UI still busy; open: " + open);
+            }
+            Form.EndInvoke(r);
+        }
+
+        /// <summary>What SYSTEMINFO.XML holds now, read as InitializeThread reads it (LoadSystemInfo's out values by name).</summary>
+        public object Saved(string name)
+        {
+            MethodInfo load = typeof(ClassXml).GetMethod("LoadSystemInfo");
+            object[] args = new object[load.GetParameters().Length];
+            Assert.True((bool)load.Invoke(new ClassXml(Dir + "\\SYSTEMINFO.XML"), args));
+            return args[load.GetParameters().ToList().FindIndex(p => p.Name == name)];
+        }
 
         /// <summary>A button press on a control as the user makes it: its MouseDown and MouseUp events, on the UI thread.</summary>
         public void Click(string control, MouseButtons button = MouseButtons.Left, int x = 5, int y = 5)
