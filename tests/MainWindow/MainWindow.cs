@@ -163,11 +163,34 @@ namespace Tests.MainWindow
             IAsyncResult r = Form.BeginInvoke(action);
             if (!r.AsyncWaitHandle.WaitOne(seconds * 1000))
             {
-                string open = string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f != Form).Select(f => f.GetType().Name));
+                string open = string.Join(", ", Application.OpenForms.Cast<Form>().Where(f => f != Form).Select(f => f.GetType().Name + ": " + Texts(f)));
                 Form.BeginInvoke(new Action(() => { foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList()) f.Close(); }));
                 throw new TimeoutException("UI still busy; open: " + open);
             }
             Form.EndInvoke(r);
+        }
+
+        static string Texts(Control c) => c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Texts)).Trim();
+
+        /// <summary>Answers the next file dialog the window opens (Mono's Save/Open form): the file type, then the name, then its
+        /// Save/Open button, as a user does.</summary>
+        public void AnswerFileDialog(string path, int filterIndex = 1)
+        {
+            new Thread(() =>
+            {
+                for (bool done = false; !done; Thread.Sleep(100))
+                    Form.Invoke(new Action(() =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
+                        if (dialog == null) return;
+                        ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToArray();
+                        ComboBox type = boxes.First(c => c.Items.Count > 0), name = boxes.First(c => c != type);
+                        type.SelectedIndex = filterIndex - 1;
+                        name.Text = path;
+                        dialog.Controls.OfType<Button>().First(b => b.Text == "Save" || b.Text == "Open").PerformClick();
+                        done = true;
+                    }));
+            }) { IsBackground = true }.Start();
         }
 
         /// <summary>What SYSTEMINFO.XML holds now, read as InitializeThread reads it (LoadSystemInfo's out values by name).</summary>

@@ -19,13 +19,13 @@ namespace JuLIStage
     {
         public static void VaryQualityLevel(Bitmap bitmap, Global.IMAGEFORMAT imageformat, string path)
         {
-            // Strips any extension after the last backslash so the format's own extension can be
-            // appended; a path with no backslash keeps its dot and gets a second extension.
-            if (path.LastIndexOf("\\") > 0)
+            // Strips any extension after the last folder separator (\ or /) so the format's own
+            // extension can be appended; a bare file name keeps its dot and gets a second extension.
+            if (path.LastIndexOfAny(new[] { '\\', '/' }) > 0)
             {
-                // The search starts at the last backslash, so dots in folder names are ignored;
+                // The search starts at the last separator, so dots in folder names are ignored;
                 // "C:\a.b\img.png" becomes "C:\a.b\img".
-                int nExtIndex = path.IndexOf('.', path.LastIndexOf('\\'));
+                int nExtIndex = path.IndexOf('.', path.LastIndexOfAny(new[] { '\\', '/' }));
 
                 if (nExtIndex > 0)
                 {
