@@ -1,6 +1,9 @@
 using System;
+using System.Linq;
+using JuLIStage;
 using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using JuLIStage;
 using Xunit;
 using Global = Information;
@@ -42,6 +45,50 @@ namespace Tests.MainWindow
             {
                 w.Click("btnPsedoColor");
             }
+        }
+
+        // Job 5: with bright-field and GFP snapshots taken, the overlay panel's channel buttons choose what the merged
+        // view (m_CameraSnap, drawn into picView) holds: GFP alone is green only; bright field added brings grey.
+        [Fact]
+        public void OverlayButtonsChooseTheMergedChannels()
+        {
+            w.Click("btnPsedoColor");
+            try
+            {
+                w.Click("btnCapture");
+                w.Click("chkGFP");
+                w.Click("btnCapture");
+                w.Click("btnOverRay");
+                Assert.True(w.Control<Panel>("panOverRay").Visible);
+
+                // The channel change left bright field out of the overlay; the GFP capture put GFP in.
+                ControlButton2[] overlay = (ControlButton2[])w["m_OverrayButton"];
+                Assert.Equal(new[] { false, true, false, false }, overlay.Select(o => o.m_bLock));
+                Assert.Equal((0, 0, true), Planes());
+                w.Click("chkOverRayBright");
+                Assert.True(overlay[0].m_bLock);
+                Assert.Equal((1, 1, true), Planes());
+                w.Click("btnOverRay");
+            }
+            finally
+            {
+                w.Click("chkBright");
+                w.Click("btnPsedoColor");
+            }
+        }
+
+        // Whether the merged view has any blue, any red and any green.
+        (int, int, bool) Planes()
+        {
+            byte[] merged = (byte[])w["m_CameraSnap"];
+            int b = 0, r = 0, g = 0;
+            for (int i = 0; i < merged.Length; i += 3 * 97)
+            {
+                b |= merged[i] > 0 ? 1 : 0;
+                g |= merged[i + 1] > 0 ? 1 : 0;
+                r |= merged[i + 2] > 0 ? 1 : 0;
+            }
+            return (b, r, g == 1);
         }
     }
 }
