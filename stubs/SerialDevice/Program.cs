@@ -132,6 +132,9 @@ namespace SerialDevice
                 }
                 byte[] payload = data.Skip(3).ToArray();
                 Log(string.Format("<- {0}{1} {2}", (char)data[0], (char)data[1], BitConverter.ToString(payload)));
+                // Each command frame is acknowledged as it arrives ('R' 'A'), before its answer:
+                // SERIAL's writer clears m_bAckResponse per frame, and FormMain's moves check it.
+                Ack();
                 try { Command((char)data[0], (char)data[1], payload); }
                 catch (IndexOutOfRangeException) { Log("short payload"); }
             }

@@ -17,7 +17,7 @@ namespace Tests.MainWindow
     /// The device-serial licence check stays in force: the stand-ins' serial does not pass it, so
     /// the fixture begins behind it. It does what InitializeThread does before AutoComportConnect
     /// (on a fresh software folder), then what AutoComportConnect does once a port has passed the
-    /// check (in its skip mode, without the axis homing): SERIAL opened on the stand-in's port,
+    /// check (without the axis homing): SERIAL opened on the stand-in's port,
     /// the camera connected with CameraConnect, the splash closed.
     /// </summary>
     public sealed class MainWindow : IDisposable
@@ -44,6 +44,8 @@ namespace Tests.MainWindow
                 Form = new FormMain(Dir, Dir, Dir);
                 // Load would start InitializeThread and its AutoComportConnect (the licence check).
                 typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(EventHandler), Form, "FormMain_Load"));
+                // A paint that fails that way is reported, not shown in Mono's exception dialog (which would wait for a user).
+                Application.ThreadException += (s, e) => Console.Error.WriteLine("UI thread: " + e.Exception.Message);
                 Form.Show();
                 made.Set();
                 Application.Run(Form);
@@ -52,6 +54,10 @@ namespace Tests.MainWindow
             ui.IsBackground = true;
             ui.Start();
             made.Wait();
+            // The worker starts once the window is up and idle, as InitializeThread does after Load.
+            var idle = new ManualResetEventSlim();
+            Form.BeginInvoke(new Action(() => Application.Idle += (s, e) => idle.Set()));
+            idle.Wait();
 
             // InitializeThread before AutoComportConnect, on this (worker) thread as it runs.
             foreach (string d in new[] { "SYSTEM", "CAMERALOG", "LOG", "OPTIONPARAM", "RECORD", "MAP", "IMAGE", "SCAN", "TIMELAPSE", "LABEL" })
@@ -112,12 +118,21 @@ namespace Tests.MainWindow
             Assert.True(Form.m_Camera.m_bInit && Form.m_Camera.m_bPlay);
             Form.m_ViewMode = Global.VIEWMODE.AWS;
             Form.ChangeMainMode(Global.VIEWMODE.PREVIEW);
+            Form.MovePlatePoint(0, true, true);
+            Wait(() => { PLATEPOINT at = Position(); return at.X == ((System.Collections.Generic.List<PLATEPOINT>)this["m_PlateDefaultPoint"])[0].X; });
             Call("WriteDeviceSerial", Serial.m_DeviceSerial);
             Form.InitPanControl(false);
             this["m_bWndProcStart"] = true;
             this["m_bAutoComportConnect"] = false;
+            // GTK, loaded by Mono's theme code and by the OpenCV runtime, sets an X error handler in place of Mono's
+            // that ends the process on any X error; Mono's own (which reports and goes on) is put back, as Mono set it.
+            // Mono's X11 paint of a progress window being closed can hit one (its window already gone).
+            new OpenCvSharp.IplImage(1, 1, OpenCvSharp.BitDepth.U8, 1).Dispose();
+            Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
+            Ui(() => x11.GetMethod("XSetErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { x11.GetField("ErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) }));
+
             // The optics: the camera stand-in looks at the stage's place; the sample is in focus where the stage started.
-            Lumenera.USB.Scene.FocusZ = Serial.m_StagePosition.Z;
+            Lumenera.USB.Scene.FocusZ = Position().Z;
             optics = new Thread(() =>
             {
                 while (!closed)
@@ -178,11 +193,13 @@ namespace Tests.MainWindow
         {
             new Thread(() =>
             {
+                int seen = 0;
                 for (bool done = false; !done; Thread.Sleep(100))
                     Form.Invoke(new Action(() =>
                     {
                         Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "DialogForm" && f.Visible);
-                        if (dialog == null) return;
+                        // Answered once it has listed its folder (Mono's listing thread calls back into the open dialog).
+                        if (dialog == null || ++seen < 10) return;
                         ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToArray();
                         ComboBox type = boxes.First(c => c.Items.Count > 0), name = boxes.First(c => c != type);
                         type.SelectedIndex = filterIndex - 1;
@@ -217,7 +234,7 @@ namespace Tests.MainWindow
 
         public void Raise(string control, string on, EventArgs e)
         {
-            Control c = Control<Control>(control);
+            Control c = control == "Form" ? Form : Control<Control>(control);
             Ui(() => typeof(Control).GetMethod(on, All).Invoke(c, new object[] { e }));
         }
 
@@ -231,8 +248,19 @@ namespace Tests.MainWindow
         /// <summary>The stage position as the device reports it.</summary>
         public PLATEPOINT Position()
         {
-            Assert.True(ClassFunctions.StagePositionRead(Serial, false, out PLATEPOINT point));
+            PLATEPOINT point = null;
+            // A read can miss its answer while the window reads too; ask again.
+            for (int i = 0; i < 5 && !ClassFunctions.StagePositionRead(Serial, false, out point); i++) Thread.Sleep(100);
+            Assert.NotNull(point);
             return point;
+        }
+
+        /// <summary>Z back to a place (the tests after expect the focus where the fixture started).</summary>
+        public void MoveZTo(int z)
+        {
+            int d = z - Position().Z;
+            if (d != 0) Serial.StageMoveRequest(Global.STAGE_AXIS.Z, d > 0 ? Global.STAGE_DIRECTION.FORWARD : Global.STAGE_DIRECTION.BACKWARD, Math.Abs(d), true);
+            Wait(() => Position().Z == z);
         }
 
         /// <summary>The screen as it is drawn now, saved to a PNG file (ImageMagick's import, under Xvfb).</summary>

@@ -35,9 +35,10 @@ namespace JuLIStage
         #region Form Event
         private void FormProgress_Load(object sender, EventArgs e)
         {
-            // Starts at 0x0 with the picture hidden; the first poll while visible shows it and
-            // grows the form to 85x81.
-            Size = new System.Drawing.Size(0, 0);
+            // Starts at 1x1 (its transparent colour) with the picture hidden; the first poll while
+            // visible shows it and grows the form to 85x81. Not 0x0: a window with no client area
+            // can't be painted double-buffered under Mono's X11.
+            Size = new System.Drawing.Size(1, 1);
             this.Refresh();
             picProgerss.Visible = false;
             // setting ProcessBar.....
@@ -80,7 +81,9 @@ namespace JuLIStage
             }
             Thread.Sleep(150);
 
-            if (InvokeRequired)
+            // Only while the window still exists (Mono's InvokeRequired stays true for a form whose
+            // window is already gone, and Invoke then throws on this thread).
+            if (InvokeRequired && IsHandleCreated)
             {
                 this.Invoke((MethodInvoker)delegate
                 {

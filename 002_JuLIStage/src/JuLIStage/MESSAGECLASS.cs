@@ -250,7 +250,7 @@ namespace JuLIStage
        
         public IntPtr m_ProgressHandle = IntPtr.Zero;
         /// <summary>
-        /// A separate progress form of zero size at the cursor. Its handle is kept in
+        /// A separate progress form of (nearly) zero size at the cursor. Its handle is kept in
         /// m_ProgressHandle so HideProgressFunc can find it later.
         /// </summary>
         public DialogResult ShowDialogProgress()
@@ -279,7 +279,7 @@ namespace JuLIStage
             {
                 this.m_ProgressHandle = MP.Handle;
 
-                MP.Size = new System.Drawing.Size(0, 0);
+                MP.Size = new System.Drawing.Size(1, 1);
                 MP.StartPosition = FormStartPosition.Manual;
                 MP.Location = ClassFunctions.GetCursorPosition();
 
