@@ -262,6 +262,9 @@ namespace JuLIStage
                     button.FlatAppearance.BorderSize = 0;
                     button.TabStop = false;
                 }
+                // The switches tagged B1/B2 get their off and on faces; their handlers flip them with SetImageLock.
+                else if (control is ControlButton2 toggle && (control.Tag as string == "B1" || control.Tag as string == "B2"))
+                    toggle.InitImageButton(new Bitmap[] { Properties.Resources.versioncheck_off, Properties.Resources.versioncheck_on, Properties.Resources.versioncheck_off });
                 ChangeButtonStyle(control);
             }
         }
