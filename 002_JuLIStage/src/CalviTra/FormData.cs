@@ -13,7 +13,9 @@ namespace JuLIStage
     {
         enum VIEWMODE
         {
-            IMAGE, GRAPH, CONFLUENCETABLE, TIMELAPSE
+            IMAGE, GRAPH, CONFLUENCETABLE,
+            // The data tab shows a time-lapse in its image view; the overlays drawn for TIMELAPSE belong to it.
+            TIMELAPSE = IMAGE
         }
 
 

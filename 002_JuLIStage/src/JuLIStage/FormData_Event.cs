@@ -901,7 +901,7 @@ namespace JuLIStage
 						m_SliderContrast[nChannel].moveToValue(m_SliderContrast[nChannel].Value + 1);
 					}
 					m_LabelContrast[nChannel].Text = m_SliderContrast[nChannel].Value.ToString();
-					m_SnapImageContrast[nChannel] = (byte)m_SliderContrast[nChannel].Value;
+					m_SnapImageContrast[nChannel] = m_SliderContrast[nChannel].Value;
 				}
 			}
 			if (!m_bShowTimelapseImagesThread || m_bShowTimelapseImagesThreadPause)
