@@ -651,6 +651,9 @@ namespace STATLibrary.Common
         {
             try
             {
+                // A system without drive letters (Mono on Unix) has no ":" to split at: the
+                // folder is made as it is.
+                if (Path.VolumeSeparatorChar == Path.DirectorySeparatorChar) { Directory.CreateDirectory(path); return true; }
                 // For example, "C:\data\A01" becomes "C:/data/A01" and splits into "C" and
                 // "/data/A01". A path without ':' has no second part, so str[1] throws and the
                 // catch returns false.

@@ -93,6 +93,13 @@ namespace STATLibrary.Common
             m_Preview.m_Magnification = m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.Magnification;
             ThreadPool.QueueUserWorkItem(PreviewShowThread);
             LoadImage(true);
+
+            // The state of every well position (the runs over the plate mark the well they work
+            // on): wells with points are USED, the selected one SELECT.
+            m_bWellStatus = new WELLSTATUS[m_DrawComponentInfo.m_VesselInfo.nX * m_DrawComponentInfo.m_VesselInfo.nY];
+            foreach (Vessel.PlateInfo.Point p in m_DrawComponentInfo.projectManager.PlatePointList)
+                if (p.WellIndex > 0 && p.WellIndex <= m_bWellStatus.Length)
+                    m_bWellStatus[p.WellIndex - 1] = p.WellIndex == m_DrawComponentInfo.GetSelectedWellIndex() ? WELLSTATUS.SELECT : WELLSTATUS.USED;
         }
 
         /// <summary>

@@ -456,15 +456,15 @@ namespace STATLibrary.Common
         }
 
         /// <summary>
-        /// The wells of the loaded project that hold points, by row and column.
+        /// The wells of the loaded project that hold points, by column and row.
         /// </summary>
         private bool[,] UsedWells()
         {
-            bool[,] bUsed = new bool[m_DrawComponentInfo.m_VesselInfo.nY, m_DrawComponentInfo.m_VesselInfo.nX];
+            bool[,] bUsed = new bool[m_DrawComponentInfo.m_VesselInfo.nX, m_DrawComponentInfo.m_VesselInfo.nY];
             foreach (PlateInfo.Point p in m_DrawComponentInfo.projectManager.PlatePointList)
             {
                 int nWell = p.WellIndex - 1;
-                if (nWell >= 0 && nWell < bUsed.Length) bUsed[nWell / m_DrawComponentInfo.m_VesselInfo.nX, nWell % m_DrawComponentInfo.m_VesselInfo.nX] = true;
+                if (nWell >= 0 && nWell < bUsed.Length) bUsed[nWell % m_DrawComponentInfo.m_VesselInfo.nX, nWell / m_DrawComponentInfo.m_VesselInfo.nX] = true;
             }
             return bUsed;
         }
