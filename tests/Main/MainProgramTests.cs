@@ -30,6 +30,8 @@ namespace Tests.Main
             xml.SetSystemDatapath(folder);
             xml.SetSystemCameraErrorAlert(50);
             xml.SetSystemCameraErrorSystemAlert(100);
+            xml.SetSystemCameraResetSleep(30);
+            xml.SetSystemDisplayTime(true);
             xml.SetSystemZaxisMemory(true);
 
             Assert.True(File.Exists(Path.Combine(folder, "SYSTEMINFO.XML")));
@@ -49,18 +51,27 @@ namespace Tests.Main
             Assert.False(mouseInverse);
             Assert.Equal(50, cameraAlarm);
             Assert.Equal(100, cameraSystemAlarm);
+            Assert.Equal(30, resetSleep);
+            Assert.True(displayTime);
         }
 
-        // The plate file as InitializeThread makes it when it is missing.
+        // The plate file as InitializeThread makes it when it is missing (one default plate), read back as it reads an existing one.
         [Fact]
-        public void PlateInfoIsCreatedWithItsVersion()
+        public void PlateInfoIsCreatedWithTheDefaultPlateAndReadBack()
         {
             string folder = TestFolder.Make();
             ClassXml xml = new ClassXml(folder + "\\PLATEINFO.XML");
             xml.PlateFileCreate();
+            List<PLATEINFO> created = new List<PLATEINFO> { new PLATEINFO() };
+            xml.AddPlateInfo(created);
+
             Assert.Equal("1.05", xml.PlateFileVersionRead());
             List<PLATEINFO> plates = new List<PLATEINFO>();
             Assert.True(xml.LoadPlateInfo(ref plates));
+            Assert.Single(plates);
+            Assert.Equal("costar", plates[0].Vender);
+            Assert.NotNull(plates[0].GetPlateInfoByPlateType(Global.VESSELTYPE.FLUIDIGM_HT));
+            Assert.Equal(new Point(28600, 22400), plates[0].GetPlateInfoByPlateType(Global.VESSELTYPE.WELL96).m_OffSet);
         }
 
         // The language file as the FormMain constructor makes it, then read back the way it reads an existing one.
