@@ -21,6 +21,9 @@ namespace OpenCvSharp
         [DllImport("libgtk-x11-2.0.so.0")]
         static extern bool gtk_init_check(IntPtr argc, IntPtr argv);
 
+        [DllImport("libX11.so.6")]
+        static extern IntPtr XSetErrorHandler(IntPtr handler);
+
         [DllImport("libdl.so.2")]
         static extern IntPtr dlopen(string fileName, int flags);
 
@@ -33,7 +36,8 @@ namespace OpenCvSharp
                 using (new Bitmap(1, 1)) { }
                 // The library starts GTK+ 3; Mono's Windows Forms starts GTK+ 2 (desktop colours), which aborts once GTK+ 3
                 // runs in the process (the other order works): GTK+ 2 is started first, as Windows Forms starts it.
-                try { gtk_init_check(IntPtr.Zero, IntPtr.Zero); } catch (DllNotFoundException) { }
+                // GTK+ 2 puts in its own X error handler, which ends the process on any X error: Windows Forms' is put back.
+                try { IntPtr previous = XSetErrorHandler(IntPtr.Zero); gtk_init_check(IntPtr.Zero, IntPtr.Zero); XSetErrorHandler(previous); } catch (DllNotFoundException) { }
                 foreach (string dir in new[] { AppDomain.CurrentDomain.BaseDirectory, Path.GetDirectoryName(new Uri(typeof(Native).Assembly.CodeBase).LocalPath) })
                 {
                     string path = Path.Combine(dir ?? "", FileName);
