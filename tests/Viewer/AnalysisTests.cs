@@ -28,7 +28,7 @@ namespace Tests.Viewer
         static void RunOverThePlate(global::STATLibrary.Common.FormConfluence form, string project, string file)
         {
             Click(form, "btnStartAnalysis_MouseUp");
-            MouseDown(Get<Control>(form, "picExportPlate"), 3, 3);
+            ClickFirstWell(Get<Control>(form, "picExportPlate"), 12, 8);
             Click(form, "btnApply_MouseUp");
             Assert.True(Until(() => File.Exists(Path.Combine(project, "Project Analysis", file)), 120));
         }
@@ -86,7 +86,7 @@ namespace Tests.Viewer
                 RunOverThePlate(form, Path.Combine(root, "TL_1"), Path.Combine("Scratch STAT", "Wound_Analysis.osl"));
 
                 var saved = (Dictionary<string, Algorithm.Count.ClassFindMaxima.ClassWoundResult2>)Call(form, "LoadAnalysisScratch");
-                Assert.Equal(2, saved["A0100001"].m_DataValues[MapEditor.PlateMap.WOUND_CONFLUENCE][0].Count);
+                Assert.Equal(2, saved["A0100001"].m_DataValues[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0].Count);
             }
         }
 
@@ -114,7 +114,7 @@ namespace Tests.Viewer
 
                 var saved = new Method.FileSerialize<Dictionary<string, Algorithm.Confluence.CountValue>>(Information.AnalysisType.Attached_Cell_Counting, Path.Combine(root, "TL_1")).LoadData();
                 Assert.Equal(2, saved["A0100001"].CountValues[2].Count);
-                Assert.Contains(main.OwnedForms, f => f is MapEditor.FormDataView);
+                Assert.Contains(main.OwnedForms, f => f is global::MapEditor.FormDataView);
             }
         }
 

@@ -75,8 +75,7 @@ namespace Tests.Viewer
             using (var form = Open(DataFolder("TL_1", 1, 3, Small)))
             {
                 Click(form, "btnPlay_MouseUp");
-                Assert.True(Until(() => !Get<bool>(form, "m_bShowTimelapseImagesThread")));
-                Assert.Equal(2, Get<int>(form, "m_nImageSelectedIndex"));
+                Assert.True(Until(() => Get<int>(form, "m_nImageSelectedIndex") == 2 && !Get<bool>(form, "m_bShowTimelapseImagesThread")));
 
                 Click(form, "btnSlowPlay_MouseUp");
                 Assert.Equal(1, Get<int>(form, "m_nImageSelectedIndex"));

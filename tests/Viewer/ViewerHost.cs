@@ -58,10 +58,12 @@ namespace Tests.Viewer
             return form;
         }
 
-        /// <summary>Clicks a control at a point.</summary>
-        public static void MouseDown(Control control, int x, int y)
+        /// <summary>Clicks well A01 of a plate picture (a grid of nX by nY wells under a header
+        /// row and column).</summary>
+        public static void ClickFirstWell(Control plate, int nX, int nY)
         {
-            typeof(Control).GetMethod("OnMouseDown", Any).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+            int x = plate.ClientSize.Width / (nX + 1) * 3 / 2, y = plate.ClientSize.Height / (nY + 1) * 3 / 2;
+            typeof(Control).GetMethod("OnMouseUp", Any).Invoke(plate, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
         }
 
         public static T Get<T>(object form, string name)

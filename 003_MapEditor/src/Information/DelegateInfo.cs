@@ -5,7 +5,7 @@ namespace Information
     /// except SlideShowStatus and SlideShowChange, which a movie slider with the MOVIESLIDER
     /// sub-tag always calls.
     /// </summary>
-    public class DelegateInfo
+    public partial class DelegateInfo
     {
         public delegate void SLIDER_INDEX_CHANGED(int tag, int subtag, int nvalue);
         public delegate void SLIDER_POSITION(double value, int tag);

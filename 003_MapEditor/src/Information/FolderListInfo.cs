@@ -5,9 +5,9 @@ namespace Information
     /// <summary>
     /// The image files of one folder (one channel of a point), in list order.
     /// </summary>
-    public class FolderListInfo
+    public partial class FolderListInfo
     {
-        public class PATH
+        public partial class PATH
         {
             public string m_FullPath;
             public string m_Name;

@@ -175,7 +175,10 @@ namespace Information
         CH3 = DAPI,
         FOUR = DAPI,
         MAX = NONE,
-        FL4 = NONE
+        FL4 = NONE,
+        // The data viewer's names: LIGHT for the bright field, COUNT for the number of channels.
+        LIGHT = BRIGHT,
+        COUNT = NONE
     };
 
     /// <summary>
@@ -284,7 +287,10 @@ namespace Information
         PROGRESS,
         COMPLETE,
         SELECT,
-        NONE = NOTUSED
+        NONE = NOTUSED,
+        // The analysis window's names for the well being worked on.
+        CURRENT = PROGRESS,
+        CONTAIN = PROGRESS
     }
 
     //스캔방향

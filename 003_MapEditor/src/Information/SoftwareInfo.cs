@@ -41,6 +41,7 @@ namespace Information
         public static Color PKI_GREEN2 = DRALAREN_GREEN2;
         public static Color PKI_GREEN3 = DRALAREN_GREEN3;
         public static Color PKI_BLUE2 = DRALAREN_BLUE2;
+        public static Color PKI_GRAY2 = DRALAREN_GRAY2;
 
 
         /// <summary>
