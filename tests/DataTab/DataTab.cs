@@ -47,11 +47,13 @@ namespace Tests.DataTab
         /// its alerts and progress dialogs answer without showing; the tab is made again with the
         /// DELEGATE ShowDataTab handed it and shown on its own, which lists the projects.
         /// </summary>
-        public static FormData Open(FormMain main)
+        public static FormData Open(FormMain main, Action<Global.DELEGATE> prepare = null)
         {
             typeof(FormMain).GetMethod("ShowDataTab", Any).Invoke(main, null);
             FormData hosted = main.Controls.OfType<FormData>().Single();
-            FormData data = new FormData(main, Get<Global.DELEGATE>(hosted, "m_Delegate"));
+            Global.DELEGATE given = Get<Global.DELEGATE>(hosted, "m_Delegate");
+            prepare?.Invoke(given);
+            FormData data = new FormData(main, given);
             data.Show();
             Wait(() => false, 300);
             return data;
@@ -69,7 +71,7 @@ namespace Tests.DataTab
             {
                 m_ProjectPath = path, m_ProjectMode = mode, m_ImageFormat = Global.IMAGEFORMAT.PNG, m_ImageResolution = size,
                 m_MagnificationInfo = new VIEWRESOLUTIONBYMAGNIFICATION(Global.CAMERATYPEMODE.LT365, new Size(4370, 3250), new Size(1718, 1297), new Size(870, 660)) { Magnification = Global.MAGNIFICATION.X10 },
-                m_bChannelSave = channels, m_Cycle = cycles, m_bZStack = zStackRange > 0, m_nZStackRange = zStackRange, m_nZStackDepth = 10,
+                m_bChannelSave = channels, m_Cycle = cycles, m_bZStack = zStackRange > 0, m_nZStackRange = zStackRange, m_nZStackDepth = 10, m_nZStackMethod = Global.ZSTACK_METHOD.UP,
                 m_VesselType = Global.VESSELTYPE.WELL96,
             };
             VESSELINFO vessel = ClassFunctions.GetVesselPreviewInfo(main.m_PlateInfo[0], info.m_ZeroPoint, Global.VESSELTYPE.WELL96, new Point(0, 0), new Size(300, 200), new Point(0, 0), new Size(200, 200));

@@ -115,5 +115,191 @@ namespace Tests.DataTab
                 Assert.Equal(Color.Black.ToArgb(), stamp.GetPixel(view.Width - 30, view.Height - 39).ToArgb());
             }
         }
+    
+        static void AnswerOk(FormData data, System.Collections.Generic.List<string> shown = null) =>
+            Get<Global.DELEGATE>(data, "m_Delegate").ShowAlertMessage = (text, a, b, c, d, e, f, g, h, i, j) => { shown?.Add(text); return DialogResult.OK; };
+
+        // Job 3: Play runs the slideshow through the cycles and stops at the last one.
+        [Fact]
+        public void SlideshowPlaysToTheLastCycle()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 3, new[] { true, false, false, false }, Small);
+                FormData data = Open(main);
+                PickA01(data);
+                Click(data, "btnPlay_MouseUp");
+                Assert.True(Wait(() => Get<bool>(data, "m_bShowTimelapseImagesThread")));
+                Assert.True(Wait(() => !Get<bool>(data, "m_bShowTimelapseImagesThread"), 10000));
+                Assert.Equal(2, Get<int>(data, "m_nImageSelectedIndex"));
+                Wait(() => false, 500);
+                Assert.Equal(40 + 80 + 10, new Bitmap(Get<PictureBox>(data, "picView").Image).GetPixel(300, 300).G);
+            }
+        }
+
+        // Job 7: the all-image view draws the plate of images.
+        [Fact]
+        public void AllImageView()
+        {
+            string folder = TestFolder.Make();
+            using (FormMain main = MakeMain(folder))
+            {
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small);
+                FormData data = Open(main);
+                Bitmap single = PickA01(data);
+                Bitmap all = NewView(data, () => Click(data, "chkAllImage_MouseUp"));
+                Assert.True(Get<bool>(data, "m_bAllImageLoad"));
+                Assert.NotEqual(single.GetPixel(300, 300), all.GetPixel(300, 300));
+            }
+        }
+
+        // Job 9: the export panel's well and channel choice, exported to a folder.
+        [Fact]
+        public void ExportsTheChosenWellAndChannel()
+        {
+            string folder = TestFolder.Make();
+            using (FormMain main = MakeMain(folder))
+            {
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 2, BrightRfp, Small);
+                FormData data = Open(main);
+                Click(data, "btnDataExport_MouseUp");
+                Assert.True(Get<Panel>(data, "panDataExport").Visible);
+                VESSELINFO vessel = Get<VESSELINFO>(data, "m_ExportVesselInfo");
+                MouseEventArgs a01 = new MouseEventArgs(MouseButtons.Left, 1, (int)(vessel.DrawPlateArea.X + vessel.DrawHorizonDistance / 2), (int)(vessel.DrawPlateArea.Y + vessel.DrawVerticalDistance / 2), 0);
+                Click(data, "picExportPlate_MouseDown", null, a01);
+                Click(data, "picExportPlate_MouseUp", null, a01);
+                Assert.True(Get<System.Collections.Generic.List<PLATEPOINT>>(data, "m_ExportPointInfo")[0].bSelected);
+                Click(data, "btnRFPExport_MouseUp", Get<ControlButton>(data, "btnRFPExport"));
+                string target = Path.Combine(folder, "export");
+                bool[] channels = Enumerable.Range(0, 4).Select(i => Get<ControlButton[]>(data, "m_btnExport")[i].m_bLock).ToArray();
+                Assert.Equal(new[] { true, false, false, false }, channels);
+                Call(data, "SaveAsExportData", new object[] { new object[] { channels, target } });
+                string[] files = Directory.GetFiles(target, "*", SearchOption.AllDirectories);
+                Assert.True(files.Length > 0, string.Join(";", Directory.GetFileSystemEntries(target, "*", SearchOption.AllDirectories)));
+                Assert.DoesNotContain(files, f => f.Contains("RFP"));
+            }
+        }
+
+        // Job 10: the project's labels are listed and Go to shows the labelled position.
+        [Fact]
+        public void LabelsAreListedAndGoneTo()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 2, 1, new[] { true, false, false, false }, Small);
+                PROJECTINFO info; PREVIEWMODEINFO camera; System.Collections.Generic.List<PLATEPOINT> points;
+                new ClassXml(path + "\\PROJECTINFO.XML").LoadProjectInfo(out info, out camera, out points, main.m_PlateInfo[0]);
+                PLATEPOINT label = points[1].Clone() as PLATEPOINT;
+                label.X += 10;
+                label.m_Name = "colony";
+                string text = global::STATLibrary.Activation.ClassActivation.Crypt.DESEncrypt(global::STATLibrary.Activation.ClassActivation.SerializeObject.SerializeToString(new System.Collections.Generic.List<PLATEPOINT> { label }));
+                File.WriteAllText(path + "/LABELINFO.osl", text, System.Text.Encoding.Default);
+                FormData data = Open(main);
+                ControlList list = Get<ControlList>(data, "LabelList");
+                Assert.Equal(1, Get<System.Collections.Generic.List<PLATEPOINT>>(data, "m_MemoryPoint").Count);
+                Assert.True(Wait(() => list.Items.Count == 1));
+                Assert.EndsWith("00002_colony", ((FOLDERLISTINFO.PATH)list.Items[0]).m_Name);
+                Assert.True(Get<Panel>(data, "panLabelList").Visible);
+                PickA01(data);
+                list.SelectedIndex = 0;
+                Bitmap shown = NewView(data, () => Click(data, "btnGotoLabel_MouseUp"));
+                Assert.Equal(2, Get<int>(data, "m_nSelectPointIndex"));
+                Assert.Equal(60, shown.GetPixel(300, 300).G);
+            }
+        }
+
+        // Job 11: z-stack browse shows a slice; apply makes it the cycle's image; roll back restores the default slice.
+        [Fact]
+        public void ZStackBrowseApplyAndRollBack()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small, zStackRange: 1);
+                FormData data = Open(main);
+                AnswerOk(data);
+                PickA01(data);
+                DataGridView stack = Get<DataGridView>(data, "ZStackList");
+                Assert.Equal(4, stack.Rows.Count);
+                Bitmap slice = NewView(data, () => Click(data, "btnZStackDown_MouseUp"));
+                Assert.Equal(1, stack.SelectedRows[0].Index);
+                Assert.Equal(5 + 2, slice.GetPixel(300, 300).G);
+
+                string image = path + "/A01/POINT 00001/BRIGHT/00000.PNG";
+                Click(data, "btnApplyStack_MouseUp");
+                Assert.True(Wait(() => { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(image)))) return b.GetPixel(1, 1).G == 7; }));
+                Click(data, "btnStackRollBack_MouseUp");
+                Assert.True(Wait(() => { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(image)))) return b.GetPixel(1, 1).G == 5; }));
+            }
+        }
+
+        // Job 12: the chip view zooms in and out in steps of two.
+        [Fact]
+        public void ChipViewZoom()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small);
+                FormData data = Open(main);
+                PictureBox well = Get<PictureBox>(data, "picWell");
+                Size size = well.Size;
+                Click(data, "picWellZoomIn_MouseUp");
+                Click(data, "picWellZoomIn_MouseUp");
+                Assert.Equal("x4", Get<Label>(data, "lblPicWellZoomLevel").Text);
+                Assert.Equal(size.Width * 4, well.Width);
+                Click(data, "picWellZoomOut_MouseUp");
+                Assert.Equal(size.Width * 2, well.Width);
+            }
+        }
+
+        // Job 13: the folder menu deletes a project, and renames one through the on-screen keyboard.
+        [Fact]
+        public void DeletesAndRenamesAProjectFolder()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                string first = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 1, new[] { true, false, false, false }, Small);
+                string second = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 1, 1, new[] { true, false, false, false }, Small);
+                FormData data = Open(main);
+                AnswerOk(data);
+                DataGridView list = Get<DataGridView>(data, "FolderList");
+                Click(data, "MenuDelete_Click");
+                Assert.True(Wait(() => !Directory.Exists(first) && list.Rows.Count == 1), Directory.Exists(first) + " " + list.Rows.Count);
+
+                DialogResult answered = DialogResult.None;
+                Timer timer = new Timer { Interval = 100 };
+                timer.Tick += (s, e) =>
+                {
+                    FormKeyboard keyboard = Application.OpenForms.OfType<FormKeyboard>().FirstOrDefault();
+                    if (keyboard == null) return;
+                    timer.Stop();
+                    Assert.Equal("B run", keyboard.m_string);
+                    Call(keyboard, "Button_Click", Get<object>(keyboard, "btnNum1"), EventArgs.Empty);
+                    Click(keyboard, "btnOK_Click");
+                    answered = keyboard.DialogResult;
+                };
+                timer.Start();
+                Click(data, "MenuRename_Click");
+                timer.Dispose();
+                Assert.Equal(DialogResult.OK, answered);
+                string renamed = Path.Combine(Path.GetDirectoryName(second), "B run1");
+                Assert.True(Wait(() => Directory.Exists(renamed) && list.Rows.Count == 1 && (string)list.Rows[0].Cells["Name"].Value == "B run1"), string.Join(";", Directory.GetDirectories(Path.GetDirectoryName(second))) + " " + list.Rows.Count);
+                Assert.Contains("<NAME>B run1</NAME>", File.ReadAllText(Path.Combine(renamed, "PROJECTINFO.XML")));
+            }
+        }
+
+        // The mistake: a folder without PROJECTINFO.XML opens nothing and says why.
+        [Fact]
+        public void AFolderWithoutProjectInfoIsRefused()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                Directory.CreateDirectory(Path.Combine(main.m_databasepath, "TIMELAPSE", "empty"));
+                System.Collections.Generic.List<string> shown = new System.Collections.Generic.List<string>();
+                FormData data = Open(main, given => given.ShowAlertMessage = (text, a, b, c, d, e, f, g, h, i, j) => { shown.Add(text); return DialogResult.OK; });
+                Assert.True(Wait(() => shown.Count == 1));
+                Assert.Equal(main.GetCaption(ClassLanguagePack.KEY.DETAIL_PROJECT_INFORMATIONERROE01), shown[0]);
+                Assert.Null(Get<PROJECTINFO>(data, "m_ProjecteInfo"));
+            }
+        }
     }
 }

@@ -108,7 +108,9 @@ namespace JuLIStage
                     myEncoderParameters.Param[1] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, 100L);
 
                     // Unlike the JPEG branch, a GDI+ failure here propagates to the caller.
-                    bitmap.Save(path + strExt, bmpEncoder, myEncoderParameters);
+                    // Through a FileStream, as SaveJpeg does, so the path is opened the way the
+                    // program's other files are.
+                    using (FileStream stream = new FileStream(path + strExt, FileMode.Create)) bitmap.Save(stream, bmpEncoder, myEncoderParameters);
                 }
             }
         }

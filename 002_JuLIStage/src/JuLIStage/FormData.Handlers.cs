@@ -143,7 +143,7 @@ namespace JuLIStage
                 ZStackList.Columns.Add("Name", "Z-Stack");
             if (m_ProjecteInfo != null && m_ProjecteInfo.m_bZStack)
             {
-                for (int i = 0; i < m_ProjecteInfo.m_nZStackRange * 2 + 1; i++)
+                for (int i = 0; i < m_ProjecteInfo.m_nZStackRange * 2 + 2; i++)
                     ZStackList.Rows.Add(i == 0 ? "Default" : (m_ProjecteInfo.m_nZStackRange * 2 - (i - 1)).ToString("00000"));
                 ZStackList.Rows[0].Selected = true;
             }

@@ -790,7 +790,9 @@ namespace STATLibrary.Activation
                 {
                     BinaryFormatter bf = new BinaryFormatter();
                     bf.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
-                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder();
+                    // Types are looked up in the assembly of the requested type (the main program's
+                    // PLATEPOINT for a List<PLATEPOINT>), not in this library.
+                    bf.Binder = new AllowAllAssemblyVersionsDeserializationBinder { m_Assembly = (typeof(T).IsGenericType ? typeof(T).GetGenericArguments()[0] : typeof(T)).Assembly };
                     response = (T)bf.Deserialize(ms);
                 }
                 return response;
@@ -819,6 +821,8 @@ namespace STATLibrary.Activation
             /// </summary>
             internal sealed class AllowAllAssemblyVersionsDeserializationBinder : System.Runtime.Serialization.SerializationBinder
             {
+                internal Assembly m_Assembly = Assembly.GetExecutingAssembly();
+
                 /// <summary>
                 /// When overridden in a derived class, controls the binding of a serialized object to a type.
                 /// </summary>
@@ -831,8 +835,8 @@ namespace STATLibrary.Activation
                 {
                     Type typeToDeserialize = null;
 
-                    // Any assembly other than mscorlib is mapped to the executing assembly, whatever its version.
-                    Assembly exeAssembly = Assembly.GetExecutingAssembly();
+                    // Any assembly other than mscorlib is mapped to the requested type's assembly, whatever its version.
+                    Assembly exeAssembly = m_Assembly;
 
                     typeToDeserialize = Type.GetType(String.Format("{0}, {1}", typeName, assemblyName),
                         name => name.Name == "mscorlib" ? typeof(object).Assembly : exeAssembly, null, false);
@@ -861,7 +865,7 @@ namespace STATLibrary.Activation
                         return true;
 
                     return type.Assembly == typeof(object).Assembly
-                        && (type.IsPrimitive || type == typeof(string) || type.Namespace == "System.Collections.Generic");
+                        && (type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type.Namespace == "System.Collections.Generic");
                 }
             }
         }
