@@ -131,8 +131,10 @@ namespace Tests.MainWindow
             Type x11 = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11");
             Ui(() => x11.GetMethod("XSetErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new[] { x11.GetField("ErrorHandler", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null) }));
 
-            // The optics: the camera stand-in looks at the stage's place; the sample is in focus where the stage started.
-            Lumenera.USB.Scene.FocusZ = Position().Z;
+            // The optics: the camera stand-in looks at the stage's place;
+            // the sample sits at the focus slider's start height (5000).
+            MoveZTo(5000);
+            Lumenera.USB.Scene.FocusZ = 5000;
             optics = new Thread(() =>
             {
                 while (!closed)
