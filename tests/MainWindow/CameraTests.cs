@@ -42,6 +42,9 @@ namespace Tests.MainWindow
             // The system file's camera entry keeps no DPhase: it lives in the window's setting.
             Assert.Equal(dphase - 1, w.Form.m_CameraSetInfo.CameraValue(Global.CHANNEL.BRIGHT).DPHASE);
             Assert.Equal(w.Form.m_Camera.ExposureTimeValue((ulong)exposure + 1), api.GetProperty(w.Form.m_Camera.m_hLT365, dll.LucamProperty.PROP_EXPOSURE), 3);
+            foreach (string button in new[] { "btnExposureDown", "btnGainDown", "btnPowerDown", "btnDPhaseUp" })
+                w.Click(button);
+            Assert.Equal(exposure, w.Form.m_CameraSetInfo.CameraValue(Global.CHANNEL.BRIGHT).EXPOSURE);
         }
     }
 }
