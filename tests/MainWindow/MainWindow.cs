@@ -212,6 +212,27 @@ namespace Tests.MainWindow
             }) { IsBackground = true }.Start();
         }
 
+        /// <summary>Answers the next window of that type the window opens, on the UI thread, once it is up.</summary>
+        public void Answer(string type, Action<Form> answer)
+        {
+            new Thread(() =>
+            {
+                int seen = 0;
+                for (bool done = false; !done; Thread.Sleep(100))
+                    Form.Invoke(new Action(() =>
+                    {
+                        Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == type && f.Visible);
+                        if (form == null || ++seen < 3) return;
+                        answer(form);
+                        done = true;
+                    }));
+            }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>A form's own handler, as its button runs it.</summary>
+        public static void Press(Form form, string handler) =>
+            form.GetType().GetMethod(handler, All).Invoke(form, new object[] { null, null });
+
         /// <summary>What SYSTEMINFO.XML holds now, read as InitializeThread reads it (LoadSystemInfo's out values by name).</summary>
         public object Saved(string name)
         {
