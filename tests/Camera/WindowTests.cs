@@ -1,40 +1,37 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
+using System.Linq;
 using JuLIStage;
+using Tests.MainWindow;
 using Xunit;
+using Global = Information;
 
 namespace Tests.Camera
 {
+    [Collection("MainWindow")]
     public class WindowTests
     {
-        // The busy spinner follows the mouse: its check thread moves it to ClassFunctions.GetCursorPosition(),
-        // which calls user32's GetCursorPos (under Mono, the native stand-in libuser32.so).
+        readonly MainWindow.MainWindow w;
+        public WindowTests(MainWindow.MainWindow w) { this.w = w; }
+
+        // The settings button opens the settings tab, which slides in: FormSystemSetting.OnLoad calls user32's
+        // AnimateWindow (under Mono, the native stand-in libuser32.so).
         [Fact]
-        public void ProgressSpinnerMovesToTheMouseCursor()
+        public void TheSettingsTabSlidesInUnderMono()
         {
-            using (Form owner = new Form())
+            w.Click("btnSystemMode");
+            try
             {
-                FormProgress progress = new FormProgress(owner);
-                owner.Show();
-                Cursor.Position = new Point(321, 234);
-                progress.StartPosition = FormStartPosition.Manual;
-                progress.Location = new Point(5, 5);
-                progress.Show(owner);
-                DateTime end = DateTime.Now.AddSeconds(5);
-                while (progress.Location != new Point(321, 234) && DateTime.Now < end)
+                Assert.Contains(w.Form.Controls.OfType<FormSystemSetting>(), tab => tab.Visible);
+            }
+            finally
+            {
+                // Back to the preview. Taken out of the window's controls first: Mono's Close of an owned form that is
+                // also a child control loops for ever in SelectNextControl.
+                w.Ui(() =>
                 {
-                    Application.DoEvents();
-                }
-                Point location = progress.Location;
-                // Closed as HideProgressFunc closes it: the check thread disposes the form.
-                progress.m_bClose = true;
-                progress.m_bCheckProgress = false;
-                while (!progress.IsDisposed && DateTime.Now < end.AddSeconds(5))
-                {
-                    Application.DoEvents();
-                }
-                Assert.Equal(new Point(321, 234), location);
+                    foreach (FormSystemSetting tab in w.Form.Controls.OfType<FormSystemSetting>().ToList()) w.Form.Controls.Remove(tab);
+                    w.Form.FormSystemClose();
+                    w.Form.ChangeMainMode(Global.VIEWMODE.PREVIEW);
+                });
             }
         }
     }
