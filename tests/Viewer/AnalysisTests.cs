@@ -24,13 +24,15 @@ namespace Tests.Viewer
         }
 
         /// <summary>Runs the analysis over every cycle of well A01 (export panel: the well, Apply;
-        /// the window answers "save" with OK) and waits for the result file.</summary>
+        /// "save" is answered OK) and waits for the result file and for the run's last step, which
+        /// sets the well states anew.</summary>
         static void RunOverThePlate(global::STATLibrary.Common.FormConfluence form, string project, string file)
         {
+            object wellStates = Get<object>(form, "m_bWellStatus");
             Click(form, "btnStartAnalysis_MouseUp");
             ClickFirstWell(Get<Control>(form, "picExportPlate"), 12, 8);
             Click(form, "btnApply_MouseUp");
-            Assert.True(Until(() => File.Exists(Path.Combine(project, "Project Analysis", file)), 120));
+            Assert.True(Until(() => File.Exists(Path.Combine(project, "Project Analysis", file)) && Get<object>(form, "m_bWellStatus") != wellStates, 120));
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace Tests.Viewer
                     foreach (Form alert in Application.OpenForms.OfType<global::STATLibrary.Message.FormAlertMessage>().ToArray()) alert.DialogResult = DialogResult.OK;
                 };
                 answer.Start();
-                form.FormClosed += (s, e) => answer.Dispose();
+                form.Disposed += (s, e) => answer.Dispose();
             }
             return form;
         }

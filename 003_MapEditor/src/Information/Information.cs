@@ -175,10 +175,7 @@ namespace Information
         CH3 = DAPI,
         FOUR = DAPI,
         MAX = NONE,
-        FL4 = NONE,
-        // The data viewer's names: LIGHT for the bright field, COUNT for the number of channels.
-        LIGHT = BRIGHT,
-        COUNT = NONE
+        FL4 = NONE
     };
 
     /// <summary>
@@ -287,10 +284,7 @@ namespace Information
         PROGRESS,
         COMPLETE,
         SELECT,
-        NONE = NOTUSED,
-        // The analysis window's names for the well being worked on.
-        CURRENT = PROGRESS,
-        CONTAIN = PROGRESS
+        NONE = NOTUSED
     }
 
     //스캔방향

@@ -143,9 +143,9 @@ namespace STATLibrary.Common
                     var value = analysis_value[sKey];
 
                     int nWellIndex = p.WellIndex - 1;
-                    // Mark the well being processed as CURRENT and the other used wells as USED.
+                    // Mark the well being processed as PROGRESS and the other used wells as USED.
                     // NOTUSED wells are left unchanged.
-                    for (int i = 0; i < m_bWellStatus.Length; i++) if (m_bWellStatus[i] != WELLSTATUS.NOTUSED) m_bWellStatus[i] = (i == nWellIndex) ? WELLSTATUS.CURRENT : WELLSTATUS.USED;
+                    for (int i = 0; i < m_bWellStatus.Length; i++) if (m_bWellStatus[i] != WELLSTATUS.NOTUSED) m_bWellStatus[i] = (i == nWellIndex) ? WELLSTATUS.PROGRESS : WELLSTATUS.USED;
                     
                     int scanx = 1, scany = 1;
                     if (m_DrawComponentInfo.projectManager.ProjectInfo.m_bScan) { scanx = m_DrawComponentInfo.projectManager.ProjectInfo.m_nScanX; scany = m_DrawComponentInfo.projectManager.ProjectInfo.m_nScanY; }
@@ -387,7 +387,7 @@ namespace STATLibrary.Common
             })); 
             if (m_DrawComponentInfo.GetSelectedWellIndex() > 0) LoadImage(true);
             // Rebuild the well states from the project's point list. The well selected in the view
-            // becomes SELECT, replacing the CURRENT marks set during the run.
+            // becomes SELECT, replacing the PROGRESS marks set during the run.
             m_bWellStatus = new WELLSTATUS[m_DrawComponentInfo.m_VesselInfo.nX * m_DrawComponentInfo.m_VesselInfo.nY];
             for (int i = 0; i < m_bWellStatus.Length; i++) m_bWellStatus[i] = WELLSTATUS.NOTUSED;
             foreach (Vessel.PlateInfo.Point p in m_DrawComponentInfo.projectManager.PlatePointList)

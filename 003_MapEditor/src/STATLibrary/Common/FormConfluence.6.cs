@@ -205,9 +205,9 @@ namespace STATLibrary.Common
 					data = analysisData[folname];
 
 					int idx = p.WellIndex - 1;
-					// Only the current well is marked CONTAIN. Other wells that are not NOTUSED
+					// Only the current well is marked PROGRESS. Other wells that are not NOTUSED
 					// drop back to USED.
-					for (int i = 0; i < m_bWellStatus.Length; i++) if (m_bWellStatus[i] != WELLSTATUS.NOTUSED) m_bWellStatus[i] = i == idx ? WELLSTATUS.CONTAIN : WELLSTATUS.USED;
+					for (int i = 0; i < m_bWellStatus.Length; i++) if (m_bWellStatus[i] != WELLSTATUS.NOTUSED) m_bWellStatus[i] = i == idx ? WELLSTATUS.PROGRESS : WELLSTATUS.USED;
 
 					int columnsIndex = 1;
 					int rowIndex = 1;
@@ -522,7 +522,7 @@ namespace STATLibrary.Common
 
 			if (m_DrawComponentInfo.GetSelectedWellIndex() > 0) LoadImage(true);
 
-			// The status map is rebuilt from the plate points. This undoes the CONTAIN and USED
+			// The status map is rebuilt from the plate points. This undoes the PROGRESS and USED
 			// marks made during the run and marks the selected well as SELECT.
 			m_bWellStatus = new WELLSTATUS[m_DrawComponentInfo.m_VesselInfo.nX * m_DrawComponentInfo.m_VesselInfo.nY];
 			for (int idx = 0; idx < m_bWellStatus.Length; idx++) m_bWellStatus[idx] = WELLSTATUS.NOTUSED;

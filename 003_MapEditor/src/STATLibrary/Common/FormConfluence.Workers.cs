@@ -83,7 +83,14 @@ namespace STATLibrary.Common
                 m_AfterAnalysis = null;
                 if (after == null) { m_bAnalysisFinished = true; return; }
             }
-            if (InvokeRequired) Invoke(after); else after();
+            try
+            {
+                if (InvokeRequired) Invoke(after); else after();
+            }
+            catch (InvalidOperationException)
+            {
+                // The window was closed while the worker ran.
+            }
         }
 
         private void initRelatedItemOfPreviewImage()
@@ -321,11 +328,18 @@ namespace STATLibrary.Common
 
             if (bShowResult)
             {
-                for (int ch = 0; ch < 4; ch++)
-                    if (analysisParam.m_bChannel[ch]) CheckInformation((CHANNEL)ch, false);
-                m_MessageClass.HideProgressMessage();
+                try
+                {
+                    for (int ch = 0; ch < 4; ch++)
+                        if (analysisParam.m_bChannel[ch]) CheckInformation((CHANNEL)ch, false);
+                    m_MessageClass.HideProgressMessage();
+                    if (shown != CHANNEL.NONE) LoadImage(false);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window was closed while the worker ran.
+                }
                 RunAfterAnalysis();
-                if (shown != CHANNEL.NONE) LoadImage(false);
             }
         }
 
@@ -454,17 +468,24 @@ namespace STATLibrary.Common
 
             if (bShowResult)
             {
-                Invoke(new MethodInvoker(() =>
+                try
                 {
-                    string position = m_DrawComponentInfo.GetCurrentSeletedWellString() + "_" + m_DrawComponentInfo.projectManager.PlatePointList[m_DrawComponentInfo.SelectedPointIndex()].MoveIndex.ToString("00000");
-                    CHANNEL last = CHANNEL.NONE;
-                    for (int ch = 0; ch < 4; ch++)
-                        if (analysisParam.m_bChannel[ch]) { AddListResult(position, (m_nImageSelectedIndex + 1).ToString("00000"), analysisParam, (CHANNEL)ch); last = (CHANNEL)ch; }
-                    if (last != CHANNEL.NONE) RefreshListResult(last);
-                }));
-                m_MessageClass.HideProgressMessage();
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        string position = m_DrawComponentInfo.GetCurrentSeletedWellString() + "_" + m_DrawComponentInfo.projectManager.PlatePointList[m_DrawComponentInfo.SelectedPointIndex()].MoveIndex.ToString("00000");
+                        CHANNEL last = CHANNEL.NONE;
+                        for (int ch = 0; ch < 4; ch++)
+                            if (analysisParam.m_bChannel[ch]) { AddListResult(position, (m_nImageSelectedIndex + 1).ToString("00000"), analysisParam, (CHANNEL)ch); last = (CHANNEL)ch; }
+                        if (last != CHANNEL.NONE) RefreshListResult(last);
+                    }));
+                    m_MessageClass.HideProgressMessage();
+                    LoadImage(false);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window was closed while the worker ran.
+                }
                 RunAfterAnalysis();
-                LoadImage(false);
             }
         }
 

@@ -229,7 +229,7 @@ namespace STATLibrary.Common
                                     // Channels are visited from LIGHT up to COUNT. After the loop,
                                     // CurrChannel holds the last channel that loaded, which is the
                                     // only one that matters when nChCnt is 1.
-                                    for (int i = (int)CHANNEL.LIGHT; i < (int)CHANNEL.COUNT; i++)
+                                    for (int i = (int)CHANNEL.BRIGHT; i < (int)CHANNEL.FL4; i++)
                                     {
                                         if (m_bViewDown || m_bStopImageRendering)
                                             break;
@@ -331,7 +331,7 @@ namespace STATLibrary.Common
                                             // the brightness and contrast are set, and turned back
                                             // into its own channel afterwards. The LIGHT channel
                                             // is adjusted as it is.
-                                            if (CurrChannel != CHANNEL.LIGHT)
+                                            if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
                                                     m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel,
                                                     CHANNEL.BRIGHT);
@@ -340,7 +340,7 @@ namespace STATLibrary.Common
                                                 m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution.Height,
                                                 (m_SnapImageBrightness[(int)CurrChannel] - 100),
                                                 (int)m_SnapImageContrast[(int)CurrChannel]);
-                                            if (CurrChannel != CHANNEL.LIGHT)
+                                            if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
                                                     m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel,
                                                     CurrChannel);
@@ -447,7 +447,7 @@ namespace STATLibrary.Common
 
                 // Clearing the channel buffers lets the large arrays be collected before the next
                 // render.
-                for (int i = 0; i < (int)CHANNEL.COUNT; i++)
+                for (int i = 0; i < (int)CHANNEL.FL4; i++)
                     bImage[i] = null;
             }
             catch
@@ -640,7 +640,7 @@ namespace STATLibrary.Common
                                     CHANNEL CurrChannel = CHANNEL.NONE;
 
                                     // 채널별 이미지 불러오기
-                                    for (int i = (int)CHANNEL.LIGHT; i < (int)CHANNEL.COUNT; i++)
+                                    for (int i = (int)CHANNEL.BRIGHT; i < (int)CHANNEL.FL4; i++)
                                     {
                                         // 되도록이면 강제종료 요청시 이미지 로딩 정지
                                         if (m_bViewDown || m_bStopImageRendering)
@@ -698,7 +698,7 @@ namespace STATLibrary.Common
                                         if (m_SnapImageBrightness[(int)CurrChannel] != 100 ||
                                             m_SnapImageContrast[(int)CurrChannel] != 0)
                                         {
-                                            if (CurrChannel != CHANNEL.LIGHT)
+                                            if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
                                                 m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel,
                                                 CHANNEL.BRIGHT);
@@ -709,7 +709,7 @@ namespace STATLibrary.Common
                                             (m_SnapImageBrightness[(int)CurrChannel] - 100),
                                             (int)m_SnapImageContrast[(int)CurrChannel]);
 
-                                            if (CurrChannel != CHANNEL.LIGHT)
+                                            if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
                                                 m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel, CurrChannel);
                                         }
@@ -787,7 +787,7 @@ namespace STATLibrary.Common
                             }
                         }
 
-                        for (int i = 0; i < (int)CHANNEL.COUNT; i++)
+                        for (int i = 0; i < (int)CHANNEL.FL4; i++)
                             bImage[i] = null;
 
                         // 강제 종료시킨 경우 초기화 
@@ -813,7 +813,7 @@ namespace STATLibrary.Common
 
             // Disabled channel buttons always turn their preview off, whatever their lock state
             // is.
-            for (int i = 0; i < (int)CHANNEL.COUNT; i++)
+            for (int i = 0; i < (int)CHANNEL.FL4; i++)
             {
                 if (m_ChannelBtn[i].Enabled)
                     m_PreviewMode[i] = m_ChannelBtn[i].m_bLock;

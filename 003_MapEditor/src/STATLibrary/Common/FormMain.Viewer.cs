@@ -114,7 +114,15 @@ namespace STATLibrary.Common
             ThreadPool.QueueUserWorkItem(PreviewShowThread);
             SettingDrawCompoenetInfo();
             UpdateStatusStrip();
+            // Closing or disposing the viewer ends its workers and disposes the windows it opened.
             this.FormClosed += (s, e) => { m_bPreviewShowThread = false; m_bShowTimelapseImagesThreadForceStop = true; };
+            this.Disposed += (s, e) =>
+            {
+                m_bPreviewShowThread = false;
+                m_bShowTimelapseImagesThreadForceStop = true;
+                foreach (Form child in new Form[] { m_FormConfluence, m_FormDataView, m_FormPlateMapEditor })
+                    if (child != null && !child.IsDisposed) child.Dispose();
+            };
         }
 
         /// <summary>
@@ -374,7 +382,7 @@ namespace STATLibrary.Common
         private void PreviewShowThread(object param)
         {
             m_bPreviewShowThread = true;
-            while (m_bPreviewShowThread)
+            while (m_bPreviewShowThread && !IsDisposed)
             {
                 Thread.Sleep(5);
                 // A refresh asked for while the window is hidden waits until it is shown.
