@@ -85,7 +85,7 @@ namespace Tests.Viewer
         }
 
         [Fact]
-        public void ChannelMergeShowsTheChannelsSwitchedOn()
+        public void ChannelMergeShowsTheChannelsSwitchedOnAndSavesThem()
         {
             using (var form = Open(DataFolder("TL_1", 1, 1, Small)))
             {
@@ -97,6 +97,13 @@ namespace Tests.Viewer
                 Assert.False(Get<bool[]>(form, "m_PreviewMode")[2]);
                 byte[] bright = Get<Draw.PreviewImage>(form, "m_Preview").m_PreviewImage;
                 Assert.Equal(bright[1], bright[2]);
+
+                string folder = TestFolder.Make();
+                Tests.MapEditor.Ui.FileName(Path.Combine(folder, "merged.png"));
+                Click(form, "btnMergeSave_MouseUp");
+                // Saved with the program's extension for the format.
+                using (Bitmap saved = new Bitmap(Path.Combine(folder, "merged.PNG")))
+                    Assert.Equal(Small, saved.Size);
             }
         }
 
