@@ -55,6 +55,8 @@ namespace Tests.DataTab
             prepare?.Invoke(given);
             FormData data = new FormData(main, given);
             data.Show();
+            // Its preview thread runs until the tab closes; a test ends with FormMain's Dispose.
+            main.Disposed += (s, e) => { Set(data, "m_bPreviewShowThread", false); Wait(() => false, 300); data.Dispose(); };
             Wait(() => false, 300);
             return data;
         }

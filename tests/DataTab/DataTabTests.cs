@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -129,27 +130,61 @@ namespace Tests.DataTab
                 FormData data = Open(main);
                 PickA01(data);
                 Click(data, "btnPlay_MouseUp");
-                Assert.True(Wait(() => Get<bool>(data, "m_bShowTimelapseImagesThread")));
-                Assert.True(Wait(() => !Get<bool>(data, "m_bShowTimelapseImagesThread"), 10000));
-                Assert.Equal(2, Get<int>(data, "m_nImageSelectedIndex"));
+                Assert.True(Wait(() => Get<int>(data, "m_nImageSelectedIndex") == 2 && !Get<bool>(data, "m_bShowTimelapseImagesThread"), 10000), Get<int>(data, "m_nImageSelectedIndex") + " " + Get<bool>(data, "m_bShowTimelapseImagesThread") + " " + System.Threading.SynchronizationContext.Current);
                 Wait(() => false, 500);
                 Assert.Equal(40 + 80 + 10, new Bitmap(Get<PictureBox>(data, "picView").Image).GetPixel(300, 300).G);
             }
         }
 
-        // Job 7: the all-image view draws the plate of images.
+        // Jobs 7 and 8: the all-image view draws the plate of images; FormDataImageSave saves it as jpg, tiff, bmp and png.
         [Fact]
-        public void AllImageView()
+        public void AllImageViewIsSavedInEachFormat()
         {
             string folder = TestFolder.Make();
             using (FormMain main = MakeMain(folder))
             {
-                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small);
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small);
+                // The plate mosaic the time-lapse keeps for the all-image view (FormMain.13.cs).
+                using (Bitmap mosaic = Plain(FormMain.AllImageResolution, 90))
+                    mosaic.Save(Directory.CreateDirectory(path + "/TIMELINEIMAGES/BRIGHT").FullName + "/TIMELINE_POSITION00001_00000.PNG");
                 FormData data = Open(main);
                 Bitmap single = PickA01(data);
                 Bitmap all = NewView(data, () => Click(data, "chkAllImage_MouseUp"));
                 Assert.True(Get<bool>(data, "m_bAllImageLoad"));
                 Assert.NotEqual(single.GetPixel(300, 300), all.GetPixel(300, 300));
+                Color a01 = all.GetPixel(all.Width / 24, all.Height / 16);
+                Assert.Equal(Color.FromArgb(90, 90, 90).ToArgb(), a01.ToArgb());
+
+                string[] names = { "merge.jpg", "merge.tiff", "merge.bmp", "merge.png" };
+                int ticks = 0;
+                bool rendered = false;
+                Timer timer = new Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    FormDataImageSave save = Application.OpenForms.OfType<FormDataImageSave>().FirstOrDefault();
+                    if (save == null || (!(rendered = Get<PictureBox>(save, "picMain").Image != null) && ++ticks < 50)) return;
+                    timer.Stop();
+                    try
+                    {
+                        foreach (string name in names)
+                        {
+                            Set(save, "m_ImagePath", folder + "\\" + name);
+                            Click(save, "btnMergeSave_MouseUp");
+                        }
+                    }
+                    finally { Click(save, "controlButton1_MouseUp"); }
+                };
+                timer.Start();
+                Click(data, "btnMergeSave_MouseUp");
+                timer.Dispose();
+                Assert.True(rendered);
+                // Saved under the format's own extension (.jpg, .TIFF, .BMP, .PNG).
+                foreach (var saved in new[] { (".jpg", ImageFormat.Jpeg), (".TIFF", ImageFormat.Tiff), (".BMP", ImageFormat.Bmp), (".PNG", ImageFormat.Png) })
+                    using (Image image = Image.FromFile(Path.Combine(folder, "merge" + saved.Item1)))
+                    {
+                        Assert.Equal(saved.Item2.Guid, image.RawFormat.Guid);
+                        Assert.Equal(Small, image.Size);
+                    }
             }
         }
 

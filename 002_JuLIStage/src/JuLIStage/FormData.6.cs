@@ -266,7 +266,7 @@ namespace JuLIStage
 
                                                     if (File.Exists(imageFile))
                                                     {
-                                                        using (Bitmap img = new Bitmap(imageFile))
+                                                        using (Bitmap img = new Bitmap(new MemoryStream(File.ReadAllBytes(imageFile))))
                                                         {                                                            
                                                             ClassFunctions.GetBitmapBuffer(img, out bits[h]);
                                                         }
@@ -592,7 +592,7 @@ namespace JuLIStage
                                                     string imageFile = imageDir + scanIndex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
                                                     if (File.Exists(imageFile))
                                                     {                                                        
-                                                        using (Bitmap img = new Bitmap(imageFile))
+                                                        using (Bitmap img = new Bitmap(new MemoryStream(File.ReadAllBytes(imageFile))))
                                                         {
                                                             ClassFunctions.GetBitmapBuffer(img, out bits[k]);
                                                         }

@@ -82,7 +82,7 @@ namespace JuLIStage
                     string ImagePath = SrcSubPath + findex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
                     if (File.Exists(ImagePath))
                     {
-                        using (Bitmap myBitmap = new Bitmap(ImagePath))
+                        using (Bitmap myBitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(ImagePath))))
                         {
 
                             ClassFunctions.GetBitmapBuffer(myBitmap, out buffers[i]);

@@ -400,7 +400,7 @@ namespace JuLIStage
                                                     String imageFileName = FilePath + m_nImageSelectedIndex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
                                                     if (File.Exists(imageFileName) == true)
                                                     {
-                                                        using (Bitmap srcBitmap = new Bitmap(imageFileName))
+                                                        using (Bitmap srcBitmap = new Bitmap(new MemoryStream(File.ReadAllBytes(imageFileName))))
                                                         {
                                                             ClassFunctions.GetBitmapBuffer(srcBitmap, out channelBuffer[ch_index]);
                                                         }
@@ -666,7 +666,7 @@ namespace JuLIStage
                                                 string fileName = imgNameChannel + String.Format("{0:D5}", imgIndex) + Global.IMAGEFORMATSTRING.GetImageFormatString(this.m_ProjecteInfo.m_ImageFormat);
                                                 if (File.Exists(fileName) == true)
                                                 {
-                                                    using (Bitmap bitmapSrc = new Bitmap(fileName))
+                                                    using (Bitmap bitmapSrc = new Bitmap(new MemoryStream(File.ReadAllBytes(fileName))))
                                                     {
                                                         ClassFunctions.GetBitmapBuffer(bitmapSrc, out imageBuffer[ch_index]);
                                                     }
@@ -947,7 +947,7 @@ namespace JuLIStage
                                                 String imageFileName = FilePath + String.Format("{0:D5}", imgIndex) + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG);
                                                 if (File.Exists(imageFileName) == true)
                                                 {
-                                                    using (Bitmap bitmapSrc = new Bitmap(imageFileName))
+                                                    using (Bitmap bitmapSrc = new Bitmap(new MemoryStream(File.ReadAllBytes(imageFileName))))
                                                     {
                                                         ClassFunctions.GetBitmapBuffer(bitmapSrc, out channelBuffer[ch_index]);
                                                     }
