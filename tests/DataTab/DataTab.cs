@@ -43,20 +43,20 @@ namespace Tests.DataTab
         }
 
         /// <summary>
-        /// The data button's ShowDataTab. FormMain stays hidden (its start needs the device), so
+        /// The data button (btnDataMode_MouseUp, which calls ShowDataTab). FormMain stays hidden (its start needs the device), so
         /// its alerts and progress dialogs answer without showing; the tab is made again with the
         /// DELEGATE ShowDataTab handed it and shown on its own, which lists the projects.
         /// </summary>
         public static FormData Open(FormMain main, Action<Global.DELEGATE> prepare = null)
         {
-            typeof(FormMain).GetMethod("ShowDataTab", Any).Invoke(main, null);
+            Click(main, "btnDataMode_MouseUp");
             FormData hosted = main.Controls.OfType<FormData>().Single();
             Global.DELEGATE given = Get<Global.DELEGATE>(hosted, "m_Delegate");
             prepare?.Invoke(given);
             FormData data = new FormData(main, given);
             data.Show();
             // Its preview thread runs until the tab closes; a test ends with FormMain's Dispose.
-            main.Disposed += (s, e) => { Set(data, "m_bPreviewShowThread", false); Wait(() => false, 300); data.Dispose(); };
+            main.Disposed += (s, e) => { Set(data, "m_bPreviewShowThread", false); data.Hide(); };
             Wait(() => false, 300);
             return data;
         }
@@ -65,7 +65,7 @@ namespace Tests.DataTab
         /// A project under data\TIMELAPSE (or IMAGE, SCAN) with points 1..points in well A01, the
         /// given channels and cycles, PNG images of a level that grows with the cycle.
         /// </summary>
-        public static string MakeProject(FormMain main, Global.PROJECTMODE mode, string name, int points, int cycles, bool[] channels, Size size, int zStackRange = 0)
+        public static string MakeProject(FormMain main, Global.PROJECTMODE mode, string name, int points, int cycles, bool[] channels, Size size, int zStackRange = 0, bool video = false)
         {
             string folder = mode == Global.PROJECTMODE.IMAGE ? "IMAGE" : mode == Global.PROJECTMODE.SCAN ? "SCAN" : "TIMELAPSE";
             string path = Directory.CreateDirectory(Path.Combine(main.m_databasepath, folder, name)).FullName;
@@ -74,7 +74,8 @@ namespace Tests.DataTab
                 m_ProjectPath = path, m_ProjectMode = mode, m_ImageFormat = Global.IMAGEFORMAT.PNG, m_ImageResolution = size,
                 m_MagnificationInfo = new VIEWRESOLUTIONBYMAGNIFICATION(Global.CAMERATYPEMODE.LT365, new Size(4370, 3250), new Size(1718, 1297), new Size(870, 660)) { Magnification = Global.MAGNIFICATION.X10 },
                 m_bChannelSave = channels, m_Cycle = cycles, m_bZStack = zStackRange > 0, m_nZStackRange = zStackRange, m_nZStackDepth = 10, m_nZStackMethod = Global.ZSTACK_METHOD.UP,
-                m_VesselType = Global.VESSELTYPE.WELL96,
+                m_VesselType = Global.VESSELTYPE.WELL96, m_bRealAVIRecord = video, m_nEncodingFPS = 10,
+                m_bScan = mode == Global.PROJECTMODE.SCAN, m_nScanX = 2, m_nScanY = 1,
             };
             VESSELINFO vessel = ClassFunctions.GetVesselPreviewInfo(main.m_PlateInfo[0], info.m_ZeroPoint, Global.VESSELTYPE.WELL96, new Point(0, 0), new Size(300, 200), new Point(0, 0), new Size(200, 200));
             List<PLATEPOINT> pointList = Enumerable.Range(1, points).Select(p => new PLATEPOINT(vessel.Center.X + p * 100, vessel.Center.Y, 0, p, vessel, 1, "A01")).ToList();
@@ -89,8 +90,16 @@ namespace Tests.DataTab
                     string dir = Directory.CreateDirectory(path + "\\A01\\POINT " + point.MoveIndex.ToString("00000") + ClassFunctions.GetChannelDirectory((Global.CHANNEL)ch)).FullName;
                     for (int c = 0; c < cycles; c++)
                     {
-                        using (Bitmap image = Plain(size, 40 + 40 * c + 10 * point.MoveIndex))
-                            image.Save(Path.Combine(dir, c.ToString("00000") + ".PNG"), ImageFormat.Png);
+                        if (mode == Global.PROJECTMODE.SCAN)
+                            // A scan keeps its fields as <CH>\SCAN <cycle + 1>\<field>, left to right.
+                            for (int f = 1; f <= 2; f++)
+                                using (Bitmap image = Plain(size, f == 1 ? 50 : 150))
+                                    image.Save(Directory.CreateDirectory(Path.Combine(dir, "SCAN " + (c + 1).ToString("00000"))).FullName + "/" + f.ToString("00000") + ".PNG", ImageFormat.Png);
+                        else if (video)
+                            File.WriteAllBytes(Path.Combine(dir, c.ToString("00000") + ".AVI"), AviHeader(100000, 20));
+                        else
+                            using (Bitmap image = Plain(size, 40 + 40 * c + 10 * point.MoveIndex))
+                                image.Save(Path.Combine(dir, c.ToString("00000") + ".PNG"), ImageFormat.Png);
                         for (int z = 0; zStackRange > 0 && z < zStackRange * 2 + 1; z++)
                             using (Bitmap image = Plain(size, 5 + z))
                                 image.Save(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "STACK_" + c.ToString("00000"))).FullName, z.ToString("00000") + ".PNG"), ImageFormat.Png);
@@ -99,6 +108,19 @@ namespace Tests.DataTab
                 }
             return path;
         }
+
+        /// <summary>The head of an AVI file: RIFF, hdrl and the main header with frame time and count.</summary>
+        static byte[] AviHeader(int microSecondsPerFrame, int frames)
+        {
+            byte[] head = new byte[88];
+            System.Text.Encoding.ASCII.GetBytes("RIFF\0\0\0\0AVI LIST\0\0\0\0hdrlavih").CopyTo(head, 0);
+            BitConverter.GetBytes(56).CopyTo(head, 28);
+            BitConverter.GetBytes(microSecondsPerFrame).CopyTo(head, 32);
+            BitConverter.GetBytes(frames).CopyTo(head, 48);
+            return head;
+        }
+
+        public static object Property(object owner, string name) => owner.GetType().GetProperty(name).GetValue(owner);
 
         public static Bitmap Plain(Size size, int level)
         {

@@ -38,6 +38,32 @@ namespace Tests.DataTab
             }
         }
 
+        // Job 1 for the other project types: the image and scan handlers list those folders; a scan opens stitched.
+        [Fact]
+        public void ListsAndOpensImageAndScanProjects()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                MakeProject(main, Global.PROJECTMODE.IMAGE, "snap", 1, 1, new[] { true, false, false, false }, Small);
+                string scan = MakeProject(main, Global.PROJECTMODE.SCAN, "scan", 1, 1, new[] { true, false, false, false }, CAMERA.CameraResolution);
+                FormData data = Open(main);
+                DataGridView list = Get<DataGridView>(data, "FolderList");
+                Assert.Equal(0, list.Rows.Count);
+
+                Click(data, "btnImage_MouseUp");
+                Assert.True(Wait(() => list.Rows.Count == 1 && Get<Label>(data, "txtTitle").Text == "snap"));
+                Assert.Equal(50, PickA01(data).GetPixel(300, 300).G);
+
+                Click(data, "btnScan_MouseUp");
+                Assert.True(Wait(() => list.Rows.Count == 1 && Get<Label>(data, "txtTitle").Text == "scan"));
+                Bitmap stitched = PickA01(data);
+                Assert.True(File.Exists(scan + "/A01/POINT 00001/BRIGHT/SCAN 00001/STITCH.PNG"));
+                // Two fields side by side, 50 then 150, in the lower half of the stitch canvas.
+                Assert.Equal(50, stitched.GetPixel(stitched.Width / 4, stitched.Height * 3 / 4).G);
+                Assert.Equal(150, stitched.GetPixel(stitched.Width * 3 / 4, stitched.Height * 3 / 4).G);
+            }
+        }
+
         // Job 2: a well picked on the plate shows its image; a middle-button drag measures on it.
         [Fact]
         public void PicksAWellAndMeasures()
@@ -133,6 +159,28 @@ namespace Tests.DataTab
                 Assert.True(Wait(() => Get<int>(data, "m_nImageSelectedIndex") == 2 && !Get<bool>(data, "m_bShowTimelapseImagesThread"), 10000), Get<int>(data, "m_nImageSelectedIndex") + " " + Get<bool>(data, "m_bShowTimelapseImagesThread") + " " + System.Threading.SynchronizationContext.Current);
                 Wait(() => false, 500);
                 Assert.Equal(40 + 80 + 10, new Bitmap(Get<PictureBox>(data, "picView").Image).GetPixel(300, 300).G);
+            }
+        }
+
+        // Job 3: a project recorded as video plays its AVI in the player; Play pauses and resumes it, Stop ends it.
+        [Fact]
+        public void VideoPlaysPausesAndStops()
+        {
+            using (FormMain main = MakeMain(TestFolder.Make()))
+            {
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "movie", 1, 1, new[] { true, false, false, false }, Small, video: true);
+                FormData data = Open(main);
+                PickA01(data);
+                Assert.True(Wait(() => Get<object>(data, "m_Video") != null && (bool)Property(Get<object>(data, "m_Video"), "Playing")));
+                object video = Get<object>(data, "m_Video");
+                Assert.Equal(20.0, Property(Get<object>(data, "SliderMovie"), "MaxValue"));
+                Click(data, "btnPlay_MouseUp");
+                Assert.False((bool)Property(video, "Playing"));
+                Click(data, "btnPlay_MouseUp");
+                Assert.True((bool)Property(video, "Playing"));
+                Assert.True(Wait(() => (double)Property(Get<object>(data, "SliderMovie"), "Value") > 1));
+                Click(data, "btnStop_MouseUp");
+                Assert.Null(Get<object>(data, "m_Video"));
             }
         }
 

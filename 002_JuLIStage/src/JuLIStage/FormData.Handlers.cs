@@ -70,7 +70,8 @@ namespace JuLIStage
             PLATEPOINT info = m_PointInfo[nIndex];
             if (info.m_ImageCount == null) return;
             string strPath = FolderList.SelectedRows[0].Cells["Path"].Value.ToString() + "\\" + info.WellString + "\\POINT " + info.MoveIndex.ToString("00000");
-            string strFormat = Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
+            // A project recorded as video keeps one <cycle>.AVI per cycle (TimelapseRecordMergeThread).
+            string strFormat = m_ProjecteInfo.m_bRealAVIRecord ? ".AVI" : Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
             for (int i = 0; i < m_ImageList.Length; ++i)
             {
                 m_ImageList[i] = new FOLDERLISTINFO();

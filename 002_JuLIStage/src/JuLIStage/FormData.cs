@@ -101,6 +101,9 @@ namespace JuLIStage
                 PreviewScanImage(this.m_ProjecteInfo.m_ProjectMode, strPath, out newSize);
                 nWidth = newSize.Width;
                 nHeight = newSize.Height;
+                // Counted as one image, as in the time-lapse scan branch below, so it is shown.
+                if (newSize != Size.Empty)
+                    ++nImageCount;
             }
             else if (this.m_ProjecteInfo.m_ProjectMode == Global.PROJECTMODE.TIMELAPSE)
             {
