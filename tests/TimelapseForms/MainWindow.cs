@@ -1,0 +1,155 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using JuLIStage;
+using Xunit;
+using Global = Information;
+
+namespace Tests.TimelapseForms
+{
+    /// <summary>
+    /// FormMain started as Program starts it (Application.Run on its own UI thread; its Load runs
+    /// InitializeThread, whose device search finds no controller on the listed ports), then, behind
+    /// the device check, its SERIAL opened on the controller stand-in and its camera connected the
+    /// way AutoComportConnect does once a port has passed. One window for all the tests here.
+    /// </summary>
+    public sealed class MainWindow : IDisposable
+    {
+        readonly Process socat, device;
+        public readonly FormMain Main;
+        public readonly string Folder = TestFolder.Make();
+
+        public MainWindow()
+        {
+            string dev = Path.Combine(Folder, "dev"), app = Path.Combine(Folder, "app");
+            socat = Start("socat", $"pty,raw,echo=0,link={dev} pty,raw,echo=0,link={app}");
+            for (int i = 0; i < 100 && !(File.Exists(dev) && File.Exists(app)); i++) Thread.Sleep(50);
+            device = Start("mono", $"\"{typeof(SerialDevice.Program).Assembly.Location}\" {dev}");
+            device.StandardOutput.ReadLine();
+            SerialDevice.PtyModemLines.Apply();
+
+            // What an installed program has beside it: InitializeThread restarts without it.
+            File.WriteAllText(Path.Combine(Folder, "JuLIStage.exe.config"), "<configuration/>");
+            FormMain main = null;
+            Thread ui = new Thread(() =>
+            {
+                main = new FormMain(Folder, Folder, Folder);
+                Application.Run(main);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Wait(() => main != null && File.Exists(Log) && File.ReadAllText(Log).Contains("stage initialize ok."), 120);
+            Main = main;
+
+            // AutoComportConnect, once DeviceinformationCheck has passed on a port.
+            SERIAL serial = Main.m_Serial;
+            serial.StopSerialThread();
+            Assert.True(serial.StartSerialThread(app, 57600, false));
+            serial.Connected = true;
+            Field("m_bSerialReadFail").SetValue(Main, false);
+            Field("m_bSerialConnectFail").SetValue(Main, false);
+            Main.CameraConnect(false, true);
+            Assert.True(Main.m_Camera.m_bInit);
+            Field("m_bWndProcStart").SetValue(Main, true);
+            Field("m_bAutoComportConnect").SetValue(Main, false);
+        }
+
+        string Log => Path.Combine(Folder, "LOG", string.Format("{0:yyyyMMdd}_System.log", DateTime.Now));
+
+        static Process Start(string file, string args) =>
+            Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+
+        public static FieldInfo Field(string name) => typeof(FormMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+
+        public static void Wait(Func<bool> done, int seconds = 10)
+        {
+            DateTime end = DateTime.Now.AddSeconds(seconds);
+            while (!done() && DateTime.Now < end) Thread.Sleep(20);
+            Assert.True(done());
+        }
+
+        /// <summary>Runs on the window's thread and returns what it gives.</summary>
+        public T Ui<T>(Func<T> f) => (T)Main.Invoke(f);
+        public void Ui(Action a) => Main.Invoke(a);
+
+        /// <summary>Starts a handler on the window's thread without waiting (it may open a dialog).</summary>
+        public void Post(Action a) => Main.BeginInvoke(a);
+
+        /// <summary>Calls a handler of a form (or FormMain) by name, on the window's thread.</summary>
+        public object Call(object form, string method, params object[] args) => Ui(() =>
+            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args));
+
+        public static object Get(object form, string name)
+        {
+            for (Type t = form.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null) return f.GetValue(form);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static MouseEventArgs Click(int x = 0, int y = 0) => new MouseEventArgs(MouseButtons.Left, 1, x, y, 0);
+
+        /// <summary>Waits for an open form of type T (a dialog a handler opened).</summary>
+        public T Open<T>(int seconds = 10) where T : Form
+        {
+            T form = null;
+            Wait(() => (form = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null, seconds);
+            return form;
+        }
+
+        /// <summary>Answers the alert that is open and gives its text.</summary>
+        public string Answer(DialogResult result = DialogResult.OK)
+        {
+            Form alert = Open<FormAlertMessage>();
+            string text = Ui(() =>
+            {
+                alert.DialogResult = result;
+                return ((Control)Get(alert, "txtMessage")).Text;
+            });
+            // The handler that opened it goes on once the dialog is gone.
+            Wait(() => Ui(() => alert.IsDisposed));
+            return text;
+        }
+
+        /// <summary>The stage position the stand-in holds, read as the program reads it.</summary>
+        public PLATEPOINT Stage()
+        {
+            Main.m_Serial.m_StagePosition.X = Main.m_Serial.m_StagePosition.Y = Main.m_Serial.m_StagePosition.Z = 0;
+            Assert.True(ClassFunctions.StagePositionRead(Main.m_Serial, false, out PLATEPOINT point));
+            return point;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                Main?.m_Serial?.StopSerialThread();
+                Main?.m_Camera?.CameraUnInit(true);
+                // Disposed on its thread with every form it holds, before the test domain ends.
+                Main?.Invoke((Action)(() =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Main).ToList()) form.Dispose();
+                    Main.Dispose();
+                    Application.ExitThread();
+                }));
+            }
+            catch { }
+            foreach (Process p in new[] { device, socat })
+            {
+                if (p == null) continue;
+                if (!p.HasExited) p.Kill();
+                p.WaitForExit();
+            }
+        }
+    }
+
+    [CollectionDefinition("main window")]
+    public class MainWindowCollection : ICollectionFixture<MainWindow> { }
+}
