@@ -80,6 +80,15 @@ namespace Tests.TimelapseForms
         /// <summary>Starts a handler on the window's thread without waiting (it may open a dialog).</summary>
         public void Post(Action a) => Main.BeginInvoke(a);
 
+        /// <summary>Runs a handler on the window's thread and waits until it returns (its dialogs answered meanwhile by answer).</summary>
+        public void Run(Action a, Action answer = null)
+        {
+            IAsyncResult r = Main.BeginInvoke(a);
+            answer?.Invoke();
+            Wait(() => r.IsCompleted, 60);
+            Main.EndInvoke(r);
+        }
+
         /// <summary>Calls a handler of a form (or FormMain) by name, on the window's thread.</summary>
         public object Call(object form, string method, params object[] args) => Ui(() =>
             form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(form, args));
@@ -121,9 +130,22 @@ namespace Tests.TimelapseForms
         /// <summary>The stage position the stand-in holds, read as the program reads it.</summary>
         public PLATEPOINT Stage()
         {
-            Main.m_Serial.m_StagePosition.X = Main.m_Serial.m_StagePosition.Y = Main.m_Serial.m_StagePosition.Z = 0;
             Assert.True(ClassFunctions.StagePositionRead(Main.m_Serial, false, out PLATEPOINT point));
             return point;
+        }
+
+        /// <summary>
+        /// Waits until the program's own position (read by its move on a pool thread) is the point's
+        /// X and Y, then checks it at the stand-in; no read of ours runs while the program moves.
+        /// </summary>
+        public void Arrive(PLATEPOINT target)
+        {
+            PLATEPOINT cached = Main.m_Serial.m_StagePosition;
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while ((cached.X != target.X || cached.Y != target.Y) && DateTime.Now < end) Thread.Sleep(100);
+            Thread.Sleep(500);
+            PLATEPOINT at = Stage();
+            Assert.Equal((target.X, target.Y), (at.X, at.Y));
         }
 
         public void Dispose()

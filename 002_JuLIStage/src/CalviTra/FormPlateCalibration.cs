@@ -510,7 +510,7 @@ namespace JuLIStage
 			// Pixels are scaled by ViewResolution / picture size and negated, the same convention
 			// as the drag move in picViewCenter_MouseUp.
 			PLATEPOINT pointStage = new PLATEPOINT((int)(-pt.X * dRatioX), (int)(-pt.Y * dRatioY), 0, 0, ((FormMain)this.Owner).m_PreviewVesselInfo.m_VesselInfo);
-			((FormMain)this.Owner).StageMove(pointStage);
+			((FormMain)this.Owner).StageMove(pointStage, true);
 			PlateIntervalDrawFunc(Up);
 			PlateIntervalDrawFunc(Down);
 			PlateIntervalDrawFunc(Left);
