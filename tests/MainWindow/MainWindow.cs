@@ -298,6 +298,10 @@ namespace Tests.MainWindow
             closed = true;
             try
             {
+                // The camera watchdog (CameraFrameRateCheckThread) stops first: it would reset the one camera the
+                // tests after use.
+                this["m_bCameraFrameRateCheckThread"] = false;
+                Thread.Sleep(100);
                 if (Form.m_Camera != null) Form.m_Camera.CameraUnInit(true);
                 Serial?.StopSerialThread();
                 Ui(() => Application.ExitThread());
