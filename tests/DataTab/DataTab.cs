@@ -55,8 +55,14 @@ namespace Tests.DataTab
             prepare?.Invoke(given);
             FormData data = new FormData(main, given);
             data.Show();
-            // Its preview thread runs until the tab closes; a test ends with FormMain's Dispose.
-            main.Disposed += (s, e) => { Set(data, "m_bPreviewShowThread", false); data.Hide(); };
+            // A test ends with FormMain's Dispose: the tab's preview thread is stopped, the pool
+            // threads it started (plate drawing, reads) are let finish, then the tab is closed.
+            main.Disposed += (s, e) =>
+            {
+                Set(data, "m_bPreviewShowThread", false);
+                Wait(() => { System.Threading.ThreadPool.GetAvailableThreads(out int free, out int _); System.Threading.ThreadPool.GetMaxThreads(out int max, out int _); return free == max; }, 3000);
+                data.Close();
+            };
             Wait(() => false, 300);
             return data;
         }
@@ -101,7 +107,7 @@ namespace Tests.DataTab
                             using (Bitmap image = Plain(size, 40 + 40 * c + 10 * point.MoveIndex))
                                 image.Save(Path.Combine(dir, c.ToString("00000") + ".PNG"), ImageFormat.Png);
                         for (int z = 0; zStackRange > 0 && z < zStackRange * 2 + 1; z++)
-                            using (Bitmap image = Plain(size, 5 + z))
+                            using (Bitmap image = z == 1 ? Checker(size) : Plain(size, 5 + z))
                                 image.Save(Path.Combine(Directory.CreateDirectory(Path.Combine(dir, "STACK_" + c.ToString("00000"))).FullName, z.ToString("00000") + ".PNG"), ImageFormat.Png);
                         xml.SetProjectElapseImageIndex("A01", point.MoveIndex, ClassFunctions.GetChannelXmlString((Global.CHANNEL)ch), c + 1);
                     }
@@ -121,6 +127,16 @@ namespace Tests.DataTab
         }
 
         public static object Property(object owner, string name) => owner.GetType().GetProperty(name).GetValue(owner);
+
+        /// <summary>A sharp slice: 8-pixel squares of 0 and 200.</summary>
+        static Bitmap Checker(Size size)
+        {
+            Bitmap bitmap = Plain(size, 0);
+            for (int y = 0; y < size.Height; y++)
+                for (int x = 0; x < size.Width; x++)
+                    if ((x / 8 + y / 8) % 2 == 1) bitmap.SetPixel(x, y, Color.FromArgb(200, 200, 200));
+            return bitmap;
+        }
 
         public static Bitmap Plain(Size size, int level)
         {

@@ -291,13 +291,14 @@ namespace Tests.DataTab
             }
         }
 
-        // Job 11: z-stack browse shows a slice; apply makes it the cycle's image; roll back restores the default slice.
+        // Job 11: z-stack browse shows a slice; apply (to all wells) makes it the cycle's image; fine focus takes the
+        // sharpest slice; roll back restores the default one.
         [Fact]
-        public void ZStackBrowseApplyAndRollBack()
+        public void ZStackBrowseApplyFineFocusAndRollBack()
         {
             using (FormMain main = MakeMain(TestFolder.Make()))
             {
-                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small, zStackRange: 1);
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 2, 1, new[] { true, false, false, false }, Small, zStackRange: 1);
                 FormData data = Open(main);
                 AnswerOk(data);
                 PickA01(data);
@@ -307,11 +308,15 @@ namespace Tests.DataTab
                 Assert.Equal(1, stack.SelectedRows[0].Index);
                 Assert.Equal(5 + 2, slice.GetPixel(300, 300).G);
 
-                string image = path + "/A01/POINT 00001/BRIGHT/00000.PNG";
+                // -1 while the copy is still being written.
+                Func<int, int, int, int> pixel = (point, x, y) => { try { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(path + "/A01/POINT 0000" + point + "/BRIGHT/00000.PNG")))) return b.GetPixel(x, y).G; } catch (Exception) { return -1; } };
+                Click(data, "lblApplyAll_MouseUp_1");
                 Click(data, "btnApplyStack_MouseUp");
-                Assert.True(Wait(() => { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(image)))) return b.GetPixel(1, 1).G == 7; }));
+                Assert.True(Wait(() => pixel(1, 1, 1) == 7 && pixel(2, 1, 1) == 7));
+                Click(data, "btnFineFocus_MouseUp");
+                Assert.True(Wait(() => pixel(1, 1, 1) == 0 && pixel(1, 9, 1) == 200 && pixel(2, 9, 1) == 200));
                 Click(data, "btnStackRollBack_MouseUp");
-                Assert.True(Wait(() => { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(image)))) return b.GetPixel(1, 1).G == 5; }));
+                Assert.True(Wait(() => pixel(1, 1, 1) == 5 && pixel(2, 9, 1) == 5));
             }
         }
 

@@ -126,6 +126,14 @@ namespace JuLIStage
             m_SliderContrast = new ControlSettingSlider[] { trbBrightContrast, trbGFPContrast, trbRFPContrast, trbDAPIContrast };
             m_LabelBrightness = new Label[] { txtBrightBrightness, txtGFPBrightness, txtRFPBrightness, txtDAPIBrightness };
             m_LabelContrast = new Label[] { txtBrightContrast, txtGFPContrast, txtRFPContrast, txtDAPIContrast };
+            // A ControlButton2 without images ignores SetImageLock, so the two-state buttons whose
+            // m_bLock the code reads get theirs: the channel buttons the overlay off/on/inactive
+            // pictures, the others their designer picture in both states.
+            foreach (ControlButton2 button in m_btnEdit)
+                button.InitImageButton(new Bitmap[] { Properties.Resources.data_overray_꺼짐, Properties.Resources.data_overray_켜짐, Properties.Resources.data_overray__비활성 });
+            foreach (ControlButton2 button in new[] { btnApplyAllWell, btnApplyAllCycle, btnFastPlay, btnSlowPlay, chkAllImage })
+                if (button.BackgroundImage != null)
+                    button.InitImageButton(new Bitmap[] { (Bitmap)button.BackgroundImage, (Bitmap)button.BackgroundImage, (Bitmap)button.BackgroundImage });
             Global.SLIDERTAG[] brightnessTags = { Global.SLIDERTAG.DATABRIGHTBIRGHTNESS, Global.SLIDERTAG.DATAGFPBIRGHTNESS, Global.SLIDERTAG.DATARFPBIRGHTNESS, Global.SLIDERTAG.DATADAPIBIRGHTNESS };
             Global.SLIDERTAG[] contrastTags = { Global.SLIDERTAG.DATABRIGHTCONTRAST, Global.SLIDERTAG.DATAGFPCONTRAST, Global.SLIDERTAG.DATARFPCONTRAST, Global.SLIDERTAG.DATADAPICONTRAST };
             for (int i = 0; i < 4; i++)
