@@ -43,9 +43,10 @@ namespace Tests.DataTab
         }
 
         /// <summary>
-        /// The data button (btnDataMode_MouseUp, which calls ShowDataTab). FormMain stays hidden (its start needs the device), so
-        /// its alerts and progress dialogs answer without showing; the tab is made again with the
-        /// DELEGATE ShowDataTab handed it and shown on its own, which lists the projects.
+        /// The data button (btnDataMode_MouseUp, which calls ShowDataTab). FormMain stays hidden
+        /// (its start needs the device), so its alerts and progress dialogs answer without
+        /// showing; the tab is made again with the DELEGATE ShowDataTab handed it and shown on its
+        /// own, which lists the projects. prepare may answer the tab's alerts as a user would.
         /// </summary>
         public static FormData Open(FormMain main, Action<Global.DELEGATE> prepare = null)
         {
@@ -60,7 +61,12 @@ namespace Tests.DataTab
             main.Disposed += (s, e) =>
             {
                 Set(data, "m_bPreviewShowThread", false);
-                Wait(() => { System.Threading.ThreadPool.GetAvailableThreads(out int free, out int _); System.Threading.ThreadPool.GetMaxThreads(out int max, out int _); return free == max; }, 3000);
+                Wait(() =>
+                {
+                    System.Threading.ThreadPool.GetAvailableThreads(out int free, out int _);
+                    System.Threading.ThreadPool.GetMaxThreads(out int max, out int _);
+                    return free == max;
+                }, 1000);
                 data.Close();
             };
             Wait(() => false, 300);
