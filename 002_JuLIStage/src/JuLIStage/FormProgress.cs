@@ -82,15 +82,22 @@ namespace JuLIStage
             Thread.Sleep(150);
 
             // Only while the window still exists (Mono's InvokeRequired stays true for a form whose
-            // window is already gone, and Invoke then throws on this thread).
-            if (InvokeRequired && IsHandleCreated)
+            // window is already gone, and Invoke then throws on this thread, also when the window
+            // goes between the check and the call).
+            try
             {
-                this.Invoke((MethodInvoker)delegate
+                if (InvokeRequired && IsHandleCreated)
                 {
-                    if (m_bClose)
-                        this.Dispose();
-                });
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        if (m_bClose)
+                            this.Dispose();
+                    });
 
+                }
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
 
