@@ -21,7 +21,7 @@ namespace SerialDevice
     {
         public const string SerialNo = "SIM0001";
         public const string FirmwareVersion = "F1.00.035";
-        const string HeaterVersion = "SIM-HEATER 1.0";
+        const string HeaterVersion = "SIM-HEATER F1.00"; // the settings tab shows it from its 'F' on
         const byte STX = 0x24, ETX = 0x26, CMD = 0x43, ACK = 0x41;
 
         readonly SerialPort port;
@@ -378,7 +378,7 @@ namespace SerialDevice
         void Firmware(char sid, byte[] p)
         {
             if (sid == 'S' && p.Length > 0 && p[0] == 'w') Ack(); // the serial number stays the stand-in's own
-            else if (sid == 'S') Answer('D', 'S', 'r', Fixed(SerialNo, 16));
+            else if (sid == 'S') Answer('D', 'S', 'r', SerialNo.PadRight(16, '\0')); // NUL-padded, as the program trims it
             else if (sid == 'V') Answer('D', 'V', Fixed(FirmwareVersion, 18));
             else if (sid == 'C')
             {

@@ -70,7 +70,7 @@ namespace Tests.Serial
         {
             serial.StageSerialCheckRequest();
             Wait(() => serial.m_ResponseStatus.m_bDeviceSerialResponse);
-            Assert.Equal("SIM0001", serial.m_DeviceSerial.Trim());
+            Assert.Equal("SIM0001", serial.m_DeviceSerial.Trim('\0'));
 
             serial.StageMoveRequest(Global.STAGE_AXIS.X, Global.STAGE_DIRECTION.FORWARD, 1500, true);
             Wait(() => serial.m_ResponseStatus.m_bStageMoveReponse);

@@ -670,7 +670,8 @@ namespace JuLIStage
 
         private void FTPCheckThread(object param)
         {
-            m_FTPIP = "ftp://203.0.113.10/";
+            // The update server's address is a setting (JULISTAGE_UPDATE_SERVER), else the maker's.
+            m_FTPIP = Environment.GetEnvironmentVariable("JULISTAGE_UPDATE_SERVER") ?? "ftp://203.0.113.10/";
 
             if (GetFTPVersion(m_FTPIP) == false)
             {
