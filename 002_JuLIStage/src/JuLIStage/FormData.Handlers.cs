@@ -70,7 +70,8 @@ namespace JuLIStage
             PLATEPOINT info = m_PointInfo[nIndex];
             if (info.m_ImageCount == null) return;
             string strPath = FolderList.SelectedRows[0].Cells["Path"].Value.ToString() + "\\" + info.WellString + "\\POINT " + info.MoveIndex.ToString("00000");
-            string strFormat = Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
+            // A project recorded as video keeps one <cycle>.AVI per cycle (TimelapseRecordMergeThread).
+            string strFormat = m_ProjecteInfo.m_bRealAVIRecord ? ".AVI" : Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
             for (int i = 0; i < m_ImageList.Length; ++i)
             {
                 m_ImageList[i] = new FOLDERLISTINFO();
@@ -143,7 +144,7 @@ namespace JuLIStage
                 ZStackList.Columns.Add("Name", "Z-Stack");
             if (m_ProjecteInfo != null && m_ProjecteInfo.m_bZStack)
             {
-                for (int i = 0; i < m_ProjecteInfo.m_nZStackRange * 2 + 1; i++)
+                for (int i = 0; i < m_ProjecteInfo.m_nZStackRange * 2 + 2; i++)
                     ZStackList.Rows.Add(i == 0 ? "Default" : (m_ProjecteInfo.m_nZStackRange * 2 - (i - 1)).ToString("00000"));
                 ZStackList.Rows[0].Selected = true;
             }

@@ -83,7 +83,14 @@ namespace STATLibrary.Common
                 m_AfterAnalysis = null;
                 if (after == null) { m_bAnalysisFinished = true; return; }
             }
-            if (InvokeRequired) Invoke(after); else after();
+            try
+            {
+                if (InvokeRequired) Invoke(after); else after();
+            }
+            catch (InvalidOperationException)
+            {
+                // The window was closed while the worker ran.
+            }
         }
 
         private void initRelatedItemOfPreviewImage()
@@ -93,6 +100,13 @@ namespace STATLibrary.Common
             m_Preview.m_Magnification = m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.Magnification;
             ThreadPool.QueueUserWorkItem(PreviewShowThread);
             LoadImage(true);
+
+            // The state of every well position (the runs over the plate mark the well they work
+            // on): wells with points are USED, the selected one SELECT.
+            m_bWellStatus = new WELLSTATUS[m_DrawComponentInfo.m_VesselInfo.nX * m_DrawComponentInfo.m_VesselInfo.nY];
+            foreach (Vessel.PlateInfo.Point p in m_DrawComponentInfo.projectManager.PlatePointList)
+                if (p.WellIndex > 0 && p.WellIndex <= m_bWellStatus.Length)
+                    m_bWellStatus[p.WellIndex - 1] = p.WellIndex == m_DrawComponentInfo.GetSelectedWellIndex() ? WELLSTATUS.SELECT : WELLSTATUS.USED;
         }
 
         /// <summary>
@@ -314,11 +328,18 @@ namespace STATLibrary.Common
 
             if (bShowResult)
             {
-                for (int ch = 0; ch < 4; ch++)
-                    if (analysisParam.m_bChannel[ch]) CheckInformation((CHANNEL)ch, false);
-                m_MessageClass.HideProgressMessage();
+                try
+                {
+                    for (int ch = 0; ch < 4; ch++)
+                        if (analysisParam.m_bChannel[ch]) CheckInformation((CHANNEL)ch, false);
+                    m_MessageClass.HideProgressMessage();
+                    if (shown != CHANNEL.NONE) LoadImage(false);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window was closed while the worker ran.
+                }
                 RunAfterAnalysis();
-                if (shown != CHANNEL.NONE) LoadImage(false);
             }
         }
 
@@ -447,17 +468,24 @@ namespace STATLibrary.Common
 
             if (bShowResult)
             {
-                Invoke(new MethodInvoker(() =>
+                try
                 {
-                    string position = m_DrawComponentInfo.GetCurrentSeletedWellString() + "_" + m_DrawComponentInfo.projectManager.PlatePointList[m_DrawComponentInfo.SelectedPointIndex()].MoveIndex.ToString("00000");
-                    CHANNEL last = CHANNEL.NONE;
-                    for (int ch = 0; ch < 4; ch++)
-                        if (analysisParam.m_bChannel[ch]) { AddListResult(position, (m_nImageSelectedIndex + 1).ToString("00000"), analysisParam, (CHANNEL)ch); last = (CHANNEL)ch; }
-                    if (last != CHANNEL.NONE) RefreshListResult(last);
-                }));
-                m_MessageClass.HideProgressMessage();
+                    Invoke(new MethodInvoker(() =>
+                    {
+                        string position = m_DrawComponentInfo.GetCurrentSeletedWellString() + "_" + m_DrawComponentInfo.projectManager.PlatePointList[m_DrawComponentInfo.SelectedPointIndex()].MoveIndex.ToString("00000");
+                        CHANNEL last = CHANNEL.NONE;
+                        for (int ch = 0; ch < 4; ch++)
+                            if (analysisParam.m_bChannel[ch]) { AddListResult(position, (m_nImageSelectedIndex + 1).ToString("00000"), analysisParam, (CHANNEL)ch); last = (CHANNEL)ch; }
+                        if (last != CHANNEL.NONE) RefreshListResult(last);
+                    }));
+                    m_MessageClass.HideProgressMessage();
+                    LoadImage(false);
+                }
+                catch (InvalidOperationException)
+                {
+                    // The window was closed while the worker ran.
+                }
                 RunAfterAnalysis();
-                LoadImage(false);
             }
         }
 

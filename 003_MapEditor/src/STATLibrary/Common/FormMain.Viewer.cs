@@ -114,7 +114,15 @@ namespace STATLibrary.Common
             ThreadPool.QueueUserWorkItem(PreviewShowThread);
             SettingDrawCompoenetInfo();
             UpdateStatusStrip();
+            // Closing or disposing the viewer ends its workers and disposes the windows it opened.
             this.FormClosed += (s, e) => { m_bPreviewShowThread = false; m_bShowTimelapseImagesThreadForceStop = true; };
+            this.Disposed += (s, e) =>
+            {
+                m_bPreviewShowThread = false;
+                m_bShowTimelapseImagesThreadForceStop = true;
+                foreach (Form child in new Form[] { m_FormConfluence, m_FormDataView, m_FormPlateMapEditor })
+                    if (child != null && !child.IsDisposed) child.Dispose();
+            };
         }
 
         /// <summary>
@@ -148,7 +156,7 @@ namespace STATLibrary.Common
 
             if (FolderList.Rows.Count > 0)
             {
-                FolderList.Rows[0].Selected = true;
+                FolderList.Rows[0].Cells[0].Selected = true;
                 // setWorkSpace already loaded the first project; the name is cleared so that
                 // UpdateProjectInfo runs for it.
                 m_DrawComponentInfo.m_workSpaceName = null;
@@ -315,7 +323,7 @@ namespace STATLibrary.Common
             }
             m_bShowTimelapseImagesThreadPause = false;
             m_bShowTimelapseImagesThread = false;
-            if (!IsDisposed)
+            if (IsHandleCreated && !IsDisposed)
                 BeginInvoke(new MethodInvoker(() =>
                 {
                     btnPlay.InitImageButton(new Bitmap[3] { Properties.Resources.data_player_재생_누르기전,
@@ -331,7 +339,14 @@ namespace STATLibrary.Common
         /// </summary>
         private void ZStackImageLoadThread(object param)
         {
-            if (InvokeRequired) { Invoke(new MethodInvoker(() => ZStackImageLoadThread(param))); return; }
+            if (InvokeRequired)
+            {
+                // Queued from the constructor, the worker waits for the window's handle.
+                while (!IsHandleCreated && !IsDisposed) Thread.Sleep(10);
+                try { BeginInvoke(new MethodInvoker(() => ZStackImageLoadThread(param))); }
+                catch (Exception) { }
+                return;
+            }
             if (m_DrawComponentInfo == null || m_DrawComponentInfo.projectManager == null) return;
             Project.ProjectInfo info = m_DrawComponentInfo.projectManager.ProjectInfo;
             m_bZStackSelectedContinue = true;
@@ -367,7 +382,7 @@ namespace STATLibrary.Common
         private void PreviewShowThread(object param)
         {
             m_bPreviewShowThread = true;
-            while (m_bPreviewShowThread)
+            while (m_bPreviewShowThread && !IsDisposed)
             {
                 Thread.Sleep(5);
                 // A refresh asked for while the window is hidden waits until it is shown.
@@ -449,15 +464,15 @@ namespace STATLibrary.Common
         }
 
         /// <summary>
-        /// The wells of the loaded project that hold points, by row and column.
+        /// The wells of the loaded project that hold points, by column and row.
         /// </summary>
         private bool[,] UsedWells()
         {
-            bool[,] bUsed = new bool[m_DrawComponentInfo.m_VesselInfo.nY, m_DrawComponentInfo.m_VesselInfo.nX];
+            bool[,] bUsed = new bool[m_DrawComponentInfo.m_VesselInfo.nX, m_DrawComponentInfo.m_VesselInfo.nY];
             foreach (PlateInfo.Point p in m_DrawComponentInfo.projectManager.PlatePointList)
             {
                 int nWell = p.WellIndex - 1;
-                if (nWell >= 0 && nWell < bUsed.Length) bUsed[nWell / m_DrawComponentInfo.m_VesselInfo.nX, nWell % m_DrawComponentInfo.m_VesselInfo.nX] = true;
+                if (nWell >= 0 && nWell < bUsed.Length) bUsed[nWell % m_DrawComponentInfo.m_VesselInfo.nX, nWell / m_DrawComponentInfo.m_VesselInfo.nX] = true;
             }
             return bUsed;
         }
