@@ -22,6 +22,7 @@ namespace Tests.TimelapseForms
         readonly Process socat, device;
         public readonly FormMain Main;
         public readonly string Folder = TestFolder.Make();
+        public readonly System.Collections.Concurrent.ConcurrentBag<Exception> PaintFaults = new System.Collections.Concurrent.ConcurrentBag<Exception>();
 
         public MainWindow()
         {
@@ -37,6 +38,10 @@ namespace Tests.TimelapseForms
             FormMain main = null;
             Thread ui = new Thread(() =>
             {
+                // Mono's X11 double buffer fails to paint the zero-size progress form (FormProgress,
+                // MESSAGECLASS.ShowDialogProgress) now and then; unhandled, Mono ends the message
+                // loop. Kept here so the dialog's own close still runs.
+                Application.ThreadException += (s, e) => PaintFaults.Add(e.Exception);
                 main = new FormMain(Folder, Folder, Folder);
                 Application.Run(main);
             });
@@ -57,6 +62,12 @@ namespace Tests.TimelapseForms
             Assert.True(Main.m_Camera.m_bInit);
             Field("m_bWndProcStart").SetValue(Main, true);
             Field("m_bAutoComportConnect").SetValue(Main, false);
+            Ui(() =>
+            {
+                Global.VIEWMODE mode = Main.m_ViewMode;
+                Main.m_ViewMode = Global.VIEWMODE.AWS;
+                Main.ChangeMainMode(mode);
+            });
         }
 
         string Log => Path.Combine(Folder, "LOG", string.Format("{0:yyyyMMdd}_System.log", DateTime.Now));
@@ -85,7 +96,9 @@ namespace Tests.TimelapseForms
         {
             IAsyncResult r = Main.BeginInvoke(a);
             answer?.Invoke();
-            Wait(() => r.IsCompleted, 60);
+            DateTime end = DateTime.Now.AddSeconds(60);
+            while (!r.IsCompleted && DateTime.Now < end) Thread.Sleep(20);
+            Assert.True(r.IsCompleted, "still open: " + Ui(() => string.Join(", ", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + " " + (f is FormAlertMessage ? ((Control)Get(f, "txtMessage")).Text : "")))));
             Main.EndInvoke(r);
         }
 

@@ -20,8 +20,9 @@ namespace JuLIStage
 
         private void FormData_VisibleChanged(object sender, EventArgs e)
         {
-            // The project list is read again each time the tab is shown.
-            if (Visible)
+            // The project list is read again each time the tab is shown (not while Dispose takes it
+            // from its owner, which Mono reports as a visible change).
+            if (Visible && Owner != null)
                 LoadDirectoryThread(null);
         }
 

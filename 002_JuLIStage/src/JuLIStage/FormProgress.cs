@@ -80,7 +80,8 @@ namespace JuLIStage
             }
             Thread.Sleep(150);
 
-            if (InvokeRequired)
+            // The dialog's caller may have disposed it already (its handle gone).
+            if (InvokeRequired && IsHandleCreated)
             {
                 this.Invoke((MethodInvoker)delegate
                 {
