@@ -185,6 +185,10 @@ namespace Tests.Settings
             {
                 if (Form != null)
                 {
+                    // The camera watchdog stopped first: it would restart the program for a camera gone.
+                    Set(Form, "m_bCameraFrameRateCheckThread", false);
+                    Set(Form, "m_bWndProcStart", false);
+                    Thread.Sleep(50);
                     if (Form.m_Camera != null) Form.m_Camera.CameraUnInit(true);
                     Form.m_Serial?.StopSerialThread();
                     Form.m_Log.StopLogThread();

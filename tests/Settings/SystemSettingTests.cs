@@ -26,7 +26,9 @@ namespace Tests.Settings
         [Fact]
         public void ShowsTheDeviceReadingsOnOpen()
         {
-            Wait(() => main.Ui(() => Get<Label>(settings, "lblFWVersion2").Text) != "UnKnown");
+            string unknown = main.Form.GetCaption(ClassLanguagePack.KEY.CAPTION_UNKNOWN);
+            foreach (string label in new[] { "lblFWVersion2", "lblSetSerialNo", "lblFWVersion1" })
+                Wait(() => main.Ui(() => Get<Label>(settings, label).Text) is string t && t != "UnKnown" && t != unknown);
             Assert.Equal("F1.00", main.Ui(() => Get<Label>(settings, "lblFWVersion2").Text).Trim());
             Assert.Equal("SIM0001", main.Ui(() => Get<Label>(settings, "lblSetSerialNo").Text).Trim('\0'));
             Assert.Equal("F1.00.035", main.Ui(() => Get<Label>(settings, "lblFWVersion1").Text).Trim());
