@@ -63,6 +63,7 @@ namespace Tests.MainWindow
 
                 // The channel change left bright field out of the overlay; the GFP capture put GFP in.
                 ControlButton2[] overlay = (ControlButton2[])w["m_OverrayButton"];
+                MainWindow.Wait(() => overlay[1].m_bLock); // the capture ends on the camera's thread
                 Assert.Equal(new[] { false, true, false, false }, overlay.Select(o => o.m_bLock));
                 Assert.Equal((0, 0, true), Planes());
                 w.Click("chkOverRayBright");

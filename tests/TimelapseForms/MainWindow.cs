@@ -167,13 +167,9 @@ namespace Tests.TimelapseForms
             {
                 Main?.m_Serial?.StopSerialThread();
                 Main?.m_Camera?.CameraUnInit(true);
-                // Disposed on its thread with every form it holds, before the test domain ends.
-                Main?.Invoke((Action)(() =>
-                {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f != Main).ToList()) form.Dispose();
-                    Main.Dispose();
-                    Application.ExitThread();
-                }));
+                // Its message loop ends; its forms are not disposed here (disposing a window with embedded tabs loops
+                // forever in Mono's SelectNextControl, and the other fixtures' forms belong to their own threads).
+                Main?.Invoke((Action)(() => Application.ExitThread()));
             }
             catch { }
             foreach (Process p in new[] { device, socat })
