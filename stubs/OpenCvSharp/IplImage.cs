@@ -86,7 +86,7 @@ namespace OpenCvSharp
             return copy;
         }
 
-        public void SaveImage(string fileName) => X.Cv2.ImWrite(fileName, Mat);
+        public void SaveImage(string fileName) => X.Cv2.ImWrite(Native.PathOf(fileName), Mat);
 
         public CvScalar Sum()
         {

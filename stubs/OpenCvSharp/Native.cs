@@ -27,6 +27,11 @@ namespace OpenCvSharp
         [DllImport("libdl.so.2")]
         static extern IntPtr dlopen(string fileName, int flags);
 
+        /// <summary>A path handed to the native library: the program joins its paths with '\', which MONO_IOMAP
+        /// maps for managed file calls only.</summary>
+        internal static string PathOf(string fileName) =>
+            Environment.OSVersion.Platform == PlatformID.Unix ? fileName.Replace('\\', '/') : fileName;
+
         internal static void Load()
         {
             lock (typeof(Native))

@@ -14,7 +14,7 @@ namespace OpenCvSharp
 
         public CvVideoWriter(string fileName, FourCC fourcc, double fps, CvSize frameSize, bool isColor = true)
         {
-            writer = new X.VideoWriter(fileName, (int)fourcc, fps, new X.Size(frameSize.Width, frameSize.Height), isColor);
+            writer = new X.VideoWriter(Native.PathOf(fileName), (int)fourcc, fps, new X.Size(frameSize.Width, frameSize.Height), isColor);
         }
 
         public int WriteFrame(IplImage image)
@@ -32,7 +32,7 @@ namespace OpenCvSharp
 
         static CvCapture() { Native.Load(); }
 
-        public CvCapture(string fileName) { capture = new X.VideoCapture(fileName); }
+        public CvCapture(string fileName) { capture = new X.VideoCapture(Native.PathOf(fileName)); }
 
         /// <summary>The next frame as a new 8-bit image, or null at the end. Its rows come bottom-up, as the 2.x
         /// capture of AVI files on Windows gave them (image origin bottom-left), which is why the project flips each
