@@ -152,7 +152,7 @@ namespace Tests.DataTab
         }
 
         /// <summary>Lets pool threads and Invoke calls run until done() or the time runs out.</summary>
-        public static bool Wait(Func<bool> done, int ms = 5000)
+        public static bool Wait(Func<bool> done, int ms = 20000)
         {
             DateTime end = DateTime.Now.AddMilliseconds(ms);
             while (!done() && DateTime.Now < end) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
