@@ -483,8 +483,7 @@ namespace JuLIStage
             m_SnapImageInfo.ZoomLevel = 1;
             m_SnapImageInfo.Y = m_SnapImageInfo.X = 0;
 
-            // Shift+Ctrl builds the options and the AUTOFOCUS object but returns without queuing a
-            // run.
+            // Shift+Ctrl runs the high autofocus (its options below) as Shift runs the plain one.
             if ((Control.ModifierKeys == (Keys.Shift | Keys.Control)))
             {
                 //autofocus high
@@ -509,6 +508,9 @@ namespace JuLIStage
                         CameraStatusCheck = CameraStatusCheck
                     });
 
+                ThreadPool.QueueUserWorkItem(new WaitCallback(thAF.StartAF), thoption);
+                ShowProgressMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_AUTOFOCUS_PROGRESS), false, false, false, false, false, 0, 0, false);
+                m_bProcessKeyDown = false;
                 return;
             }
             else if ((Control.ModifierKeys == Keys.Shift))

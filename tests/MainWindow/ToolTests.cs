@@ -1,0 +1,90 @@
+using System;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using JuLIStage;
+using Xunit;
+using Global = Information;
+
+namespace Tests.MainWindow
+{
+    [Collection("MainWindow")]
+    public class ToolTests
+    {
+        readonly MainWindow w;
+        public ToolTests(MainWindow w) { this.w = w; }
+
+        // Job 15, behind the scratch-mode gate (the flag AutoRegCheck sets after an activation): the protocol option
+        // turns on, and the calibration button moves Y by what its scratch search found (its log line).
+        [Fact]
+        public void WoundCalibrationCentresTheScratchBand()
+        {
+            PLATEPOINT start = w.Position();
+            w["m_bScratchModeEnable"] = true;
+            try
+            {
+                w.Call("WoundControlVisible", true);
+                w.Click("chkWoundCalibration");
+                Assert.True(w.Form.m_TimelapseInfo.m_bWoundCalibration);
+                w.Click("chkWoundCalibration");
+                Assert.False(w.Form.m_TimelapseInfo.m_bWoundCalibration);
+
+                w.Click("btnWoundCalibration");
+                Match m = null;
+                MainWindow.Wait(() => (m = Regex.Matches(string.Concat(Directory.GetFiles(Path.Combine(w.Dir, "LOG"), "*_System.log").Select(File.ReadAllText)),
+                    @"wound calibration: (scratch rows \d+-\d+, Y move (-?\d+)|.*)").Cast<Match>().LastOrDefault()) != null);
+                Assert.True(m.Groups[2].Success, m.Value);
+                MainWindow.Wait(() => w.Position().Y == start.Y + int.Parse(m.Groups[2].Value));
+                Assert.Equal(start.X, w.Position().X);
+            }
+            finally
+            {
+                w["m_bScratchModeEnable"] = false;
+                w.Call("WoundControlVisible", false);
+            }
+        }
+
+        // Job 17: the record tool writes the recorder program it carries into the software folder and starts it. The
+        // program it carries is outside code that isn't here (an empty resource): nothing is written and the start
+        // fails with "file not found" (Win32Exception), so the job ends there.
+        [Fact]
+        public void RecordToolStartsTheRecorderProgramItCarries()
+        {
+            Exception failed = null;
+            w.Ui(() =>
+            {
+                try { w.Call("btnRecordMode_MouseUp", null, null); }
+                catch (TargetInvocationException e) { failed = e.InnerException; }
+            });
+            Assert.IsType<Win32Exception>(failed);
+            Assert.Empty(Directory.GetFiles(w.Dir, "*.exe"));
+        }
+
+        // Slip 5.9: Shift+Ctrl on the autofocus button runs the high autofocus it builds: out of focus by 300, Z comes
+        // back to where the image is sharp.
+        [Fact]
+        public void ShiftCtrlAutofocusRuns()
+        {
+            int focus = Lumenera.USB.Scene.FocusZ;
+            w.MoveZTo(focus + 300);
+            object keyboard = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("Keyboard", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            byte[] keys = (byte[])keyboard.GetType().GetField("key_state_table", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(keyboard);
+            keys[(int)Keys.ShiftKey] = keys[(int)Keys.ControlKey] = 0x80;
+            try
+            {
+                Assert.Equal(Keys.Shift | Keys.Control, Control.ModifierKeys);
+                w.Click("btnAF");
+            }
+            finally
+            {
+                keys[(int)Keys.ShiftKey] = keys[(int)Keys.ControlKey] = 0;
+            }
+            MainWindow.Wait(() => Math.Abs(w.Position().Z - focus) <= 60, 30);
+            w.MoveZTo(focus);
+        }
+    }
+}
