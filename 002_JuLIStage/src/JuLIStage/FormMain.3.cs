@@ -373,6 +373,7 @@ namespace JuLIStage
                                                                 m_PreviewWellSize, m_PreviewPlateSize, vesselType);
                     m_SystemXml.SetSystemSetting(m_MagnificationInfo.Magnification, m_PreviewVesselInfo.m_VesselInfo.VesselType);
                     m_SystemXml.SetSystemZeroPoint(m_StageInitPoint);
+                    m_ComName = tempcomname;
                     if (tempcomname == null)
                     {
                         m_ComName = "COM3";
