@@ -48,6 +48,21 @@ namespace Tests.MainWindow
             }
         }
 
+        // Job 16: the chip navigation buttons step the stage one point on and back (MovePlatePoint, on its thread as
+        // the window's other plate moves run: on the window's thread its position reads wait on the window).
+        [Fact]
+        public void ChipNavigationStepsToTheNextPoint()
+        {
+            var points = (System.Collections.Generic.List<PLATEPOINT>)w["m_PlateDefaultPoint"];
+            w.Form.MovePlatePoint(0, true, true);
+            MainWindow.Wait(() => w.Position().X == points[0].X && w.Position().Y == points[0].Y);
+            int nY = w.Form.m_PreviewVesselInfo.m_VesselInfo.nY;
+            w.Click("btnFluidigmRight");
+            MainWindow.Wait(() => w.Position().X == points[nY].X && w.Position().Y == points[nY].Y);
+            w.Click("btnFluidigmLeft");
+            MainWindow.Wait(() => w.Position().X == points[0].X && w.Position().Y == points[0].Y);
+        }
+
         // Job 17: the record tool writes the recorder program it carries into the software folder and starts it. The
         // program it carries is outside code that isn't here (an empty resource): nothing is written and the start
         // fails with "file not found" (Win32Exception), so the job ends there.

@@ -394,7 +394,7 @@ namespace JuLIStage
                     if (nPoint > m_PreviewVesselInfo.m_VesselInfo.nX * m_PreviewVesselInfo.m_VesselInfo.nY) nPoint = 0;
                 }
             }
-            if (nPoint > 0) MovePlatePoint(nPoint - 1);
+            if (nPoint > 0) MovePlatePoint(nPoint - 1, true);
         }
 
         void btnFluidigm_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
@@ -409,7 +409,7 @@ namespace JuLIStage
             else if (sender.Equals(btnFluidigmRight)) MoveX = CurrentSelectX + 1;
             
             nPoint = MoveX * m_PreviewVesselInfo.m_VesselInfo.nY + (MoveY + 1);
-            if (nPoint > 0) MovePlatePoint(nPoint - 1);
+            if (nPoint > 0) MovePlatePoint(nPoint - 1, true);
         }
 
         void picWellZoomIn_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
