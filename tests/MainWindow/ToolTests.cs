@@ -79,6 +79,24 @@ namespace Tests.MainWindow
             Assert.Empty(Directory.GetFiles(w.Dir, "*.exe"));
         }
 
+        // Job 20: the data and settings tabs open from their buttons; the data tab closes when settings open, settings
+        // when preview comes back.
+        [Fact]
+        public void DataAndSettingsTabsOpenAndClose()
+        {
+            w.Click("btnDataMode");
+            Assert.Single(w.Form.Controls.OfType<FormData>());
+            w.Click("btnSystemMode");
+            Assert.Empty(w.Form.Controls.OfType<FormData>());
+            Assert.Single(w.Form.Controls.OfType<FormSystemSetting>());
+            w.Click("btnPreviewMode");
+            Assert.Empty(w.Form.Controls.OfType<FormSystemSetting>());
+            Assert.Equal(Global.VIEWMODE.PREVIEW, w.Form.m_ViewMode);
+            // Back in preview the user picks the channel again (the data tab left none).
+            if (w.Form.m_PreviewMode != Global.CHANNEL.BRIGHT) w.Click("chkBright");
+            Assert.Equal(Global.CHANNEL.BRIGHT, w.Form.m_PreviewMode);
+        }
+
         // Slip 5.9: Shift+Ctrl on the autofocus button runs the high autofocus it builds: out of focus by 300, Z comes
         // back to where the image is sharp.
         [Fact]

@@ -923,6 +923,9 @@ namespace JuLIStage
                     }
 
                     Global.Win32.Animate(webcam, Global.Win32.Effect.Slide, 150, 180);
+                    // Out of the window first: Mono's close of a child form that is also owned drops its parent while
+                    // it is still listed, and the focus search that follows then never ends.
+                    this.Controls.Remove(webcam);
                     webcam.Close();
                     webcam.Dispose();
                     webcam = null;
@@ -943,6 +946,9 @@ namespace JuLIStage
                 {
                     m_Delegate.AlertActivationStatus -= new Global.DELEGATE.DelegateAlertActivationStatus(webcam.AlertActivationStatus);
                     Global.Win32.Animate(webcam, Global.Win32.Effect.Slide, 150, 180);
+                    // Out of the window first: Mono's close of a child form that is also owned drops its parent while
+                    // it is still listed, and the focus search that follows then never ends.
+                    this.Controls.Remove(webcam);
                     webcam.Close();
                     webcam.Dispose();
                     webcam = null;
@@ -957,6 +963,9 @@ namespace JuLIStage
                 {
                     m_Delegate.AlertActivationStatus -= new Global.DELEGATE.DelegateAlertActivationStatus(webcam.AlertActivationStatus);
                     Global.Win32.Animate(webcam, Global.Win32.Effect.Slide, 150, 180);
+                    // Out of the window first: Mono's close of a child form that is also owned drops its parent while
+                    // it is still listed, and the focus search that follows then never ends.
+                    this.Controls.Remove(webcam);
                     webcam.Close();
                     webcam.Dispose();
                     webcam = null;
