@@ -79,6 +79,32 @@ namespace Tests.MainWindow
             Assert.Empty(Directory.GetFiles(w.Dir, "*.exe"));
         }
 
+        // Job 18: a device change (WM_DEVICECHANGE; Mono delivers none, so OnDeviceChange is called as WndProc calls it)
+        // while the controller's port is not among the system's ports: CameraDeviceChangeApply releases the camera,
+        // opens the data tab and tells the user. (With the port listed it reconnects through AutoComportConnect, whose
+        // licence check refuses the stand-in: tests/Licence.) The window is brought back as the start connects it.
+        [Fact]
+        public void DeviceChangeWithoutTheControllerPortReleasesTheCamera()
+        {
+            try
+            {
+                w.Answer("FormAlertMessage", f => MainWindow.Press(f, "btnOK_Click"));
+                w.Ui(() => w.Call("OnDeviceChange", new Message { Msg = Global.Win32.WM_DEVICECHANGE, WParam = (IntPtr)Global.Win32.DBT_DEVNODES_CHANGED }));
+                MainWindow.Wait(() => !(bool)w["m_bCameraDeviceChangeApply"], 30);
+                Assert.False(w.Form.m_Camera.m_bInit);
+                Assert.Equal(Global.VIEWMODE.DATA, w.Form.m_ViewMode);
+                Assert.Single(w.Form.Controls.OfType<FormData>());
+            }
+            finally
+            {
+                w.Form.CameraConnect(false, true);
+                w.Click("btnPreviewMode");
+                if (w.Form.m_PreviewMode != Global.CHANNEL.BRIGHT) w.Click("chkBright");
+            }
+            Assert.True(w.Form.m_Camera.m_bInit && w.Form.m_Camera.m_bPlay);
+            Assert.Empty(w.Form.Controls.OfType<FormData>());
+        }
+
         // Job 20: the data and settings tabs open from their buttons; the data tab closes when settings open, settings
         // when preview comes back.
         [Fact]
