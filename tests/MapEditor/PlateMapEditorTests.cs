@@ -163,5 +163,63 @@ namespace Tests.MapEditor
                 Assert.Same(editor, closed);
             }
         }
+
+        [Fact]
+        public void ConditionIsDefinedPutOnWellsSelectedEditedAndDeleted()
+        {
+            using (var editor = new FormPlateMapEditor(false, null))
+            {
+                editor.Show();
+                Ui.Get<TabControl>(editor, "tabControl1").SelectedIndex = 2;
+                Ui.Answer<FormPlateMapAdd>(add => { add.DisplayName = "Serum free"; add.Description = "SF"; add.DilutionColor = Color.Blue; add.DialogResult = DialogResult.OK; });
+                Ui.Click(editor, "btnConditionNew_MouseUp");
+                var list = Ui.Get<ListView>(editor, "lstConditions");
+                var group = editor.m_Param.m_PlateCellGroup;
+                group.m_Cells["C03"].bSelected = true;
+                list.Items[0].Selected = true;
+                Ui.Click(editor, "btnConditionAdd_MouseUp");
+                Assert.Equal(Color.Blue.ToArgb(), group.m_Conditions["C03"].Condition.Single().Color.ToArgb());
+
+                Ui.Click(editor, "btnDeselectAll_MouseUp");
+                Ui.Click(editor, "btnConditionSelect_MouseUp");
+                Assert.Equal(new[] { "C03" }, group.m_Cells.Where(c => c.Value.bSelected).Select(c => c.Key).ToArray());
+
+                Ui.Answer<FormPlateMapAdd>(add => { Assert.Equal("Serum free", add.DisplayName); add.Description = "SF2"; add.DialogResult = DialogResult.OK; });
+                Ui.Click(editor, "btnConditionEdit_MouseUp");
+                Assert.Equal(new[] { "SF2" }, editor.m_Param.m_Conditions.Keys.ToArray());
+                list.Items[0].Selected = true;
+                Ui.Click(editor, "btnConditionDelete_MouseUp");
+                Assert.Empty(editor.m_Param.m_Conditions);
+            }
+        }
+
+        [Fact]
+        public void CellTypeAppliedAsADilutionSeriesLabelsEachRowWithItsCount()
+        {
+            using (var editor = new FormPlateMapEditor(false, null))
+            {
+                editor.Show();
+                Ui.Get<TabControl>(editor, "tabControl1").SelectedIndex = 1;
+                Ui.Answer<FormPlateMapAdd>(add => { add.DisplayName = "HeLa"; add.Description = "C1"; add.DilutionColor = Color.Red; add.DialogResult = DialogResult.OK; });
+                Ui.Click(editor, "btnCellTypeNew_MouseUp");
+                var group = editor.m_Param.m_PlateCellGroup;
+                foreach (string well in new[] { "A01", "A02", "B01", "B02" }) group.m_Cells[well].bSelected = true;
+                Ui.Get<ListView>(editor, "lstCellType").Items[0].Selected = true;
+                Ui.Answer<FormPlateMapApply>(d =>
+                {
+                    Ui.Click(d, "chkDilution_MouseUp");
+                    Ui.Get<NumericUpDown>(d, "numericUpDownStep").Value = 2;
+                    Ui.Click(d, "btnApply_MouseUp");
+                });
+                Ui.Click(editor, "btnCellTypeAdd_MouseUp");
+
+                string Label(string well) => group.m_Conditions[well].Cells.Single().Description.Replace("\r\n", " ");
+                // Rows A and B are two bands diluted by 2 from 35000 cells (passage 1).
+                Assert.Equal("HeLa (1) 35K cell / well", Label("A01"));
+                Assert.Equal(Label("A01"), Label("A02"));
+                Assert.Equal("HeLa (1) 17.5K cell / well", Label("B01"));
+                Assert.NotEqual(group.m_Conditions["A01"].Cells[0].Color, group.m_Conditions["B01"].Cells[0].Color);
+            }
+        }
     }
 }
