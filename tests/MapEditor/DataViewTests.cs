@@ -19,18 +19,19 @@ namespace Tests.MapEditor
         /// A01 and three cycles, and growth-curve results of both points (bright: 10/20/30 and
         /// 30/40/50 percent).
         /// </summary>
-        internal static FormDataView Viewer()
+        internal static FormDataView Viewer(int points = 2)
         {
             string root = TestFolder.Make();
-            string project = TestProject.Make(root, "TL_1", 2, 3, new Size(40, 30));
+            string project = TestProject.Make(root, "TL_1", points, 3, new Size(40, 30));
             for (int cycle = 0; cycle < 3; cycle++)
                 using (Bitmap image = TestProject.Plain(new Size(40, 30), 50 + 50 * cycle)) TestProject.SaveImage(project, 1, "BRIGHT", cycle, image);
             var info = new Draw.ComponentInfo(root, new Size(302, 194), new Size(168, 168));
             var values = new Dictionary<string, ConfluenceValue>();
-            for (int p = 1; p <= 2; p++)
+            for (int p = 1; p <= points; p++)
             {
                 var value = new ConfluenceValue { WellIndex = 1, PointIndex = p };
-                value.Values[0] = new List<double> { 20 * p - 10, 20 * p, 20 * p + 10 };
+                double first = p < 3 ? 20 * p - 10 : 90;
+                value.Values[0] = new List<double> { first, first + 10, first + 20 };
                 value.AvgIntensity[0] = new List<double> { 100, 110, 120 };
                 values.Add("A01" + p.ToString("00000"), value);
             }
@@ -139,6 +140,62 @@ namespace Tests.MapEditor
                 view.WindowState = FormWindowState.Minimized;
                 graph.Close();
                 Assert.Equal(FormWindowState.Normal, view.WindowState);
+            }
+        }
+
+        /// <summary>The dark pixels of the plate heat-map, by position.</summary>
+        static int[] Ink(FormDataView view)
+        {
+            var image = (Bitmap)Ui.Get<PictureBox>(view, "picPlateGraph").BackgroundImage;
+            var ink = new List<int>();
+            for (int y = 0; y < image.Height; y++)
+                for (int x = 0; x < image.Width; x++)
+                    if (image.GetPixel(x, y).GetBrightness() < 0.5f) ink.Add(y * image.Width + x);
+            return ink.ToArray();
+        }
+
+        [Fact]
+        public void PlateHeatMapIsRedrawnForChannelMedianAndErrorBars()
+        {
+            // Three points in A01 starting at 10, 30 and 90: the mean (43) and the median (midpoint of min and max, 50) differ.
+            using (FormDataView view = Viewer(3))
+            {
+                int[] mean = Ink(view);
+                Ui.Get<RadioButton>(view, "chkPlateMedian").Checked = true;
+                int[] median = Ink(view);
+                Assert.NotEqual(mean, median);
+
+                Ui.Get<RadioButton>(view, "chkErrorMinMax").Checked = true;
+                Assert.True(Ink(view).Length > median.Length);
+
+                // GFP holds no values: the well's curve goes.
+                Ui.Call(view, "btnPlateChannel_MouseUp", Ui.Get<object>(view, "btnPlateGFP"), null);
+                Assert.True(Ink(view).Length < median.Length);
+            }
+        }
+
+        [Fact]
+        public void MarkedImageOfTheChosenCycleIsSavedAsJpegWithOrWithoutTheResult()
+        {
+            string folder = TestFolder.Make();
+            using (FormDataView view = Viewer())
+            {
+                Ui.Call(view, "btnMarkChannel_MouseUp", Ui.Get<object>(view, "btnMarkBright"), null);
+                Ui.Call(view, "CycleSliderSelectIndexChanged", 0, 0, 3);
+                Ui.Get<RadioButton>(view, "chkPrintResultOFF").Checked = true;
+                Ui.FileName(Path.Combine(folder, "plain.jpg"));
+                Ui.Click(view, "btnNewImage_MouseUp");
+                using (var image = new Bitmap(Path.Combine(folder, "plain.JPG")))
+                {
+                    // Cycle 3's image is grey 150 (cycle 1's is 50).
+                    Assert.Equal(new Size(40, 30), image.Size);
+                    Assert.InRange(image.GetPixel(20, 15).R, 140, 160);
+                }
+
+                Ui.Get<RadioButton>(view, "chkPrintResultON").Checked = true;
+                Ui.FileName(Path.Combine(folder, "result.jpg"));
+                Ui.Click(view, "btnNewImage_MouseUp");
+                using (var image = new Bitmap(Path.Combine(folder, "result.JPG"))) Assert.True(image.Height > 30);
             }
         }
     }

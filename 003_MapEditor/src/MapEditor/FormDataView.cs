@@ -131,6 +131,8 @@ namespace MapEditor
             // designer, so they agree with the UI at start.
             m_bWellTable = chkAllWells.Checked;
             m_bShowLegend = chkLegendON.Checked;
+            // The plate heat-map draws the value type its radio buttons show (Mean), not the group's own start (median).
+            chkGraphValue_CheckedChanged(chkPlateAverage, EventArgs.Empty);
 
             // For whole-intensity-level analysis the raw data type panel is disabled, leaving
             // m_RawDataType at Mean.
