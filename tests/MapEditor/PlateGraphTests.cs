@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -62,6 +63,71 @@ namespace Tests.MapEditor
             {
                 Ui.Call(graph, "ExportData_MouseDown", Ui.Get<object>(graph, "btnExportRawData"), null);
                 Assert.Contains("TL_1", Clipboard.GetText());
+            });
+        }
+
+        [Fact]
+        public void TitleFontAndChartAndGridColoursComeFromTheirDialogs()
+        {
+            WithGraph((graph, view) =>
+            {
+                Chart chart = Ui.Get<Chart>(graph, "WellChart");
+                Ui.Answer<FontDialog>(d => { d.Font = new System.Drawing.Font(d.Font.FontFamily, 17); d.Color = Color.Red; Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK; });
+                Ui.Call(graph, "btnSetFont_MouseUp", Ui.Get<object>(graph, "btnSetFontChart"), null);
+                Assert.Equal(17, chart.Titles[0].Font.Size);
+                Assert.Equal(Color.Red.ToArgb(), chart.Titles[0].ForeColor.ToArgb());
+
+                Ui.Answer<ColorDialog>(d => { d.Color = Color.Yellow; Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK; });
+                Ui.Click(graph, "btnChartColor_MouseUp");
+                Assert.Equal(Color.Yellow.ToArgb(), chart.ChartAreas[0].BackColor.ToArgb());
+                Ui.Answer<ColorDialog>(d => { d.Color = Color.Blue; Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK; });
+                Ui.Call(graph, "chkAxisGridColor_MouseUp", Ui.Get<object>(graph, "chkXAxisGridColor"), null);
+                Assert.Equal(Color.Blue.ToArgb(), chart.ChartAreas[0].AxisX.MajorGrid.LineColor.ToArgb());
+            });
+        }
+
+        [Fact]
+        public void AxesLineWidthGridLegendAndValueLabelsAreApplied()
+        {
+            WithGraph((graph, view) =>
+            {
+                Chart chart = Ui.Get<Chart>(graph, "WellChart");
+                ChartArea area = chart.ChartAreas[0];
+                Ui.Get<TextBox>(graph, "txtSetMinXaxis").Text = "2";
+                Ui.Call(graph, "btnSetMinMaxAxis_MouseUp", Ui.Get<object>(graph, "btnSetMinXaxis"), null);
+                Assert.Equal(2, area.AxisX.Minimum);
+                Ui.Get<TextBox>(graph, "txtSetIntervalYaxis").Text = "0.05";
+                Ui.Call(graph, "btnSetIntervalAxis_MouseUp", Ui.Get<object>(graph, "btnSetIntervalYaxis"), null);
+                Assert.Equal(0.05, area.AxisY.Interval);
+
+                Ui.Get<TextBox>(graph, "txtBarWidth").Text = "3";
+                Ui.Call(graph, "btnLineWidth_MouseUp", Ui.Get<object>(graph, "btnBarWidth"), null);
+                Ui.Get<RadioButton>(graph, "chkValueLabelON").Checked = true;
+                Series series = chart.Series.Cast<Series>().First(s => s.ChartType == SeriesChartType.Line && s.Points.Count == 3);
+                Assert.Equal(3, series.BorderWidth);
+                Assert.Equal("#VALY{F2} ", series.Label);
+
+                Ui.Get<RadioButton>(graph, "chkXAxisGridOff").Checked = true;
+                Assert.False(area.AxisX.MajorGrid.Enabled);
+                Ui.Get<RadioButton>(graph, "chkLegendOFF").Checked = true;
+                Assert.False(chart.Legends[0].Enabled);
+            });
+        }
+
+        [Fact]
+        public void PrintPreviewShowsTheChartsPage()
+        {
+            WithGraph((graph, view) =>
+            {
+                PrintPreviewDialog preview = null;
+                void Next() => Ui.Answer<Form>(f =>
+                {
+                    if (f is PrintPreviewDialog p) { preview = p; p.Close(); }
+                    else { f.Close(); Next(); }   // Mono's "No printers are installed." on a machine with none
+                });
+                Next();
+                Ui.Click(graph, "btnPrintPreview_MouseUp");
+                Assert.NotNull(preview);
             });
         }
     }

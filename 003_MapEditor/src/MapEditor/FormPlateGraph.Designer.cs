@@ -94,8 +94,8 @@ namespace MapEditor
 
             Section(tableLayoutPanel2, panel4, 60);
             label6 = Put(panel4, new Label(), 4, 6, 110, "Legend");
-            chkLegendON = Put(panel4, new RadioButton(), 120, 4, 90, "On");
-            chkLegendOFF = Put(panel4, new RadioButton() { Checked = true }, 216, 4, 90, "Off");
+            chkLegendON = Put(panel4, new RadioButton() { Checked = true }, 120, 4, 90, "On");
+            chkLegendOFF = Put(panel4, new RadioButton(), 216, 4, 90, "Off");
             btnSelectAll = Put(panel4, new Control.ControlButton(), 120, 30, 90, "Select all");
             btnDeselectAll = Put(panel4, new Control.ControlButton(), 216, 30, 90, "Deselect all");
 
