@@ -198,5 +198,24 @@ namespace Tests.MapEditor
                 using (var image = new Bitmap(Path.Combine(folder, "result.JPG"))) Assert.True(image.Height > 30);
             }
         }
+
+        [Fact]
+        public void ScratchResultsSavedByTheAnalysisWindowOpenTheResultsViewer()
+        {
+            // The data viewer on a one-point, two-cycle project of the camera's image size, as the analysis window needs.
+            string root = Tests.Viewer.ViewerHost.DataFolder("TL_1", 1, 2, new Size(1936, 1456));
+            using (var main = Tests.Viewer.ViewerHost.Open(root, true))
+            {
+                Assert.True((bool)Ui.Call(main, "AnalysisSelectComplete", "Scratch", null));
+                var analysis = main.OwnedForms.OfType<global::STATLibrary.Common.FormConfluence>().Single();
+                Ui.Click(analysis, "btnStartAnalysis_MouseUp");
+                Tests.Viewer.ViewerHost.ClickFirstWell(Ui.Get<System.Windows.Forms.Control>(analysis, "picExportPlate"), 12, 8);
+                Ui.Click(analysis, "btnApply_MouseUp");
+                // "Save?" is answered OK: the saved results go to the results viewer, which the data viewer opens.
+                Assert.True(Tests.Viewer.ViewerHost.Until(() => main.OwnedForms.OfType<FormDataView>().Any(), 120));
+                FormDataView view = main.OwnedForms.OfType<FormDataView>().Single();
+                Assert.True(Tests.Viewer.ViewerHost.Until(() => view.m_PlateCellGroup.GraphValue.m_AnalysisValues.ContainsKey("A01"), 30));
+            }
+        }
     }
 }

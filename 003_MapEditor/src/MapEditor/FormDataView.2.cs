@@ -459,7 +459,9 @@ namespace MapEditor
         public void RefreshPlateCellImage()
         {
             // Only Scratch passes the current Y-axis type. The other analyses always pass 0.
-            if (m_analysis == AnalysisType.Scratch)
+            // Mono resizes the plate picture as the window's handle is made, before Load has made
+            // GraphValue: that first drawing takes type 0 too.
+            if (m_analysis == AnalysisType.Scratch && GraphValue != null)
                 picPlateGraph.BackgroundImage = m_PlateCellGroup.GetBackgroundImage(m_ValueType, GraphValue.m_Unit.m_YAxisType);
             else if (m_analysis == AnalysisType.Single_Spheroid)
                 picPlateGraph.BackgroundImage = m_PlateCellGroup.GetBackgroundImage(m_ValueType, 0);

@@ -100,6 +100,8 @@ namespace MapEditor
             // handlers are attached. A mouse event reaching it before that would find no callbacks
             // to redraw with.
             m_PlateCellGroup = new PlateCellGroup(picPlateGraph.Size, _vessel, m_bUsed, PlateCellGroup.DATATYPE.MULTIPLATE);
+            // The heat-map draws the value type its radio buttons show (Mean), not the group's own start (median).
+            m_PlateCellGroup.SetValueType(chkPlateMedian.Checked);
             m_PlateCellGroup.InitialControlSize(picPlateGraph.Size);
             m_PlateCellGroup.DelegateRefreshPlateBackImage = new PlateCellGroup.RefreshPlateImage(RefreshPlateCellImage);
             m_PlateCellGroup.DelegateRefreshPlateImage = new PlateCellGroup.RefreshPlateImage(RefreshPlateImage);
@@ -131,8 +133,6 @@ namespace MapEditor
             // designer, so they agree with the UI at start.
             m_bWellTable = chkAllWells.Checked;
             m_bShowLegend = chkLegendON.Checked;
-            // The plate heat-map draws the value type its radio buttons show (Mean), not the group's own start (median).
-            chkGraphValue_CheckedChanged(chkPlateAverage, EventArgs.Empty);
 
             // For whole-intensity-level analysis the raw data type panel is disabled, leaving
             // m_RawDataType at Mean.

@@ -89,8 +89,8 @@ namespace STATLibrary.Common
                 FolderListGet = FolderListGet,
                 FolderListRefresh = FolderListRefresh,
                 FormClosed = ChildFormClose,
-                WoundHealingDataReload = (values, viewResolution) => { if (m_FormDataView != null && !m_FormDataView.IsDisposed) m_FormDataView.DataRefresh(values, viewResolution); },
-                SpheroidDataReload = (values, viewResolution) => { if (m_FormDataView != null && !m_FormDataView.IsDisposed) m_FormDataView.DataRefresh(values, viewResolution); },
+                WoundHealingDataReload = (values, viewResolution) => ShowResults(AnalysisType.Scratch, view => view.DataRefresh(values, viewResolution)),
+                SpheroidDataReload = (values, viewResolution) => ShowResults(AnalysisType.Single_Spheroid, view => view.DataRefresh(values, viewResolution)),
             };
 
             SliderCycle.Tag = 0;
