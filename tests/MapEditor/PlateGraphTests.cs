@@ -130,5 +130,27 @@ namespace Tests.MapEditor
                 Assert.NotNull(preview);
             });
         }
+
+        [Fact]
+        public void UnitAndValueTypeChangeTheChartedValues()
+        {
+            WithGraph((graph, view) =>
+            {
+                Chart chart = Ui.Get<Chart>(graph, "WellChart");
+                double[] Values() => chart.Series.Cast<Series>().First(s => s.ChartType == SeriesChartType.Line && s.Points.Count == 3).Points.Select(p => System.Math.Round(p.YValues[0], 6)).ToArray();
+                double[] percent = Values();
+                Ui.Get<ComboBox>(graph, "cmbYaxisType").SelectedIndex = 1;
+                Ui.Click(graph, "btnYaxisType_MouseUp");
+                // An area per image is the same curve at another scale.
+                double[] area = Values();
+                Assert.NotEqual(percent, area);
+                Assert.Equal(percent.Select(v => System.Math.Round(v / percent[0], 6)), area.Select(v => System.Math.Round(v / area[0], 6)));
+                Assert.Contains("㎛2 / Image", chart.ChartAreas[0].AxisY.Title);
+
+                Ui.Get<ComboBox>(graph, "cmbValueType").SelectedIndex = global::MapEditor.PlateMap.INTENSITY;
+                Ui.Click(graph, "btnSetValueType_MouseUp");
+                Assert.Equal(new double[] { 100, 110, 120 }, Values());
+            });
+        }
     }
 }
