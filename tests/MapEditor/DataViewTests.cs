@@ -19,12 +19,12 @@ namespace Tests.MapEditor
         /// A01 and three cycles, and growth-curve results of both points (bright: 10/20/30 and
         /// 30/40/50 percent).
         /// </summary>
-        internal static FormDataView Viewer(int points = 2)
+        internal static FormDataView Viewer(int points = 2, int width = 40, int height = 30)
         {
             string root = TestFolder.Make();
-            string project = TestProject.Make(root, "TL_1", points, 3, new Size(40, 30));
+            string project = TestProject.Make(root, "TL_1", points, 3, new Size(width, height));
             for (int cycle = 0; cycle < 3; cycle++)
-                using (Bitmap image = TestProject.Plain(new Size(40, 30), 50 + 50 * cycle)) TestProject.SaveImage(project, 1, "BRIGHT", cycle, image);
+                using (Bitmap image = TestProject.Plain(new Size(width, height), 50 + 50 * cycle)) TestProject.SaveImage(project, 1, "BRIGHT", cycle, image);
             var info = new Draw.ComponentInfo(root, new Size(302, 194), new Size(168, 168));
             var values = new Dictionary<string, ConfluenceValue>();
             for (int p = 1; p <= points; p++)
@@ -56,6 +56,21 @@ namespace Tests.MapEditor
                 // Growth-curve confluence is drawn in percent of the stored value (factor 0.01).
                 Assert.Equal(new[] { 0.1, 0.2, 0.3 }, chart.Series["A0100001"].Points.Select(p => System.Math.Round(p.YValues[0], 6)).ToArray());
                 Assert.Equal(new[] { 0.3, 0.4, 0.5 }, chart.Series["A0100002"].Points.Select(p => System.Math.Round(p.YValues[0], 6)).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ValueTypeIntensitySwitchesTheWellChartAndRawData()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Ui.Click(view, "btnExportRawData2_MouseDown");
+                Assert.DoesNotContain("Intensity", Clipboard.GetText());
+                Ui.Get<ComboBox>(view, "cmbValueType").SelectedIndex = PlateMap.INTENSITY;
+                Chart chart = Ui.Get<Chart>(view, "WellChart");
+                Assert.Equal(new double[] { 100, 110, 120 }, chart.Series["A0100001"].Points.Select(p => p.YValues[0]).ToArray());
+                Ui.Click(view, "btnExportRawData2_MouseDown");
+                Assert.Contains("Intensity", Clipboard.GetText());
             }
         }
 
@@ -196,6 +211,28 @@ namespace Tests.MapEditor
                 Ui.FileName(Path.Combine(folder, "result.jpg"));
                 Ui.Click(view, "btnNewImage_MouseUp");
                 using (var image = new Bitmap(Path.Combine(folder, "result.JPG"))) Assert.True(image.Height > 30);
+            }
+        }
+
+        [Fact]
+        public void ScaleBarOfTheMarkedImageIsDrawnInTheChosenColour()
+        {
+            string folder = TestFolder.Make();
+            using (FormDataView view = Viewer(2, 400, 300))
+            {
+                Ui.Call(view, "btnMarkChannel_MouseUp", Ui.Get<object>(view, "btnMarkBright"), null);
+                Ui.Get<RadioButton>(view, "chkPrintResultOFF").Checked = true;
+                Ui.Get<RadioButton>(view, "chkScaleBarON").Checked = true;
+                Ui.Answer<ColorDialog>(d => { d.Color = Color.Lime; Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK; });
+                Ui.Call(view, "btnMarkColor_MouseUp", Ui.Get<object>(view, "btnScaleBar"), null);
+                Ui.FileName(Path.Combine(folder, "bar.jpg"));
+                Ui.Click(view, "btnNewImage_MouseUp");
+                using (var image = new Bitmap(Path.Combine(folder, "bar.JPG")))
+                {
+                    // The bar starts 45 pixels from the left, 60 above the bottom, on a grey (50) image.
+                    Color bar = image.GetPixel(50, 240);
+                    Assert.True(bar.G > 200 && bar.R < 100 && bar.B < 100, bar.ToString());
+                }
             }
         }
 
