@@ -75,6 +75,47 @@ namespace Tests.MapEditor
         }
 
         [Fact]
+        public void WellChartIsFormattedAndAPointRelabelled()
+        {
+            using (FormDataView view = Viewer())
+            {
+                Chart chart = Ui.Get<Chart>(view, "WellChart");
+                ChartArea area = chart.ChartAreas[0];
+                Ui.Get<TextBox>(view, "txtTitleChart").Text = "Growth of A01";
+                Ui.Call(view, "btnSetTitleChart_MouseUp", Ui.Get<object>(view, "btnSetTitleChart"), null);
+                Assert.Equal("Growth of A01", chart.Titles[0].Text);
+                Ui.Answer<FontDialog>(d => { d.Font = new Font(d.Font.FontFamily, 17); Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK; });
+                Ui.Call(view, "btnSetFont_MouseUp", Ui.Get<object>(view, "btnSetFontXaxis"), null);
+                Assert.Equal(17, area.AxisX.TitleFont.Size);
+
+                Ui.Get<TextBox>(view, "txtBarWidth").Text = "4";
+                Ui.Call(view, "btnBarWidth_MouseUp", Ui.Get<object>(view, "btnBarWidth"), null);
+                Assert.Equal(4, chart.Series["A0100001"].BorderWidth);
+                Ui.Get<RadioButton>(view, "chkXAxisGridOff").Checked = true;
+                Assert.False(area.AxisX.MajorGrid.Enabled);
+                Ui.Get<RadioButton>(view, "chkLegendOFF").Checked = true;
+                Assert.False(chart.Legends[0].Enabled);
+                Ui.Get<RadioButton>(view, "chkYAxisExponentOn").Checked = true;
+                Assert.Equal("E2", area.AxisY.LabelStyle.Format);
+
+                double[] percent = chart.Series["A0100001"].Points.Select(p => p.YValues[0]).ToArray();
+                Ui.Get<ComboBox>(view, "cmbWellGraphUnitType").SelectedIndex = 1;
+                Ui.Click(view, "btnYaxisType_MouseUp");
+                Assert.NotEqual(percent, chart.Series["A0100001"].Points.Select(p => p.YValues[0]).ToArray());
+                Assert.Contains("㎛2 / Image", area.AxisY.Title);
+
+                // The selected point (A01, point 1) gets a label of its own; a label already used is refused.
+                Ui.Get<TextBox>(view, "txtLegend").Text = "Control";
+                Ui.Click(view, "btnChanegeLabel_MouseUp");
+                Assert.Equal(3, chart.Series["Control"].Points.Count);
+                Assert.Equal(-1, chart.Series.IndexOf("A0100001"));
+                Ui.Get<TextBox>(view, "txtLegend").Text = "A0100002";
+                Ui.Click(view, "btnChanegeLabel_MouseUp");
+                Assert.True(chart.Series.IndexOf("Control") > -1);
+            }
+        }
+
+        [Fact]
         public void RawDataIsCopiedAsTextWithTheProjectHeader()
         {
             using (FormDataView view = Viewer())
