@@ -103,31 +103,17 @@ namespace JuLIStage
         public static void GetDPhaseImageDrawForTIFF(ref byte[] buffer, Size size, int nStrength, Global.CHANNEL channel)
         {
             if (buffer == null || nStrength <= 0) return;
-            int w = size.Width, h = size.Height;
-            int[] v = new int[w * h];
-            long total = 0;
+            int[] v = new int[size.Width * size.Height];
             for (int i = 0; i < v.Length && i * 2 + 1 < buffer.Length; i++)
-            {
                 v[i] = buffer[i * 2] | (buffer[i * 2 + 1] << 8);
-                total += v[i];
-            }
-            double mean = (double)total / Math.Max(1, v.Length);
+            double[] drawn = BitmapHandler.Handler.DPhaseDraw(v, size, nStrength);
             byte[] result = new byte[buffer.Length];
-            for (int y = 0; y < h; y++)
-                for (int x = 0; x < w; x++)
-                {
-                    int sum = 0, n = 0;
-                    for (int dy = -1; dy <= 1; dy++)
-                        for (int dx = -1; dx <= 1; dx++)
-                        {
-                            int xx = x + dx, yy = y + dy;
-                            if (xx < 0 || yy < 0 || xx >= w || yy >= h) continue;
-                            sum += v[yy * w + xx]; n++;
-                        }
-                    int value = (int)Math.Max(0, Math.Min(65535, Math.Round(mean + nStrength * (v[y * w + x] - (double)sum / n))));
-                    result[(y * w + x) * 2] = (byte)value;
-                    result[(y * w + x) * 2 + 1] = (byte)(value >> 8);
-                }
+            for (int i = 0; i < v.Length; i++)
+            {
+                int value = (int)Math.Max(0, Math.Min(65535, Math.Round(drawn[i])));
+                result[i * 2] = (byte)value;
+                result[i * 2 + 1] = (byte)(value >> 8);
+            }
             buffer = result;
         }
 
