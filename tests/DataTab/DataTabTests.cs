@@ -226,8 +226,8 @@ namespace Tests.DataTab
                 Click(data, "btnMergeSave_MouseUp");
                 timer.Dispose();
                 Assert.True(rendered);
-                // Saved under the format's own extension (.jpg, .TIFF, .BMP, .PNG).
-                foreach (var saved in new[] { (".jpg", ImageFormat.Jpeg), (".TIFF", ImageFormat.Tiff), (".BMP", ImageFormat.Bmp), (".PNG", ImageFormat.Png) })
+                // Saved under the format's own extension (.JPG, .TIFF, .BMP, .PNG).
+                foreach (var saved in new[] { (".JPG", ImageFormat.Jpeg), (".TIFF", ImageFormat.Tiff), (".BMP", ImageFormat.Bmp), (".PNG", ImageFormat.Png) })
                     using (Image image = Image.FromFile(Path.Combine(folder, "merge" + saved.Item1)))
                     {
                         Assert.Equal(saved.Item2.Guid, image.RawFormat.Guid);

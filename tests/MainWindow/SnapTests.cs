@@ -37,7 +37,7 @@ namespace Tests.MainWindow
                     w.AnswerFileDialog(Path.Combine(w.Dir, names[i]), i + 1);
                     w.Click("btnMergeSave");
                 }
-                foreach (string name in new[] { "snap.jpg", "snap.BMP", "snap.PNG", "snap_BRIGHT.tiff" })
+                foreach (string name in new[] { "snap.JPG", "snap.BMP", "snap.PNG", "snap_BRIGHT.tiff" })
                     using (Bitmap saved = new Bitmap(Path.Combine(w.Dir, name)))
                         Assert.Equal(size, saved.Size);
             }

@@ -59,7 +59,7 @@ namespace JuLIStage
                         {
                             myEncoderParameters.Param[0] = mParameter;
 
-                            string filename = path + ".jpg";
+                            string filename = path + Global.IMAGEFORMATSTRING.GetImageFormatString(imageformat);
                             try
                             {
                                 SaveJpeg(filename, bitmap, 100);

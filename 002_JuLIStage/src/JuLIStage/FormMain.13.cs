@@ -635,11 +635,11 @@ namespace JuLIStage
                     {
                         byte[] TotalImageBuffer = null;
 
-                        using (var bitmap1 = new Bitmap(SaveImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString()))
+                        using (var bitmap1 = new Bitmap(new MemoryStream(File.ReadAllBytes(SaveImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString()))))
                         {
                             using (Graphics g = Graphics.FromImage(bitmap1))
                             {
-                                using (Bitmap img = new Bitmap(param.m_ImagePath))
+                                using (Bitmap img = new Bitmap(new MemoryStream(File.ReadAllBytes(param.m_ImagePath))))
                                 {
                                     g.DrawImage(img, new RectangleF(xposition1, yposition1, SingleResolution.Width, SingleResolution.Height));
                                 }

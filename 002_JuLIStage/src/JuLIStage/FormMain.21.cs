@@ -616,14 +616,14 @@ namespace JuLIStage
 					m_Delegate.AlertActivationStatus += formProgress.AlertActivationStatus;
 					m_Delegate.ChangeTimelapseThreadStatus += formProgress.ChangeTimelapseThreadStatus;
 
-					this.m_ProgressTimelapseHandle = formProgress.Handle;
-
 					// TopLevel must be false before the form can be added as a child control of
 					// the main window.
 					formProgress.TopLevel = false;
 					this.Controls.Add(formProgress);
 					formProgress.BringToFront();
 					formProgress.Show();
+					// Read once it is a child: Mono gives a form made a child a new window.
+					this.m_ProgressTimelapseHandle = formProgress.Handle;
 				}
 			}
 
