@@ -2,79 +2,227 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using JuLIStage;
 using Xunit;
 using Global = Information;
+using Window = Tests.MainWindow.MainWindow;
 
 namespace Tests.Timelapse
 {
+    /// <summary>Job 11 of the main window: the time-lapse from the option panel's start button to its end.</summary>
     [Collection("MainWindow")]
     public class TimelapseTests
     {
-        readonly MainWindow.MainWindow w;
-        public TimelapseTests(MainWindow.MainWindow w) { this.w = w; }
+        readonly Run run;
+        public TimelapseTests(Window w) { run = new Run(w); }
 
-        // Job 11: the image protocol of 2 cycles on one position runs from the start button to its end:
-        // the project folder holds PROJECTINFO.XML, the capture times and both cycles' images.
+        // The image protocol of 2 cycles on one position: the project folder holds PROJECTINFO.XML, the label
+        // that lies in the position's view (LABELINFO.osl), the capture times and both cycles' images.
         [Fact]
         public void ImageProtocolWritesTheProjectAndBothCycles()
         {
-            string dir = Start("TL_IMAGE");
-            MainWindow.MainWindow.Wait(() => !Running && File.Exists(Path.Combine(dir, "CaptureTimeInfo.osl")), 120);
-            Assert.Contains("<CYCLE>2</CYCLE>", File.ReadAllText(Path.Combine(dir, "PROJECTINFO.XML")));
-            Assert.Equal(new[] { "00000.JPG", "00001.JPG" }, Directory.GetFiles(Path.Combine(dir, "A01", "POINT 00001", "BRIGHT")).Select(Path.GetFileName).OrderBy(f => f));
+            var labels = (List<PLATEPOINT>)run.W["m_MemoryPoint"];
+            PLATEPOINT label = run.Point(0).Clone() as PLATEPOINT;
+            label.m_Name = "cells";
+            labels.Add(label);
+            try
+            {
+                run.Start("TL_IMAGE", 2, 1);
+            }
+            finally { labels.Remove(label); }
+            run.End();
+            Assert.Contains("<CYCLE>2</CYCLE>", File.ReadAllText(run.File("PROJECTINFO.XML")));
+            Assert.True(File.Exists(run.File("LABELINFO.osl")) && File.Exists(run.File("CaptureTimeInfo.osl")));
+            Assert.Equal(new[] { "00000.JPG", "00001.JPG" }, run.Images());
         }
 
-        FormProgressForTimelapse Progress
+        // The scan protocol: each cycle images a 2 x 1 field of tiles around the position.
+        [Fact]
+        public void ScanProtocolImagesEachTile()
+        {
+            run.Start("TL_SCAN", 1, 1, info => run.W.Ui(() =>
+            {
+                info.m_bScan = true;
+                run.W.Control<ComboBox>("cmbScanRangeX").SelectedIndex = 2;
+                run.W.Control<ComboBox>("cmbScanRangeY").SelectedIndex = 1;
+                run.W.Control<ComboBox>("cmbScanRangeX10").SelectedIndex = run.W.Control<ComboBox>("cmbScanRangeY10").SelectedIndex = 0;
+            }));
+            run.End();
+            Assert.Equal(new[] { "00001.JPG", "00002.JPG", "STITCH.JPG" },
+                Directory.GetFiles(Path.Combine(run.Dir, "A01", "POINT 00001", "BRIGHT", "SCAN 00001")).Select(Path.GetFileName).OrderBy(f => f));
+        }
+
+        // The real-movie protocol records the position for its record time and writes it as an AVI.
+        [Fact]
+        public void RealMovieProtocolWritesAnAvi()
+        {
+            run.Start("TL_MOVIE", 1, 1, info =>
+            {
+                info.m_bRealAVIRecord = true;
+                info.m_nRealAVIRecord = 2;
+            });
+            run.End();
+            string avi = Directory.GetFiles(run.Dir, "*.AVI", SearchOption.AllDirectories).Single();
+            Assert.True(new FileInfo(avi).Length > 1000);
+        }
+
+        // Pause holds the next cycle; play again resumes it and the run ends with both cycles.
+        [Fact]
+        public void PauseHoldsTheNextCycleUntilResumed()
+        {
+            run.Start("TL_PAUSE", 2, 3);
+            run.FirstCycle();
+            run.Press("picPlay");
+            Assert.True(run.W.Form.m_bTimelapseThreadUserContinue);
+            Thread.Sleep(6000);
+            Assert.Single(run.Images());
+            run.Press("picPlay");
+            run.End();
+            Assert.Equal(2, run.Images().Length);
+        }
+
+        // Stop (confirmed) ends a run of 5 cycles after the first: its capture times are written, no more images.
+        [Fact]
+        public void StopEndsTheRunEarly()
+        {
+            run.Start("TL_STOP", 5, 600);
+            run.FirstCycle();
+            run.Stop();
+            run.End();
+            Assert.True(File.Exists(run.File("CaptureTimeInfo.osl")));
+            Assert.Single(run.Images());
+        }
+
+        // Stop before play closes the panel and goes back to the option panel; its cancel button to the preview.
+        [Fact]
+        public void StopBeforePlayAndCancelGoBack()
+        {
+            run.Start("TL_CANCEL", 2, 1, play: false);
+            run.Press("picStop");
+            Window.Wait(() => run.Progress == null && run.W.Form.m_ViewMode == Global.VIEWMODE.OPTION);
+            Assert.False(Directory.Exists(Path.Combine(run.Dir, "A01")));
+            run.W.Click("btnTimelapseCancel");
+            Assert.Equal(Global.VIEWMODE.PREVIEW, run.W.Form.m_ViewMode);
+        }
+
+        // A protocol of 0 cycles is refused with an alert; nothing starts.
+        [Fact]
+        public void ZeroCyclesAreRefused()
+        {
+            string text = null;
+            run.W.Answer("FormAlertMessage", f => { text = ((FormAlertMessage)f).m_Message; Window.Press(f, "btnOK_Click"); });
+            run.Start("TL_ZERO", 0, 1, play: false, opens: false);
+            Window.Wait(() => text != null);
+            Assert.Null(run.Progress);
+            Assert.False(Directory.Exists(run.Dir));
+            run.W.Click("btnTimelapseCancel");
+        }
+    }
+
+    /// <summary>A time-lapse run driven from the main window, as the user runs it.</summary>
+    public class Run
+    {
+        const BindingFlags All = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+        public readonly Window W;
+        public string Dir;
+        public Run(Window w) { W = w; }
+
+        /// <summary>The plate's default point of well n (0 = A01).</summary>
+        public PLATEPOINT Point(int well) => ((List<PLATEPOINT>)W["m_PlateDefaultPoint"])[well];
+
+        /// <summary>Option mode with the given wells' centres, cycles, interval (s), bright field in JPEG; then the
+        /// start button, and (play) the progress panel's play button.</summary>
+        public void Start(string name, int cycles, int interval, Action<PROJECTINFO> setup = null, bool play = true, bool opens = true, int wells = 1)
+        {
+            Dir = Path.Combine(W.Dir, "TIMELAPSE", name);
+            // A new protocol, not the last run's points (option mode would offer them).
+            ((List<PLATEPOINT>)W["m_PlateLastOptionPoint"]).Clear();
+            W.Click("btnOptionMode");
+            W.Ui(() =>
+            {
+                PROJECTINFO info = W.Form.m_TimelapseInfo;
+                info.m_Cycle = cycles;
+                info.m_Interval = interval;
+                info.m_bAutoFocus = info.m_bManualFocus = info.m_bScan = info.m_bZStack = info.m_bRealAVIRecord = false;
+                info.m_ImageFormat = Global.IMAGEFORMAT.JPEG;
+                W.Control<Label>("txtName").Text = name;
+                var points = (List<PLATEPOINT>)W["m_PlateOptionPoint"];
+                points.Clear();
+                for (int n = 0; n < wells; n++)
+                {
+                    PLATEPOINT point = Point(n).Clone() as PLATEPOINT;
+                    point.bSelected = true;
+                    points.Add(point);
+                }
+            });
+            setup?.Invoke(W.Form.m_TimelapseInfo);
+            W.Click("btnTimelapseStart");
+            if (!opens) return;
+            Window.Wait(() => Progress != null, 30);
+            if (play) Press("picPlay");
+        }
+
+        /// <summary>The progress panel FormMain shows (a child of its window).</summary>
+        public FormProgressForTimelapse Progress
         {
             get
             {
                 FormProgressForTimelapse form = null;
-                w.Ui(() => form = w.Form.Controls.OfType<FormProgressForTimelapse>().FirstOrDefault(f => f.Visible));
+                W.Ui(() => form = W.Form.Controls.OfType<FormProgressForTimelapse>().FirstOrDefault(f => f.Visible && !f.IsDisposed));
                 return form;
             }
         }
 
-        /// <summary>A press on a control of a form, as the user makes it (its MouseUp).</summary>
-        void Press(Form form, string control, int x = 5, int y = 5)
+        public string File(string name) => Path.Combine(Dir, name);
+
+        /// <summary>The bright-field images of well n's position.</summary>
+        public string[] Images(int well = 0) =>
+            Directory.GetFiles(Path.Combine(Dir, Point(well).WellString, "POINT 00001", "BRIGHT")).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+
+        public bool Running => (bool)W["m_bTimelapseThread"];
+
+        /// <summary>Waits until the first cycle's images are taken and saved.</summary>
+        public void FirstCycle() =>
+            Window.Wait(() => W.Form.m_TimelapseStatusInfo.m_bProgress && System.IO.File.Exists(Path.Combine(Dir, "A01", "POINT 00001", "BRIGHT", "00000.JPG")), 60);
+
+        /// <summary>The panel's stop button, confirmed.</summary>
+        public void Stop()
         {
-            Control c = (Control)Field(form, control);
-            w.Ui(() => typeof(Control).GetMethod("OnMouseUp", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) }));
+            W.Answer("FormAlertMessage", f => Window.Press(f, "btnOK_Click"));
+            Press("picStop");
         }
 
-        static object Field(object o, string name) =>
-            o.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance).GetValue(o);
-
-        bool Running => (bool)w["m_bTimelapseThread"];
-
-        PROJECTINFO Info => w.Form.m_TimelapseInfo;
-
-        /// <summary>Option mode with one position of well A1, 2 cycles 1 s apart, bright field in JPEG;
-        /// then the start button.</summary>
-        string Start(string name, Action<PROJECTINFO> setup = null)
+        /// <summary>Waits for the run's end (FormMain opens its data tab), then goes back to the preview.</summary>
+        public void End()
         {
-            w.Click("btnOptionMode");
-            w.Ui(() =>
+            Window.Wait(() => !Running && Progress == null && W.Form.m_ViewMode == Global.VIEWMODE.DATA, 120);
+            // Taken out of the window's controls first: Mono's Close of an owned form that is also a child control
+            // loops for ever in SelectNextControl.
+            W.Ui(() =>
             {
-                PROJECTINFO info = Info;
-                info.m_Cycle = 2;
-                info.m_Interval = 1;
-                info.m_bAutoFocus = info.m_bManualFocus = info.m_bScan = info.m_bZStack = info.m_bRealAVIRecord = false;
-                info.m_ImageFormat = Global.IMAGEFORMAT.JPEG;
-                setup?.Invoke(info);
-                w.Control<Label>("txtName").Text = name;
-                var points = (List<PLATEPOINT>)w["m_PlateOptionPoint"];
-                points.Clear();
-                PLATEPOINT point = ((List<PLATEPOINT>)w["m_PlateDefaultPoint"])[0].Clone() as PLATEPOINT;
-                point.bSelected = true;
-                points.Add(point);
+                foreach (FormData tab in W.Form.Controls.OfType<FormData>().ToList()) W.Form.Controls.Remove(tab);
+                W.Form.FormDataClose();
+                W.Form.ChangeMainMode(Global.VIEWMODE.PREVIEW);
             });
-            w.Click("btnTimelapseStart");
-            MainWindow.MainWindow.Wait(() => Progress != null, 30);
-            Press(Progress, "picPlay");
-            return Path.Combine(w.Dir, "TIMELAPSE", name);
         }
+
+        public static object Field(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, All);
+                if (f != null) return f.GetValue(o);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        /// <summary>A press on a control of the progress panel, as the user makes it (its MouseUp).</summary>
+        public void Press(string control, int x = 5, int y = 5, int delta = 0) => Raise((Control)Field(Progress, control), "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, delta));
+
+        public void Raise(Control c, string on, EventArgs e) =>
+            W.Ui(() => typeof(Control).GetMethod(on, All).Invoke(c, new object[] { e }));
     }
 }
