@@ -661,7 +661,8 @@ namespace JuLIStage
         {
             Rectangle rect = new Rectangle(0, 0, thSize.Width, thSize.Height);
             thbitmap = new Bitmap(thSize.Width, thSize.Height);
-            thbitmap.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+            // Mono's libgdiplus reads 0 dpi where GDI+ reads 96, and SetResolution refuses 0.
+            if (bitmap.HorizontalResolution > 0) thbitmap.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
             using (Graphics g = Graphics.FromImage(thbitmap))
             {
                 g.CompositingMode = System.Drawing.Drawing2D.CompositingMode.SourceCopy;
@@ -686,7 +687,7 @@ namespace JuLIStage
         {
             using (Bitmap tmp = new Bitmap(thSize.Width, thSize.Height))
             {
-                tmp.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
+                if (bitmap.HorizontalResolution > 0) tmp.SetResolution(bitmap.HorizontalResolution, bitmap.VerticalResolution);
                 using (Graphics graphics = Graphics.FromImage(tmp))
                 {
                     graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;

@@ -244,9 +244,10 @@ namespace JuLIStage
                 pictureBox.Invoke(new MethodInvoker(() => ChangePictureBoxBgImage(pictureBox, image)));
                 return;
             }
+            // A copy: the map windows dispose theirs as soon as it is handed over.
             Image old = pictureBox.BackgroundImage;
-            pictureBox.BackgroundImage = image;
-            if (old != null && !ReferenceEquals(old, image)) old.Dispose();
+            pictureBox.BackgroundImage = new Bitmap(image);
+            if (old != null) old.Dispose();
         }
 
         /// <summary>

@@ -748,7 +748,6 @@ namespace JuLIStage
                 mapNaviForm.m_delegateMapNaviSelectedMove += new FormMapNavigator.DelegateMapNaviSelectedMove(MapNaviSelectedMove);
 
                 mapNaviForm.m_delegateNaviInitialize(m_MapInfo, m_SnapImageInfo, false, false);
-                m_MapNaviHandle = mapNaviForm.Handle;
 
                 // Point.Empty means there is no saved position yet, so the default location is
                 // used.
@@ -765,6 +764,8 @@ namespace JuLIStage
 
                 mapNaviForm.BringToFront();
                 mapNaviForm.Show();
+                // Read once it is a child: under Mono, TopLevel = false gives the form a new window.
+                m_MapNaviHandle = mapNaviForm.Handle;
 
 
                 btnLoadMap2.SetImageEnable(true);

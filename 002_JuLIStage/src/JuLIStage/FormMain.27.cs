@@ -417,7 +417,8 @@ namespace JuLIStage
                                                     if (y % 2 != 0)
                                                         imageIndex = (int)(y * m_MapInfo.ScanRangeX + (m_MapInfo.ScanRangeX - x));
 
-                                                    string filename = subdirectory + imageIndex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG);
+                                                    // ImageSave writes a JPEG as .jpg (the name read back must match it where file names tell case apart).
+                                                    string filename = subdirectory + imageIndex.ToString("00000") + ".jpg";
                                                     if (File.Exists(filename))
                                                     {
                                                         using (Bitmap source = new Bitmap(filename))

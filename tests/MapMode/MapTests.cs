@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using JuLIStage;
+using Xunit;
+using Global = Information;
+
+namespace Tests.MapMode
+{
+    /// <summary>Map mode of the main window on the stand-ins: a 2 x 2 bright-field map of well A01 of the 6-well plate.</summary>
+    [Collection("MainWindow")]
+    public class MapTests
+    {
+        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+        readonly MainWindow.MainWindow w;
+        public MapTests(MainWindow.MainWindow w) { this.w = w; }
+
+        string Well => Path.Combine(w.Dir, "MAP", "VESSELTYPE6", "A01");
+        MAPINFO Map => (MAPINFO)w["m_MapInfo"];
+        FormMapNavigator Navigator => w.Form.Controls.OfType<FormMapNavigator>().SingleOrDefault();
+
+        /// <summary>A press the window answers with a modal dialog: posted, not waited for.</summary>
+        void Post(Control c, string on = "OnMouseUp") =>
+            w.Form.BeginInvoke(new Action(() => typeof(Control).GetMethod(on, All).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0) })));
+
+        static void Mouse(Control c, string on, int x, int y) =>
+            typeof(Control).GetMethod(on, All).Invoke(c, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+
+        /// <summary>Map mode on, the make-map panel with a 2 x 2 range, Make Map on the current well (the alert
+        /// answered OK); back once the navigator is up.</summary>
+        void MakeMap()
+        {
+            if (!(bool)w["m_bMapMode"]) w.Click("btnMapMode");
+            w.Click("btnMakeMapLoad");
+            Assert.True(w.Control<Panel>("panMapmode").Visible);
+            w.Ui(() => { w.Control<ComboBox>("cmbMapRangeX").SelectedIndex = 2; w.Control<ComboBox>("cmbMapRangeY").SelectedIndex = 2; });
+            w.Answer("FormAlertMessage", f => MainWindow.MainWindow.Press(f, "btnOK_Click"));
+            Post(w.Control<Control>("btnMakeMap"));
+            MainWindow.MainWindow.Wait(() => Navigator != null, 90);
+            w.Ui(() => { });
+        }
+
+        void LeaveMapMode()
+        {
+            if ((bool)w["m_bMapMode"]) w.Click("btnMapMode");
+        }
+
+        // Job 12: Make Map captures the 2 x 2 tiles of the current well under MAP\<vessel>\A01\BRIGHT, stitches them,
+        // records the well in MAPINFO.XML and opens the map navigator.
+        [Fact]
+        public void MakeMapWritesTheTilesTheStitchAndMapInfo()
+        {
+            try
+            {
+                MakeMap();
+                string bright = Path.Combine(Well, "BRIGHT");
+                Assert.Equal(new[] { "00001.jpg", "00002.jpg", "00003.jpg", "00004.jpg", "STITCH.jpg" },
+                    Directory.GetFiles(bright).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+                using (Bitmap stitch = new Bitmap(Path.Combine(bright, "STITCH.jpg")))
+                    Assert.Equal(CAMERA.CameraResolution, stitch.Size);
+                MAPINFO saved = new MAPINFO();
+                Assert.True(((ClassXml)w.Form.m_MapXml).LoadMapInfo(ref saved, "A01"));
+                Assert.Equal((2, 2, 4), (saved.ScanRangeX, saved.ScanRangeY, saved.CompletePoint.Count));
+                Assert.True(saved.Channel[0]);
+            }
+            finally { LeaveMapMode(); }
+        }
+    }
+}
