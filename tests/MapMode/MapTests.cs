@@ -70,5 +70,39 @@ namespace Tests.MapMode
             }
             finally { LeaveMapMode(); }
         }
+
+        // Job 12, FormMapNavigator: dragging the selection a quarter of the map right and down centres it on the lower
+        // right tile and the stage moves there; minimise folds the window to its title and back; refresh renders the
+        // map into the preview; close shuts the navigator.
+        [Fact]
+        public void NavigatorDragMovesTheStageAndItsButtonsWork()
+        {
+            try
+            {
+                MakeMap();
+                FormMapNavigator navi = Navigator;
+                PictureBox view = (PictureBox)typeof(FormMapNavigator).GetField("picView", All).GetValue(navi);
+                Size size = (Size)typeof(FormMapNavigator).GetField("m_ViewSize", All).GetValue(navi);
+                Point from = new Point(size.Width / 2, size.Height / 2), to = new Point(size.Width * 3 / 4, size.Height * 3 / 4);
+                w.Ui(() => { Mouse(view, "OnMouseDown", from.X, from.Y); Mouse(view, "OnMouseMove", to.X, to.Y); Mouse(view, "OnMouseUp", to.X, to.Y); });
+                PLATEPOINT tile = Map.CompletePoint[2];   // the serpentine's third tile: lower right
+                MainWindow.MainWindow.Wait(() => Math.Abs(w.Serial.m_StagePosition.X - tile.X) < 20 && Math.Abs(w.Serial.m_StagePosition.Y - tile.Y) < 20);
+
+                w.Ui(() => MainWindow.MainWindow.Press(navi, "btnMinimize_MouseUp"));
+                Assert.Equal(37, navi.Height);
+                w.Ui(() => MainWindow.MainWindow.Press(navi, "btnMinimize_MouseUp"));
+                Assert.Equal(347, navi.Height);
+
+                PictureBox preview = w.Control<PictureBox>("picView");
+                Image before = preview.Image;
+                Post((Control)typeof(FormMapNavigator).GetField("btnRefresh", All).GetValue(navi));
+                MainWindow.MainWindow.Wait(() => !(bool)w["m_bMapImageRendering"] && preview.Image != before, 30);
+
+                w.Ui(() => MainWindow.MainWindow.Press(navi, "btnClose_MouseUp"));
+                Assert.Null(Navigator);
+                Assert.Equal(IntPtr.Zero, (IntPtr)w["m_MapNaviHandle"]);
+            }
+            finally { LeaveMapMode(); }
+        }
     }
 }

@@ -133,11 +133,12 @@ public partial class FormMain : Form
                 Global.Win32.Animate(formMapNavigator, Global.Win32.Effect.Slide, 150, 180);
                 formMapNavigator.Close();
                 formMapNavigator.Dispose();
-                formMapNavigator = null;
+                // Taken out of the window's controls before the reference is dropped (Mono's Dispose leaves it there).
                 if (base.Controls.Contains(formMapNavigator))
                 {
                     base.Controls.Remove(formMapNavigator);
                 }
+                formMapNavigator = null;
             }
             this.m_MapNaviHandle = IntPtr.Zero;
         }
@@ -149,11 +150,12 @@ public partial class FormMain : Form
                 Global.Win32.Animate(formMapPositionEditor, Global.Win32.Effect.Slide, 150, 180);
                 formMapPositionEditor.Close();
                 formMapPositionEditor.Dispose();
-                formMapPositionEditor = null;
+                // Taken out of the window's controls before the reference is dropped (Mono's Dispose leaves it there).
                 if (base.Controls.Contains(formMapPositionEditor))
                 {
                     base.Controls.Remove(formMapPositionEditor);
                 }
+                formMapPositionEditor = null;
             }
             this.m_MapPositionHandle = IntPtr.Zero;
             if (this.btnLoadMap.m_bLock)

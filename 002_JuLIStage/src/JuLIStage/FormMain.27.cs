@@ -421,7 +421,7 @@ namespace JuLIStage
                                                     string filename = subdirectory + imageIndex.ToString("00000") + ".jpg";
                                                     if (File.Exists(filename))
                                                     {
-                                                        using (Bitmap source = new Bitmap(filename))
+                                                        using (Bitmap source = new Bitmap(new MemoryStream(File.ReadAllBytes(filename))))
                                                         {
                                                             ClassFunctions.GetBitmapBuffer(source, out DestImage[i]);
                                                         }
