@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Tests.Viewer.ViewerHost;
@@ -12,6 +13,11 @@ namespace Tests.Viewer
     public class DataViewerTests
     {
         static readonly Size Small = new Size(64, 48);
+
+        static MouseEventArgs Mouse(int x, int y, int delta = 0)
+        {
+            return new MouseEventArgs(MouseButtons.Left, 1, x, y, delta);
+        }
 
         static string[] ProjectRows(Form form)
         {
@@ -123,6 +129,157 @@ namespace Tests.Viewer
             var form = new global::STATLibrary.Common.FormMain(Information.ViewerInfo.ViewerType.SCRATCH, DataFolder("TL_1", 1, 1, Small));
             using (form)
                 Assert.False(Get<Control>(form, "btnSelectAnalysis").Enabled);
+        }
+
+        [Fact]
+        public void TheDataFolderButtonListsTheProjectsOfTheChosenFolder()
+        {
+            string other = DataFolder("TL_9", 1, 1, Small);
+            using (var form = Open(TestFolder.Make()))
+            {
+                Tests.MapEditor.Ui.Folder(other);
+                Click(form, "BTN_SearchFolder_MouseUP");
+
+                Assert.Equal(new[] { "TL_9" }, ProjectRows(form));
+            }
+        }
+
+        [Fact]
+        public void FastAndForwardStepToTheLastCycleAndStopEndsPlayback()
+        {
+            using (var form = Open(DataFolder("TL_1", 1, 7, Small), true))
+            {
+                Click(form, "btnFastPlay_MouseUp");
+                Assert.Equal(1, Get<int>(form, "m_nImageSelectedIndex"));
+                Click(form, "btnForward_MouseUp");
+                Click(form, "btnForward_MouseUp");
+                Assert.Equal("00007", Get<Label>(form, "lblCurrCycleIndex").Text);
+
+                // From the last cycle, play starts over; stop ends it before the last cycle.
+                Click(form, "btnPlay_MouseUp");
+                Assert.True(Until(() => Get<int>(form, "m_nImageSelectedIndex") == 1, 10));
+                Click(form, "btnStop_MouseUp");
+                Assert.False(Get<bool>(form, "m_bShowTimelapseImagesThread"));
+                Assert.True(Get<int>(form, "m_nImageSelectedIndex") < 6);
+
+                // Fast while playing: one frame a millisecond to the end.
+                Click(form, "btnPlay_MouseUp");
+                Click(form, "btnFastPlay_MouseUp");
+                Assert.Equal(1, Get<int>(form, "m_nShowTimelapseImagesThreadSleep"));
+                Assert.True(Until(() => !Get<bool>(form, "m_bShowTimelapseImagesThread"), 10));
+                Assert.Equal(6, Get<int>(form, "m_nImageSelectedIndex"));
+            }
+        }
+
+        [Fact]
+        public void TheWheelZoomsInAndADragPansTheZoomedView()
+        {
+            using (var form = Open(DataFolder("TL_1", 1, 1, new Size(640, 480)), true))
+            {
+                var preview = Get<Draw.PreviewImage>(form, "m_Preview");
+                Control view = Get<Control>(form, "picView");
+                Assert.True(Until(() => preview.m_PreviewImage != null && !preview.m_bPreviewRefresh, 10));
+
+                Call(form, "Main_MouseWheel", view, Mouse(view.Width / 2, view.Height / 2, 120));
+                Assert.Equal(2d, preview.m_PreviewInfo.ZoomLevel);
+                Assert.Equal(320, preview.m_PreviewInfo.Width);
+
+                // Dragging the view to the left moves the window over the image to the right.
+                int x = preview.m_PreviewInfo.X;
+                foreach (var step in new[] { "picView_MouseDown:300", "picView_MouseMove:100", "picView_MouseUp:100" })
+                {
+                    Assert.True(Until(() => !preview.m_bPreviewRefresh, 10));
+                    Call(form, step.Split(':')[0], view, Mouse(int.Parse(step.Split(':')[1]), 200));
+                }
+                Assert.True(preview.m_PreviewInfo.X > x);
+            }
+        }
+
+        [Fact]
+        public void PickingAWellOnThePlateOrInTheOverviewShowsItsImage()
+        {
+            string root = DataFolder("TL_1", 1, 1, Small);
+            AddSecondWell(Path.Combine(root, "TL_1"), 1, Small, 200);
+            using (var form = Open(root))
+            {
+                var info = Get<Draw.ComponentInfo>(form, "m_DrawComponentInfo");
+                var preview = Get<Draw.PreviewImage>(form, "m_Preview");
+                byte a01 = preview.m_PreviewImage[0];
+
+                // Well A02 of the plate picture (12 by 8 wells under a header row and column).
+                Control plate = Get<Control>(form, "picPlate");
+                int w = plate.ClientSize.Width / 13, h = plate.ClientSize.Height / 9;
+                typeof(Control).GetMethod("OnMouseUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(plate, new object[] { Mouse(2 * w + w / 2, h + h / 2) });
+                Assert.Equal("A02", info.GetCurrentSeletedWellString());
+                Assert.NotEqual(a01, preview.m_PreviewImage[0]);
+
+                // In the all-wells overview, a double click on the first cell picks well A01.
+                typeof(global::STATLibrary.Common.FormMain).GetField("m_bAllImageLoad", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, true);
+                Call(form, "picView_MouseDoubleClick", null, Mouse(2, 2));
+                Assert.Equal("A01", info.GetCurrentSeletedWellString());
+                Assert.Equal(a01, preview.m_PreviewImage[0]);
+            }
+        }
+
+        [Fact]
+        public void ZStackSlicesAreBrowsedFocusedAppliedAndRolledBack()
+        {
+            string root = DataFolder("TL_1", 1, 1, Small);
+            string project = Path.Combine(root, "TL_1"), point = Path.Combine(project, "A01", "POINT 00001", "BRIGHT");
+            string xml = Path.Combine(project, "PROJECTINFO.XML");
+            File.WriteAllText(xml, File.ReadAllText(xml).Replace("</MODE>", "</MODE><OPTION><ZSTACK USED=\"TRUE\" ZSTACKRANGE=\"1\" ZSTACKDEPTH=\"10\" ZSTACKMETHOD=\"0\"/></OPTION>"));
+            // Slices 00000 and 00001 plain, 00002 a sharp chequer pattern.
+            string stack = Directory.CreateDirectory(Path.Combine(point, "STACK_00000")).FullName;
+            for (int i = 0; i < 2; i++)
+                using (Bitmap b = Tests.STATLibrary.TestProject.Plain(Small, 60 + 30 * i)) b.Save(Path.Combine(stack, i.ToString("00000") + ".PNG"));
+            using (Bitmap b = Tests.STATLibrary.TestProject.Plain(Small, 0))
+            {
+                for (int y = 0; y < Small.Height; y++)
+                    for (int x = 0; x < Small.Width; x++)
+                        if ((x / 4 + y / 4) % 2 == 0) b.SetPixel(x, y, Color.White);
+                b.Save(Path.Combine(stack, "00002.PNG"));
+            }
+            string main = Path.Combine(point, "00000.PNG");
+            System.Func<string, bool> isSlice = n => File.ReadAllBytes(main).SequenceEqual(File.ReadAllBytes(Path.Combine(stack, n + ".PNG")));
+
+            using (var form = Open(root, true))
+            {
+                DataGridView list = Get<DataGridView>(form, "ZStackList");
+                Assert.True(Until(() => list.Rows.Count == 3, 10));
+                Click(form, "chkMergeChannel_MouseUp", Get<Control>(form, "btnRFP"));
+
+                // Row 2 shows slice 00001.
+                list.Rows[2].Selected = true;
+                Assert.Equal(90, Get<Draw.PreviewImage>(form, "m_Preview").m_PreviewImage[0]);
+
+                Click(form, "btnApplyStack_MouseUp");
+                Assert.True(Until(() => isSlice("00001"), 10));
+
+                Click(form, "btnFineFocus_MouseUp");
+                Assert.True(Until(() => isSlice("00002"), 10));
+
+                // Roll back: the middle slice of an up-and-down stack, file 00001 for range 1.
+                File.Copy(Path.Combine(stack, "00000.PNG"), main, true);
+                Click(form, "btnStackRollBack_MouseUp");
+                Assert.True(Until(() => isSlice("00001"), 10));
+            }
+        }
+
+        [Fact]
+        public void TheAboutBoxTellsThatNoLicenceKeyWasFound()
+        {
+            using (var form = Open(DataFolder("TL_1", 1, 1, Small)))
+            {
+                string text = null;
+                Tests.MapEditor.Ui.Answer<global::STATLibrary.Common.FormSoftwareInfo>(about =>
+                {
+                    text = string.Join("|", about.Controls.Cast<Control>().Select(c => c.Text));
+                    about.DialogResult = DialogResult.OK;
+                });
+                Click(form, "InformationToolStripMenuItem_MouseUp");
+
+                Assert.Contains("Licence: no activated key found", text);
+            }
         }
     }
 }

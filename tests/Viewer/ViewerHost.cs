@@ -38,6 +38,19 @@ namespace Tests.Viewer
             return project;
         }
 
+        /// <summary>Adds well A02 to a project: one point (move index 2) whose BRIGHT and RFP
+        /// images have the given grey level.</summary>
+        public static void AddSecondWell(string project, int cycles, Size size, int level)
+        {
+            string xml = System.IO.Path.Combine(project, "PROJECTINFO.XML");
+            System.IO.File.WriteAllText(xml, System.IO.File.ReadAllText(xml).Replace("<A02 USED=\"FALSE\" NUMBER=\"0\"/>",
+                "<A02 USED=\"TRUE\" NUMBER=\"1\"><POINT1 X=\"900\" Y=\"0\" Z=\"0\" MOVEINDEX=\"2\"/></A02>"));
+            foreach (string channel in new[] { "BRIGHT", "RFP" })
+                for (int c = 0; c < cycles; c++)
+                    using (Bitmap b = TestProject.Plain(size, level))
+                        b.Save(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(project, "A02", "POINT 00002", channel)).FullName + "/" + c.ToString("00000") + ".PNG");
+        }
+
         /// <summary>The viewer on the data folder; shown, it asks its questions, and every one
         /// is answered OK.</summary>
         public static global::STATLibrary.Common.FormMain Open(string root, bool show = false)

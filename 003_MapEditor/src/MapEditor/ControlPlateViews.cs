@@ -70,11 +70,13 @@ namespace STATLibrary.Control
             if (old != null) old.Dispose();
         }
 
-        /// <summary>Makes point nPointIndex of the list the one selected point.</summary>
-        public void SelectWell(int nPointIndex)
+        /// <summary>Makes the first point of well nWellIndex (1-based WellIndex) the one selected point.</summary>
+        public void SelectWell(int nWellIndex)
         {
             if (m_Info == null || m_Info.projectManager == null) return;
             List<PlateInfo.Point> points = m_Info.projectManager.PlatePointList;
+            int nPointIndex = points.FindIndex(p => p.WellIndex == nWellIndex);
+            if (nPointIndex < 0) return;
             for (int i = 0; i < points.Count; i++)
                 points[i].bSelected = i == nPointIndex;
             Draw(m_Info);
@@ -85,9 +87,7 @@ namespace STATLibrary.Control
         {
             if (m_Info != null && m_Info.projectManager != null && m_Info.m_VesselInfo != null)
             {
-                int well = PlateViewLayout.WellAt(e.Location, m_Info.m_VesselInfo.nX, m_Info.m_VesselInfo.nY, ClientSize);
-                int index = m_Info.projectManager.PlatePointList.FindIndex(p => p.WellIndex == well);
-                if (index >= 0) SelectWell(index);
+                SelectWell(PlateViewLayout.WellAt(e.Location, m_Info.m_VesselInfo.nX, m_Info.m_VesselInfo.nY, ClientSize));
             }
             base.OnMouseUp(e);
         }
