@@ -59,9 +59,9 @@ namespace Tests.MapMode
             {
                 MakeMap();
                 string bright = Path.Combine(Well, "BRIGHT");
-                Assert.Equal(new[] { "00001.jpg", "00002.jpg", "00003.jpg", "00004.jpg", "STITCH.jpg" },
+                Assert.Equal(new[] { "00001.JPG", "00002.JPG", "00003.JPG", "00004.JPG", "STITCH.JPG" },
                     Directory.GetFiles(bright).Select(Path.GetFileName).OrderBy(n => n).ToArray());
-                using (Bitmap stitch = new Bitmap(Path.Combine(bright, "STITCH.jpg")))
+                using (Bitmap stitch = new Bitmap(Path.Combine(bright, "STITCH.JPG")))
                     Assert.Equal(CAMERA.CameraResolution, stitch.Size);
                 MAPINFO saved = new MAPINFO();
                 Assert.True(((ClassXml)w.Form.m_MapXml).LoadMapInfo(ref saved, "A01"));

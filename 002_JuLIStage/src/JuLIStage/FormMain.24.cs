@@ -289,8 +289,7 @@ namespace JuLIStage
                                 ClassFunctions.ImageSave(temp, CAMERA.CameraResolution, savedir, false, Global.IMAGEFORMAT.JPEG);
                                 temp = null;
                                 // 맵의 정보를 추가한다.
-                                // ImageSave writes a JPEG as .jpg (the name read back must match it where file names tell case apart).
-                                MapImageAdd(prefixchannelDir + @"\STITCH" + ".jpg", j, savedir + ".jpg", j2);
+                                MapImageAdd(prefixchannelDir + @"\STITCH" + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG), j, savedir + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG), j2);
                                 // Index Count-2 is the last captured spot, so the overlay controls
                                 // for this channel are enabled once its map is complete.
                                 if (j == stepPoints.Count - 2)

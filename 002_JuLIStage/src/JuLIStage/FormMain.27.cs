@@ -417,8 +417,7 @@ namespace JuLIStage
                                                     if (y % 2 != 0)
                                                         imageIndex = (int)(y * m_MapInfo.ScanRangeX + (m_MapInfo.ScanRangeX - x));
 
-                                                    // ImageSave writes a JPEG as .jpg (the name read back must match it where file names tell case apart).
-                                                    string filename = subdirectory + imageIndex.ToString("00000") + ".jpg";
+                                                    string filename = subdirectory + imageIndex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG);
                                                     if (File.Exists(filename))
                                                     {
                                                         using (Bitmap source = new Bitmap(new MemoryStream(File.ReadAllBytes(filename))))

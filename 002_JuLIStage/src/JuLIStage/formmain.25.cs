@@ -317,8 +317,7 @@ namespace JuLIStage
                                     
                                         ClassFunctions.ImageSave(buffer, CAMERA.CameraResolution, imagepath, false, Global.IMAGEFORMAT.JPEG);
                                         buffer = null;
-                                        // ImageSave writes a JPEG as .jpg (the name read back must match it where file names tell case apart).
-                                        MapImageAdd(path + "\\STITCH" + ".jpg", index, imagepath + ".jpg", i);
+                                        MapImageAdd(path + "\\STITCH" + Global.IMAGEFORMAT.JPEG.GetImageFormatString(), index, imagepath + Global.IMAGEFORMAT.JPEG.GetImageFormatString(), i);
 
                                         // dumpPoint.Length - 2 is the last captured tile, so the
                                         // channel's overlay control is enabled only once its map
@@ -697,8 +696,7 @@ namespace JuLIStage
                     if (m_MapInfo.Channel[ch])
                     {
                         path = str_mappath + ClassFunctions.GetChannelDirectory((Global.CHANNEL)ch);
-                        // ImageSave writes a JPEG as .jpg (the name read back must match it where file names tell case apart).
-                        string stichpath = path + "\\STITCH" + ".jpg";
+                        string stichpath = path + "\\STITCH" + Global.IMAGEFORMAT.JPEG.GetImageFormatString();
 
 
                         // 스티치 이미지가 있을때
@@ -721,7 +719,7 @@ namespace JuLIStage
                                 m_MapInfo.MapImage[ch] = bgimage;
 
                             }
-                            string imagepath = path + "\\" + (index + 1).ToString("00000") + ".jpg";
+                            string imagepath = path + "\\" + (index + 1).ToString("00000") + Global.IMAGEFORMAT.JPEG.GetImageFormatString();
                             if (File.Exists(imagepath))
                             {
                                 using (FileStream fl = File.OpenRead(imagepath))
