@@ -42,7 +42,7 @@ namespace Tests.OptionMode
                 w.Click("btnPointUndo");
                 Assert.Empty(pattern.m_WellPoint);
 
-                var open = w.Begin("btnPositionEdit");
+                IAsyncResult open = w.Begin("btnPositionEdit");
                 FormOptionPositionEdit edit = w.Open<FormOptionPositionEdit>();
                 VESSELINFO plate = (VESSELINFO)Dialogs.Get(edit, "m_VesselInfo");
                 Point well2 = new Point((int)(plate.DrawPlateArea.X + plate.DrawHorizonDistance * 1.5), (int)(plate.DrawPlateArea.Y + plate.DrawVerticalDistance * 0.5));
@@ -55,6 +55,21 @@ namespace Tests.OptionMode
                 w.Run(edit, "btnApply_MouseUp");
                 w.End(open);
                 Assert.Equal(new[] { 1, 3, 4, 5, 6 }, Positions.Select(p => p.WellIndex).OrderBy(i => i));
+
+                // Again: the third row clicked in the list (ControlList2) and deleted, then Cancel: FormMain keeps its five.
+                open = w.Begin("btnPositionEdit");
+                edit = w.Open<FormOptionPositionEdit>();
+                ControlList2 list = (ControlList2)Dialogs.Get(edit, "PositionsList");
+                w.Ui(() => typeof(Control).GetMethod("OnMouseDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(list, new object[] { new MouseEventArgs(MouseButtons.Left, 1, 50, list.HeaderHeight + 2 * list.ItemHeight + 5, 0) }));
+                Assert.Equal(list.Items[2].SubItems[0].Text, edit.m_PointInfo.Single(p => p.bSelected).WellIndex.ToString());
+                delete = w.Alert();
+                w.Run(edit, "btnPositionDelete_MouseUp");
+                delete();
+                Assert.Equal(4, edit.m_PointInfo.Count);
+                w.Run(edit, "btnCancel_MouseUp");
+                w.End(open);
+                Assert.Equal(5, Positions.Count);
 
                 w.Click("btnAllWellSelect");
                 w.Click("btnPositionEdit");
