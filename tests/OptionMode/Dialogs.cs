@@ -14,6 +14,13 @@ namespace Tests.OptionMode
     {
         const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
+        /// <summary>Option mode, on a new protocol (after a time-lapse the window would offer the last run's positions).</summary>
+        public static void Option(this MainWindow.MainWindow w)
+        {
+            ((System.Collections.Generic.List<PLATEPOINT>)w["m_PlateLastOptionPoint"]).Clear();
+            w.Click("btnOptionMode");
+        }
+
         /// <summary>Starts a button's MouseUp on the UI thread without waiting for it (its dialog stays open).</summary>
         public static IAsyncResult Begin(this MainWindow.MainWindow w, string control, MouseButtons button = MouseButtons.Left) =>
             w.Form.BeginInvoke(new Action(() => typeof(Control).GetMethod("OnMouseUp", All)

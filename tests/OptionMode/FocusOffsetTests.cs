@@ -23,7 +23,7 @@ namespace Tests.OptionMode
         {
             int focus = Scene.FocusZ;
             bool was = Protocol.m_bAutoFocus;
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 if (!was) w.Click("chkAutoFocus");
@@ -60,7 +60,7 @@ namespace Tests.OptionMode
         {
             int focus = Scene.FocusZ;
             bool was = Protocol.m_bManualFocus;
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 if (!was) w.Click("chkManualFocus");

@@ -23,7 +23,7 @@ namespace Tests.OptionMode
         [Fact]
         public void PositionsAreAddedEditedInTheListAndCleared()
         {
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 Assert.Empty(Positions);

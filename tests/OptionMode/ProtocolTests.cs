@@ -22,7 +22,7 @@ namespace Tests.OptionMode
         [Fact]
         public void ProtocolOptionsExcludeEachOther()
         {
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 w.Click("chkZStack");
@@ -50,7 +50,7 @@ namespace Tests.OptionMode
         [Fact]
         public void NameIntervalAndCycleComeBackFromTheirPads()
         {
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 w.Answer("FormKeyboard", f =>
@@ -97,6 +97,28 @@ namespace Tests.OptionMode
             w.Click("txtnInterval");
         }
 
+        // Job 10, save protocol: with "save protocol" on, the time-lapse start writes OPTIONPARAM\<name>.XML (read back by
+        // the program's own reader: the cycle count and the position) and the point list (.osl) beside it.
+        [Fact]
+        public void StartWithSaveProtocolWritesItUnderOptionParam()
+        {
+            Tests.Timelapse.Run run = new Tests.Timelapse.Run(w);
+            try
+            {
+                run.Start("TL_PROTOCOL", 1, 1, info => w.Click("chkSaveProtocol"));
+                run.End();
+            }
+            finally
+            {
+                if (w.Control<ControlButton2>("chkSaveProtocol").m_bLock) w.Click("chkSaveProtocol");
+            }
+            string file = Path.Combine(w.Dir, "OPTIONPARAM", Protocol.m_ProjectName);
+            Assert.True(File.Exists(file + ".osl"));
+            Assert.True(new ClassXml(file + ".XML").LoadProjectInfo(out PROJECTINFO saved, out PREVIEWMODEINFO camera, out List<PLATEPOINT> points, w.Form.m_PlateInfo[0]));
+            Assert.Equal(1, saved.m_Cycle);
+            Assert.Equal((run.Point(0).X, run.Point(0).Y), (points.Single().X, points.Single().Y));
+        }
+
         // Job 10, load protocol: a protocol saved under OPTIONPARAM\ as the time-lapse start saves it (PROJECTINFO XML and
         // its encrypted point list .osl) is picked in FormOptionParameter; the points come back with their focus, and the
         // interval and cycle count with them.
@@ -118,7 +140,7 @@ namespace Tests.OptionMode
             xml.SetProjectInfo(saved, w.Form.m_CameraSetInfo, w.Form.m_PreviewVesselInfo.m_VesselInfo, points);
             File.WriteAllText(file + ".osl", Crypt.DESEncrypt(SerializeObject.SerializeToString(points)), System.Text.Encoding.Default);
 
-            w.Click("btnOptionMode");
+            w.Option();
             try
             {
                 w.Answer("FormOptionParameter", f =>
