@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using JuLIStage;
 using Xunit;
@@ -39,7 +38,9 @@ namespace Tests.OptionMode
             return form;
         }
 
-        /// <summary>Waits until no progress window is open (it is modal: the user can do nothing before it goes).</summary>
+        /// <summary>Waits until no progress window is open: it is modal, so the user can do nothing before it goes (its own
+        /// thread closes it some 250 ms after the work). A test that acts before then opens a dialog above it; under Mono a
+        /// modal form disposed while another runs above it never ends its own loop, and the button's handler never returns.</summary>
         public static void Idle(this MainWindow.MainWindow w)
         {
             bool busy = true;
