@@ -100,6 +100,8 @@ namespace MapEditor
             // handlers are attached. A mouse event reaching it before that would find no callbacks
             // to redraw with.
             m_PlateCellGroup = new PlateCellGroup(picPlateGraph.Size, _vessel, m_bUsed, PlateCellGroup.DATATYPE.MULTIPLATE);
+            // The heat-map draws the value type its radio buttons show (Mean), not the group's own start (median).
+            m_PlateCellGroup.SetValueType(chkPlateMedian.Checked);
             m_PlateCellGroup.InitialControlSize(picPlateGraph.Size);
             m_PlateCellGroup.DelegateRefreshPlateBackImage = new PlateCellGroup.RefreshPlateImage(RefreshPlateCellImage);
             m_PlateCellGroup.DelegateRefreshPlateImage = new PlateCellGroup.RefreshPlateImage(RefreshPlateImage);
