@@ -33,17 +33,20 @@ namespace Tests.MapMode
 
         /// <summary>Map mode on, the make-map panel with a 2 x 2 range, Make Map on the current well (the alert
         /// answered OK); back once the navigator is up.</summary>
-        void MakeMap()
+        void MakeMap(Action onPanel = null)
         {
             if (!(bool)w["m_bMapMode"]) w.Click("btnMapMode");
             w.Click("btnMakeMapLoad");
             Assert.True(w.Control<Panel>("panMapmode").Visible);
             w.Ui(() => { w.Control<ComboBox>("cmbMapRangeX").SelectedIndex = 2; w.Control<ComboBox>("cmbMapRangeY").SelectedIndex = 2; });
+            onPanel?.Invoke();
             w.Answer("FormAlertMessage", f => MainWindow.MainWindow.Press(f, "btnOK_Click"));
             Post(w.Control<Control>("btnMakeMap"));
-            MainWindow.MainWindow.Wait(() => Navigator != null, 90);
-            w.Ui(() => { });
+            Ready(90);
         }
+
+        /// <summary>Once the navigator is up and the progress dialog gone (the window is enabled again).</summary>
+        void Ready(int seconds) => MainWindow.MainWindow.Wait(() => Navigator != null && w.Form.Enabled, seconds);
 
         void LeaveMapMode()
         {
@@ -104,5 +107,96 @@ namespace Tests.MapMode
             }
             finally { LeaveMapMode(); }
         }
+
+        // Job 12, load map: back in map mode, a right click on well A01 picks its map and Load Map rebuilds it from
+        // MAP\<vessel>\A01 (MAPINFO.XML and the stitch), shows it and opens the navigator.
+        [Fact]
+        public void LoadMapReadsTheWellsMapBack()
+        {
+            try
+            {
+                MakeMap();
+                LeaveMapMode();
+                w.Click("btnMapMode");
+                Assert.Null(Navigator);
+                VESSELINFO vessel = w.Form.m_PreviewVesselInfo.m_VesselInfo;
+                w.Release("picPlate", MouseButtons.Right, (int)(vessel.DrawPlateArea.X + 0.5 * vessel.DrawHorizonDistance), (int)(vessel.DrawPlateArea.Y + 0.5 * vessel.DrawVerticalDistance));
+                Assert.Equal(0, (int)w["m_nSelectedPlateIndex"]);
+                w["m_MapInfo"] = new MAPINFO();
+                Post(w.Control<Control>("btnLoadMap"));
+                Ready(30);
+                Assert.Equal("A01", Map.WellIndex);
+                Assert.True(Map.bMakeMap);
+                Assert.Equal(4, Map.CompletePoint.Count);
+                Assert.Equal(CAMERA.CameraResolution.Width * CAMERA.CameraResolution.Height * 3, Map.MapImage[0].Length);
+            }
+            finally { LeaveMapMode(); }
+        }
+
+        // Job 12, whole well: the map range is set to cover the well's diameter in fields of view.
+        [Fact]
+        public void WholeWellSizesTheMapToTheWell()
+        {
+            try
+            {
+                w.Click("btnMapMode");
+                w.Click("btnMakeMapLoad");
+                w.Click("btnMapHoleWell");
+                VESSELINFO vessel = w.Form.m_PreviewVesselInfo.m_VesselInfo;
+                Size view = w.Form.m_MagnificationInfo.ViewResolution;
+                int x = w.Control<ComboBox>("cmbMapRangeX10").SelectedIndex * 10 + w.Control<ComboBox>("cmbMapRangeX").SelectedIndex;
+                int y = w.Control<ComboBox>("cmbMapRangeY10").SelectedIndex * 10 + w.Control<ComboBox>("cmbMapRangeY").SelectedIndex;
+                Assert.InRange(x * view.Width - 2 * vessel.UpRadiusX, 0, view.Width);
+                Assert.InRange(y * view.Height - 2 * vessel.UpRadiusY, 0, view.Height);
+                w.Click("btnMapModeCancel");
+                Assert.False(w.Control<Panel>("panMapmode").Visible);
+            }
+            finally { LeaveMapMode(); }
+        }
+
+        // Job 12, separate channels: with bright field and GFP chosen, the separate-channel map captures each
+        // channel's tiles into its own folder.
+        [Fact]
+        public void SeparateChannelMapWritesEachChannelsTiles()
+        {
+            try
+            {
+                MakeMap(() => { w.Click("chkGFPMap"); w.Click("btnMakeMapSeperateCh"); });
+                foreach (string channel in new[] { "BRIGHT", "GFP" })
+                    Assert.Equal(new[] { "00001.jpg", "00002.jpg", "00003.jpg", "00004.jpg", "STITCH.jpg" },
+                        Directory.GetFiles(Path.Combine(Well, channel)).Select(Path.GetFileName).OrderBy(n => n).ToArray());
+            }
+            finally
+            {
+                w.Click("chkGFPMap");
+                w.Click("btnMakeMapSeperateCh");
+                LeaveMapMode();
+            }
+        }
+
+        // Job 12, the mistake the code checks for: Make Map with no channel chosen says so and makes nothing.
+        [Fact]
+        public void MakeMapWithoutAChannelIsRefused()
+        {
+            try
+            {
+                w.Click("btnMapMode");
+                w.Click("btnMakeMapLoad");
+                w.Click("chkBrightMap");
+                string said = null;
+                w.Answer("FormAlertMessage", f => { said = f.Controls.OfType<Control>().Aggregate("", (a, c) => a + " " + Texts(c)); MainWindow.MainWindow.Press(f, "btnOK_Click"); });
+                w.Click("btnMakeMap");
+                Assert.Contains("Select one or more channels", said);
+                Assert.False((bool)w["m_bMakeMapThread"]);
+                Assert.True(w.Control<Panel>("panMapmode").Visible);
+            }
+            finally
+            {
+                w.Click("chkBrightMap");
+                LeaveMapMode();
+            }
+        }
+
+        static string Texts(Control c) => c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Texts));
     }
 }

@@ -90,8 +90,12 @@ namespace JuLIStage
                 {
                     this.Invoke((MethodInvoker)delegate
                     {
+                        // Closed before it is disposed: Mono leaves the owner disabled when a modal dialog is only disposed.
                         if (m_bClose)
+                        {
+                            this.Close();
                             this.Dispose();
+                        }
                     });
 
                 }
