@@ -33,7 +33,7 @@ namespace Tests.MapMode
 
         /// <summary>Map mode on, the make-map panel with a 2 x 2 range, Make Map on the current well (the alert
         /// answered OK); back once the navigator is up.</summary>
-        void MakeMap(Action onPanel = null)
+        void MakeMap(Action onPanel = null, bool navigator = true)
         {
             if (!(bool)w["m_bMapMode"]) w.Click("btnMapMode");
             w.Click("btnMakeMapLoad");
@@ -42,7 +42,7 @@ namespace Tests.MapMode
             onPanel?.Invoke();
             w.Answer("FormAlertMessage", f => MainWindow.MainWindow.Press(f, "btnOK_Click"));
             Post(w.Control<Control>("btnMakeMap"));
-            Ready(90);
+            if (navigator) Ready(90);
         }
 
         /// <summary>Once the navigator is up and the progress dialog gone (the window is enabled again).</summary>
@@ -194,6 +194,51 @@ namespace Tests.MapMode
             {
                 w.Click("chkBrightMap");
                 LeaveMapMode();
+            }
+        }
+
+        // Job 12, FormMapPositionEditor: in option mode Make Map opens the position editor on the new map; add two
+        // positions, pick one and delete it, clear, add one and apply: the main window gets one new option point,
+        // at the map's centre.
+        [Fact]
+        public void PositionEditorAddsTheAppliedPositions()
+        {
+            List<PLATEPOINT> options = (List<PLATEPOINT>)w["m_PlateOptionPoint"];
+            int before = options.Count;
+            var counts = new List<int>();
+            try
+            {
+                w.Click("btnOptionMode");
+                w.Answer("FormMapPositionEditor", f =>
+                {
+                    var editor = (FormMapPositionEditor)f;
+                    MainWindow.MainWindow.Press(f, "btnPositionAdd_MouseUp");
+                    MainWindow.MainWindow.Press(f, "btnPositionAdd_MouseUp");
+                    counts.Add(editor.m_PositionList.Count);
+                    Size size = (Size)typeof(FormMapPositionEditor).GetField("m_ViewSize", All).GetValue(f);
+                    typeof(FormMapPositionEditor).GetMethod("picView_MouseDown", All).Invoke(f, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, size.Width / 2, size.Height / 2, 0) });
+                    MainWindow.MainWindow.Press(f, "btnPositionDelete_MouseUp");
+                    counts.Add(editor.m_PositionList.Count);
+                    MainWindow.MainWindow.Press(f, "btnClear_MouseUp");
+                    counts.Add(editor.m_PositionList.Count);
+                    MainWindow.MainWindow.Press(f, "btnPositionAdd_MouseUp");
+                    MainWindow.MainWindow.Press(f, "btnApply_MouseUp");
+                });
+                MakeMap(navigator: false);
+                MainWindow.MainWindow.Wait(() => options.Count == before + 1 && (IntPtr)w["m_MapPositionHandle"] == IntPtr.Zero && w.Form.Enabled, 90);
+                Assert.Equal(new[] { 2, 1, 0 }, counts);
+                MAPINFO saved = new MAPINFO();
+                Assert.True(((ClassXml)w.Form.m_MapXml).LoadMapInfo(ref saved, "A01"));
+                PLATEPOINT added = options.Last(), centre = saved.MapLoadPoint;
+                Assert.True(added.bSelected);
+                Assert.Equal((centre.X, centre.Y), (added.X, added.Y));
+                Assert.Equal((centre.X, centre.Y), (Map.MapLoadPoint.X, Map.MapLoadPoint.Y));
+            }
+            finally
+            {
+                options.RemoveRange(before, options.Count - before);
+                LeaveMapMode();
+                w.Click("btnPreviewMode");
             }
         }
 

@@ -88,7 +88,8 @@ public partial class FormMain : Form
                 // is taken as the map centre. Shifting by half the map size in each axis converts
                 // between them. Example: a view width of 1000 and ScanRangeX 5 move X back by
                 // 2500.
-                PLATEPOINT mapLoadPoint = this.m_MapInfo.MapLoadPoint;
+                // A copy: the shift below is for the picks only, the map keeps its load point.
+                PLATEPOINT mapLoadPoint = this.m_MapInfo.MapLoadPoint.Clone() as PLATEPOINT;
                 mapLoadPoint.X -= (int)((float)this.m_MagnificationInfo.ViewResolution.Width * this.m_MapInfo.ScanRangeX / 2f);
                 mapLoadPoint.Y -= (int)((float)this.m_MagnificationInfo.ViewResolution.Height * this.m_MapInfo.ScanRangeY / 2f);
                 foreach (FormMapPositionEditor.PositionInfo item in positionList)
