@@ -39,6 +39,7 @@ namespace Tests.Settings
         [Fact]
         public void OneFrameJobsReachTheDevice()
         {
+            main.Quiet();
             int fi = main.Frames("FI").Length, ls = main.Frames("LS").Length, c0 = main.Frames("C").Length, ht = main.Frames("HT").Length;
             main.Ui(() => { Get<CheckBox>(admin, "chkInitX").Checked = true; Get<CheckBox>(admin, "chkInitY").Checked = true; });
             int e = main.Device.Count;

@@ -63,8 +63,13 @@ namespace Tests.Settings
                         {
                             CommonDialog dialog = (CommonDialog)FieldOf(form.GetType(), "owner").GetValue(form);
                             if (dialog is FolderBrowserDialog folder) folder.SelectedPath = Pick;
-                            if (dialog is FileDialog file) file.FileName = Pick;
-                            form.DialogResult = DialogResult.OK;
+                            if (dialog is FileDialog)
+                            {
+                                // Mono's file dialog says OK only through its own button, with the name typed in.
+                                All(form).OfType<ComboBox>().First(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = Pick;
+                                ((Button)form.AcceptButton).PerformClick();
+                            }
+                            else form.DialogResult = DialogResult.OK;
                         }
                         foreach (FormAlertMessage alert in Application.OpenForms.OfType<FormAlertMessage>().ToArray())
                             if (alert.m_bShow && alert.Visible)
@@ -157,6 +162,13 @@ namespace Tests.Settings
         public string[] Frames(string ids)
         {
             lock (Device) return Device.Where(l => l.StartsWith("<- " + ids)).ToArray();
+        }
+
+        /// <summary>Waits (20 s at most) until the stand-in has taken no frame for a second: the reads a
+        /// panel sends when it opens are answered.</summary>
+        public void Quiet()
+        {
+            for (int n = -1, i = 0; i < 20 && n != Device.Count; i++) { n = Device.Count; Thread.Sleep(1000); }
         }
 
         /// <summary>The settings tab, opened with the main window's settings button.</summary>

@@ -123,5 +123,53 @@ namespace Tests.Settings
                 Environment.SetEnvironmentVariable("JULISTAGE_UPDATE_SERVER", null);
             }
         }
+
+        // btnSetFilterHolder_MouseUp → MoveSystemInitPosition: the filter turned to RFP ('G'), then the stage
+        // sent to the holder position (X 151909, Z 500; Y within the travel limits). The device is let fall quiet first: the tab's reading handlers wait on
+        // the window's thread, which the filter change holds while it waits for the device.
+        [Fact]
+        public void FilterHolderSendsTheStageToItsPosition()
+        {
+            Wait(() => Get<ushort>(Get<object>(settings, "m_DeviceParam"), "LongDistance") != 0);
+            main.Quiet();
+            int filters = main.Frames("FM").Length, moves = main.Frames("EB").Length;
+            main.Press(settings, "btnSetFilterHolder_MouseUp", false);
+            Wait(() => main.Frames("EB").Length > moves && main.Form.m_Serial.m_StagePosition.Z == 500, 30, "the stage move");
+            Assert.StartsWith("<- FM 47", main.Frames("FM").Skip(filters).First());
+            Assert.Equal(151909, main.Form.m_Serial.m_StagePosition.X);
+        }
+
+        // The start's DEVICEUVINFO.XML step (LoadDeviceUVInfo, behind the licence check): the last
+        // sterilisation and the alarm choice stored for this device are what the program then holds.
+        [Fact]
+        public void UvInfoIsLoadedFromItsFile()
+        {
+            Wait(() => main.Form.m_Serial.m_DeviceSerial != null);
+            double date = new DateTime(2026, 1, 2).ToOADate();
+            main.Form.m_DeviceUVXml.DeviceUVFileCreate(main.Form.m_Serial.m_DeviceSerial, date, false);
+            main.Form.m_bUVSterilizationAlarm = true;
+            main.Ui(() => main.Form.LoadDeviceUVInfo());
+            Assert.Equal(date, main.Form.m_UVSterilizationTime);
+            Assert.False(main.Form.m_bUVSterilizationAlarm);
+        }
+
+        // btnSelectLanguage_MouseUp: the pack chosen is stored in LANGUAGEINFO.XML and the program restarts
+        // itself. On this first start the list holds the default entry and the pack the start wrote.
+        [Fact]
+        public void LanguageChoiceIsStoredAndRestarts()
+        {
+            string exe = Restart.Script(Path.Combine(main.Folder, "JuLIStage.exe"), "program");
+            ComboBox list = Get<ComboBox>(settings, "cmbLanguages");
+            Assert.Equal(new[] { main.Form.GetCaption(ClassLanguagePack.KEY.CAPTION_DEFAULT), "ENGLISH" }, main.Ui(() => list.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+            using (Restart restart = new Restart(main))
+            {
+                main.Ui(() => list.SelectedIndex = 0);
+                main.Press(settings, "btnSelectLanguage_MouseUp");
+                Wait(() => File.Exists(exe + ".started"));
+                Assert.True(restart.Exited);
+            }
+            Assert.Equal(main.Form.GetCaption(ClassLanguagePack.KEY.CAPTION_DEFAULT), main.Form.m_LanguageXml.LanguagePackLanguageRead());
+            Assert.Contains(main.Form.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_LANGUAGE), main.Alerts);
+        }
     }
 }

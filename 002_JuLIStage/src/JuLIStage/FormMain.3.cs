@@ -555,6 +555,7 @@ namespace JuLIStage
                     }
 
                     PrintLog("device uv time load.");
+                    LoadDeviceUVInfo();
                 }
                 else
                 {
@@ -608,6 +609,18 @@ namespace JuLIStage
             m_bUVSterilizationAlarm = true;
             m_DeviceUVXml.DeviceUVFileCreate(m_Serial.m_DeviceSerial, m_UVSterilizationTime, m_bUVSterilizationAlarm);
             PrintLog("device uv info new set ok.");
+        }
+
+        /// <summary>
+        /// This device's last UV sterilisation time and alarm choice, read from DEVICEUVINFO.XML; the
+        /// file is made anew when it is missing or has no device section.
+        /// </summary>
+        public void LoadDeviceUVInfo()
+        {
+            if (!File.Exists(m_DeviceUVXml.XmlPath) || (m_UVSterilizationTime = m_DeviceUVXml.GetUVSterilizationTime(m_Serial.m_DeviceSerial)) == -2)
+                CreateDeviceUVInfo();
+            else
+                m_DeviceUVXml.GetUVSterilizationAlarm(m_Serial.m_DeviceSerial, out m_bUVSterilizationAlarm);
         }
     }
 }

@@ -542,6 +542,8 @@ namespace JuLIStage
                 m_LanguageXml.LanguagePackCreate();
                 LanguagePack.GetDefaultLanguage();
                 m_LanguageXml.LanguagePackAdd(LanguagePack.SelectedLanguage);
+                // The pack just written is listed as a later start lists it (the settings tab offers the packs read).
+                m_LanguageXml.LanguagePackAllLanguageRead(LanguagePack);
             }
             else
             {

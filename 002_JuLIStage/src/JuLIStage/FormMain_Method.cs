@@ -848,7 +848,6 @@ namespace JuLIStage
                     // It subscribes to activation alerts here; FormSystemClose unsubscribes before
                     // it disposes the form.
                     m_Delegate.AlertActivationStatus += new Global.DELEGATE.DelegateAlertActivationStatus(webcam.AlertActivationStatus);
-                    m_AdminSystemHandle = webcam.Handle;
                     webcam.TopLevel = false;
                     this.Controls.Add(webcam);
 
@@ -856,6 +855,8 @@ namespace JuLIStage
 
 
                     webcam.Show();
+                    // Read once shown, as the settings tab does (under Mono the hosted form's handle changes until then).
+                    m_AdminSystemHandle = webcam.Handle;
                 }
 
                 m_bAdminMode = true;
