@@ -443,9 +443,11 @@ namespace SerialDevice
                 else if (fwStep == 2 && b != '\r')
                     fwLine.Add(b);
             }
+            // A loader left unanswered for about 9 s starts the old firmware again (a reboot
+            // with no download behind it, as the admin panel's init test does).
             if (fwStep == 1 && DateTime.Now >= fwNextPrompt)
             {
-                if (++fwPrompts > 60) { fwStep = 0; return; }
+                if (++fwPrompts > 8) { fwStep = 0; return; }
                 port.Write(">");
                 fwNextPrompt = DateTime.Now.AddSeconds(1);
             }

@@ -848,7 +848,6 @@ namespace JuLIStage
                     // It subscribes to activation alerts here; FormSystemClose unsubscribes before
                     // it disposes the form.
                     m_Delegate.AlertActivationStatus += new Global.DELEGATE.DelegateAlertActivationStatus(webcam.AlertActivationStatus);
-                    m_AdminSystemHandle = webcam.Handle;
                     webcam.TopLevel = false;
                     this.Controls.Add(webcam);
 
@@ -856,6 +855,7 @@ namespace JuLIStage
 
 
                     webcam.Show();
+                    m_AdminSystemHandle = webcam.Handle;
                 }
 
                 m_bAdminMode = true;
