@@ -88,7 +88,8 @@ public partial class FormMain : Form
                 // is taken as the map centre. Shifting by half the map size in each axis converts
                 // between them. Example: a view width of 1000 and ScanRangeX 5 move X back by
                 // 2500.
-                PLATEPOINT mapLoadPoint = this.m_MapInfo.MapLoadPoint;
+                // A copy: the shift below is for the picks only, the map keeps its load point.
+                PLATEPOINT mapLoadPoint = this.m_MapInfo.MapLoadPoint.Clone() as PLATEPOINT;
                 mapLoadPoint.X -= (int)((float)this.m_MagnificationInfo.ViewResolution.Width * this.m_MapInfo.ScanRangeX / 2f);
                 mapLoadPoint.Y -= (int)((float)this.m_MagnificationInfo.ViewResolution.Height * this.m_MapInfo.ScanRangeY / 2f);
                 foreach (FormMapPositionEditor.PositionInfo item in positionList)
@@ -133,11 +134,12 @@ public partial class FormMain : Form
                 Global.Win32.Animate(formMapNavigator, Global.Win32.Effect.Slide, 150, 180);
                 formMapNavigator.Close();
                 formMapNavigator.Dispose();
-                formMapNavigator = null;
+                // Taken out of the window's controls before the reference is dropped (Mono's Dispose leaves it there).
                 if (base.Controls.Contains(formMapNavigator))
                 {
                     base.Controls.Remove(formMapNavigator);
                 }
+                formMapNavigator = null;
             }
             this.m_MapNaviHandle = IntPtr.Zero;
         }
@@ -149,11 +151,12 @@ public partial class FormMain : Form
                 Global.Win32.Animate(formMapPositionEditor, Global.Win32.Effect.Slide, 150, 180);
                 formMapPositionEditor.Close();
                 formMapPositionEditor.Dispose();
-                formMapPositionEditor = null;
+                // Taken out of the window's controls before the reference is dropped (Mono's Dispose leaves it there).
                 if (base.Controls.Contains(formMapPositionEditor))
                 {
                     base.Controls.Remove(formMapPositionEditor);
                 }
+                formMapPositionEditor = null;
             }
             this.m_MapPositionHandle = IntPtr.Zero;
             if (this.btnLoadMap.m_bLock)
