@@ -39,8 +39,11 @@ namespace Tests.MainWindow
             device.StandardOutput.ReadLine();
 
             var made = new ManualResetEventSlim();
+            Exception uiFailed = null;
             ui = new Thread(() =>
             {
+              try
+              {
                 Form = new FormMain(Dir, Dir, Dir);
                 // Load would start InitializeThread and its AutoComportConnect (the licence check).
                 typeof(Form).GetEvent("Load").RemoveEventHandler(Form, Delegate.CreateDelegate(typeof(EventHandler), Form, "FormMain_Load"));
@@ -49,15 +52,22 @@ namespace Tests.MainWindow
                 Form.Show();
                 made.Set();
                 Application.Run(Form);
+              }
+              catch (Exception e)
+              {
+                  // A thread's exception ends only that thread here (legacyUnhandledExceptionPolicy): report it.
+                  uiFailed = e;
+                  made.Set();
+              }
             });
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            made.Wait();
+            Assert.True(made.Wait(60000), "the window was not made");
             // The worker starts once the window is up and idle, as InitializeThread does after Load.
             var idle = new ManualResetEventSlim();
-            Form.BeginInvoke(new Action(() => Application.Idle += (s, e) => idle.Set()));
-            idle.Wait();
+            if (uiFailed == null) Form.BeginInvoke(new Action(() => Application.Idle += (s, e) => idle.Set()));
+            Assert.True(idle.Wait(60000), "the window's loop did not start: " + uiFailed);
 
             // InitializeThread before AutoComportConnect, on this (worker) thread as it runs.
             foreach (string d in new[] { "SYSTEM", "CAMERALOG", "LOG", "OPTIONPARAM", "RECORD", "MAP", "IMAGE", "SCAN", "TIMELAPSE", "LABEL" })

@@ -54,11 +54,13 @@ namespace Tests.MainWindow
         public void ChipNavigationStepsToTheNextPoint()
         {
             var points = (System.Collections.Generic.List<PLATEPOINT>)w["m_PlateDefaultPoint"];
+            Func<int> index = () => w.Form.m_PreviewVesselInfo.m_VesselInfo.PointIndex;
             w.Form.MovePlatePoint(0, true, true);
-            MainWindow.Wait(() => w.Position().X == points[0].X && w.Position().Y == points[0].Y);
+            // The buttons step from the point the window shows (PointIndex, set from each position read).
+            MainWindow.Wait(() => w.Position().X == points[0].X && w.Position().Y == points[0].Y && index() == 1);
             int nY = w.Form.m_PreviewVesselInfo.m_VesselInfo.nY;
             w.Click("btnFluidigmRight");
-            MainWindow.Wait(() => w.Position().X == points[nY].X && w.Position().Y == points[nY].Y);
+            MainWindow.Wait(() => w.Position().X == points[nY].X && w.Position().Y == points[nY].Y && index() == nY + 1);
             w.Click("btnFluidigmLeft");
             MainWindow.Wait(() => w.Position().X == points[0].X && w.Position().Y == points[0].Y);
         }
