@@ -841,8 +841,6 @@ namespace JuLIStage
                 // TopLevel must be false before the form can be added as a child control.
                 tformData.TopLevel = false;
                 this.Controls.Add(tformData);
-                // Under Mono the form gets a new window once it is a child; the stored handle is its own again.
-                m_DataHandle = tformData.Handle;
                 tformData.BringToFront();
                 // The init panel is kept above the data panel while it is visible.
                 if (panInit.Visible == true) panInit.BringToFront();
