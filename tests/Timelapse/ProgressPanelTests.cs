@@ -72,18 +72,6 @@ namespace Tests.Timelapse
             return true;
         }
 
-        // Pause from the panel (the play button) holds the run; play again resumes it.
-        [Fact]
-        public void PlayButtonPausesAndResumes()
-        {
-            Start("PP_PAUSE");
-            run.Press("picPlay");
-            Assert.True(run.W.Form.m_bTimelapseThreadUserContinue);
-            Window.Wait(() => Get<ControlButton>("picPlay").Text == "▶");
-            run.Press("picPlay");
-            Assert.False(run.W.Form.m_bTimelapseThreadUserContinue);
-        }
-
         // The cycle box opens the number pad; the count typed there is the run's and PROJECTINFO.XML's.
         [Fact]
         public void CycleCountIsChangedOnTheNumPad()
@@ -217,7 +205,7 @@ namespace Tests.Timelapse
                 info.m_bZStack = true;
                 info.m_nZStackRange = info.m_nZStackDepth = 1;
             });
-            Bitmap cycle = ShowA01();
+            ShowA01();
             run.Press("btnZStack");
             ListBox slices = Get<ListBox>("ZStackList");
             Window.Wait(() => slices.Items.Count == 3);

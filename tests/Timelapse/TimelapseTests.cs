@@ -65,8 +65,11 @@ namespace Tests.Timelapse
                 info.m_nRealAVIRecord = 2;
             });
             run.End();
-            string avi = Directory.GetFiles(run.Dir, "*.AVI", SearchOption.AllDirectories).Single();
-            Assert.True(new FileInfo(avi).Length > 1000);
+            // The movie's encoded parts are merged into one AVI after the run; its .INF is written last.
+            string avi = Path.Combine(run.Dir, "A01", "POINT 00001", "BRIGHT", "00000");
+            Window.Wait(() => System.IO.File.Exists(avi + ".INF"), 30);
+            Assert.Equal(new[] { avi + ".AVI" }, Directory.GetFiles(run.Dir, "*.AVI", SearchOption.AllDirectories));
+            Assert.True(new FileInfo(avi + ".AVI").Length > 100000);
         }
 
         // Pause holds the next cycle; play again resumes it and the run ends with both cycles.
