@@ -151,6 +151,14 @@ namespace JuLIStage
             catch { }
         }
 
+        // Under Mono's X11 the background paint of this small transparent window can fail while it grows; the
+        // failure would end the modal loop with an exception and leave the main window disabled.
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            try { base.OnPaintBackground(e); }
+            catch (Exception) { }
+        }
+
         private void FormProgress_FormClosing(object sender, FormClosingEventArgs e)
         {
             m_bCheckProgress = false;
