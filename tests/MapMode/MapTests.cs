@@ -163,7 +163,7 @@ namespace Tests.MapMode
             {
                 MakeMap(() => { w.Click("chkGFPMap"); w.Click("btnMakeMapSeperateCh"); });
                 foreach (string channel in new[] { "BRIGHT", "GFP" })
-                    Assert.Equal(new[] { "00001.jpg", "00002.jpg", "00003.jpg", "00004.jpg", "STITCH.jpg" },
+                    Assert.Equal(new[] { "00001.JPG", "00002.JPG", "00003.JPG", "00004.JPG", "STITCH.JPG" },
                         Directory.GetFiles(Path.Combine(Well, channel)).Select(Path.GetFileName).OrderBy(n => n).ToArray());
             }
             finally

@@ -32,6 +32,14 @@ namespace Tests.MapMode
             }
         }
 
+        /// <summary>The stage position once it has stopped (the steps before may leave it moving).</summary>
+        PLATEPOINT Settled()
+        {
+            PLATEPOINT before = w.Position(), now = null;
+            MainWindow.MainWindow.Wait(() => { System.Threading.Thread.Sleep(300); now = w.Position(); bool same = (now.X, now.Y, now.Z) == (before.X, before.Y, before.Z); before = now; return same; });
+            return now;
+        }
+
         void Press(Form f, string handler) => w.Ui(() => MainWindow.MainWindow.Press(f, handler), 60);
 
         static object Field(Form f, string name) => typeof(FormOverlapCalibration).GetField(name, All).GetValue(f);
@@ -51,7 +59,7 @@ namespace Tests.MapMode
             {
                 WithCalibration(f =>
                 {
-                    PLATEPOINT start = w.Position();
+                    PLATEPOINT start = Settled();
                     Press(f, "btnHorisontalMode_MouseUp");
                     Press(f, "btnFixDiatance_MouseUp");
                     Assert.NotNull(Field(f, "m_compareImg"));
@@ -81,7 +89,7 @@ namespace Tests.MapMode
             {
                 WithCalibration(f =>
                 {
-                    PLATEPOINT start = w.Position();
+                    PLATEPOINT start = Settled();
                     Press(f, "btnRotateRight_MouseUp");
                     Press(f, "btnRotateRight_MouseUp");
                     Assert.Equal(0.01, w.Form.m_PreviewVesselInfo.m_ImageAngle, 4);
@@ -98,13 +106,13 @@ namespace Tests.MapMode
             finally { w.Form.m_PreviewVesselInfo.m_ImageAngle = 0; }
         }
 
-        // The jog buttons step the stage 1000 right, down, left and up; the fine focus button steps Z up.
+        // The jog buttons step the stage 1000 right, down, left and up; the held fine focus button steps Z up until released.
         [Fact]
         public void JogAndFocusButtonsMoveTheStage()
         {
             WithCalibration(f =>
             {
-                PLATEPOINT start = w.Position();
+                PLATEPOINT start = Settled();
                 void Jog(string handler, int x, int y, int z)
                 {
                     w.Ui(() => Mouse(f, handler, 5, 5));
@@ -114,9 +122,13 @@ namespace Tests.MapMode
                 Jog("btnLeft_MouseDown", 0, 0, 0);
                 Jog("btnDown_MouseDown", 0, 1000, 0);
                 Jog("btnUp_MouseDown", 0, 0, 0);
-                // MinStep (5) goes out as 6: StageSingleMove sends odd Z steps above 3 as the next even count.
-                Jog("btnFocusUp1_MouseDown", 0, 0, 6);
+                // Held, the fine focus button repeats its step (MinStep 5, sent as 6: StageSingleMove sends odd Z
+                // steps above 3 as the next even count) until it is released.
+                w.Ui(() => Mouse(f, "btnFocusUp1_MouseDown", 5, 5));
+                MainWindow.MainWindow.Wait(() => w.Position().Z >= start.Z + 6);
                 w.Ui(() => Mouse(f, "btnFocusUp1_MouseUp", 5, 5));
+                PLATEPOINT stopped = Settled();
+                Assert.Equal(0, (stopped.Z - start.Z) % 6);
                 w.MoveZTo(start.Z);
             });
         }
