@@ -1,0 +1,44 @@
+using System.IO;
+using System.Linq;
+using JuLIStage;
+using Xunit;
+using static Tests.Settings.MainWindow;
+
+namespace Tests.Settings
+{
+    /// <summary>The firmware update from a .hex file, on its own main window: the device reboots into its loader.</summary>
+    public class FirmwareUpdateTests : IClassFixture<MainWindow>
+    {
+        readonly MainWindow main;
+
+        public FirmwareUpdateTests(MainWindow main) => this.main = main;
+
+        /// <summary>An Intel hex data record.</summary>
+        static string Record(int address, params byte[] data)
+        {
+            byte[] r = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, 0 }.Concat(data).ToArray();
+            return ":" + string.Concat(r.Concat(new[] { (byte)-r.Sum(b => b) }).Select(b => b.ToString("X2")));
+        }
+
+        // btnFWUpdate_MouseUp → FirmwareDownload → FWDownloadProcess: the device's settings read, the reboot
+        // asked, each line of the file sent on the loader's '!' until its '.', then the completion notice.
+        [Fact]
+        public void HexFileIsSentLineByLine()
+        {
+            string hex = Path.Combine(TestFolder.Make(), "main.hex");
+            // 30 data records and the end record (the progress steps are a 25th of the line count).
+            File.WriteAllLines(hex, Enumerable.Range(0, 30).Select(i => Record(i * 4, (byte)i, 1, 2, 3)).Concat(new[] { ":00000001FF" }));
+            main.Pick = hex;
+            FormSystemSetting settings = main.OpenSettings();
+            Wait(() => Get<ushort>(Get<object>(settings, "m_DeviceParam"), "LongDistance") != 0);
+            using (new Restart(main))
+            {
+                main.Press(settings, "btnFWUpdate_MouseUp", false);
+                string done = main.Form.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_COMPLETE_RESTART);
+                Wait(() => { lock (main.Alerts) return main.Alerts.Contains(done); }, 90, "the completion notice");
+            }
+            lock (main.Device) Assert.Contains("firmware download complete: 31 records", main.Device);
+            Assert.True(File.Exists(Path.Combine(main.Folder, "main.hex")));
+        }
+    }
+}
