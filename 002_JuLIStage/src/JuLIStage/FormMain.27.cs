@@ -420,7 +420,7 @@ namespace JuLIStage
                                                     string filename = subdirectory + imageIndex.ToString("00000") + Global.IMAGEFORMATSTRING.GetImageFormatString(Global.IMAGEFORMAT.JPEG);
                                                     if (File.Exists(filename))
                                                     {
-                                                        using (Bitmap source = new Bitmap(filename))
+                                                        using (Bitmap source = new Bitmap(new MemoryStream(File.ReadAllBytes(filename))))
                                                         {
                                                             ClassFunctions.GetBitmapBuffer(source, out DestImage[i]);
                                                         }
