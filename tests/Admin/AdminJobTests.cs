@@ -70,6 +70,9 @@ namespace Tests.Admin
 
         int Count(string ids) => main.Frames(ids).Length;
 
+        /// <summary>The stand-in's answers with this device and sub id.</summary>
+        int Answers(string ids) { lock (main.Device) return main.Device.Count(l => l.StartsWith("-> " + ids)); }
+
         PLATEPOINT Position()
         {
             PLATEPOINT p = null;
@@ -108,7 +111,6 @@ namespace Tests.Admin
             foreach (string box in new[] { "txtInitPointX", "txtInitPointY", "txtInitPointZ" }) Type(box, "");
             Click("btnPointRead");
             Wait(() => Text("txtInitPointZ") == "90" && Text("txtInitPointY") == "-5678" && Text("txtInitPointX") == "1234");
-            Assert.Equal("1234", Text("txtInitPointX"));
             // Read once the main window has taken both (it writes the file on the serial thread before the boxes fill).
             Assert.Equal(new Point(1234, -5678), (Point)Saved("ZeroPoint"));
             // The zero point the other jobs start from, back.
@@ -333,13 +335,14 @@ namespace Tests.Admin
             Click("btnInitTest");
             Assert.Equal("initialize stop", Text("btnInitTest"));
             Wait(() => Count("DR") > dr);
-            int sb = Count("SB");
-            Wait(() => Count("SB") > sb && main.Device.Last(l => l.StartsWith("-> SB")) != null, 30, "the check after the reboot");
+            // Checked 10 s on, once the device is back from its loader, and answered.
+            int sb = Answers("SB");
+            Wait(() => Answers("SB") > sb, 30, "the check after the reboot");
             Click("btnInitTest");
             Wait(() => Text("btnInitTest") == "initialize test", 20);
-            // The device back from its loader answers again.
-            int ds = Count("DS");
-            Wait(() => { main.Form.m_Serial.StageSerialCheckRequest(); Thread.Sleep(500); return main.Device.Count(l => l.StartsWith("-> DS")) > 0 && Count("DS") > ds; }, 20);
+            // A reboot the last turn may have begun is let end: the device answers again.
+            int ds = Answers("DS");
+            Wait(() => { main.Form.m_Serial.StageSerialCheckRequest(); Thread.Sleep(500); return Answers("DS") > ds; }, 20);
         }
 
         // btnExposureB … btnExposureD store the exposures typed for their own channel.
