@@ -855,6 +855,7 @@ namespace JuLIStage
 
 
                     webcam.Show();
+                    // Read once shown, as the settings tab does (under Mono the hosted form's handle changes until then).
                     m_AdminSystemHandle = webcam.Handle;
                 }
 
