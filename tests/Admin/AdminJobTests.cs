@@ -37,7 +37,7 @@ namespace Tests.Admin
                 admin = Panel();
             }
             // The panel asks the device serial again as it opens.
-            Wait(() => main.Form.m_Serial.m_ResponseStatus.m_bDeviceSerialResponse);
+            Wait(() => main.Form.m_Serial.m_ResponseStatus.m_bDeviceSerialResponse, 20);
         }
 
         /// <summary>The panel open now (ChangeMainMode closes the one there before it opens another).</summary>
@@ -104,20 +104,27 @@ namespace Tests.Admin
         public void InitPointsAreWrittenAndReadBack()
         {
             Point zero = main.Form.m_StageInitPoint;
-            Type("txtInitPointX", "1234"); Type("txtInitPointY", "-5678"); Type("txtInitPointZ", "90");
-            Click("btnPointInit");
-            Wait(() => main.Frames("EZ").Any(l => l.StartsWith("<- EZ 53-77-00-00-00-5A")));
-            Assert.Contains("<- EX 53-77-00-00-04-D2", main.Frames("EX"));
-            foreach (string box in new[] { "txtInitPointX", "txtInitPointY", "txtInitPointZ" }) Type(box, "");
-            Click("btnPointRead");
-            Wait(() => Text("txtInitPointZ") == "90" && Text("txtInitPointY") == "-5678" && Text("txtInitPointX") == "1234");
-            // Read once the main window has taken both (it writes the file on the serial thread before the boxes fill).
-            Assert.Equal(new Point(1234, -5678), (Point)Saved("ZeroPoint"));
-            // The zero point the other jobs start from, back.
-            Type("txtInitPointX", zero.X.ToString()); Type("txtInitPointY", zero.Y.ToString());
-            Click("btnPointInit");
-            Wait(() => main.Form.m_StageInitPoint == zero && Text("txtInitPointX") == zero.X.ToString());
-            Thread.Sleep(300);
+            int zeroZ = main.Form.m_StageInitZ;
+            try
+            {
+                Type("txtInitPointX", "1234"); Type("txtInitPointY", "-5678"); Type("txtInitPointZ", "90");
+                Click("btnPointInit");
+                Wait(() => main.Frames("EZ").Any(l => l.StartsWith("<- EZ 53-77-00-00-00-5A")), 20);
+                Assert.Contains("<- EX 53-77-00-00-04-D2", main.Frames("EX"));
+                foreach (string box in new[] { "txtInitPointX", "txtInitPointY", "txtInitPointZ" }) Type(box, "");
+                Click("btnPointRead");
+                Wait(() => Text("txtInitPointZ") == "90" && Text("txtInitPointY") == "-5678" && Text("txtInitPointX") == "1234", 20);
+                // Read once the main window has taken both (it writes the file on the serial thread before the boxes fill).
+                Assert.Equal(new Point(1234, -5678), (Point)Saved("ZeroPoint"));
+            }
+            finally
+            {
+                // The zero point the other jobs start from, back.
+                Type("txtInitPointX", zero.X.ToString()); Type("txtInitPointY", zero.Y.ToString()); Type("txtInitPointZ", zeroZ.ToString());
+                Click("btnPointInit");
+                Wait(() => main.Form.m_StageInitPoint == zero, 20);
+                Thread.Sleep(300);
+            }
         }
 
         // Filter speed, short and long distance: each Set reaches the device, each Get fills its boxes from it.
