@@ -164,6 +164,7 @@ namespace Tests.Viewer
 
                 // Fast while playing: one frame a millisecond to the end.
                 Click(form, "btnPlay_MouseUp");
+                Assert.True(Until(() => Get<bool>(form, "m_bShowTimelapseImagesThread"), 10));
                 Click(form, "btnFastPlay_MouseUp");
                 Assert.Equal(1, Get<int>(form, "m_nShowTimelapseImagesThreadSleep"));
                 Assert.True(Until(() => !Get<bool>(form, "m_bShowTimelapseImagesThread"), 10));
@@ -249,19 +250,19 @@ namespace Tests.Viewer
                 Click(form, "chkMergeChannel_MouseUp", Get<Control>(form, "btnRFP"));
 
                 // Row 2 shows slice 00001.
-                list.Rows[2].Selected = true;
+                list.CurrentCell = list.Rows[2].Cells[0];
                 Assert.Equal(90, Get<Draw.PreviewImage>(form, "m_Preview").m_PreviewImage[0]);
 
                 Click(form, "btnApplyStack_MouseUp");
-                Assert.True(Until(() => isSlice("00001"), 10));
+                Assert.True(Until(() => isSlice("00001"), 10), "apply");
 
                 Click(form, "btnFineFocus_MouseUp");
-                Assert.True(Until(() => isSlice("00002"), 10));
+                Assert.True(Until(() => isSlice("00002"), 10), "fine focus");
 
                 // Roll back: the middle slice of an up-and-down stack, file 00001 for range 1.
                 File.Copy(Path.Combine(stack, "00000.PNG"), main, true);
                 Click(form, "btnStackRollBack_MouseUp");
-                Assert.True(Until(() => isSlice("00001"), 10));
+                Assert.True(Until(() => isSlice("00001"), 10), "roll back");
             }
         }
 

@@ -339,7 +339,9 @@ namespace STATLibrary.Common
         /// </summary>
         private void ZStackImageLoadThread(object param)
         {
-            if (InvokeRequired)
+            // InvokeRequired is false while the window has no handle yet, so the worker is told
+            // by its thread.
+            if (Thread.CurrentThread.IsThreadPoolThread)
             {
                 // Queued from the constructor, the worker waits for the window's handle.
                 while (!IsHandleCreated && !IsDisposed) Thread.Sleep(10);
