@@ -50,7 +50,7 @@ namespace Tests.Viewer
         }
 
         [Fact]
-        public void ASingleImageRunShowsItsResultOnceTheWorkIsDone()
+        public void ASingleImageRunShowsItsResultOnceTheWorkIsDoneAndTheListClears()
         {
             using (var main = Open(DataFolder("TL_1", 1, 1, Camera), true))
             {
@@ -61,6 +61,9 @@ namespace Tests.Viewer
                 var param = Get<Algorithm.Count.ClassFindMaxima>(form, "m_FindMaxima").m_AnalysisParam;
                 Assert.True(Until(() => param.m_bResult[0], 120));
                 Assert.Equal("A01_00001", Get<DataGridView>(form, "ListResult").Rows[0].Cells["Position"].Value);
+
+                Click(form, "btnListClear_MouseUp");
+                Assert.Equal(0, Get<DataGridView>(form, "ListResult").Rows.Count);
             }
         }
 
@@ -130,6 +133,98 @@ namespace Tests.Viewer
 
                 var saved = new Method.FileSerialize<Algorithm.Intensity.IntensityOfProject>(Information.AnalysisType.Whole_Intensity_Level, Path.Combine(root, "TL_1")).LoadData();
                 Assert.NotNull(saved.IntensityOfWellPlates[2]);
+            }
+        }
+
+        [Fact]
+        public void ScratchResultsGoToRawDataAndTheirParametersLoadBack()
+        {
+            string root = DataFolder("TL_1", 1, 2, Camera), project = Path.Combine(root, "TL_1");
+            using (var main = Open(root, true))
+            {
+                var form = OpenAnalysis(main, "Scratch");
+                RunOverThePlate(form, project, Path.Combine("Scratch STAT", "Wound_Analysis.osl"));
+
+                // A run on the image shown may replace its saved result ("already exists": OK).
+                Click(form, "btnConfluence_MouseUp");
+                Assert.True(Until(() => Get<Control>(form, "btnSaveToRaw").Enabled, 120));
+                string marks = Path.Combine(project, "Project Analysis", "Scratch STAT", "A01");
+                if (Directory.Exists(marks)) Directory.Delete(marks, true);
+                Click(form, "btnSaveToRaw_MouseUp");
+                Assert.True(File.Exists(Path.Combine(marks, "POINT 00001", "BRIGHT", "00000_CCM.JPG")));
+
+                // The sensitivity moved away comes back from the saved result.
+                Call(form, "SliderPositionMoveUP", 28, 0, 4);
+                Get<CheckBox>(form, "chkLoadParameter").Checked = true;
+                Assert.Equal(9, Get<Algorithm.Confluence.ConfluenceInfo>(form, "m_ConfluenceInfo").m_Range);
+                Assert.Equal("9", Get<Label>(form, "lblBasicSensitivity").Text);
+            }
+        }
+
+        [Fact]
+        public void ChannelsSwitchedOffForExportAreLeftOutOfTheRun()
+        {
+            string root = DataFolder("TL_1", 1, 1, Camera);
+            using (var main = Open(root, true))
+            {
+                var form = OpenAnalysis(main, "Growth_Curve");
+                Click(form, "btnRFPExport_MouseUp");
+                RunOverThePlate(form, Path.Combine(root, "TL_1"), Path.Combine("Groth Curve", "ConfluenceValueList.osl"));
+
+                var saved = (Dictionary<string, Algorithm.Confluence.ConfluenceValue>)Call(form, "LoadAnalysisBasic");
+                Assert.Single(saved["A0100001"].Values[0]);
+                Assert.Empty(saved["A0100001"].Values[2]);
+            }
+        }
+
+        [Fact]
+        public void IntensityGatingCutsTheShownChannelAboveItsMaximum()
+        {
+            using (var main = Open(DataFolder("TL_1", 1, 1, Camera), true))
+            {
+                var form = OpenAnalysis(main, "Growth_Curve");
+                Call(form, "btnChannel_MouseUp", Get<Control>(form, "btnRFP"), null);
+                Get<TextBox>(form, "txtIntensityGatingLevelMin").Text = "0";
+                Get<TextBox>(form, "txtIntensityGatingLevelMax").Text = "80";
+                Click(form, "btnApplyMaximum2_MouseUp");
+
+                // The red level 100 is above the maximum 80: cut to 0, or else held at 80.
+                var preview = Get<Draw.PreviewImage>(form, "m_Preview");
+                Get<CheckBox>(form, "chkIntensityOverZero").Checked = true;
+                Assert.Equal(0, preview.m_PreviewImage[2]);
+                Get<CheckBox>(form, "chkIntensityOverZero").Checked = false;
+                Assert.Equal(80, preview.m_PreviewImage[2]);
+            }
+        }
+
+        [Fact]
+        public void TheScaleBarIsDrawnInTheChosenColour()
+        {
+            using (var main = Open(DataFolder("TL_1", 1, 1, Camera), true))
+            {
+                var form = OpenAnalysis(main, "Growth_Curve");
+                var preview = Get<Draw.PreviewImage>(form, "m_Preview");
+                Tests.MapEditor.Ui.Answer<ColorDialog>(d =>
+                {
+                    d.Color = Color.Yellow;
+                    Tests.MapEditor.Ui.Get<Form>(d, "form").DialogResult = DialogResult.OK;
+                });
+                Click(form, "btnScaleBar_MouseUp", Get<Control>(form, "btnScaleBar"));
+                Get<RadioButton>(form, "chkScaleBarON").Checked = true;
+
+                PictureBox view = Get<PictureBox>(form, "picView");
+                Assert.True(Until(() => !preview.m_bPreviewRefresh, 10));
+                using (Bitmap shown = new Bitmap(view.Image))
+                {
+                    bool yellow = false;
+                    for (int y = 0; y < shown.Height && !yellow; y += 2)
+                        for (int x = 0; x < shown.Width && !yellow; x += 2)
+                        {
+                            Color c = shown.GetPixel(x, y);
+                            yellow = c.R > 200 && c.G > 200 && c.B < 100;
+                        }
+                    Assert.True(yellow);
+                }
             }
         }
     }

@@ -125,8 +125,9 @@ namespace STATLibrary.Common
                     if (m_Preview.m_PreviewImage != null)
                         Invoke(new MethodInvoker(() =>
                         {
-                            if (m_bScaleBar) m_Preview.ChangePictureBoxImage(true, true, false, m_DrawComponentInfo.projectManager.ProjectInfo, m_nImageSelectedIndex);
-                            else m_Preview.ChangePictureBoxImage(true);
+                            // The preview draws the scale bar in the colour btnScaleBar chose.
+                            m_Preview.m_bScalebar = m_bScaleBar;
+                            m_Preview.ChangePictureBoxImage(true);
                         }));
                 }
                 catch (Exception)
