@@ -194,6 +194,10 @@ namespace Tests.Viewer
                 Assert.Equal(0, preview.m_PreviewImage[2]);
                 Get<CheckBox>(form, "chkIntensityOverZero").Checked = false;
                 Assert.Equal(80, preview.m_PreviewImage[2]);
+
+                // Automatic stretch takes the manual gating away.
+                Get<CheckBox>(form, "chkstrechAuto").Checked = true;
+                Assert.False(Get<CheckBox>(form, "chkIntensityOverZero").Enabled);
             }
         }
 

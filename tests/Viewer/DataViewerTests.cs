@@ -162,9 +162,11 @@ namespace Tests.Viewer
                 Assert.False(Get<bool>(form, "m_bShowTimelapseImagesThread"));
                 Assert.True(Get<int>(form, "m_nImageSelectedIndex") < 6);
 
-                // Fast while playing: one frame a millisecond to the end.
+                // Slow while playing: 400 ms a frame; fast: one frame a millisecond to the end.
                 Click(form, "btnPlay_MouseUp");
                 Assert.True(Until(() => Get<bool>(form, "m_bShowTimelapseImagesThread"), 10));
+                Click(form, "btnSlowPlay_MouseUp");
+                Assert.Equal(400, Get<int>(form, "m_nShowTimelapseImagesThreadSleep"));
                 Click(form, "btnFastPlay_MouseUp");
                 Assert.Equal(1, Get<int>(form, "m_nShowTimelapseImagesThreadSleep"));
                 Assert.True(Until(() => !Get<bool>(form, "m_bShowTimelapseImagesThread"), 10));
