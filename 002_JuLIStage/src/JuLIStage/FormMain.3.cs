@@ -373,6 +373,7 @@ namespace JuLIStage
                                                                 m_PreviewWellSize, m_PreviewPlateSize, vesselType);
                     m_SystemXml.SetSystemSetting(m_MagnificationInfo.Magnification, m_PreviewVesselInfo.m_VesselInfo.VesselType);
                     m_SystemXml.SetSystemZeroPoint(m_StageInitPoint);
+                    m_ComName = tempcomname;
                     if (tempcomname == null)
                     {
                         m_ComName = "COM3";
@@ -555,6 +556,7 @@ namespace JuLIStage
                     }
 
                     PrintLog("device uv time load.");
+                    LoadDeviceUVInfo();
                 }
                 else
                 {
@@ -608,6 +610,18 @@ namespace JuLIStage
             m_bUVSterilizationAlarm = true;
             m_DeviceUVXml.DeviceUVFileCreate(m_Serial.m_DeviceSerial, m_UVSterilizationTime, m_bUVSterilizationAlarm);
             PrintLog("device uv info new set ok.");
+        }
+
+        /// <summary>
+        /// This device's last UV sterilisation time and alarm choice, read from DEVICEUVINFO.XML; the
+        /// file is made anew when it is missing or has no device section.
+        /// </summary>
+        public void LoadDeviceUVInfo()
+        {
+            if (!File.Exists(m_DeviceUVXml.XmlPath) || (m_UVSterilizationTime = m_DeviceUVXml.GetUVSterilizationTime(m_Serial.m_DeviceSerial)) == -2)
+                CreateDeviceUVInfo();
+            else
+                m_DeviceUVXml.GetUVSterilizationAlarm(m_Serial.m_DeviceSerial, out m_bUVSterilizationAlarm);
         }
     }
 }
