@@ -61,8 +61,8 @@ namespace Tests.TimelapseForms
         public void PlateCalibrationFixesBothWellsAndSavesThePlateOffset()
         {
             FormMain main = w.Form;
-            // In the data view: in the preview view each stage reply redraws the plate through a blocking Invoke
-            // (ClassFunctions.ChangePictureBoxImage) while the Fix handler waits on the UI thread for the reply, so
+            // In the data view: in the preview view each stage reply redraws the plate and the focus slider through
+            // blocking Invokes (PositionbyStagePoint) while the Fix handler waits on the UI thread for the reply, so
             // the fixed point would be read before the move.
             Global.VIEWMODE mode = main.m_ViewMode;
             main.m_ViewMode = Global.VIEWMODE.DATA;
