@@ -65,8 +65,11 @@ namespace Tests.Timelapse
                 info.m_nRealAVIRecord = 2;
             });
             run.End();
-            string avi = Directory.GetFiles(run.Dir, "*.AVI", SearchOption.AllDirectories).Single();
-            Assert.True(new FileInfo(avi).Length > 1000);
+            // The movie's encoded parts are merged into one AVI after the run; its .INF is written last.
+            string avi = Path.Combine(run.Dir, "A01", "POINT 00001", "BRIGHT", "00000");
+            Window.Wait(() => System.IO.File.Exists(avi + ".INF"), 30);
+            Assert.Equal(new[] { avi + ".AVI" }, Directory.GetFiles(run.Dir, "*.AVI", SearchOption.AllDirectories));
+            Assert.True(new FileInfo(avi + ".AVI").Length > 100000);
         }
 
         // Pause holds the next cycle; play again resumes it and the run ends with both cycles.
@@ -199,14 +202,29 @@ namespace Tests.Timelapse
         public void End()
         {
             Window.Wait(() => !Running && Progress == null && W.Form.m_ViewMode == Global.VIEWMODE.DATA, 120);
-            // Taken out of the window's controls first: Mono's Close of an owned form that is also a child control
-            // loops for ever in SelectNextControl.
+            // Taken out of the window's controls first, the focus given to a control of the window before: Mono's Close
+            // of an owned form that is also a child control, and its removal while it holds the focus, loop for ever
+            // in SelectNextControl.
             W.Ui(() =>
             {
+                W.Form.ActiveControl = Selectable(W.Form);
                 foreach (FormData tab in W.Form.Controls.OfType<FormData>().ToList()) W.Form.Controls.Remove(tab);
                 W.Form.FormDataClose();
                 W.Form.ChangeMainMode(Global.VIEWMODE.PREVIEW);
             });
+        }
+
+        /// <summary>A control of the window (not of a form it hosts) that takes the focus.</summary>
+        static Control Selectable(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is Form) continue;
+                if (c.CanSelect && !(c is ContainerControl)) return c;
+                Control inner = Selectable(c);
+                if (inner != null) return inner;
+            }
+            return null;
         }
 
         public static object Field(object o, string name)
