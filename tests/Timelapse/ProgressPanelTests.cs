@@ -224,5 +224,20 @@ namespace Tests.Timelapse
             Assert.Equal(2.0, Get<PREVIEWINFO>("m_SnapImageInfo").ZoomLevel);
             Assert.False(Same(whole, zoomed, new Rectangle(0, 0, 200, 150)));
         }
+
+        // A channel button switches that channel of the shown images off, and on again.
+        [Fact]
+        public void ChannelButtonSwitchesItsChannelOffAndOn()
+        {
+            Start("PP_CHANNEL");
+            ShowA01();
+            bool[] modes = run.W.Form.m_TimelapseStatusInfo.m_PreviewMode;
+            bool on = modes[(int)Information.CHANNEL.BRIGHT];
+            foreach (bool now in new[] { !on, on })
+            {
+                run.Press("chkTimelapseBright");
+                Assert.Equal((now, now), (modes[(int)Information.CHANNEL.BRIGHT], Get<ControlButton>("chkTimelapseBright").m_bLock));
+            }
+        }
     }
 }
