@@ -107,16 +107,19 @@ namespace Tests.MainWindow
             Assert.True(w.Form.m_Camera.m_bInit && w.Form.m_Camera.m_bPlay);
         }
 
-        // Job 20: the data and settings tabs open from their buttons; settings close when preview comes back. (The data
-        // tab stays: under Mono its stored handle is the one it had before it became a child, so FormDataClose misses it.)
+        // Job 20: the data and settings tabs open from their buttons; each closes (out of the window, disposed) when the
+        // next is chosen.
         [Fact]
         public void DataAndSettingsTabsOpenAndClose()
         {
             int data = w.Form.Controls.OfType<FormData>().Count();
             w.Click("btnDataMode");
+            FormData tab = w.Form.Controls.OfType<FormData>().Last();
             Assert.Equal(data + 1, w.Form.Controls.OfType<FormData>().Count());
             Assert.Equal(Global.VIEWMODE.DATA, w.Form.m_ViewMode);
             w.Click("btnSystemMode");
+            Assert.True(tab.IsDisposed);
+            Assert.Equal(data, w.Form.Controls.OfType<FormData>().Count());
             Assert.Single(w.Form.Controls.OfType<FormSystemSetting>());
             w.Click("btnPreviewMode");
             Assert.Empty(w.Form.Controls.OfType<FormSystemSetting>());

@@ -202,29 +202,7 @@ namespace Tests.Timelapse
         public void End()
         {
             Window.Wait(() => !Running && Progress == null && W.Form.m_ViewMode == Global.VIEWMODE.DATA, 120);
-            // Taken out of the window's controls first, the focus given to a control of the window before: Mono's Close
-            // of an owned form that is also a child control, and its removal while it holds the focus, loop for ever
-            // in SelectNextControl.
-            W.Ui(() =>
-            {
-                W.Form.ActiveControl = Selectable(W.Form);
-                foreach (FormData tab in W.Form.Controls.OfType<FormData>().ToList()) W.Form.Controls.Remove(tab);
-                W.Form.FormDataClose();
-                W.Form.ChangeMainMode(Global.VIEWMODE.PREVIEW);
-            });
-        }
-
-        /// <summary>A control of the window (not of a form it hosts) that takes the focus.</summary>
-        static Control Selectable(Control parent)
-        {
-            foreach (Control c in parent.Controls)
-            {
-                if (c is Form) continue;
-                if (c.CanSelect && !(c is ContainerControl)) return c;
-                Control inner = Selectable(c);
-                if (inner != null) return inner;
-            }
-            return null;
+            W.Ui(() => W.Form.ChangeMainMode(Global.VIEWMODE.PREVIEW));
         }
 
         public static object Field(object o, string name)

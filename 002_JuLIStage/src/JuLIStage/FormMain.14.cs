@@ -835,9 +835,6 @@ namespace JuLIStage
                     GetCaption = new Global.DELEGATE.DelegateGetCaption(GetCaption),
                     PrintLog = new Global.DELEGATE.DelegatePrintLog(PrintLog)
                 });
-                // Reading Handle creates the window. The stored handle is what marks the panel as
-                // open for the toggle.
-                m_DataHandle = tformData.Handle;
                 // TopLevel must be false before the form can be added as a child control.
                 tformData.TopLevel = false;
                 this.Controls.Add(tformData);
@@ -845,6 +842,9 @@ namespace JuLIStage
                 // The init panel is kept above the data panel while it is visible.
                 if (panInit.Visible == true) panInit.BringToFront();
                 tformData.Show();
+                // The stored handle is what marks the panel as open for the toggle. Read once shown, as the
+                // settings tab does (under Mono the hosted form's handle changes until then).
+                m_DataHandle = tformData.Handle;
             }
         }
 

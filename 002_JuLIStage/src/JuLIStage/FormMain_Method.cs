@@ -925,7 +925,9 @@ namespace JuLIStage
 
                     Global.Win32.Animate(webcam, Global.Win32.Effect.Slide, 150, 180);
                     // Out of the window first: Mono's close of a child form that is also owned drops its parent while
-                    // it is still listed, and the focus search that follows then never ends.
+                    // it is still listed, and the focus search that follows then never ends. The focus goes back to the
+                    // window first: Mono's removal of a child that holds it loops the same way.
+                    this.ActiveControl = picView;
                     this.Controls.Remove(webcam);
                     webcam.Close();
                     webcam.Dispose();
