@@ -21,7 +21,7 @@ namespace Lumenera.USB
     {
         public const int Width = 1936;
         public const int Height = 1456;
-        const int Tile = 512;
+        const int Tile = 2048;
 
         public struct Range
         {
@@ -207,14 +207,15 @@ namespace Lumenera.USB
             }
         }
 
-        /// <summary>The pattern: discs of 6 to 14 pixels at fixed pseudo-random places on a 512-pixel
-        /// tile, with a fine texture, grey levels 40 (ground) to about 220.</summary>
+        /// <summary>The pattern: discs of 6 to 14 pixels at fixed pseudo-random places on a 2048-pixel
+        /// tile (wider than a frame, so no part of a frame repeats in it), with a fine texture, grey
+        /// levels 40 (ground) to about 220.</summary>
         static byte[] MakeTile()
         {
             byte[] tile = new byte[Tile * Tile];
             Random rnd = new Random(1456);
             for (int i = 0; i < tile.Length; i++) tile[i] = (byte)(40 + rnd.Next(12));
-            for (int d = 0; d < 80; d++)
+            for (int d = 0; d < 1280; d++)
             {
                 int cx = rnd.Next(Tile), cy = rnd.Next(Tile), r = 6 + rnd.Next(9);
                 for (int y = -r; y <= r; y++)

@@ -150,8 +150,8 @@ namespace Tests.MainWindow
                 while (!closed)
                 {
                     Size view = Form.m_MagnificationInfo.ViewResolution;
-                    Lumenera.USB.Scene.X = (int)((long)Serial.m_StagePosition.X * CAMERA.CameraResolution.Width / view.Width);
-                    Lumenera.USB.Scene.Y = (int)((long)Serial.m_StagePosition.Y * CAMERA.CameraResolution.Height / view.Height);
+                    Lumenera.USB.Scene.X = (int)((long)Serial.m_StagePosition.X * CAMERA.CameraResolution.Width / view.Width) + Drift.X;
+                    Lumenera.USB.Scene.Y = (int)((long)Serial.m_StagePosition.Y * CAMERA.CameraResolution.Height / view.Height) + Drift.Y;
                     Lumenera.USB.Scene.Z = Serial.m_StagePosition.Z;
                     Thread.Sleep(10);
                 }
@@ -160,6 +160,9 @@ namespace Tests.MainWindow
             Form.m_MapXml = new ClassXml(Dir + "\\MAP\\" + ClassXml.GetVesselStringByType(Form.m_PreviewVesselInfo.m_VesselInfo.VesselType) + "\\MAPINFO.XML");
             ClassFunctions.CreateDirectory(Dir + "\\MAP\\" + ClassXml.GetVesselStringByType(Form.m_PreviewVesselInfo.m_VesselInfo.VesselType));
         }
+
+        /// <summary>How far (camera pixels) the sample has slid under the stage: added to what the camera sees.</summary>
+        public System.Drawing.Point Drift;
 
         PREVIEWVESSELINFO NewVesselInfo() => new PREVIEWVESSELINFO(Form.m_PlateInfo[0], (Point)this["m_StageInitPoint"], CAMERA.CameraResolution,
             new Size(1190, 952), (Size)this["m_PreviewWellSize"], (Size)this["m_PreviewPlateSize"], Global.VESSELTYPE.WELL6);

@@ -148,5 +148,30 @@ namespace Tests.MainWindow
             MainWindow.Wait(() => Math.Abs(w.Position().Z - focus) <= 60, 30);
             w.MoveZTo(focus);
         }
+
+        // Job 14: template matching holds a spot in place. A template is taken at the view's centre, the sample then
+        // slides under the camera, and the matching moves the stage until the spot is back at its place.
+        [Fact]
+        public void TemplateMatchingMovesTheStageBackToTheTemplate()
+        {
+            PLATEPOINT start = w.Position();
+            int x0 = Lumenera.USB.Scene.X, y0 = Lumenera.USB.Scene.Y;
+            w.Release("btnGetTemple");
+            w.Release("btnTempleMatching");
+            try
+            {
+                Thread.Sleep(1500); // the matching thread cuts its template from the frame it starts with
+                w.Drift = new System.Drawing.Point(90, 60);
+                MainWindow.Wait(() => w.Position().X != start.X && Math.Abs(Lumenera.USB.Scene.X - x0) <= 3 && Math.Abs(Lumenera.USB.Scene.Y - y0) <= 3, 30);
+            }
+            finally
+            {
+                w.Release("btnTempleMatching");
+                Thread.Sleep(1000);
+                w.Drift = System.Drawing.Point.Empty;
+                PLATEPOINT at = w.Position();
+                w.Form.StageMove(new PLATEPOINT(at.X - start.X, at.Y - start.Y, _vesselinfo: w.Form.m_PreviewVesselInfo.m_VesselInfo), true);
+            }
+        }
     }
 }
