@@ -25,12 +25,18 @@ namespace STATLibrary.Common
             {
                 MapEditor.PlateMap.GraphValues graphValues = new MapEditor.PlateMap.GraphValues(analysis);
                 graphValues.m_DrawComponentInfo = m_DrawComponentInfo.Clone() as ComponentInfo;
-                m_FormDataView = new MapEditor.FormDataView(UsedWells(), m_DrawComponentInfo.projectManager.ProjectInfo.m_VesselType, analysis);
-                m_FormDataView.m_PlateCellGroup.GraphValue = graphValues;
-                m_FormDataView.m_Delegate = new DelegateInfo() { FormClosed = ChildFormClose };
-                m_FormDataView.Show(this);
+                OpenResultsViewer(analysis, graphValues);
             }
             refresh(m_FormDataView);
+        }
+
+        /// <summary>Opens the results viewer on the loaded project's used wells; closing it calls ChildFormClose.</summary>
+        private void OpenResultsViewer(AnalysisType analysis, MapEditor.PlateMap.GraphValues graphValues)
+        {
+            m_FormDataView = new MapEditor.FormDataView(UsedWells(), m_DrawComponentInfo.projectManager.ProjectInfo.m_VesselType, analysis);
+            m_FormDataView.m_PlateCellGroup.GraphValue = graphValues;
+            m_FormDataView.m_Delegate = new DelegateInfo() { FormClosed = ChildFormClose };
+            m_FormDataView.Show(this);
         }
     }
 }

@@ -532,10 +532,7 @@ namespace STATLibrary.Common
                 graphValues.ConvertValueFromWholeIntensity(file.LoadData(), viewResolution);
             }
 
-            m_FormDataView = new MapEditor.FormDataView(UsedWells(), info.m_VesselType, analysis);
-            m_FormDataView.m_PlateCellGroup.GraphValue = graphValues;
-            m_FormDataView.m_Delegate = new DelegateInfo() { FormClosed = ChildFormClose };
-            m_FormDataView.Show(this);
+            OpenResultsViewer(analysis, graphValues);
             return true;
         }
     }
