@@ -381,7 +381,7 @@ namespace SerialDevice
         void Firmware(char sid, byte[] p)
         {
             if (sid == 'S' && p.Length > 0 && p[0] == 'w') Ack(); // the serial number stays the stand-in's own
-            else if (sid == 'S') Answer('D', 'S', 'r', SerialNo.PadRight(16, '\0')); // NUL-padded, as the program trims it
+            else if (sid == 'S') Answer('D', 'S', 'r', SerialNo.PadRight(16, '\0')); // NUL-padded; the program trims the NULs where it names things after the serial
             else if (sid == 'V') Answer('D', 'V', Fixed(FirmwareVersion, 18));
             else if (sid == 'C')
             {

@@ -712,7 +712,7 @@ namespace JuLIStage
 
                 // NUL characters are stripped from the device serial before it is used as the
                 // client id on port 8800.
-                m_Sock = new ClassConnectSocket((FormMain)Owner, m_Serial.m_DeviceSerial.Replace("\0", ""), 8800, addr);
+                m_Sock = new ClassConnectSocket((FormMain)Owner, m_Serial.m_DeviceSerial.Trim('\0'), 8800, addr);
                 m_Sock.ServerConnect();
                 btnConnectServer.Text = "disconnect";
             }

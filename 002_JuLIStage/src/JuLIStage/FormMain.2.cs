@@ -26,8 +26,8 @@ namespace JuLIStage
                 if (reg == null) reg = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte");
                 if (m_Serial != null && m_Serial.m_DeviceSerial != null)
                 {
-                    RegistryKey regPath = Registry.CurrentUser.OpenSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Replace("\0", ""), true);
-                    if (regPath == null) regPath = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Replace("\0", ""));
+                    RegistryKey regPath = Registry.CurrentUser.OpenSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Trim('\0'), true);
+                    if (regPath == null) regPath = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Trim('\0'));
                     object objValue = regPath.GetValue("ScratchMode");
                     if (objValue == null)
                     {
@@ -82,8 +82,8 @@ namespace JuLIStage
             if (reg == null) reg = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte");
             if (m_Serial != null && m_Serial.m_DeviceSerial != null)
             {
-                RegistryKey regPath = Registry.CurrentUser.OpenSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Replace("\0", ""), true);
-                if (regPath == null) regPath = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Replace("\0", ""));
+                RegistryKey regPath = Registry.CurrentUser.OpenSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Trim('\0'), true);
+                if (regPath == null) regPath = Registry.CurrentUser.CreateSubKey("Software\\MuviCyte\\" + m_Serial.m_DeviceSerial.Trim('\0'));
                 object data = regPath.GetValue("ScratchMode");
                 // The registry writes are not inside a try block, so a registry error propagates
                 // to the caller.
