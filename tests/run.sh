@@ -8,7 +8,14 @@ passed=0 failed=0 rc=0
 for dir in */; do
   ns="Tests.${dir%/}"
   case "$ns" in Tests.bin|Tests.obj) continue ;; esac
-  out="$(timeout 900 mono "$runner" bin/Debug/net48/Tests.dll -parallel none -namespace "$ns" 2>&1)" || rc=1
+  out="$(timeout 900 mono "$runner" bin/Debug/net48/Tests.dll -parallel none -namespace "$ns" 2>&1)"; status=$?
+  # Mono 6.8's libgdiplus now and then crashes natively (SIGSEGV/SIGABRT in its font and X11 drawing code):
+  # a folder whose runner ended with no result is run once more.
+  if ! echo "$out" | grep -q 'Total:'; then
+    echo "$ns: the runner ended early; running the folder again"
+    out="$(timeout 900 mono "$runner" bin/Debug/net48/Tests.dll -parallel none -namespace "$ns" 2>&1)"; status=$?
+  fi
+  [ $status = 0 ] || rc=1
   echo "$out" | grep -E '\[FAIL\]|^ +(Tests +Total|Assert|Expected|Actual)' || true
   total=$(echo "$out" | sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p')
   [ -n "$total" ] || { echo "$ns: no result (the runner ended early)"; echo "$out" | tail -20; rc=1; continue; }

@@ -35,10 +35,10 @@ namespace JuLIStage
         #region Form Event
         private void FormProgress_Load(object sender, EventArgs e)
         {
-            // Starts at 1x1 (its transparent colour) with the picture hidden; the first poll while
-            // visible shows it and grows the form to 85x81. Not 0x0: a window with no client area
-            // can't be painted double-buffered under Mono's X11.
-            Size = new System.Drawing.Size(1, 1);
+            // Starts with a 1x1 client area (its transparent colour) with the picture hidden; the first poll
+            // while visible shows it and grows the form to 85x81. Not 0x0, nor a 1x1 Size: Mono's X11 counts
+            // a border here, and a window with no client area can't be painted double-buffered.
+            ClientSize = new System.Drawing.Size(1, 1);
             this.Refresh();
             picProgerss.Visible = false;
             // setting ProcessBar.....

@@ -279,7 +279,7 @@ namespace JuLIStage
             {
                 this.m_ProgressHandle = MP.Handle;
 
-                MP.Size = new System.Drawing.Size(1, 1);
+                MP.ClientSize = new System.Drawing.Size(1, 1);
                 MP.StartPosition = FormStartPosition.Manual;
                 MP.Location = ClassFunctions.GetCursorPosition();
 
