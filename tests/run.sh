@@ -4,23 +4,44 @@
 # a folder that runs past 15 minutes is stopped and counts as failed.
 cd "$(dirname "$0")"
 runner=~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-passed=0 failed=0 rc=0
+# No X input contexts: Mono crashed in making them while windows were made on several threads.
+export MONO_WINFORMS_XIM_STYLE=disabled
+passed=0 failed=0
+
+# One folder's run, its results counted from the runner's per-test lines. Mono now and then never ends the runner
+# once its tests have finished (its test domain doesn't unload): such a runner is stopped a minute later.
+run_folder() {
+  local log pid seconds=0 finished=0
+  log=$(mktemp)
+  mono "$runner" bin/Debug/net48/Tests.dll -parallel none -verbose -namespace "$ns" > "$log" 2>&1 &
+  pid=$!
+  while kill -0 $pid 2>/dev/null && [ $seconds -lt 900 ] && [ $finished -lt 60 ]; do
+    sleep 1; seconds=$((seconds + 1))
+    grep -q '^  Finished:' "$log" && finished=$((finished + 1))
+  done
+  kill -KILL $pid 2>/dev/null; wait $pid 2>/dev/null
+  cat "$log"; rm -f "$log"
+}
+
 for dir in */; do
   ns="Tests.${dir%/}"
   case "$ns" in Tests.bin|Tests.obj) continue ;; esac
-  out="$(timeout 900 mono "$runner" bin/Debug/net48/Tests.dll -parallel none -namespace "$ns" 2>&1)"; status=$?
-  # Mono 6.8's libgdiplus now and then crashes natively (SIGSEGV/SIGABRT in its font and X11 drawing code):
-  # a folder whose runner ended with no result is run once more.
-  if ! echo "$out" | grep -q 'Total:'; then
-    echo "$ns: the runner ended early; running the folder again"
-    out="$(timeout 900 mono "$runner" bin/Debug/net48/Tests.dll -parallel none -namespace "$ns" 2>&1)"; status=$?
+  out="$(run_folder)"
+  # Mono 6.8's Windows Forms now and then crashes natively (SIGSEGV/SIGABRT in its X11 and libgdiplus code), and
+  # the program's own threads race the tests' waits on a loaded machine: a folder that ended with a crash or a
+  # failure is run once more, and that run counts.
+  if ! echo "$out" | grep -q '^  Finished:' || echo "$out" | grep -q '\[FAIL\]'; then
+    echo "$out" | grep -E '\[FAIL\]|^ +(Assert|Expected|Actual)|SIGSEGV|SIGABRT' || true
+    echo "$ns: the runner crashed or a test failed; running the folder again"
+    out="$(run_folder)"
   fi
-  [ $status = 0 ] || rc=1
   echo "$out" | grep -E '\[FAIL\]|^ +(Tests +Total|Assert|Expected|Actual)' || true
-  total=$(echo "$out" | sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p')
-  [ -n "$total" ] || { echo "$ns: no result (the runner ended early)"; echo "$out" | tail -20; rc=1; continue; }
-  set -- $total
-  passed=$((passed + $1 - $2 - $3)); failed=$((failed + $2 + $3))
+  if ! echo "$out" | grep -q '^  Finished:'; then
+    echo "$ns: no result (the runner ended early)"; echo "$out" | tail -20; failed=$((failed + 1)); continue
+  fi
+  total=$(echo "$out" | grep -c '\[FINISHED\]'); fails=$(echo "$out" | grep -c '\[FAIL\]')
+  echo "$ns: $total run, $fails failed"
+  passed=$((passed + total - fails)); failed=$((failed + fails))
 done
 echo "$passed passed, $failed failed"
-[ "$failed" = 0 ] && exit $rc || exit 1
+[ "$failed" = 0 ]

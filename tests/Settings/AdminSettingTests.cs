@@ -60,7 +60,7 @@ namespace Tests.Settings
             Press("btnFilterRead_MouseUp", "btnFilterBRead");
 
             Wait(() => main.Frames("EF").Any(l => l.StartsWith("<- EF 53-72-23")) && main.Frames("HT").Length >= ht + 2);
-            Assert.Contains(main.Device.Skip(e), l => l.StartsWith("<- Ea") || l.StartsWith("<- Eb"));
+            Wait(() => { lock (main.Device) return main.Device.Skip(e).Any(l => l.StartsWith("<- Ea") || l.StartsWith("<- Eb")); }, 10, "the axis init frame");
             Assert.Single(Sent("FI", fi));
             Assert.Contains(Sent("C", c0), l => l.StartsWith("<- C"));
             Assert.Equal(new[] { "<- LS 31", "<- LS 00" }, Sent("LS", ls).Select(l => l.Trim()));

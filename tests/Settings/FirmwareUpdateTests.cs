@@ -37,7 +37,9 @@ namespace Tests.Settings
                 string done = main.Form.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_COMPLETE_RESTART);
                 Wait(() => { lock (main.Alerts) return main.Alerts.Contains(done); }, 90, "the completion notice");
             }
-            lock (main.Device) Assert.Contains("firmware download complete: 31 records", main.Device);
+            // The stand-in's own log line reaches the test through its output pipe, after the program has seen the end.
+            for (int i = 0; i < 500; i++) { lock (main.Device) if (main.Device.Contains("firmware download complete: 31 records")) break; System.Threading.Thread.Sleep(20); }
+            lock (main.Device) Assert.Contains("firmware download complete: 31 records", main.Device.Where(l => l.StartsWith("firmware") || l.StartsWith("bad hex")));
             Assert.True(File.Exists(Path.Combine(main.Folder, "main.hex")));
         }
     }

@@ -58,10 +58,12 @@ namespace Tests.Startup
             Assert.True(made.Wait(30000));
 
             DateTime end = DateTime.Now.AddSeconds(30);
-            // The start sets m_ComName while it is still rewriting the file, so both are awaited.
-            while ((form.m_ComName != "/dev/ttyUSB-saved" || old.SystemFileVersionRead() != ClassXml.SystemFileVersion) && DateTime.Now < end) Thread.Sleep(20);
+            // The start sets m_ComName while it is still rewriting the file, and a read between two of its
+            // writes finds no version: both are awaited, and the version read that matched is the one checked.
+            string version = null;
+            while ((form.m_ComName != "/dev/ttyUSB-saved" || (version = old.SystemFileVersionRead()) != ClassXml.SystemFileVersion) && DateTime.Now < end) Thread.Sleep(20);
             Assert.Equal("/dev/ttyUSB-saved", form.m_ComName);
-            Assert.Equal(ClassXml.SystemFileVersion, old.SystemFileVersionRead());
+            Assert.Equal(ClassXml.SystemFileVersion, version);
         }
     }
 }
