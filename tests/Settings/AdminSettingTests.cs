@@ -65,7 +65,7 @@ namespace Tests.Settings
             Assert.Contains(Sent("C", c0), l => l.StartsWith("<- C"));
             Assert.Equal(new[] { "<- LS 31", "<- LS 00" }, Sent("LS", ls).Select(l => l.Trim()));
             Assert.Contains(Sent("HT", ht), l => l.StartsWith("<- HT 77-01-6D-00-28-01-72-00-32-01-7C-00-3C"));
-            Assert.Contains("<- EF 53-77-23-01-41", main.Frames("EF"));
+            Wait(() => main.Frames("EF").Contains("<- EF 53-77-23-01-41"), 10, "the filter stroke set frame");
             Wait(() => main.Device.Any(l => l == "-> EF 53-72-23-01-41"));
         }
 

@@ -846,8 +846,7 @@ namespace JuLIStage
 
             m_Delegate.SerialLog?.Invoke(string.Format("@ClassSerial: serial open ok.", 0));
 
-            // StopSerialThread cleared this flag. A reader still winding down from the previous
-            // run may exit after the new one starts; both write the same fields.
+            // StopSerialThread cleared this flag and waited for the previous reader to end.
             if (m_bReadDataThread == false)
             {
                 m_ReadDataThread = null;
@@ -871,7 +870,8 @@ namespace JuLIStage
         }
 
         /// <summary>
-        /// Only clears the loop flags and closes the port; it does not wait for the threads to end.
+        /// Clears the loop flags, closes the port and waits (up to a second) for the reader to end:
+        /// a reader ending later would close the port that StartSerialThread opens next.
         /// Always returns true.
         /// </summary>
         public bool StopSerialThread()
@@ -880,6 +880,7 @@ namespace JuLIStage
             m_bReadDataCheckThread = false;
             m_bWriteDataCheckThread = false;
             this.SerialClose();
+            if (m_ReadDataThread != null && m_ReadDataThread != Thread.CurrentThread) m_ReadDataThread.Join(1000);
             return true;
         }
 
