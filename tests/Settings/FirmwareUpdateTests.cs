@@ -38,8 +38,7 @@ namespace Tests.Settings
                 Wait(() => { lock (main.Alerts) return main.Alerts.Contains(done); }, 90, "the completion notice");
             }
             // The stand-in's own log line reaches the test through its output pipe, after the program has seen the end.
-            for (int i = 0; i < 500; i++) { lock (main.Device) if (main.Device.Contains("firmware download complete: 31 records")) break; System.Threading.Thread.Sleep(20); }
-            lock (main.Device) Assert.Contains("firmware download complete: 31 records", main.Device.Where(l => l.StartsWith("firmware") || l.StartsWith("bad hex")));
+            Wait(() => { lock (main.Device) return main.Device.Contains("firmware download complete: 31 records"); }, 10, "the device's record count");
             Assert.True(File.Exists(Path.Combine(main.Folder, "main.hex")));
         }
     }
