@@ -80,13 +80,18 @@ namespace Tests.Viewer
         {
             using (var form = Open(DataFolder("TL_1", 1, 3, Small)))
             {
+                // Each cycle shows its own image: grey level 40 + 30 per cycle.
+                var preview = Get<Draw.PreviewImage>(form, "m_Preview");
                 Click(form, "btnPlay_MouseUp");
                 Assert.True(Until(() => Get<int>(form, "m_nImageSelectedIndex") == 2 && !Get<bool>(form, "m_bShowTimelapseImagesThread")));
+                Assert.True(Until(() => preview.m_PreviewImage[0] == 100, 10));
 
                 Click(form, "btnSlowPlay_MouseUp");
                 Assert.Equal(1, Get<int>(form, "m_nImageSelectedIndex"));
+                Assert.True(Until(() => preview.m_PreviewImage[0] == 70, 10));
                 Click(form, "btnRewind_MouseUp");
                 Assert.Equal("00001", Get<Label>(form, "lblCurrCycleIndex").Text);
+                Assert.True(Until(() => preview.m_PreviewImage[0] == 40, 10));
             }
         }
 

@@ -10,6 +10,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -373,7 +374,7 @@ namespace STATLibrary.Common
                     if (directoryinfo.Exists)
                     {
                         int index = 0;
-                        foreach (FileInfo fileInfo in directoryinfo.GetFiles())
+                        foreach (FileInfo fileInfo in directoryinfo.GetFiles().OrderBy(f => f.Name))
                         {
                             if (fileInfo.Extension.ToUpper().CompareTo(IMAGEFORMATSTRING.GetImageFormatString(m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageFormat)) != 0) continue;
                             // Only files of the project image format whose names contain no
