@@ -24,6 +24,11 @@ namespace Tests.Viewer
             return Get<DataGridView>(form, "FolderList").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
         }
 
+        static IEnumerable<Control> Descendants(Control control)
+        {
+            return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants(c)));
+        }
+
         [Fact]
         public void TheDataFolderListsItsProjects()
         {
@@ -59,18 +64,22 @@ namespace Tests.Viewer
         {
             using (var form = Open(DataFolder("TL_1", 1, 2, Small)))
             {
+                int buttons = 0;
                 var timer = new Timer { Interval = 200 };
                 timer.Tick += (s, e) =>
                 {
                     Form select = Application.OpenForms.OfType<global::STATLibrary.Common.FormAnalysisSelect>().FirstOrDefault();
                     if (select == null) return;
                     timer.Stop();
+                    // Every button of the edition lies wholly in its row, where a click reaches it.
+                    buttons = Descendants(select).OfType<global::STATLibrary.Control.ControlButton>().Count(b => b.Parent.ClientRectangle.Contains(b.Bounds));
                     Click(select, "AnalysisButton_MouseUp", select.Controls.Find("Growth_Curve", true)[0]);
                 };
                 timer.Start();
 
                 Click(form, "btnSelectAnalysis_MouseUp");
 
+                Assert.Equal(5, buttons);
                 Assert.Contains(form.OwnedForms, f => f is global::STATLibrary.Common.FormConfluence && f.Text.EndsWith("Growth Curve"));
             }
         }

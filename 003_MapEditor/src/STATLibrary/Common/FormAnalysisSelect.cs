@@ -30,7 +30,7 @@ namespace STATLibrary.Common
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
-            ClientSize = new Size(560, 200);
+            ClientSize = new Size(680, 200);
             panMain.Dock = DockStyle.Top;
             panMain.Height = 100;
             panSub.Dock = DockStyle.Fill;
