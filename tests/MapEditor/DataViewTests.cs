@@ -287,7 +287,7 @@ namespace Tests.MapEditor
                 Assert.True((bool)Ui.Call(main, "AnalysisSelectComplete", "Scratch", null));
                 var analysis = main.OwnedForms.OfType<global::STATLibrary.Common.FormConfluence>().Single();
                 Ui.Click(analysis, "btnStartAnalysis_MouseUp");
-                Tests.Viewer.ViewerHost.ClickFirstWell(Ui.Get<System.Windows.Forms.Control>(analysis, "picExportPlate"), 12, 8);
+                Tests.Viewer.ViewerHost.ClickWell(Ui.Get<System.Windows.Forms.Control>(analysis, "picExportPlate"), 12, 8);
                 Ui.Click(analysis, "btnApply_MouseUp");
                 // "Save?" is answered OK: the saved results go to the results viewer, which the data viewer opens.
                 Assert.True(Tests.Viewer.ViewerHost.Until(() => main.OwnedForms.OfType<FormDataView>().Any(), 120));

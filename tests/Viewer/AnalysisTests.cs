@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Tests.STATLibrary;
 using Xunit;
 using static Tests.Viewer.ViewerHost;
 
@@ -23,14 +24,14 @@ namespace Tests.Viewer
             return form;
         }
 
-        /// <summary>Runs the analysis over every cycle of well A01 (export panel: the well, Apply;
-        /// "save" is answered OK) and waits for the result file and for the run's last step, which
-        /// sets the well states anew.</summary>
-        static void RunOverThePlate(global::STATLibrary.Common.FormConfluence form, string project, string file)
+        /// <summary>Runs the analysis over every cycle of well A01 (and A02 … for more wells; export
+        /// panel: the wells, Apply; "save" is answered OK) and waits for the result file and for the
+        /// run's last step, which sets the well states anew.</summary>
+        static void RunOverThePlate(global::STATLibrary.Common.FormConfluence form, string project, string file, int wells = 1)
         {
             object wellStates = Get<object>(form, "m_bWellStatus");
             Click(form, "btnStartAnalysis_MouseUp");
-            ClickFirstWell(Get<Control>(form, "picExportPlate"), 12, 8);
+            for (int column = 1; column <= wells; column++) ClickWell(Get<Control>(form, "picExportPlate"), 12, 8, column);
             Click(form, "btnApply_MouseUp");
             Assert.True(Until(() => File.Exists(Path.Combine(project, "Project Analysis", file)) && Get<object>(form, "m_bWellStatus") != wellStates, 120));
         }
@@ -81,17 +82,55 @@ namespace Tests.Viewer
             }
         }
 
+        /// <summary>A bright-field image of cells (dark discs 20 px across, about 12 px apart)
+        /// with a cell-free vertical band of the given width in the middle.</summary>
+        static Bitmap CellsWithBand(int band, int seed)
+        {
+            var random = new System.Random(seed);
+            Bitmap image = TestProject.Plain(Camera, 128);
+            using (Graphics g = Graphics.FromImage(image))
+            {
+                for (int y = 0; y < Camera.Height; y += 32)
+                    for (int x = 0; x < Camera.Width; x += 32)
+                        g.FillEllipse(Brushes.DimGray, x + random.Next(10), y + random.Next(10), 20, 20);
+                using (var background = new SolidBrush(Color.FromArgb(128, 128, 128)))
+                    g.FillRectangle(background, (Camera.Width - band) / 2, 0, band, Camera.Height);
+            }
+            return image;
+        }
+
         [Fact]
         public void ScratchResultsAreSavedAndLoadBack()
         {
-            string root = DataFolder("TL_1", 1, 2, Camera);
+            // Well A01's wound closes from 800 to 450 to 150 px; well A02's stays 600 px.
+            string root = DataFolder("TL_1", 1, 3, Camera), project = Path.Combine(root, "TL_1");
+            AddSecondWell(project, 3, Camera, 100);
+            int[] bands = { 800, 450, 150 };
+            for (int c = 0; c < 3; c++)
+            {
+                using (Bitmap b = CellsWithBand(bands[c], c)) TestProject.SaveImage(project, 1, "BRIGHT", c, b);
+                using (Bitmap b = CellsWithBand(600, 9)) b.Save(Path.Combine(project, "A02", "POINT 00002", "BRIGHT", c.ToString("00000") + ".PNG"));
+            }
             using (var main = Open(root, true))
             {
                 var form = OpenAnalysis(main, "Scratch");
-                RunOverThePlate(form, Path.Combine(root, "TL_1"), Path.Combine("Scratch STAT", "Wound_Analysis.osl"));
+                // The bright field alone: the RFP images here are plain red, with no cells.
+                Click(form, "btnRFPExport_MouseUp");
+                RunOverThePlate(form, project, Path.Combine("Scratch STAT", "Wound_Analysis.osl"), 2);
 
                 var saved = (Dictionary<string, Algorithm.Count.ClassFindMaxima.ClassWoundResult2>)Call(form, "LoadAnalysisScratch");
-                Assert.Equal(2, saved["A0100001"].m_DataValues[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0].Count);
+                var a01 = saved["A0100001"].m_DataValues;
+                var a02 = saved["A0200002"].m_DataValues;
+                for (int c = 0; c < 3; c++)
+                {
+                    Assert.InRange(a01[global::MapEditor.PlateMap.WOUND_WIDTH][0][c][0], bands[c] * 0.95, bands[c] * 1.05);
+                    Assert.InRange(a02[global::MapEditor.PlateMap.WOUND_WIDTH][0][c][0], 570, 630);
+                    // Wound confluence: the share of the first cycle's wound that cells have
+                    // covered (hundredths of a percent); relative density stays on that scale.
+                    Assert.InRange(a01[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0][c][0], (800 - bands[c]) / 800d * 10000 - 100, (800 - bands[c]) / 800d * 10000 + 100);
+                    Assert.InRange(a02[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0][c][0], 0, 100);
+                    Assert.InRange(a01[global::MapEditor.PlateMap.RELATIVE_DENSITY][0][c][0], 0, 10000);
+                }
             }
         }
 

@@ -71,11 +71,11 @@ namespace Tests.Viewer
             return form;
         }
 
-        /// <summary>Clicks well A01 of a plate picture (a grid of nX by nY wells under a header
-        /// row and column).</summary>
-        public static void ClickFirstWell(Control plate, int nX, int nY)
+        /// <summary>Clicks well A01 (or A02, … for a later column) of a plate picture (a grid of nX
+        /// by nY wells under a header row and column).</summary>
+        public static void ClickWell(Control plate, int nX, int nY, int column = 1)
         {
-            int x = plate.ClientSize.Width / (nX + 1) * 3 / 2, y = plate.ClientSize.Height / (nY + 1) * 3 / 2;
+            int x = plate.ClientSize.Width / (nX + 1) * (2 * column + 1) / 2, y = plate.ClientSize.Height / (nY + 1) * 3 / 2;
             typeof(Control).GetMethod("OnMouseUp", Any).Invoke(plate, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
         }
 

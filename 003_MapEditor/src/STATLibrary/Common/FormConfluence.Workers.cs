@@ -12,6 +12,7 @@ using Algorithm.Count;
 using Draw;
 using Information;
 using MapEditor;
+using OpenCvSharp;
 
 namespace STATLibrary.Common
 {
@@ -491,7 +492,10 @@ namespace STATLibrary.Common
         }
 
         /// <summary>
-        /// The binary (0 or 255) mask of a segmentation, one byte per pixel.
+        /// The cell layer of a segmentation as a binary (0 or 255) mask, one byte per pixel: the
+        /// found cells closed over the gaps between neighbouring cells (narrower than a fortieth
+        /// of the image width), so that a wider cell-free area, the wound, is left open as one
+        /// region.
         /// </summary>
         private byte[] MakeOutlineImage(CHANNEL channel, byte[] segmented, Size size, AnalysisType analysis, Rectangle areaIntersect, bool bScan, bool bFirst)
         {
@@ -499,6 +503,15 @@ namespace STATLibrary.Common
             if (segmented == null) return result;
             for (int i = 0; i < result.Length && i < segmented.Length; i++)
                 result[i] = segmented[i] != 0 ? (byte)MaximumIntensityGationLevel : (byte)0;
+            int d = size.Width / 80 * 2 + 1;
+            IplConvKernel kernel = Cv.CreateStructuringElementEx(d, d, d / 2, d / 2, ElementShape.Ellipse);
+            using (IplImage layer = new IplImage(new CvSize(size.Width, size.Height), BitDepth.U8, 1))
+            {
+                Marshal.Copy(result, 0, layer.ImageData, layer.ImageSize);
+                Cv.Dilate(layer, layer, kernel);
+                Cv.Erode(layer, layer, kernel);
+                Marshal.Copy(layer.ImageData, result, 0, layer.ImageSize);
+            }
             return result;
         }
 
