@@ -138,13 +138,23 @@ namespace Tests.Viewer
         public void SingleSpheroidResultsAreSavedAndLoadBack()
         {
             string root = DataFolder("TL_1", 1, 1, Camera);
+            using (Bitmap image = TestProject.Plain(Camera, 200))
+            {
+                using (Graphics g = Graphics.FromImage(image)) g.FillEllipse(new SolidBrush(Color.FromArgb(60, 60, 60)), 800, 580, 300, 300);
+                TestProject.SaveImage(Path.Combine(root, "TL_1"), 1, "BRIGHT", 0, image);
+            }
             using (var main = Open(root, true))
             {
                 var form = OpenAnalysis(main, "Single_Spheroid");
+                // The sensitivity slider as it shows (5): round from a circularity of 0.5.
+                Call(form, "SliderPositionMoveUP", 36, 0, 5);
                 RunOverThePlate(form, Path.Combine(root, "TL_1"), Path.Combine("Single Spheroid", "Single_Spheroid.osl"));
 
                 var saved = (Dictionary<string, Algorithm.Count.ClassFindMaxima.ClassSpheroidResult2>)Call(form, "LoadAnalysisSpheroid");
-                Assert.True(saved.ContainsKey("A0100001"));
+                var values = saved["A0100001"].m_DataValues;
+                Assert.InRange(values[global::MapEditor.PlateMap.DIAMETER][0][0][0], 270, 330);
+                // Circularity is kept times 10000 (the results viewer's unit factor is 0.0001): a disc near 1.
+                Assert.InRange(values[global::MapEditor.PlateMap.CIRCULARITY][0][0][0], 8500, 10000);
             }
         }
 

@@ -398,8 +398,9 @@ namespace STATLibrary.Common
 
         /// <summary>
         /// Single spheroid of the bright-field image (SingleSpheroid with the user levels): its
-        /// diameter, perimeter, area, volume and circularity, and the mean intensity of every
-        /// selected channel inside it, into m_FindMaxima.m_AnalysisParam.m_Values; the mask into
+        /// diameter, perimeter, area, volume and circularity (times 10000, the scale the unit
+        /// factor of PlateMap reads), and the mean intensity of every selected channel inside it,
+        /// into m_FindMaxima.m_AnalysisParam.m_Values; the mask into
         /// m_SegmentedImages. objects: { Size, bool show result, string[] image paths, bool scan,
         /// string[] result names, Rectangle, bool first }.
         /// </summary>
@@ -442,7 +443,7 @@ namespace STATLibrary.Common
                                 if (analysisParam.m_Values[PlateMap.VOLUME].ContainsKey(id)) analysisParam.m_Values[PlateMap.VOLUME][id][ch] = found.m_Volume;
                                 if (analysisParam.m_Values[PlateMap.PERIMETER].ContainsKey(id)) analysisParam.m_Values[PlateMap.PERIMETER][id][ch] = found.m_Perimeter;
                             }
-                            analysisParam.m_Values[PlateMap.CIRCULARITY][0][ch] = found.m_Circularity;
+                            analysisParam.m_Values[PlateMap.CIRCULARITY][0][ch] = found.m_Circularity * 10000d;
                             double sum = 0; int n = 0;
                             int offset = ch == 2 ? 2 : ch == 3 ? 0 : 1;
                             if (m_Images[ch] != null && mask != null)
