@@ -196,7 +196,8 @@ namespace Tests.Timelapse
             Assert.Equal(run.Point(1).WellIndex - 1, form.m_nSelectWellIndex);
         }
 
-        // The z-stack panel lists the slices of a z-stack run; a slice picked is shown.
+        // The z-stack panel lists the slices of a z-stack run (each the camera's frame of the position, the slices
+        // one step apart); a slice picked is shown.
         [Fact]
         public void ZStackSliceIsShown()
         {
@@ -212,6 +213,9 @@ namespace Tests.Timelapse
             Bitmap slice = NewView(() => run.W.Ui(() => slices.SelectedIndex = 1));
             Assert.Equal(1, Get<int>("m_nZStackSelectIndex"));
             Assert.NotNull(slice);
+            byte[] frame = run.Frame(run.Point(0).X, run.Point(0).Y);
+            foreach (string file in Directory.GetFiles(Path.Combine(run.Bright(), "STACK_00000")))
+                Assert.InRange(Run.Difference(file, frame), 0, 1);
         }
 
         // The wheel zooms the image in (x2) around the cursor.

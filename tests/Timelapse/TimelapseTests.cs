@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -20,7 +21,8 @@ namespace Tests.Timelapse
         public TimelapseTests(Window w) { run = new Run(w); }
 
         // The image protocol of 2 cycles on one position: the project folder holds PROJECTINFO.XML, the label
-        // that lies in the position's view (LABELINFO.osl), the capture times and both cycles' images.
+        // that lies in the position's view (LABELINFO.osl), the capture times and both cycles' images, each the
+        // camera's frame of the position.
         [Fact]
         public void ImageProtocolWritesTheProjectAndBothCycles()
         {
@@ -37,9 +39,13 @@ namespace Tests.Timelapse
             Assert.Contains("<CYCLE>2</CYCLE>", File.ReadAllText(run.File("PROJECTINFO.XML")));
             Assert.True(File.Exists(run.File("LABELINFO.osl")) && File.Exists(run.File("CaptureTimeInfo.osl")));
             Assert.Equal(new[] { "00000.JPG", "00001.JPG" }, run.Images());
+            byte[] frame = run.Frame(run.Point(0).X, run.Point(0).Y);
+            foreach (string image in run.Images())
+                Assert.InRange(Run.Difference(Path.Combine(run.Bright(), image), frame), 0, 1);
         }
 
-        // The scan protocol: each cycle images a 2 x 1 field of tiles around the position.
+        // The scan protocol: each cycle images a 2 x 1 field of tiles around the position (a view apart, left one
+        // first), each the camera's frame there, and STITCH.JPG holds them side by side at half size.
         [Fact]
         public void ScanProtocolImagesEachTile()
         {
@@ -51,8 +57,16 @@ namespace Tests.Timelapse
                 run.W.Control<ComboBox>("cmbScanRangeX10").SelectedIndex = run.W.Control<ComboBox>("cmbScanRangeY10").SelectedIndex = 0;
             }));
             run.End();
-            Assert.Equal(new[] { "00001.JPG", "00002.JPG", "STITCH.JPG" },
-                Directory.GetFiles(Path.Combine(run.Dir, "A01", "POINT 00001", "BRIGHT", "SCAN 00001")).Select(Path.GetFileName).OrderBy(f => f));
+            string scan = Path.Combine(run.Bright(), "SCAN 00001");
+            Assert.Equal(new[] { "00001.JPG", "00002.JPG", "STITCH.JPG" }, Directory.GetFiles(scan).Select(Path.GetFileName).OrderBy(f => f));
+            int view = run.W.Form.m_MagnificationInfo.ViewResolution.Width;
+            Size size = CAMERA.CameraResolution;
+            for (int tile = 0; tile < 2; tile++)
+            {
+                byte[] frame = run.Frame(run.Point(0).X + (tile * 2 - 1) * view / 2, run.Point(0).Y);
+                Assert.InRange(Run.Difference(Path.Combine(scan, (tile + 1).ToString("00000") + ".JPG"), frame), 0, 1);
+                Assert.InRange(Run.Difference(Path.Combine(scan, "STITCH.JPG"), frame, 2, tile * size.Width / 2, size.Height / 4), 0, 2);
+            }
         }
 
         // The real-movie protocol records the position for its record time and writes it as an AVI.
@@ -181,9 +195,48 @@ namespace Tests.Timelapse
 
         public string File(string name) => Path.Combine(Dir, name);
 
+        /// <summary>The bright-field folder of well n's position.</summary>
+        public string Bright(int well = 0) => Path.Combine(Dir, Point(well).WellString, "POINT 00001", "BRIGHT");
+
         /// <summary>The bright-field images of well n's position.</summary>
-        public string[] Images(int well = 0) =>
-            Directory.GetFiles(Path.Combine(Dir, Point(well).WellString, "POINT 00001", "BRIGHT")).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+        public string[] Images(int well = 0) => Directory.GetFiles(Bright(well)).Select(Path.GetFileName).OrderBy(f => f).ToArray();
+
+        /// <summary>The bright-field frame (one byte a pixel) as a snap with the stage at (x, y) gives it: the camera's
+        /// frame at the channel's exposure and gain (the fixture's optics drifted from where the stage is by the
+        /// difference, in camera pixels), drawn in the channel's digital phase.</summary>
+        public byte[] Frame(int x, int y)
+        {
+            Size camera = CAMERA.CameraResolution, view = W.Form.m_MagnificationInfo.ViewResolution;
+            PLATEPOINT at = W.Position();
+            CAMERASETVALUE value = W.Form.m_CameraSetInfo.CameraValue(Global.CHANNEL.BRIGHT);
+            W.Form.m_Camera.SetCamera(value);
+            W.Drift = new System.Drawing.Point((int)((long)x * camera.Width / view.Width) - (int)((long)at.X * camera.Width / view.Width),
+                (int)((long)y * camera.Height / view.Height) - (int)((long)at.Y * camera.Height / view.Height));
+            Thread.Sleep(100);
+            byte[] frame = new byte[camera.Width * camera.Height];
+            Lumenera.USB.dll.LucamTakeVideo(W.Form.m_Camera.m_hLT365, 1, frame);
+            W.Drift = System.Drawing.Point.Empty;
+            BitmapHandler.Handler.GetDPhase8ImageDraw(ref frame, camera, value.DPHASE, Global.CHANNEL.BRIGHT);
+            return frame;
+        }
+
+        /// <summary>The mean difference (grey levels) between an image file's pixels from (left, top) on and the frame
+        /// scaled down by scale (each pixel the mean of scale x scale), every 4th pixel.</summary>
+        public static double Difference(string file, byte[] frame, int scale = 1, int left = 0, int top = 0)
+        {
+            ClassFunctions.GetBitmapBuffer(file, out byte[] image);
+            int width = CAMERA.CameraResolution.Width, height = CAMERA.CameraResolution.Height;
+            long sum = 0, n = 0;
+            for (int y = 0; y < height / scale; y += 4)
+                for (int x = 0; x < width / scale; x += 4)
+                {
+                    int level = 0;
+                    for (int j = 0; j < scale * scale; j++) level += frame[(y * scale + j / scale) * width + x * scale + j % scale];
+                    int p = ((top + y) * width + left + x) * 3;
+                    for (int c = 0; c < 3; c++, n++) sum += Math.Abs(image[p + c] - level / (scale * scale));
+                }
+            return (double)sum / n;
+        }
 
         public bool Running => (bool)W["m_bTimelapseThread"];
 

@@ -80,9 +80,10 @@ namespace JuLIStage
             }
         }
 
-        // The 8-bit images of a time-lapse (TIFF goes through the camera's 16-bit save instead).
+        // The 8-bit images of a time-lapse (one byte a pixel), saved grey (TIFF goes through the camera's 16-bit save instead).
         public static bool ImageSave8Bit(byte[] buffer, Size size, string path, bool bRotateFlipX, Global.IMAGEFORMAT format)
         {
+            SetChannelSplit(ref buffer, size, Global.CHANNEL.BRIGHT);
             return ImageSave(buffer, size, path, bRotateFlipX, format);
         }
 
