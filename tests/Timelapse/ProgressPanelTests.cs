@@ -175,7 +175,8 @@ namespace Tests.Timelapse
             Assert.Equal(size, Get<PictureBox>("picWell").Size);
         }
 
-        // The label list shows the run's labels; "go to" shows the position the label lies in (A02).
+        // The label list shows the run's labels by name (its drawing changes with the name); "go to" shows the
+        // position the label lies in (A02).
         [Fact]
         public void GoToLabelShowsItsPosition()
         {
@@ -191,9 +192,21 @@ namespace Tests.Timelapse
             finally { labels.Remove(label); }
             run.Press("btnLabelList");
             Assert.True(Get<Panel>("panLabelList").Visible);
-            run.W.Ui(() => Get<ListBox>("LabelList").SelectedIndex = 0);
+            ListBox list = Get<ListBox>("LabelList");
+            run.W.Ui(() => list.SelectedIndex = 0);
             run.Press("btnGotoLabel");
             Assert.Equal(run.Point(1).WellIndex - 1, form.m_nSelectWellIndex);
+            Bitmap named = Drawn(list);
+            ((FOLDERLISTINFO.PATH)list.Items[0]).m_Name = "";
+            Assert.False(Same(named, Drawn(list), new Rectangle(0, 0, list.Width, list.ItemHeight)));
+        }
+
+        /// <summary>The control as it draws itself now.</summary>
+        Bitmap Drawn(Control control)
+        {
+            Bitmap image = new Bitmap(control.Width, control.Height);
+            run.W.Ui(() => control.DrawToBitmap(image, new Rectangle(Point.Empty, control.Size)));
+            return image;
         }
 
         // The z-stack panel lists the slices of a z-stack run (each the camera's frame of the position, the slices

@@ -40,7 +40,7 @@ namespace JuLIStage
         private JuLIStage.ControlButton picPlay;
         private JuLIStage.ControlButton picStop;
         private System.Windows.Forms.Panel panLabelList;
-        private System.Windows.Forms.ListBox LabelList;
+        private JuLIStage.ControlList LabelList;
         private JuLIStage.ControlButton btnGotoLabel;
         private System.Windows.Forms.Panel panZStack;
         private System.Windows.Forms.ListBox ZStackList;
@@ -97,7 +97,7 @@ namespace JuLIStage
             this.picPlay = new JuLIStage.ControlButton();
             this.picStop = new JuLIStage.ControlButton();
             this.panLabelList = new System.Windows.Forms.Panel();
-            this.LabelList = new System.Windows.Forms.ListBox();
+            this.LabelList = new JuLIStage.ControlList();
             this.btnGotoLabel = new JuLIStage.ControlButton();
             this.panZStack = new System.Windows.Forms.Panel();
             this.ZStackList = new System.Windows.Forms.ListBox();
@@ -290,6 +290,7 @@ namespace JuLIStage
             this.Controls.Add(this.panLabelList);
             this.LabelList.Location = new System.Drawing.Point(0, 0);
             this.LabelList.Size = new System.Drawing.Size(250, 290);
+            this.LabelList.ItemHeight = 22;
             this.LabelList.Name = "LabelList";
             this.panLabelList.Controls.Add(this.LabelList);
             this.btnGotoLabel.Location = new System.Drawing.Point(0, 296);

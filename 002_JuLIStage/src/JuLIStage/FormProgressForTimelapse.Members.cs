@@ -113,7 +113,6 @@ namespace JuLIStage
                 string name = plate.WellString + " - " + label.MoveIndex.ToString("00000") + "_" + label.m_Name;
                 LabelList.Items.Add(new FOLDERLISTINFO.PATH(label.m_Name, name, LabelList.Items.Count, FOLDERLISTINFO.FILETYPE.FILE));
             }
-            LabelList.Format += (s, e) => e.Value = ((FOLDERLISTINFO.PATH)e.ListItem).m_Name;
 
             SliderMovie.CalcLocation(1, 1, Math.Max(1, info.m_Cycle), 1, false);
             ShowMovieControl(info.m_ProjectMode == Global.PROJECTMODE.TIMELAPSE);
