@@ -175,7 +175,8 @@ namespace Tests.Timelapse
             Assert.Equal(size, Get<PictureBox>("picWell").Size);
         }
 
-        // The label list shows the run's labels; "go to" shows the position the label lies in (A02).
+        // The label list shows the run's labels by name (its drawing changes with the name); "go to" shows the
+        // position the label lies in (A02).
         [Fact]
         public void GoToLabelShowsItsPosition()
         {
@@ -191,12 +192,25 @@ namespace Tests.Timelapse
             finally { labels.Remove(label); }
             run.Press("btnLabelList");
             Assert.True(Get<Panel>("panLabelList").Visible);
-            run.W.Ui(() => Get<ListBox>("LabelList").SelectedIndex = 0);
+            ListBox list = Get<ListBox>("LabelList");
+            run.W.Ui(() => list.SelectedIndex = 0);
             run.Press("btnGotoLabel");
             Assert.Equal(run.Point(1).WellIndex - 1, form.m_nSelectWellIndex);
+            Bitmap named = Drawn(list);
+            ((FOLDERLISTINFO.PATH)list.Items[0]).m_Name = "";
+            Assert.False(Same(named, Drawn(list), new Rectangle(0, 0, list.Width, list.ItemHeight)));
         }
 
-        // The z-stack panel lists the slices of a z-stack run; a slice picked is shown.
+        /// <summary>The control as it draws itself now.</summary>
+        Bitmap Drawn(Control control)
+        {
+            Bitmap image = new Bitmap(control.Width, control.Height);
+            run.W.Ui(() => control.DrawToBitmap(image, new Rectangle(Point.Empty, control.Size)));
+            return image;
+        }
+
+        // The z-stack panel lists the slices of a z-stack run (each the camera's frame of the position, the slices
+        // one step apart); a slice picked is shown.
         [Fact]
         public void ZStackSliceIsShown()
         {
@@ -212,6 +226,9 @@ namespace Tests.Timelapse
             Bitmap slice = NewView(() => run.W.Ui(() => slices.SelectedIndex = 1));
             Assert.Equal(1, Get<int>("m_nZStackSelectIndex"));
             Assert.NotNull(slice);
+            byte[] frame = run.Frame(run.Point(0).X, run.Point(0).Y);
+            foreach (string file in Directory.GetFiles(Path.Combine(run.Bright(), "STACK_00000")))
+                Assert.InRange(Run.Difference(file, frame), 0, 1);
         }
 
         // The wheel zooms the image in (x2) around the cursor.
