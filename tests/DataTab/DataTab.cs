@@ -159,6 +159,16 @@ namespace Tests.DataTab
             return done();
         }
     
+        /// <summary>A left click on a row of the project list, through the list's own mouse handling as Mono runs it.</summary>
+        public static void ClickRow(FormData data, int row)
+        {
+            DataGridView list = Get<DataGridView>(data, "FolderList");
+            Rectangle cell = list.GetCellDisplayRectangle(0, row, false);
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, cell.X + 5, cell.Y + 5, 0);
+            Call(list, "OnMouseDown", e);
+            Call(list, "OnMouseUp", e);
+        }
+
         /// <summary>Clicks well A01 on the plate view (picDish_MouseUp) and waits for the new picture.</summary>
         public static Bitmap PickA01(FormData data)
         {

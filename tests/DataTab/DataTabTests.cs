@@ -17,7 +17,8 @@ namespace Tests.DataTab
         static readonly bool[] BrightRfp = { true, false, true, false };
         static readonly Size Small = new Size(64, 48);
 
-        // Job 1: the tab lists the time-lapse projects by name, opens the first and fills its lists.
+        // Job 1: the tab lists the time-lapse projects by name, opens the first and fills its lists; a click on another
+        // row opens that project with its own lists.
         [Fact]
         public void ListsAndOpensAProject()
         {
@@ -32,7 +33,7 @@ namespace Tests.DataTab
                 Assert.True(Get<DataGridView>(data, "drvInfo").Rows.Count > 0);
                 Assert.Equal(2, Get<FOLDERLISTINFO[]>(data, "m_ImageList")[0].m_List.Count);
 
-                list.CurrentCell = list.Rows[1].Cells["Name"];
+                ClickRow(data, 1);
                 Assert.Equal("B run", Get<Label>(data, "txtTitle").Text);
                 Assert.Equal(3, Get<FOLDERLISTINFO[]>(data, "m_ImageList")[2].m_List.Count);
             }

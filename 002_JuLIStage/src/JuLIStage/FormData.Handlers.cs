@@ -67,10 +67,12 @@ namespace JuLIStage
         private void LoadImageList()
         {
             int nIndex = GetSelectWellPointIndex();
-            if (nIndex == -1 || FolderList.SelectedRows.Count == 0) return;
+            // The project row is the current one, as FolderList_SelectedIndexChanged reads it: under
+            // Mono a click reports the selection change before the row is selected.
+            if (nIndex == -1 || FolderList.CurrentRow == null) return;
             PLATEPOINT info = m_PointInfo[nIndex];
             if (info.m_ImageCount == null) return;
-            string strPath = FolderList.SelectedRows[0].Cells["Path"].Value.ToString() + "\\" + info.WellString + "\\POINT " + info.MoveIndex.ToString("00000");
+            string strPath = FolderList.CurrentRow.Cells["Path"].Value.ToString() + "\\" + info.WellString + "\\POINT " + info.MoveIndex.ToString("00000");
             // A project recorded as video keeps one <cycle>.AVI per cycle (TimelapseRecordMergeThread).
             string strFormat = m_ProjecteInfo.m_bRealAVIRecord ? ".AVI" : Global.IMAGEFORMATSTRING.GetImageFormatString(m_ProjecteInfo.m_ImageFormat);
             for (int i = 0; i < m_ImageList.Length; ++i)
