@@ -163,14 +163,17 @@ namespace Tests.DataTab
             }
         }
 
-        // Job 3: a project recorded as video plays its AVI in the player; Play pauses and resumes it, Stop ends it.
+        // Job 3: a project recorded as video, opened after an image project, plays its AVI in the player; Play pauses and
+        // resumes it, Stop ends it.
         [Fact]
         public void VideoPlaysPausesAndStops()
         {
             using (FormMain main = MakeMain(TestFolder.Make()))
             {
-                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "movie", 1, 1, new[] { true, false, false, false }, Small, video: true);
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 1, new[] { true, false, false, false }, Small);
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B movie", 1, 1, new[] { true, false, false, false }, Small, video: true);
                 FormData data = Open(main);
+                ClickRow(data, 1);
                 PickA01(data);
                 Assert.True(Wait(() => Get<object>(data, "m_Video") != null && (bool)Property(Get<object>(data, "m_Video"), "Playing")));
                 object video = Get<object>(data, "m_Video");
@@ -185,19 +188,47 @@ namespace Tests.DataTab
             }
         }
 
-        // Jobs 7 and 8: the all-image view draws the plate of images; FormDataImageSave saves it as jpg, tiff, bmp and png.
+        // Jobs 7 and 8, on a project opened after another: the one image shown (bright and GFP merged) is saved in the type
+        // picked in the save dialog; the all-image view draws the plate of images; FormDataImageSave saves it as jpg,
+        // tiff, bmp and png.
         [Fact]
         public void AllImageViewIsSavedInEachFormat()
         {
             string folder = TestFolder.Make();
             using (FormMain main = MakeMain(folder))
             {
-                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 1, 1, new[] { true, false, false, false }, Small);
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 1, new[] { true, false, false, false }, Small);
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 1, 1, new[] { true, true, false, false }, Small);
                 // The plate mosaic the time-lapse keeps for the all-image view (FormMain.13.cs).
                 using (Bitmap mosaic = Plain(FormMain.AllImageResolution, 90))
                     mosaic.Save(Directory.CreateDirectory(path + "/TIMELINEIMAGES/BRIGHT").FullName + "/TIMELINE_POSITION00001_00000.PNG");
                 FormData data = Open(main);
+                ClickRow(data, 1);
                 Bitmap single = PickA01(data);
+
+                // Mono's save dialog, answered as a user would: the Png type, a name, Save.
+                Timer answer = new Timer { Interval = 200 };
+                answer.Tick += (s, e) =>
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Save As");
+                    if (dialog == null) return;
+                    answer.Stop();
+                    ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToArray();
+                    boxes.Single(c => c.Text.StartsWith("Jpeg")).SelectedIndex = 3;
+                    boxes.Single(c => c.Text == "").Text = folder + "/single.png";
+                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                };
+                answer.Start();
+                Click(data, "btnMergeSave_MouseUp");
+                answer.Dispose();
+                // The bright level 50 in every plane, GFP's 50 added to green.
+                Assert.True(File.Exists(Path.Combine(folder, "single.PNG")));
+                using (Bitmap saved = new Bitmap(Path.Combine(folder, "single.PNG")))
+                {
+                    Assert.Equal(Small, saved.Size);
+                    Assert.Equal(Color.FromArgb(50, 100, 50).ToArgb(), saved.GetPixel(Small.Width / 2, Small.Height / 2).ToArgb());
+                }
+
                 Bitmap all = NewView(data, () => Click(data, "chkAllImage_MouseUp"));
                 Assert.True(Get<bool>(data, "m_bAllImageLoad"));
                 Assert.NotEqual(single.GetPixel(300, 300), all.GetPixel(300, 300));
@@ -292,16 +323,18 @@ namespace Tests.DataTab
             }
         }
 
-        // Job 11: z-stack browse shows a slice; apply (to all wells) makes it the cycle's image; fine focus takes the
-        // sharpest slice; roll back restores the default one.
+        // Job 11, on a project opened after an RFP one: z-stack browse shows a slice; apply (to all wells) makes it the
+        // cycle's image; fine focus takes the sharpest slice; roll back restores the default one.
         [Fact]
         public void ZStackBrowseApplyFineFocusAndRollBack()
         {
             using (FormMain main = MakeMain(TestFolder.Make()))
             {
-                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "run", 2, 1, new[] { true, false, false, false }, Small, zStackRange: 1);
+                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 1, new[] { false, false, true, false }, Small);
+                string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 2, 1, new[] { true, false, false, false }, Small, zStackRange: 1);
                 FormData data = Open(main);
                 AnswerOk(data);
+                ClickRow(data, 1);
                 PickA01(data);
                 DataGridView stack = Get<DataGridView>(data, "ZStackList");
                 Assert.Equal(4, stack.Rows.Count);
