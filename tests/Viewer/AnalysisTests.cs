@@ -114,8 +114,6 @@ namespace Tests.Viewer
             using (var main = Open(root, true))
             {
                 var form = OpenAnalysis(main, "Scratch");
-                // The bright field alone: the RFP images here are plain red, with no cells.
-                Click(form, "btnRFPExport_MouseUp");
                 RunOverThePlate(form, project, Path.Combine("Scratch STAT", "Wound_Analysis.osl"), 2);
 
                 var saved = (Dictionary<string, Algorithm.Count.ClassFindMaxima.ClassWoundResult2>)Call(form, "LoadAnalysisScratch");

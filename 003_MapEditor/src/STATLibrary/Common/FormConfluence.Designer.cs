@@ -466,6 +466,7 @@ namespace STATLibrary.Common
             this.chkRemoveBG.Text = "Remove BG";
             this.chkdphase.Text = "D-Phase";
             this.chkSegment.Text = "Segment";
+            this.chkSegment.Checked = true;
             this.chkSmooth.Text = "Smooth";
             this.label38.Text = "Scale bar";
             this.chkScaleBarON.Text = "ON";
