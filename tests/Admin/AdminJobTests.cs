@@ -277,7 +277,8 @@ namespace Tests.Admin
             main.Ui(() => view.Close());
         }
 
-        // btnComportOpen closes the open port, then opens the one chosen at the baud rate chosen.
+        // btnComportOpen closes the open port, then opens the one chosen at the baud rate the panel offers first
+        // (the controller's).
         [Fact]
         public void ComPortClosesAndOpensAgain()
         {
@@ -285,14 +286,10 @@ namespace Tests.Admin
             Assert.False(main.Form.m_Serial.GetSerialStatus());
             Assert.Equal("connect", Text("btnComportOpen"));
             Thread.Sleep(1500);
-            main.Ui(() =>
-            {
-                ComboBox name = C<ComboBox>("cmbComportName"), baud = C<ComboBox>("cmbComportBaudrate");
-                name.SelectedIndex = name.Items.Add(main.Port);
-                baud.SelectedIndex = baud.Items.IndexOf("57600") >= 0 ? baud.Items.IndexOf("57600") : baud.Items.Add("57600");
-            });
+            main.Ui(() => { ComboBox name = C<ComboBox>("cmbComportName"); name.SelectedIndex = name.Items.Add(main.Port); });
             Click("btnComportOpen");
             Assert.Equal("disconnect", Text("btnComportOpen"));
+            Assert.Equal(57600, main.Form.m_Serial.Baudrate);
             int ds = Count("DS");
             main.Form.m_Serial.StageSerialCheckRequest();
             Wait(() => Count("DS") > ds);

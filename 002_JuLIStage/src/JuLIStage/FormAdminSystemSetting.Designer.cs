@@ -1365,6 +1365,8 @@ namespace JuLIStage
             this.cmbComportBaudrate.Location = new System.Drawing.Point(824, 872);
             this.cmbComportBaudrate.Size = new System.Drawing.Size(130, 23);
             this.cmbComportBaudrate.Name = "cmbComportBaudrate";
+            this.cmbComportBaudrate.Items.AddRange(new object[] { "57600", "9600" });
+            this.cmbComportBaudrate.SelectedIndex = 0;
             this.Controls.Add(this.cmbComportBaudrate);
             this.txtFilterLongGet.Location = new System.Drawing.Point(8, 899);
             this.txtFilterLongGet.Size = new System.Drawing.Size(130, 23);
