@@ -13,16 +13,21 @@ namespace Tests.Settings
 
         public SoftwareUpdateTests(MainWindow main) => this.main = main;
 
-        // btnSWUpdate_MouseUp → SoftwareUpdate: the exe picked replaces the program's, the old one is kept
-        // under the backup name, the new one started and this one told to exit.
+        // btnSWUpdate_MouseUp → SoftwareUpdate: the program's own exe picked is refused (the picked path has '/');
+        // the exe picked then replaces the program's, the old one is kept under the backup name, the new one
+        // started and this one told to exit.
         [Fact]
         public void UpdateReplacesTheProgramAndStartsIt()
         {
             string exe = Restart.Script(Path.Combine(main.Folder, "JuLIStage.exe"), "old");
-            main.Pick = Restart.Script(Path.Combine(TestFolder.Make(), "New.exe"), "new");
             FormSystemSetting settings = main.OpenSettings();
             using (Restart restart = new Restart(main))
             {
+                main.Pick = exe;
+                main.Press(settings, "btnSWUpdate_MouseUp");
+                Assert.Contains(main.Form.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_SERVERERROR01), main.Alerts);
+                Assert.False(File.Exists(Path.Combine(main.Folder, "JuLIStage_old.exe")));
+                main.Pick = Restart.Script(Path.Combine(TestFolder.Make(), "New.exe"), "new");
                 main.Press(settings, "btnSWUpdate_MouseUp");
                 Wait(() => File.Exists(exe + ".started"));
                 Assert.True(restart.Exited);

@@ -596,8 +596,9 @@ namespace JuLIStage
                 if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     // Picking the running exe itself is refused; renaming it first would leave
-                    // nothing to copy. The path comparison is exact and case-sensitive.
-                    if(openFileDialog.FileName.Equals(((FormMain)Owner).m_softwarepath + "\\" + Properties.Resources.software_path) == true)
+                    // nothing to copy. The full paths are compared with one separator (a path picked
+                    // under Mono has '/'); the comparison is case-sensitive.
+                    if(System.IO.Path.GetFullPath(openFileDialog.FileName.Replace('\\', '/')).Equals(System.IO.Path.GetFullPath((((FormMain)Owner).m_softwarepath + "\\" + Properties.Resources.software_path).Replace('\\', '/'))) == true)
                     {
                         m_Delegate.ShowAlertMessage(m_Delegate.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_SERVERERROR01), false, true, false, false, false, false, false);
                         return;
