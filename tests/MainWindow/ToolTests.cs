@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -66,20 +65,25 @@ namespace Tests.MainWindow
         }
 
         // Job 17: the record tool writes the recorder program it carries into the software folder and starts it. The
-        // program it carries is outside code that isn't here (an empty resource): nothing is written and the start
-        // fails with "file not found" (Win32Exception), so the job ends there.
+        // program it carries is an empty resource here, which the writer leaves unwritten: the recorder the tool
+        // starts is the stand-in the build puts beside the program's exe, copied into this software folder.
         [Fact]
         public void RecordToolStartsTheRecorderProgramItCarries()
         {
-            Exception failed = null;
-            w.Ui(() =>
-            {
-                try { w.Call("btnRecordMode_MouseUp", null, null); }
-                catch (TargetInvocationException e) { failed = e.InnerException; }
-            });
-            Assert.IsType<Win32Exception>(failed);
-            Assert.Empty(Directory.GetFiles(w.Dir, "*.exe"));
+            string recorder = Path.Combine(w.Dir, "SelvaTo Recoder.exe");
+            File.Copy(Path.Combine(Path.GetDirectoryName(typeof(FormMain).Assembly.Location), "SelvaTo Recoder.exe"), recorder);
+            byte[] built = File.ReadAllBytes(recorder);
+            w.Ui(() => w.Call("btnRecordMode_MouseUp", null, null));
+            int pid = 0;
+            MainWindow.Wait(() => (pid = Running(recorder)) != 0);
+            System.Diagnostics.Process.GetProcessById(pid).Kill();
+            Assert.Equal(built, File.ReadAllBytes(recorder));
         }
+
+        /// <summary>The process that runs this program file, 0 if none (under Mono a program's process is named after
+        /// Mono, so it is found by its command line, which keeps the path as the program joined it).</summary>
+        static int Running(string program) => Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(n => n.All(char.IsDigit)).Select(int.Parse)
+            .FirstOrDefault(id => { try { return File.ReadAllText($"/proc/{id}/cmdline").Replace('\\', '/').Contains(program); } catch (IOException) { return false; } });
 
         // Job 18: a device change (WM_DEVICECHANGE; Mono delivers none, so OnDeviceChange is called as WndProc calls it)
         // while the controller's port is not among the system's ports: CameraDeviceChangeApply releases the camera,
