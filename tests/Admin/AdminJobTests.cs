@@ -395,16 +395,37 @@ namespace Tests.Admin
             Assert.Equal(new[] { "0", "0", "0" }, new[] { Text("txtDeviceRunningTime"), Text("txtCameraHWReset"), Text("txtSerialSWReset") });
         }
 
-        // btnRunZip packs the logs into a workspace folder of the device (7-Zip is not here: no archive, nothing uploaded)
-        // and leaves no folder behind.
+        // btnRunZip packs the log folders into a workspace folder of the device, archives that with 7-Zip (the stand-in)
+        // and uploads the archive to the log server (on this machine, named by JULISTAGE_LOG_SERVER); nothing is left.
         [Fact]
-        public void LogZipRunsToTheEnd()
+        public void LogZipUploadsTheLogFolders()
         {
-            Click("btnRunZip", false);
-            Wait(() => Text("txt_log").Contains("all task is finished."), 20);
+            foreach (string log in new[] { "LOG", "CAMERALOG" })
+                File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(main.Folder, log)).FullName, "zip.txt"), log);
+            var uploaded = new System.Collections.Generic.Dictionary<string, byte[]>();
+            using (Settings.FtpServer ftp = new Settings.FtpServer(uploaded))
+            {
+                Environment.SetEnvironmentVariable("JULISTAGE_LOG_SERVER", ftp.Address);
+                try
+                {
+                    Click("btnRunZip", false);
+                    Wait(() => Text("txt_log").Contains("all task is finished."), 60);
+                }
+                finally { Environment.SetEnvironmentVariable("JULISTAGE_LOG_SERVER", null); }
+            }
             ProgressClosed();
-            Assert.Contains("create zip files.", Text("txt_log"));
-            Assert.DoesNotContain("uploding is ok.", Text("txt_log"));
+            var upload = uploaded.Single();
+            Assert.Matches(@"^IQM/JuLI_Stage/SIM0001_\d{12}\.7z$", upload.Key);
+            Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(main.Folder, "WORKSPACE")));
+            // The archive holds the workspace folder, which holds an archive of each log folder.
+            string dir = TestFolder.Make(), archive = Path.Combine(dir, "upload.7z");
+            File.WriteAllBytes(archive, upload.Value);
+            admin.ExtractFile(archive, dir);
+            foreach (string log in new[] { "LOG", "CAMERALOG" })
+            {
+                admin.ExtractFile(Path.Combine(dir, Path.GetFileNameWithoutExtension(upload.Key), log + ".7z"), dir);
+                Assert.Equal(log, File.ReadAllText(Path.Combine(dir, log, "zip.txt")));
+            }
         }
 
         // Activation asks for the admin password (none is given: refused, nothing done); clear writes the scratch flag off.

@@ -9,8 +9,8 @@ using System.Threading;
 namespace Tests.Settings
 {
     /// <summary>
-    /// A minimal FTP server on this machine for the update check: any user, passive mode, RETR of
-    /// the files it is given by path. It records the commands it took.
+    /// A minimal FTP server on this machine for the update check and the log upload: any user, passive
+    /// mode, RETR of the files it is given by path, STOR into them. It records the commands it took.
     /// </summary>
     public sealed class FtpServer : IDisposable
     {
@@ -65,10 +65,13 @@ namespace Tests.Settings
                         Reply($"227 Entering Passive Mode (127,0,0,1,{port >> 8},{port & 255})");
                         break;
                     case "RETR":
+                    case "STOR":
                         string path = (arg.StartsWith("/") ? arg : cwd.TrimEnd('/') + "/" + arg).TrimStart('/');
-                        if (data == null || !files.TryGetValue(path, out byte[] content)) { Reply("550 not found"); break; }
-                        Reply("150 sending");
-                        using (TcpClient d = data.AcceptTcpClient()) d.GetStream().Write(content, 0, content.Length);
+                        if (data == null || verb == "RETR" && !files.ContainsKey(path)) { Reply("550 not found"); break; }
+                        Reply("150 transfer");
+                        using (TcpClient d = data.AcceptTcpClient())
+                            if (verb == "RETR") d.GetStream().Write(files[path], 0, files[path].Length);
+                            else { MemoryStream m = new MemoryStream(); d.GetStream().CopyTo(m); lock (files) files[path] = m.ToArray(); }
                         data.Stop();
                         data = null;
                         Reply("226 done");

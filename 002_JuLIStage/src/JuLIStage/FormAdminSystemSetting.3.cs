@@ -807,11 +807,12 @@ namespace JuLIStage
         {
             m_bRunZipThread = true;
 
-            // The folder name is the device serial with leading NUL characters stripped, then an
+            // The folder name is the device serial without its NUL padding (a serial shorter than
+            // 16 characters is padded after it, see StageSerialSetRequest), then an
             // underscore, then the four-digit year and two-digit month, day, hour and minute. For
             // example, serial JS12 at 9:05 on the 3rd of month 7 gives names such as
             // JS12_<year>07030905.
-            string strTargetFolderPath = ((FormMain)Owner).m_softwarepath + string.Format("\\WORKSPACE\\{0}_{1}{2:00}{3:00}{4:00}{5:00}", m_Serial.m_DeviceSerial.TrimStart('\0'),
+            string strTargetFolderPath = ((FormMain)Owner).m_softwarepath + string.Format("\\WORKSPACE\\{0}_{1}{2:00}{3:00}{4:00}{5:00}", m_Serial.m_DeviceSerial.Trim('\0'),
                     DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute);
             if (System.IO.Directory.Exists(strTargetFolderPath) == false)
             {
@@ -850,7 +851,8 @@ namespace JuLIStage
                 PrintSocketLog(string.Format("{0}", strUploadFileName));
                 FileInfo fi = new FileInfo(strUploadFileName);
 
-                ClassFTP FTPConnect = new ClassFTP("ftp://203.0.113.39", "<FTP_USERNAME>", "<FTP_PASSWORD>");
+                // The log server's address is a setting (JULISTAGE_LOG_SERVER), else the maker's.
+                ClassFTP FTPConnect = new ClassFTP(Environment.GetEnvironmentVariable("JULISTAGE_LOG_SERVER") ?? "ftp://203.0.113.39", "<FTP_USERNAME>", "<FTP_PASSWORD>");
                 FTPConnect.upload("IQM/JuLI_Stage/" + fi.Name, strUploadFileName);
 
                 PrintSocketLog("uploding is ok.");
