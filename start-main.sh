@@ -9,6 +9,8 @@ bin="$root/002_JuLIStage/bin/Debug/net48"
 [ -f "$bin/JuLIStage.exe" ] || { echo "build first: dotnet build JuLIStage.sln" >&2; exit 1; }
 # The code's paths join folders with '\'; OpenCV's native library and Windows Forms share the process.
 export MONO_IOMAP=all DESKTOP_SESSION=kde
+# The update check's and the log upload's FTP servers: this machine unless set (never the code's own addresses).
+export JULISTAGE_UPDATE_SERVER="${JULISTAGE_UPDATE_SERVER:-ftp://127.0.0.1/}" JULISTAGE_LOG_SERVER="${JULISTAGE_LOG_SERVER:-ftp://127.0.0.1/}"
 pids=()
 if [ "$1" != "--no-device" ]; then
   out="$(bash "$root/stubs/SerialDevice/start.sh")"
