@@ -60,13 +60,9 @@ namespace Tests.Admin
         void Mouse(string on, MouseButtons button, int x, int y) => main.Ui(() =>
             typeof(Control).GetMethod(on, Any).Invoke(C<Control>("picView"), new object[] { new MouseEventArgs(button, 1, x, y, 0) }));
 
-        /// <summary>A SYSTEMINFO.XML value once the file is whole (the serial thread may be writing it).</summary>
-        object Saved(string name)
-        {
-            for (int i = 0; ; i++)
-                try { return main.Saved(name); }
-                catch (System.Xml.XmlException) when (i < 50) { Thread.Sleep(50); }
-        }
+        /// <summary>A SYSTEMINFO.XML value. Read only once the program's writes are done: under Mono a write that
+        /// meets an open reader fails with the file already emptied.</summary>
+        object Saved(string name) => main.Saved(name);
 
         int Count(string ids) => main.Frames(ids).Length;
 
@@ -99,6 +95,13 @@ namespace Tests.Admin
         /// <summary>Waits until no progress dialog the job opened is left showing.</summary>
         void ProgressClosed() => Wait(() => main.Ui(() => !Application.OpenForms.OfType<FormProgress>().Any(f => f.Visible)), 20, "progress closed");
 
+        /// <summary>The device's answers to the last zero point writes are all taken (StageInitialPointRequest clears each axis' flag).</summary>
+        bool ZeroPointsAnswered()
+        {
+            var r = main.Form.m_Serial.m_ResponseStatus;
+            return r.m_bResponseInitialPointX && r.m_bResponseInitialPointY && r.m_bResponseInitialPointZ;
+        }
+
         // btnPointInit writes the three zero points; btnPointRead reads them back into the boxes; the main window keeps them.
         [Fact]
         public void InitPointsAreWrittenAndReadBack()
@@ -109,7 +112,8 @@ namespace Tests.Admin
             {
                 Type("txtInitPointX", "1234"); Type("txtInitPointY", "-5678"); Type("txtInitPointZ", "90");
                 Click("btnPointInit");
-                Wait(() => main.Frames("EZ").Any(l => l.StartsWith("<- EZ 53-77-00-00-00-5A")), 20);
+                // The echoes taken (each fills its box), so that only the read's answers fill the emptied boxes.
+                Wait(ZeroPointsAnswered, 20, "the zero points' echoes");
                 Assert.Contains("<- EX 53-77-00-00-04-D2", main.Frames("EX"));
                 foreach (string box in new[] { "txtInitPointX", "txtInitPointY", "txtInitPointZ" }) Type(box, "");
                 Click("btnPointRead");
@@ -122,8 +126,7 @@ namespace Tests.Admin
                 // The zero point the other jobs start from, back.
                 Type("txtInitPointX", zero.X.ToString()); Type("txtInitPointY", zero.Y.ToString()); Type("txtInitPointZ", zeroZ.ToString());
                 Click("btnPointInit");
-                Wait(() => main.Form.m_StageInitPoint == zero, 20);
-                Thread.Sleep(300);
+                Wait(() => ZeroPointsAnswered() && main.Form.m_StageInitPoint == zero, 20);
             }
         }
 
