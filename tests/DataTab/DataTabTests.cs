@@ -207,20 +207,8 @@ namespace Tests.DataTab
                 Bitmap single = PickA01(data);
 
                 // Mono's save dialog, answered as a user would: the Png type, a name, Save.
-                Timer answer = new Timer { Interval = 200 };
-                answer.Tick += (s, e) =>
-                {
-                    Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Save As");
-                    if (dialog == null) return;
-                    answer.Stop();
-                    ComboBox[] boxes = dialog.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ToArray();
-                    boxes.Single(c => c.Text.StartsWith("Jpeg")).SelectedIndex = 3;
-                    boxes.Single(c => c.Text == "").Text = folder + "/single.png";
-                    dialog.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
-                };
-                answer.Start();
+                Tests.MapEditor.Ui.FileName(folder + "/single.png", 4);
                 Click(data, "btnMergeSave_MouseUp");
-                answer.Dispose();
                 // The bright level 50 in every plane, GFP's 50 added to green.
                 Assert.True(File.Exists(Path.Combine(folder, "single.PNG")));
                 using (Bitmap saved = new Bitmap(Path.Combine(folder, "single.PNG")))

@@ -54,9 +54,10 @@ namespace Tests.MapEditor
             timer.Start();
         }
 
-        /// <summary>Answers the next Save/Open file dialog with path.</summary>
-        public static void FileName(string path) => Answer<FileDialog>(d =>
+        /// <summary>Answers the next Save/Open file dialog with path (and the file type of the filter's 1-based index, when one is given).</summary>
+        public static void FileName(string path, int type = 0) => Answer<FileDialog>(d =>
         {
+            if (type > 0) Get<ComboBox>(d, "fileTypeComboBox").SelectedIndex = type - 1;
             Get<ComboBox>(d, "fileNameComboBox").Text = path;
             Get<Button>(d, "openSaveButton").PerformClick();
         });
