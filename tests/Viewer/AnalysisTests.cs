@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -39,14 +40,44 @@ namespace Tests.Viewer
         [Fact]
         public void GrowthCurveResultsAreSavedAndLoadBack()
         {
-            string root = DataFolder("TL_1", 1, 2, Camera);
+            // Cells (a fine texture) fill the bright field's left half; GFP is drawn as a green
+            // band 300 (then 600) px wide on the cells and one of 400 px on the cell-free half.
+            string root = DataFolder("TL_1", 1, 2, Camera), project = Path.Combine(root, "TL_1");
+            string xml = Path.Combine(project, "PROJECTINFO.XML");
+            File.WriteAllText(xml, File.ReadAllText(xml).Replace("<GFP>FALSE</GFP>", "<GFP>TRUE</GFP>").Replace("GFP=\"0\"", "GFP=\"2\""));
+            int[] green = { 300, 600 };
+            for (int c = 0; c < 2; c++)
+            {
+                using (Bitmap b = TestProject.Plain(Camera, 128))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                    using (var cells = new HatchBrush(HatchStyle.Percent50, Color.Black, Color.White))
+                        g.FillRectangle(cells, 0, 0, Camera.Width / 2, Camera.Height);
+                    TestProject.SaveImage(project, 1, "BRIGHT", c, b);
+                }
+                using (Bitmap b = TestProject.Plain(Camera, 0))
+                {
+                    using (Graphics g = Graphics.FromImage(b))
+                    {
+                        g.FillRectangle(Brushes.Lime, 100, 200, green[c], 1000);
+                        g.FillRectangle(Brushes.Lime, 1300, 200, 400, 1000);
+                    }
+                    TestProject.SaveImage(project, 1, "GFP", c, b);
+                }
+            }
             using (var main = Open(root, true))
             {
                 var form = OpenAnalysis(main, "Growth_Curve");
-                RunOverThePlate(form, Path.Combine(root, "TL_1"), Path.Combine("Groth Curve", "ConfluenceValueList.osl"));
+                RunOverThePlate(form, project, Path.Combine("Groth Curve", "ConfluenceValueList.osl"));
 
                 var saved = (Dictionary<string, Algorithm.Confluence.ConfluenceValue>)Call(form, "LoadAnalysisBasic");
                 Assert.Equal(2, saved["A0100001"].Values[0].Count);
+                // The green area inside the cells as a share of the image (hundredths of a percent).
+                for (int c = 0; c < 2; c++)
+                {
+                    double share = green[c] * 1000 * 10000d / (Camera.Width * Camera.Height);
+                    Assert.InRange(saved["A0100001"].Values[1][c], share - 10, share + 10);
+                }
             }
         }
 

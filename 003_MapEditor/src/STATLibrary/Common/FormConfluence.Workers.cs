@@ -306,7 +306,7 @@ namespace STATLibrary.Common
                 {
                     m_SegmentedImages[ch] = null;
                     if (!analysisParam.m_bChannel[ch] || m_Images[ch] == null) continue;
-                    m_ConfluenceInfo.m_MaskImg = mask;
+                    m_ConfluenceInfo.m_MaskImg = Array.ConvertAll(mask, v => v != 0 ? (byte)1 : (byte)0);
                     m_ConfluenceInfo.FlouscenceConfluence((CHANNEL)ch, size, m_Images[ch]);
                     m_ConfluenceInfo.FlouscenceConfluenceDraw((CHANNEL)ch, size, m_ConfluenceInfo.m_FLevel);
                     byte[] region = new byte[nPixels];
