@@ -177,6 +177,15 @@ namespace Tests.DataTab
             return NewView(data, () => Click(data, "picDish_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, a01.X, a01.Y, 0)));
         }
 
+        /// <summary>Waits until the viewer's centre shows the colour; returns the colour shown last.</summary>
+        public static Color Shown(FormData data, Color expected)
+        {
+            PictureBox view = Get<PictureBox>(data, "picView");
+            Color shown = Color.Empty;
+            Wait(() => { lock (view) if (view.Image != null) using (Bitmap b = new Bitmap(view.Image)) shown = b.GetPixel(b.Width / 2, b.Height / 2); return shown.ToArgb() == expected.ToArgb(); }, 8000);
+            return Color.FromArgb(shown.ToArgb());
+        }
+
         /// <summary>Runs the action and waits until the viewer shows a new picture; returns a copy.</summary>
         public static Bitmap NewView(FormData data, Action action)
         {

@@ -18,13 +18,15 @@ namespace Tests.DataTab
         static readonly Size Small = new Size(64, 48);
 
         // Job 1: the tab lists the time-lapse projects by name, opens the first and fills its lists; a click on another
-        // row opens that project with its own lists.
+        // row opens that project with its own lists. Each project opened shows its first point's first image (bright
+        // and RFP merged), with no well clicked, also when the earlier one is opened again.
         [Fact]
         public void ListsAndOpensAProject()
         {
             using (FormMain main = MakeMain(TestFolder.Make()))
             {
-                MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 2, 3, BrightRfp, Small);
+                string b = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 2, 3, BrightRfp, Small);
+                using (Bitmap bright = Plain(Small, 120)) bright.Save(b + "/A01/POINT 00001/BRIGHT/00000.PNG", ImageFormat.Png);
                 MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 2, BrightRfp, Small);
                 FormData data = Open(main);
                 DataGridView list = Get<DataGridView>(data, "FolderList");
@@ -32,10 +34,15 @@ namespace Tests.DataTab
                 Assert.Equal("A run", Get<Label>(data, "txtTitle").Text);
                 Assert.True(Get<DataGridView>(data, "drvInfo").Rows.Count > 0);
                 Assert.Equal(2, Get<FOLDERLISTINFO[]>(data, "m_ImageList")[0].m_List.Count);
+                // Bright 50 in every plane, RFP's 50 added to red.
+                Assert.Equal(Color.FromArgb(100, 50, 50), Shown(data, Color.FromArgb(100, 50, 50)));
 
                 ClickRow(data, 1);
                 Assert.Equal("B run", Get<Label>(data, "txtTitle").Text);
                 Assert.Equal(3, Get<FOLDERLISTINFO[]>(data, "m_ImageList")[2].m_List.Count);
+                Assert.Equal(Color.FromArgb(170, 120, 120), Shown(data, Color.FromArgb(170, 120, 120)));
+                ClickRow(data, 0);
+                Assert.Equal(Color.FromArgb(100, 50, 50), Shown(data, Color.FromArgb(100, 50, 50)));
             }
         }
 
@@ -174,7 +181,6 @@ namespace Tests.DataTab
                 MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B movie", 1, 1, new[] { true, false, false, false }, Small, video: true);
                 FormData data = Open(main);
                 ClickRow(data, 1);
-                PickA01(data);
                 Assert.True(Wait(() => Get<object>(data, "m_Video") != null && (bool)Property(Get<object>(data, "m_Video"), "Playing")));
                 object video = Get<object>(data, "m_Video");
                 Assert.Equal(20.0, Property(Get<object>(data, "SliderMovie"), "MaxValue"));
@@ -311,8 +317,8 @@ namespace Tests.DataTab
             }
         }
 
-        // Job 11, on a project opened after an RFP one: z-stack browse shows a slice; apply (to all wells) makes it the
-        // cycle's image; fine focus takes the sharpest slice; roll back restores the default one.
+        // Job 11, on a project opened after an RFP one: z-stack browse (down and up) shows a slice; apply (to all wells)
+        // makes it the cycle's image; fine focus takes the sharpest slice; roll back restores the default one.
         [Fact]
         public void ZStackBrowseApplyFineFocusAndRollBack()
         {
@@ -327,8 +333,12 @@ namespace Tests.DataTab
                 DataGridView stack = Get<DataGridView>(data, "ZStackList");
                 Assert.Equal(4, stack.Rows.Count);
                 Bitmap slice = NewView(data, () => Click(data, "btnZStackDown_MouseUp"));
-                Assert.Equal(1, stack.SelectedRows[0].Index);
                 Assert.Equal(5 + 2, slice.GetPixel(300, 300).G);
+                // Down to the sharp slice and up again: row 1 alone is selected, and shown.
+                NewView(data, () => Click(data, "btnZStackDown_MouseUp"));
+                slice = NewView(data, () => Click(data, "btnZStackUp_MouseUp"));
+                Assert.Equal(5 + 2, slice.GetPixel(300, 300).G);
+                Assert.Equal(new[] { 1 }, stack.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
 
                 // -1 while the copy is still being written.
                 Func<int, int, int, int> pixel = (point, x, y) => { try { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(path + "/A01/POINT 0000" + point + "/BRIGHT/00000.PNG")))) return b.GetPixel(x, y).G; } catch (Exception) { return -1; } };

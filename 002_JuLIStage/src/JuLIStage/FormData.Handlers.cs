@@ -61,8 +61,9 @@ namespace JuLIStage
         }
 
         /// <summary>
-        /// Fills the per-channel image lists of the selected point, one entry per cycle, and sets
-        /// the movie slider's range to the bright channel's count.
+        /// Fills the per-channel image lists of the selected point, one entry per cycle, sets the
+        /// movie slider's range to the bright channel's count, and shows the first image (or video)
+        /// as a click on the point's well does.
         /// </summary>
         private void LoadImageList()
         {
@@ -100,6 +101,8 @@ namespace JuLIStage
             SliderMovie.CalcLocation(1, 1, m_ImageList[0].m_List.Count, 1, false);
             if (m_ImageList[0].m_List.Count > 0)
                 m_nImageSelectedIndex = 0;
+            ZStackImageLoadThread(true);
+            PreviewByMode(false, true);
         }
 
         /// <summary>
@@ -199,7 +202,8 @@ namespace JuLIStage
             if (ZStackList.SelectedRows.Count < 1) return;
             int nIndex = ZStackList.SelectedRows[0].Index + nStep;
             if (nIndex < 0 || nIndex >= ZStackList.Rows.Count) return;
-            ZStackList.Rows[nIndex].Selected = true;
+            // The current cell moves the one selected row (under Mono a row's Selected adds to the others).
+            ZStackList.CurrentCell = ZStackList.Rows[nIndex].Cells[0];
             ZStackList.FirstDisplayedScrollingRowIndex = nIndex;
         }
 
