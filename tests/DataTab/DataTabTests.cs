@@ -340,14 +340,22 @@ namespace Tests.DataTab
                 Assert.Equal(5 + 2, slice.GetPixel(300, 300).G);
                 Assert.Equal(new[] { 1 }, stack.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
 
-                // -1 while the copy is still being written.
+                // The progress dialog is modal in the program (the hidden FormMain shows none): an apply's click returns
+                // once its copy thread hides it, and the images are read only then (under Mono a copy over a file open
+                // elsewhere fails with the file emptied). Each apply waits for the tab's slice read, whose end hides it too.
+                Global.DELEGATE given = Get<Global.DELEGATE>(data, "m_Delegate");
+                bool progress = false;
+                given.ShowDialogProgress = () => { progress = true; Wait(() => !progress); return DialogResult.OK; };
+                given.HideProgress = stop => progress = false;
+                System.ComponentModel.BackgroundWorker read = Get<System.ComponentModel.BackgroundWorker>(data, "ZStackImageLoadBackgroundWorker");
+                Action<string> apply = handler => { Wait(() => !read.IsBusy); Click(data, handler); };
                 Func<int, int, int, int> pixel = (point, x, y) => { try { using (Bitmap b = new Bitmap(new MemoryStream(File.ReadAllBytes(path + "/A01/POINT 0000" + point + "/BRIGHT/00000.PNG")))) return b.GetPixel(x, y).G; } catch (Exception) { return -1; } };
                 Click(data, "lblApplyAll_MouseUp_1");
-                Click(data, "btnApplyStack_MouseUp");
+                apply("btnApplyStack_MouseUp");
                 Assert.True(Wait(() => pixel(1, 1, 1) == 7 && pixel(2, 1, 1) == 7));
-                Click(data, "btnFineFocus_MouseUp");
+                apply("btnFineFocus_MouseUp");
                 Assert.True(Wait(() => pixel(1, 1, 1) == 0 && pixel(1, 9, 1) == 200 && pixel(2, 9, 1) == 200));
-                Click(data, "btnStackRollBack_MouseUp");
+                apply("btnStackRollBack_MouseUp");
                 Assert.True(Wait(() => pixel(1, 1, 1) == 5 && pixel(2, 9, 1) == 5));
             }
         }
