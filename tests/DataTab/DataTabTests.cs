@@ -353,6 +353,7 @@ namespace Tests.DataTab
                 Click(data, "lblApplyAll_MouseUp_1");
                 apply("btnApplyStack_MouseUp");
                 Assert.True(Wait(() => pixel(1, 1, 1) == 7 && pixel(2, 1, 1) == 7));
+                Assert.Equal(new[] { 0 }, stack.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
                 apply("btnFineFocus_MouseUp");
                 Assert.True(Wait(() => pixel(1, 1, 1) == 0 && pixel(1, 9, 1) == 200 && pixel(2, 9, 1) == 200));
                 apply("btnStackRollBack_MouseUp");

@@ -238,7 +238,7 @@ namespace JuLIStage
             ThreadPool.QueueUserWorkItem(ZStackApplyThread, new object[] { nTarget, btnApplyAllWell.m_bLock, btnApplyAllCycle.m_bLock, FolderList.SelectedRows[0].Cells["Path"].Value.ToString() });
             m_Delegate.ShowDialogProgress();
             if (ZStackList.Rows.Count > 0)
-                ZStackList.Rows[0].Selected = true;
+                ZStackList.CurrentCell = ZStackList.Rows[0].Cells[0];
         }
 
         /// <summary>
