@@ -204,13 +204,34 @@ namespace Tests.Viewer
         [Fact]
         public void WholeIntensityResultsAreSavedAndLoadBack()
         {
-            string root = DataFolder("TL_1", 1, 2, new Size(64, 48));
+            // GFP spots of a size for each well and cycle: A01 (the well selected at load) and A02.
+            Size size = new Size(64, 48);
+            string root = DataFolder("TL_1", 1, 2, size), project = Path.Combine(root, "TL_1");
+            AddSecondWell(project, 2, size, 100);
+            string xml = Path.Combine(project, "PROJECTINFO.XML");
+            File.WriteAllText(xml, File.ReadAllText(xml).Replace("<GFP>FALSE</GFP>", "<GFP>TRUE</GFP>"));
+            var means = new Dictionary<string, int[]> { { "A01", new int[2] }, { "A02", new int[2] } };
+            foreach (var well in means)
+                for (int c = 0; c < 2; c++)
+                    using (Bitmap b = TestProject.Plain(size, 0))
+                    {
+                        using (Graphics g = Graphics.FromImage(b)) g.FillEllipse(Brushes.Lime, 5, 5, 10 + 12 * c, well.Key == "A01" ? 8 : 30);
+                        int sum = 0;
+                        for (int y = 0; y < size.Height; y++)
+                            for (int x = 0; x < size.Width; x++) sum += b.GetPixel(x, y).G;
+                        well.Value[c] = sum / (size.Width * size.Height);
+                        b.Save(Directory.CreateDirectory(Path.Combine(project, well.Key, "POINT 0000" + (well.Key == "A01" ? 1 : 2), "GFP")).FullName + "/" + c.ToString("00000") + ".PNG");
+                    }
             using (var main = Open(root, true))
             {
                 Assert.True((bool)Call(main, "AnalysisSelectComplete", "Whole_Intensity_Level", null));
 
-                var saved = new Method.FileSerialize<Algorithm.Intensity.IntensityOfProject>(Information.AnalysisType.Whole_Intensity_Level, Path.Combine(root, "TL_1")).LoadData();
-                Assert.NotNull(saved.IntensityOfWellPlates[2]);
+                var saved = new Method.FileSerialize<Algorithm.Intensity.IntensityOfProject>(Information.AnalysisType.Whole_Intensity_Level, project).LoadData();
+                foreach (var well in means)
+                    Assert.Equal(well.Value, saved.IntensityOfWellPlates[1].Find(well.Key).PointsIntensity[0].Select(i => i.Average));
+                // The plate keeps its selection.
+                var points = Get<Draw.ComponentInfo>(main, "m_DrawComponentInfo").projectManager.PlatePointList;
+                Assert.Equal(new[] { "A01" }, points.Where(p => p.bSelected).Select(p => p.WellString));
             }
         }
 

@@ -147,8 +147,8 @@ namespace Algorithm.Intensity
                 StateMonitor.points = well.POINTS.Count;
                 for (int point = 0; point < well.POINTS.Count; point++)
                 {
-                    // Point numbers passed on are 1-based. Example: loop index 0 asks for point 1.
-                    IntensityOfCycleImage intensityOfCycleImage = GetIntensityCycleImage(channel, well.Name, point+1);
+                    // The point's move index names its folder (POINT 00002 for move index 2).
+                    IntensityOfCycleImage intensityOfCycleImage = GetIntensityCycleImage(channel, well.Name, well.POINTS[point].MoveIndex);
                     if (intensityOfWell.PointsIntensity == null) intensityOfWell.PointsIntensity = new List<IntensityOfCycleImage>();
                     // If a stop is requested, the partly filled point list is still added before
                     // the loop ends.

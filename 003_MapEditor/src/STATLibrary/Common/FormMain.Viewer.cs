@@ -524,7 +524,8 @@ namespace STATLibrary.Common
                 Method.FileSerialize<Algorithm.Intensity.IntensityOfProject> file = new Method.FileSerialize<Algorithm.Intensity.IntensityOfProject>(analysis, projectPath);
                 Algorithm.Intensity.IntensityCalculator calculator = new Algorithm.Intensity.IntensityCalculator(m_DrawComponentInfo);
                 calculator.StateMonitor.bExportChannel = info.m_bChannelSave.Clone() as bool[];
-                calculator.StateMonitor.ExportPointInfo = m_DrawComponentInfo.projectManager.PlatePointList;
+                calculator.StateMonitor.ExportPointInfo = PlateInfo.Point.COPY(m_DrawComponentInfo.projectManager.PlatePointList);
+                calculator.StateMonitor.ExportPointInfo.ForEach(p => p.bSelected = true);
                 Algorithm.Intensity.IntensityOfProject intensity = null;
                 calculator.Run(ref intensity);
                 if (intensity == null) return false;
