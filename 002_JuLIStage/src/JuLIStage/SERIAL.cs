@@ -870,8 +870,9 @@ namespace JuLIStage
         }
 
         /// <summary>
-        /// Clears the loop flags, closes the port and waits (up to a second) for the reader to end:
-        /// a reader ending later would close the port that StartSerialThread opens next.
+        /// Clears the loop flags, closes the port and waits (up to a second each) for the reader and
+        /// the writer to end: a reader ending later would close the port that StartSerialThread
+        /// opens next, and a writer still running beside the next one sends a packet twice.
         /// Always returns true.
         /// </summary>
         public bool StopSerialThread()
@@ -881,6 +882,7 @@ namespace JuLIStage
             m_bWriteDataCheckThread = false;
             this.SerialClose();
             if (m_ReadDataThread != null && m_ReadDataThread != Thread.CurrentThread) m_ReadDataThread.Join(1000);
+            if (m_WriteDataCheckThread != null && m_WriteDataCheckThread != Thread.CurrentThread) m_WriteDataCheckThread.Join(1000);
             return true;
         }
 
