@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Management;
 using System.Runtime.InteropServices;
 
@@ -88,9 +89,11 @@ namespace JuLIStage
             if (IsDriveMapped(sDriveLetter))
                 DisconnectNetworkDrive(sDriveLetter, true);
 
-            // Null password and user name mean the current user's credentials. The returned error
-            // code is discarded, so a failed mapping is silent.
-            WNetAddConnection2(ref oNetworkResource, null, null, 0);
+            // Null password and user name mean the current user's credentials. A nonzero returned
+            // error code is raised as a Win32Exception.
+            int iResult = WNetAddConnection2(ref oNetworkResource, null, null, 0);
+            if (iResult != 0)
+                throw new Win32Exception(iResult);
         }
 
         public static int DisconnectNetworkDrive(string sDriveLetter, bool bForceDisconnect)
