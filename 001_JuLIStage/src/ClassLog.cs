@@ -20,6 +20,8 @@ namespace JuLIStage
         Log[] m_queue;
         int m_Front;
         int m_Rear;
+        // Guards the queue indices and the thread flags.
+        readonly object m_lock = new object();
 
         // Log Thread Flag
         bool LOG_THREAD = false;
@@ -55,8 +57,11 @@ namespace JuLIStage
 
         public void StopLogThread()
         {
-            LOG_THREAD = false;
-            LOG_CHECK_THREAD = false;
+            lock (m_lock)
+            {
+                LOG_CHECK_THREAD = false;
+                LOG_THREAD = false;
+            }
         }
 
         /// <summary>
@@ -80,14 +85,22 @@ namespace JuLIStage
                     file.Close();
                 }
             }
-            catch
+            catch (Exception ex)
             {
                 // not completed.
                 // Error Log
-                m_Rear--;
-                // If the write fails, the read index steps back so the same entry is tried on the
-                // next pass. It wraps from 0 to the last slot (255).
-                if (m_Rear < 0) m_Rear = (m_queue.Length - 1);
+                System.Diagnostics.Trace.WriteLine(ex.Message);
+                lock (m_lock)
+                {
+                    // If the write fails for a passing I/O reason, the read index steps back so the
+                    // same entry is tried on the next pass. It wraps from 0 to the last slot (255).
+                    if (ex is IOException && !(ex is DirectoryNotFoundException) && !(ex is PathTooLongException) && !(ex is DriveNotFoundException))
+                    {
+                        int rear = m_Rear - 1;
+                        if (rear < 0) rear = (m_queue.Length - 1);
+                        if (rear != m_Front) m_Rear = rear;
+                    }
+                }
             }
         }
 
@@ -116,10 +129,13 @@ namespace JuLIStage
                 Thread.Sleep(10);
 
                 // This watchdog brings the writer loop back after it has exited.
-                if (LOG_THREAD == false)
+                lock (m_lock)
                 {
-                    LOG_THREAD = true;
-                    ThreadPool.QueueUserWorkItem(LogThread);
+                    if (LOG_CHECK_THREAD && LOG_THREAD == false)
+                    {
+                        LOG_THREAD = true;
+                        ThreadPool.QueueUserWorkItem(LogThread);
+                    }
                 }
             }
             LOG_CHECK_THREAD = false;
@@ -128,19 +144,27 @@ namespace JuLIStage
         // Queue Method
         private Log ReadLog()
         {
-            Log log = m_queue[m_Rear];
-            m_Rear++;
-            // The read index wraps after the last slot, 255, back to 0.
-            if (m_Rear >= m_queue.Length) m_Rear = 0;
-            return log;
+            lock (m_lock)
+            {
+                Log log = m_queue[m_Rear];
+                m_Rear++;
+                // The read index wraps after the last slot, 255, back to 0.
+                if (m_Rear >= m_queue.Length) m_Rear = 0;
+                return log;
+            }
         }
 
         private void WriteLog(Log _log)
         {
-            m_queue[m_Front] = _log;
-            m_Front++;
-            // The write index wraps the same way. Nothing here checks for a full buffer.
-            if (m_Front == m_queue.Length) m_Front = 0;
+            lock (m_lock)
+            {
+                // A new entry is dropped while the buffer is full.
+                if ((m_Front + 1) % m_queue.Length == m_Rear) return;
+                m_queue[m_Front] = _log;
+                m_Front++;
+                // The write index wraps the same way.
+                if (m_Front == m_queue.Length) m_Front = 0;
+            }
         }
 
         private int CheckDataLength()
@@ -157,10 +181,13 @@ namespace JuLIStage
 
         private bool AbleUseQueue()
         {
-            if (m_Rear == m_Front)
-                return false;
-            else
-                return true;
+            lock (m_lock)
+            {
+                if (m_Rear == m_Front)
+                    return false;
+                else
+                    return true;
+            }
         }
 
         // Print Log
