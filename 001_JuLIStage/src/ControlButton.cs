@@ -80,7 +80,7 @@ namespace JuLIStage
                 m_Image[0].Dispose();
             if (m_Image[1] != null)
                 m_Image[1].Dispose();
-            if (m_Image[2] != null)
+            if (m_Image.Length > disable && m_Image[2] != null)
                 m_Image[2].Dispose();
             m_Image = null;
 
@@ -493,25 +493,39 @@ namespace JuLIStage
             Graphics g = CreateGraphics();
             try
             {
-                SizeF mSF = g.MeasureString(m_rmString, Font);
-
-                g.TranslateTransform(cX, cY);
-                g.RotateTransform(m_Angle);
-                g.TranslateTransform(-cX, -cY);
-
-                using (SolidBrush MyText = new SolidBrush(this.ForeColor))
-                {
-                    // Example: a 100x30 button with text measured 41.6x12 gives cX 50 and cY 15.
-                    // The cast comes before the halving, so the text is drawn at (50-20, 15-6) =
-                    // (30, 9) before rotation.
-                    g.DrawString(m_rmString, Font, MyText, cX - (int)mSF.Width / 2, cY - (int)mSF.Height / 2);
-                }
+                DrawRotatedText(g, cX, cY);
             }
             finally
             {
                 if (g != null)
                     g.Dispose();
             }
+        }
+
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            base.OnPaint(pevent);
+            if (m_Angle != 0)
+                DrawRotatedText(pevent.Graphics, this.Size.Width / 2, this.Size.Height / 2);
+        }
+
+        private void DrawRotatedText(Graphics g, int cX, int cY)
+        {
+            GraphicsState state = g.Save();
+            SizeF mSF = g.MeasureString(m_rmString, Font);
+
+            g.TranslateTransform(cX, cY);
+            g.RotateTransform(m_Angle);
+            g.TranslateTransform(-cX, -cY);
+
+            using (SolidBrush MyText = new SolidBrush(this.ForeColor))
+            {
+                // Example: a 100x30 button with text measured 41.6x12 gives cX 50 and cY 15.
+                // The cast comes before the halving, so the text is drawn at (50-20, 15-6) =
+                // (30, 9) before rotation.
+                g.DrawString(m_rmString, Font, MyText, cX - (int)mSF.Width / 2, cY - (int)mSF.Height / 2);
+            }
+            g.Restore(state);
         }
         #endregion
 
