@@ -83,16 +83,25 @@ namespace JuLIStage
 
             Thread.Sleep(150);
 
-            if (this.InvokeRequired)
+            try
             {
-                this.Invoke(new MethodInvoker(() =>
+                if (this.InvokeRequired)
                 {
-                    if (this.m_bClose == true)
+                    this.Invoke(new MethodInvoker(() =>
                     {
-                        this.Dispose();
-                    }
-                }));
+                        if (this.m_bClose == true)
+                        {
+                            this.Dispose();
+                        }
+                    }));
 
+                }
+            }
+            catch (System.ObjectDisposedException)
+            {
+            }
+            catch (System.InvalidOperationException)
+            {
             }
         }
 
