@@ -49,8 +49,8 @@ namespace JuLIStage
         [DllImport("user32.dll")]
         static extern bool HideCaret(IntPtr hWnd);
         /// <summary>
-        /// This overload never sets Cancel or the step label visible, and it keeps sub-step display
-        /// on. A lone Cancel takes the OK slot at x=372.
+        /// This overload shows Cancel and the step label only as requested, and it keeps sub-step
+        /// display on. A lone Cancel takes the OK slot at x=372.
         /// </summary>
         public FormProgressMessage(string _message, bool bStep, bool bOK, bool bCancel, bool bProcessKeyEventCheck)
         {
@@ -63,6 +63,7 @@ namespace JuLIStage
            
             m_Message = _message;
             m_bStep = bStep;
+            this.txtStep.Visible = m_bStep;
 
             m_bVisibleCancel = bCancel;
             m_bProcessKeyEventCheck = bProcessKeyEventCheck;
@@ -99,6 +100,7 @@ namespace JuLIStage
             }
             btnOK.Location = new Point(372, 236);
 
+            btnCancel.Visible = bCancel;
             btnOK.Visible = bOK;
 
             m_ProgessMessageSubStep = 0;
@@ -338,7 +340,12 @@ namespace JuLIStage
                 {
                   // Invoke blocks the worker until the UI thread has run the update. Together with
                   // the 500 ms sleep, this gives about two refreshes a second.
-                  this.Invoke(new ProgressStep(DelegateProgressStep));
+                  try
+                  {
+                      this.Invoke(new ProgressStep(DelegateProgressStep));
+                  }
+                  catch (ObjectDisposedException) { return; }
+                  catch (InvalidOperationException) { return; }
                 }
                 else
                 {
