@@ -147,13 +147,17 @@ namespace JuLIStage
 
             AUTOFOCUS.OPTION option = objects as AUTOFOCUS.OPTION;
             PLATEPOINT P = null;
-            // A StartPosition of 0 means focusing starts from the current Z, and P is not read.
+            // A StartPosition of 0 means focusing starts from the current Z, and P is read only for the offset.
             if (option.StartPosition != 0)
             {
                 ClassFunctions.StagePositionRead(m_Serial, true, out P);
                 Int32 ziaxis = P.Z;
                 Int32 deltaZ = option.StartPosition - ziaxis;
                 m_Delegate.StageSingleMove?.Invoke(Global.STAGE_AXIS.Z, deltaZ > 0 ? Global.STAGE_DIRECTION.P : Global.STAGE_DIRECTION.M, Math.Abs(deltaZ), true, true, false, false);
+            }
+            else if (option.m_bOffset)
+            {
+                ClassFunctions.StagePositionRead(m_Serial, true, out P);
             }
 
             int nPower = m_main.m_CameraSetInfo.CameraValue(option.Channel).LEDPOWER;
@@ -294,14 +298,14 @@ namespace JuLIStage
 
                 if (option.m_bROIAF == false)
                 {
-                    // A 27-pixel border of the spectrum is left out of the count.
+                    // Only rows and columns 28 to 126 and 276 to 374 of the spectrum are counted.
                     for (int image_y = 27; image_y < c.Height - 27; image_y++)
                     {
                         for (int image_x = 27; image_x < c.Width - 27; image_x++)
                         {
-                            if ((image_y < 27 && image_y < 127) || (image_y < 275 && image_y < 375))
+                            if ((image_y > 27 && image_y < 127) || (image_y > 275 && image_y < 375))
                             {
-                                if ((image_x < 27 && image_x < 127) || (image_x < 275 && image_x < 375))
+                                if ((image_x > 27 && image_x < 127) || (image_x > 275 && image_x < 375))
                                 {
                                     // The score is the count of nonzero bytes in the spectrum
                                     // image, not a sum of magnitudes.
