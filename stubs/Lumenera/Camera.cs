@@ -46,6 +46,16 @@ namespace Lumenera.USB
             return s_handle;
         }
 
+        /// <summary>Closes the open camera: its stream stops, and the next Open starts it afresh.</summary>
+        public static bool Close(IntPtr handle)
+        {
+            Camera camera = Get(handle);
+            if (camera == null) return false;
+            camera.StopStream();
+            s_camera = null;
+            return true;
+        }
+
         public static Camera Get(IntPtr handle)
         {
             return handle == s_handle ? s_camera : null;

@@ -142,6 +142,11 @@ namespace Lumenera.USB
             return index == 1 ? Camera.Open() : IntPtr.Zero;
         }
 
+        public static bool LucamCameraClose(IntPtr hCamera)
+        {
+            return Camera.Close(hCamera);
+        }
+
         public static int LucamGetLastError()
         {
             return 0;

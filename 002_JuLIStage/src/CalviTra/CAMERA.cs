@@ -272,6 +272,11 @@ namespace JuLIStage
                 }
                 // The index passed here is 1-based; every caller in this file passes 1.
                 m_hLT365 = Lumenera.USB.dll.LucamCameraOpen(nCameraIndex);
+                if (m_hLT365 == IntPtr.Zero)
+                {
+                    m_Delegate.PrintLog(string.Format("@ClassCamera: CameraInit Function Fail."));
+                    return m_bInit = false;
+                }
                 m_Delegate.PrintLog(string.Format("@ClassCamera: camera init start."));
                 CameraDefaultSetting();
             }
@@ -309,6 +314,7 @@ namespace JuLIStage
                 // Streaming must be stopped before the handle is cleared, because
                 // CameraCallbackStop returns early when the handle is IntPtr.Zero.
                 CameraCallbackStop(bControlHandle);                
+                Lumenera.USB.dll.LucamCameraClose(m_hLT365);
                 m_hLT365 = IntPtr.Zero;
             }
             catch { }
