@@ -104,6 +104,7 @@ namespace JuLIStage
         {
             // Popup items are PATH entries themselves, so the path is read from the item directly
             // instead of through Find.
+            if (((ControlList)sender).SelectedIndex < 0) return;
             pathControl.m_CurrentPath = ((FOLDERLISTINFO.PATH)((ControlList)sender).Items[((ControlList)sender).SelectedIndex]).m_FullPath + "\\";
             pathControl.PathRefresh();
             pathControl.ListRefresh();
