@@ -246,6 +246,8 @@ namespace JuLIStage
         private void PositionbyStagePoint(Global.VESSELTYPE dishType, PLATEPOINT currentPoint, List<PLATEPOINT> StagePoint)
         {
             m_bPositionbyStagePoint = true;
+            try
+            {
             System.Drawing.Point OrgPoint = new Point();
             // These are the distances from the first well's origin. Dividing by the well pitch
             // then gives the 1-based column and row. For example, 2500 / 1000 + 1 gives column 3.
@@ -334,9 +336,12 @@ namespace JuLIStage
                 }
             }
 
-            // The flag is cleared only at the end. An exception above would leave it set and block
-            // all later updates.
+            }
+            finally
+            {
+            // The flag is cleared when the update ends, even if it throws.
             m_bPositionbyStagePoint = false;
+            }
         }
 
         private void picPlate_MouseDown(object sender, MouseEventArgs e)
