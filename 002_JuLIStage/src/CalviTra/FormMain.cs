@@ -275,6 +275,7 @@ namespace JuLIStage
                         if (m_Serial.m_ResponseStatus.m_bHeatingReady == false)
                         {
                             dtStart = DateTime.Now;
+                            int nLastRequestSec = -1;
                             do
                             {
                                 Thread.Sleep(10);
@@ -291,8 +292,9 @@ namespace JuLIStage
                                 // The status and temperature are asked for again each time the
                                 // elapsed whole seconds are a multiple of 10. Ready is cleared
                                 // first so that only a fresh reply ends the loop.
-                                if ((int)Math.Abs(tsLap.TotalSeconds) % 10 == 0)
+                                if ((int)Math.Abs(tsLap.TotalSeconds) % 10 == 0 && (int)Math.Abs(tsLap.TotalSeconds) != nLastRequestSec)
                                 {
+                                    nLastRequestSec = (int)Math.Abs(tsLap.TotalSeconds);
                                     m_Serial.m_ResponseStatus.m_bHeatingReady = false;
                                     m_Serial.HeatingReadyStatusRequest();
                                     m_Serial.HeatingReadTempRequest();
@@ -342,9 +344,12 @@ namespace JuLIStage
                             if (ret == DialogResult.Cancel)
                             {
                                 ShowAlertMessage(string.Format(GetCaption(ClassLanguagePack.KEY.DETAIL_HEATING_ALERT2), m_HeatingWatingTime2 / 60), false, true, false, false, false, false, false, "OK", "Cancel", "Abort");
-                                // Application.Exit does not stop this worker thread, so the code
-                                // after this line can still run.
+                                // Application.Exit does not stop this worker thread, so this
+                                // method returns here.
                                 Application.Exit();
+                                m_bWndProcStart = true;
+                                m_bAutoComportConnect = false;
+                                return;
                             }
                             else if (ret == DialogResult.Abort)
                             {
