@@ -241,7 +241,7 @@ namespace JuLIStage
 			bool bResult = false;
 			try
 			{
-				CameraPreviewFunc(buffer, nDirection);
+				this.Invoke(new DelegatePreview(CameraPreviewFunc), buffer, nDirection);
 			}
 			catch { }
 			return bResult;
