@@ -270,7 +270,7 @@ namespace JuLIStage
                         m_WellString = string.Format("{0}{1:00}", (char)('A' + nCol), nRow + 1);
                     }
                 }
-                else if (vesselinfo.VesselType == Global.VESSELTYPE.SLIDER || vesselinfo.VesselType == Global.VESSELTYPE.CCHIP)
+                else if (vesselinfo.VesselType == Global.VESSELTYPE.GLASS || vesselinfo.VesselType == Global.VESSELTYPE.CCHIP)
                 {
 
                     if (nCol > 11)
@@ -698,7 +698,7 @@ namespace JuLIStage
             // Margin left on each side after the scaled well is drawn in the inner area.
             m_DrawWellHorizonSpace = (WellView.Width - (WellView.X - PlateWellPoint.X) * 2f - m_DrawWellRadiusX * 2d) / 2d;
             m_DrawWellVerticalSpace = (WellView.Height - (WellView.Y - PlateWellPoint.Y) * 2f - m_DrawWellRadiusY * 2d) / 2d;
-            m_DrawWellArea = new RectangleF((float)WellView.X, (float)WellView.Y, (float)((double)((RectangleF)WellView).Width - (((double)((RectangleF)WellView).X + m_DrawWellHorizonSpace) * 2)), (float)((double)((RectangleF)WellView).Height - (((double)((RectangleF)WellView).Y + m_DrawWellVerticalSpace) * 2)));
+            m_DrawWellArea = new RectangleF((float)WellView.X, (float)WellView.Y, (float)((double)((RectangleF)WellView).Width - (((double)(((RectangleF)WellView).X - PlateWellPoint.X) + m_DrawWellHorizonSpace) * 2)), (float)((double)((RectangleF)WellView).Height - (((double)(((RectangleF)WellView).Y - PlateWellPoint.Y) + m_DrawWellVerticalSpace) * 2)));
         }
         public double DistanceX
         {
