@@ -15,7 +15,7 @@ namespace JuLIStage
 
         public CONFLUENCEVALUEPARAMINFO()
         {
-            this.m_nIndex = -1;
+            this.m_nIndex = 0;
             this.m_ConfluenceList = new List<CONFLUENCEVALUEPARAM>();
         }
 
