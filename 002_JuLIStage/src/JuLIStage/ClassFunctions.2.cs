@@ -524,10 +524,9 @@ namespace JuLIStage
             // Make a memory stream (Except for attatched image file).
             // Not locking the bitmap file &
             // Support file copy & move & deletion with bitmap preview.
-            using (MemoryStream memStream = new MemoryStream(File.ReadAllBytes(path), false))
-            {
-                bitmap = Image.FromStream(memStream) as Bitmap;
-            }
+            // The stream must stay open for the bitmap's lifetime; it holds only managed memory.
+            MemoryStream memStream = new MemoryStream(File.ReadAllBytes(path), false);
+            bitmap = Image.FromStream(memStream) as Bitmap;
         }
 
         /// <summary>
