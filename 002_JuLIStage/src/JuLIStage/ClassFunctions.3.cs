@@ -308,8 +308,8 @@ namespace JuLIStage
             // merge.
             if ((bChannel[(int)COLORINDEX.Blue] == true) || (bChannel[(int)COLORINDEX.Green] == true) || (bChannel[(int)COLORINDEX.Red] == true))
             {
-                // Sized to the resized image with 3 bytes per pixel; assumes the IplImage rows
-                // carry no padding, otherwise Marshal.Copy of ImageSize overruns this buffer.
+                // Sized to the resized image with 3 bytes per pixel; rows are copied one by one so
+                // any IplImage row padding is left out.
                 Result = new byte[ResizeImageSize.Width * 3 * ResizeImageSize.Height];
 
                 try
@@ -330,7 +330,10 @@ namespace JuLIStage
                         Cv.AddWeighted(Images1[(int)COLORINDEX.Brightfield], 1.0, IplImageResult, 1.0, 0.0, IplImageResult);
                     }
 
-                    Marshal.Copy(IplImageResult.ImageData, Result, 0, IplImageResult.ImageSize);
+                    for (int y = 0; y < ResizeImageSize.Height; ++y)
+                    {
+                        Marshal.Copy(new IntPtr(IplImageResult.ImageData.ToInt64() + (long)y * IplImageResult.WidthStep), Result, y * ResizeImageSize.Width * 3, ResizeImageSize.Width * 3);
+                    }
                 }
                 catch
                 {
