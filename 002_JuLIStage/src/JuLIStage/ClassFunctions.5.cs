@@ -165,7 +165,10 @@ namespace JuLIStage
                                         if (bChannel[m])
                                         {
                                             if (imageCount[m] > nCycle)
+                                            {
                                                 bDraw = true;
+                                                break;
+                                            }
                                             else
                                                 bDraw = false;
                                         }
