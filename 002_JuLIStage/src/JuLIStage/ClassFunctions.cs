@@ -253,12 +253,11 @@ namespace JuLIStage
             double cos = System.Math.Cos(r);
             double sin = System.Math.Sin(r);
 
-            // The rotated y term subtracts center.X rather than center.Y, in both the x and y
-            // lines for each corner.
-            double x1 = p1.X - System.Math.Abs((cos * (p1.X - center.X) - sin * (p1.Y - center.X) + center.X));
+            // The rotated y term subtracts center.Y, in both the x and y lines for each corner.
+            double x1 = p1.X - System.Math.Abs((cos * (p1.X - center.X) - sin * (p1.Y - center.Y) + center.X));
             double y1 = p1.Y - System.Math.Abs((sin * (p1.X - center.X) + cos * (p1.Y - center.Y) + center.Y));
 
-            double x2 = p2.X - System.Math.Abs((cos * (p2.X - center.X) - sin * (p2.Y - center.X) + center.X));
+            double x2 = p2.X - System.Math.Abs((cos * (p2.X - center.X) - sin * (p2.Y - center.Y) + center.X));
             double y2 = p2.Y - System.Math.Abs((sin * (p2.X - center.X) + cos * (p2.Y - center.Y) + center.Y));
 
             // Returns the largest absolute value among the transformed offsets of the two left
