@@ -610,7 +610,7 @@ namespace JuLIStage
                 childNode3 = childNode2.SelectSingleNode(XML_NSCANX);
 
                 // An older layout stores one square scan count under XML_NSCAN. In that case it is
-                // copied to both X and Y before the separate X and Y elements are looked up.
+                // copied to both X and Y instead of reading separate X and Y elements.
                 if (childNode3 == null)
                 {
                     childNode3 = childNode2.SelectSingleNode(XML_NSCAN);
@@ -621,24 +621,26 @@ namespace JuLIStage
                     }
                     mapinfo.ScanRangeY = mapinfo.ScanRangeX = int.Parse(childNode3.InnerText);
                 }
-
-                childNode3 = childNode2.SelectSingleNode(XML_NSCANX);
-
-                if (childNode3 == null)
+                else
                 {
-                    return false;
+                    childNode3 = childNode2.SelectSingleNode(XML_NSCANX);
+
+                    if (childNode3 == null)
+                    {
+                        return false;
+                    }
+
+                    mapinfo.ScanRangeX = int.Parse(childNode3.InnerText);
+
+                    childNode3 = childNode2.SelectSingleNode(XML_NSCANY);
+
+                    if (childNode3 == null)
+                    {
+                        return false;
+                    }
+
+                    mapinfo.ScanRangeY = int.Parse(childNode3.InnerText);
                 }
-
-                mapinfo.ScanRangeX = int.Parse(childNode3.InnerText);
-
-                childNode3 = childNode2.SelectSingleNode(XML_NSCANY);
-
-                if (childNode3 == null)
-                {
-                    return false;
-                }
-
-                mapinfo.ScanRangeY = int.Parse(childNode3.InnerText);
 
                 childNode3 = childNode2.SelectSingleNode(XML_DIVIDE);
 
