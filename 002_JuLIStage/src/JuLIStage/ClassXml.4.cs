@@ -144,16 +144,16 @@ namespace JuLIStage
                         {
                             node.Attributes.Append(xmlDoc.CreateAttribute(XML_SPACINGX));
                         }
-                        // Spacing is truncated to an integer on save, while LoadPlateInfo parses
-                        // it back as a double. For example, a spacing of 12.7 is stored as "12"
-                        // and reads back as 12.0, so any fraction is lost on each round trip.
-                        node.Attributes[XML_SPACINGX].Value = string.Format("{0}", (int)plate.m_SpacingX);
+                        // Spacing is stored with its fraction, and LoadPlateInfo parses it back as
+                        // a double. For example, a spacing of 12.7 is stored as "12.7" and reads
+                        // back as 12.7.
+                        node.Attributes[XML_SPACINGX].Value = string.Format("{0}", plate.m_SpacingX);
 
                         if (node.Attributes[XML_SPACINGY] == null)
                         {
                             node.Attributes.Append(xmlDoc.CreateAttribute(XML_SPACINGY));
                         }
-                        node.Attributes[XML_SPACINGY].Value = string.Format("{0}", (int)plate.m_SpacingY);
+                        node.Attributes[XML_SPACINGY].Value = string.Format("{0}", plate.m_SpacingY);
 
                         // The upper radii are stored under XML_UPRADIUS names and the
                         // m_RadiusX/m_RadiusY values under XML_BOTTOMRADIUS names. LoadPlateInfo
