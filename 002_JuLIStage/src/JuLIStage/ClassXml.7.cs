@@ -286,7 +286,8 @@ namespace JuLIStage
         /// Reading here also creates any missing device or running-time node and saves the file, so
         /// a get writes to disk. It returns -2 when the device-info section is absent, -1 when the
         /// stored text is not a number (including a node just created empty), and the parsed hours
-        /// otherwise. If an exception is thrown before the file has loaded, the result stays 0.
+        /// otherwise. If an exception is thrown, the result is -3, which the caller neither resets
+        /// nor counts on from, so the stored time is left as it is.
         /// </summary>
         public double GetDeviceRunningTime(string DeviceSerial)
         {
@@ -330,7 +331,7 @@ namespace JuLIStage
             }
             catch
             {
-
+                ret = -3;
             }
             m_bDeviceRunningTime = false;
             return ret;
@@ -386,7 +387,7 @@ namespace JuLIStage
         }
         /// <summary>
         /// Like the running-time getter, this creates and saves missing nodes. It returns -1 for an
-        /// empty or non-numeric value and 0 if an exception occurs.
+        /// empty or non-numeric value and also -1 if an exception occurs.
         /// </summary>
         public double GetUVSterilizationTime(string DeviceSerial)
         {
@@ -429,7 +430,7 @@ namespace JuLIStage
             }
             catch
             {
-
+                ret = -1;
             }
             m_bUVSterilizationTime = false;
             return ret;
