@@ -699,6 +699,7 @@ namespace JuLIStage
                                     }
                                 }
                             }
+                            xmlFindNode = xmlLanguagePackNode.SelectSingleNode(ClassXml.XML_LANGUAGE);
 
                             
                         }
