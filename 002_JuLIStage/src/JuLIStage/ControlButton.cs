@@ -59,6 +59,8 @@ namespace JuLIStage
         /// </summary>
         private string m_rmString = "";
 
+        private Bitmap m_ScaledImage;
+
         private System.ComponentModel.IContainer components;
 
         public ControlButton()
@@ -203,7 +205,7 @@ namespace JuLIStage
                 {
                     // The image is rescaled to the current control Size on every state change,
                     // creating a new Bitmap each time.
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[over], Size); ;
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[over], Size));
                 }
                 else
                 {
@@ -216,7 +218,7 @@ namespace JuLIStage
             {
                 if (m_bImageMode)
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[normal], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[normal], Size));
                 }
                 else
                 {
@@ -287,7 +289,7 @@ namespace JuLIStage
             {
                 if (m_bImageMode)
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[disable], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[disable], Size));
                 }
                 else
                 {
@@ -299,6 +301,7 @@ namespace JuLIStage
                 // Runs in both modes, unlike ImageInvalidate, which redraws only in colour mode.
                 if (m_Angle != 0)
                 {
+                    Update();
                     GenerateTexture();
                 }
             }
@@ -325,11 +328,11 @@ namespace JuLIStage
 
                 if (m_bLock)
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[normal], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[normal], Size));
                 }
                 else
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[over], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[over], Size));
                 }
             }
             else
@@ -366,11 +369,11 @@ namespace JuLIStage
 
                 if (m_bLock)
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[over], Size); ;
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[over], Size));
                 }
                 else
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[normal], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[normal], Size));
                 }
             }
             else
@@ -409,11 +412,11 @@ namespace JuLIStage
                 if (m_Image[1] == null) return;
                 if (m_bLock)
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[over], Size); ;
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[over], Size));
                 }
                 else
                 {
-                    this.BackgroundImage = new Bitmap((System.Drawing.Image)m_Image[normal], Size);
+                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[normal], Size));
                 }
             }
             else
@@ -466,6 +469,14 @@ namespace JuLIStage
                     g.DrawString(m_rmString, Font, sb, x - (int)sz.Width / 2, y - (int)sz.Height / 2);
                 }
             }
+        }
+
+        private void SetScaledImage(Bitmap scaled)
+        {
+            Bitmap old = m_ScaledImage;
+            m_ScaledImage = scaled;
+            this.BackgroundImage = scaled;
+            if (old != null && old != scaled) old.Dispose();
         }
 
         protected override void Dispose(bool disposing)
