@@ -57,8 +57,11 @@ namespace JuLIStage
             // Each entry is m_Interval pixels tall, so the row is the truncated Y divided by it;
             // with an interval of 20, Y = 45 picks entry 2.
             int index = (int) (((float) e.Location.Y) / this.m_Interval);
-            base.BackgroundImage = this.m_SelectedImages[index];
-            this.m_nValue = index;
+            if ((index >= 0) && (index < this.m_SelectedImages.Length))
+            {
+                base.BackgroundImage = this.m_SelectedImages[index];
+                this.m_nValue = index;
+            }
             if (this.m_popupWnd.Visible)
             {
                 this.m_popupWnd.Hide();
