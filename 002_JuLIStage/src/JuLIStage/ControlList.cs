@@ -230,8 +230,9 @@ namespace JuLIStage
                                 // Each redraw moves the text 10 px. m_bRefreshThread asks the
                                 // timer to keep requesting redraws.
                                 m_MoveXpoint += 10;
-                                if(!m_bRefreshThread)
-                                    m_bRefreshThread = true;
+                                m_bRefreshThread = true;
+                                if (!m_RefreshTimer.Enabled)
+                                    m_RefreshTimer.Enabled = true;
                             }
                             else
                             {
@@ -304,7 +305,7 @@ namespace JuLIStage
         {
             // Y here is relative to the popup image, not to the list. The row number is the chosen
             // option index, which is passed to the callback.
-            int temp = e.Location.Y / ItemHeight;
+            int temp = (int)(e.Location.Y / m_Interval);
             m_nPopupValue = temp;
 
             if (m_ComboBoxSelectIndexChange != null)
@@ -348,6 +349,9 @@ namespace JuLIStage
 
                 // temp is the row within the visible area, so TopIndex is added to get the item
                 // index. For example, TopIndex 5 and row 2 selects item 7.
+                if (TopIndex + temp >= Items.Count)
+                    return;
+
                 if (SelectedIndex != TopIndex + temp)
                     SelectedIndex = TopIndex + temp;
 
@@ -428,6 +432,9 @@ namespace JuLIStage
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
+            this.m_RefreshTimer = new System.Windows.Forms.Timer(this.components);
+            this.m_RefreshTimer.Tick += new System.EventHandler(this.m_RefreshTimer_Tick);
             this.SuspendLayout();
             // 
             // iList
