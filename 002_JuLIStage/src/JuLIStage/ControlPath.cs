@@ -65,7 +65,7 @@ namespace JuLIStage
                 // reaches the control width, the leading segment is folded into m_DeleteList and
                 // one arrow fewer is reserved. For example, 3 separators with a 20 px arrow
                 // reserve 60 px.
-                if (txtSize.Width + (int)(nDeleteIndex * (TextRenderer.MeasureText("▶", m_Font).Width) + 0.5f) >= this.Size.Width)
+                if (aWriteList.IndexOf(@"\", 0) >= 0 && txtSize.Width + (int)(nDeleteIndex * (TextRenderer.MeasureText("▶", m_Font).Width) + 0.5f) >= this.Size.Width)
                 {
                     nDeleteIndex--;
                     m_DeleteList.Add(aWriteList.Substring(0, aWriteList.IndexOf(@"\", 0)), m_DeleteList.m_List.Count);
@@ -200,6 +200,8 @@ namespace JuLIStage
             {
                 DirectoryInfo diInfo = new DirectoryInfo(m_CurrentPath.Replace(ROOT, ""));
                 ((FormFileSave)m_main).ClearList();
+                try
+                {
                 // Folders are listed before files. Each index is the list count at that moment, so
                 // it equals the item's position in m_FolderList.
                 foreach (DirectoryInfo info in diInfo.GetDirectories())
@@ -216,6 +218,10 @@ namespace JuLIStage
                     m_FolderList.m_List.Add(new FOLDERLISTINFO.PATH(info.FullName, info.Name,
                         m_FolderList.m_List.Count, FOLDERLISTINFO.FILETYPE.FILE));
                     ((FormFileSave)m_main).AddList(path);
+                }
+                }
+                catch (UnauthorizedAccessException)
+                {
                 }
             }
         }
