@@ -69,7 +69,11 @@ namespace JuLIStage
             }
 
             //Make the Connection
-            WNetAddConnection2(ref oMyNetResource, null, null, 0);
+            int iResult = WNetAddConnection2(ref oMyNetResource, null, null, 0);
+            if (iResult != 0)
+            {
+                throw new System.ComponentModel.Win32Exception(iResult);
+            }
         }
 
         /// <summary>
