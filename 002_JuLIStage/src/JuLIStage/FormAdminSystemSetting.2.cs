@@ -73,7 +73,7 @@ namespace JuLIStage
                         // Intensity readings are placed at the corners of the green box and at its
                         // centre.
                         g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 4, (int)rectTarget.Height / 4));
-                        g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 4 * 3, (int)rectTarget.Height / 4));
+                        g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[2].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 4 * 3, (int)rectTarget.Height / 4));
                         g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[1].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 4, (int)rectTarget.Height / 4 * 3));
                         g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[3].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 4 * 3, (int)rectTarget.Height / 4 * 3));
                         g.DrawString(((FormMain)Owner).m_Camera.m_pIntensity[4].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point((int)rectTarget.Width / 2, (int)rectTarget.Height / 2));
