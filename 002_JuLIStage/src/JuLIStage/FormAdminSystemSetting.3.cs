@@ -200,21 +200,21 @@ namespace JuLIStage
         {
             if (sender.Equals(btnFilterASet))
             {
-                // short.Parse throws on empty or non-numeric text or on values outside
+                // short.TryParse fails on empty or non-numeric text or on values outside
                 // -32768..32767. Nothing is sent in that case.
-                m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.GFP_RFP, short.Parse(txtFilterAValue.Text));
+                if (short.TryParse(txtFilterAValue.Text, out short nValue)) m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.GFP_RFP, nValue);
             }
             else if (sender.Equals(btnFilterBSet))
             {
-                m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.GFP_DAPI, short.Parse(txtFilterBValue.Text));
+                if (short.TryParse(txtFilterBValue.Text, out short nValue)) m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.GFP_DAPI, nValue);
             }
             else if (sender.Equals(btnFilterCSet))
             {
-                m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.DAPI_GFP, short.Parse(txtFilterCValue.Text));
+                if (short.TryParse(txtFilterCValue.Text, out short nValue)) m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.DAPI_GFP, nValue);
             }
             else if (sender.Equals(btnFilterDSet))
             {
-                m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.RFP_GFP, short.Parse(txtFilterDValue.Text));
+                if (short.TryParse(txtFilterDValue.Text, out short nValue)) m_Serial.FilterStrokeSet(Global.FILTERSTOKE_DIRECTION.RFP_GFP, nValue);
             }
         }
 
@@ -514,7 +514,7 @@ namespace JuLIStage
                 // so a whole cycle can take about 130 s before bTimeout is set.
                 DateTime now = DateTime.Now;
                 bool bTimeout = false;
-                while (m_bInitialTestThread == true)
+                while (m_bInitialTestThread == true && bTimeout == false)
                 {
                     Thread.Sleep(1000);
                     m_Serial.InitializeCheckRequest();
