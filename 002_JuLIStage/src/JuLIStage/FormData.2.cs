@@ -333,7 +333,7 @@ namespace JuLIStage
                             int pointindex = this.GetSelectWellPointIndex();
                             if (m_ProjecteInfo.m_bConfluence || m_ProjecteInfo.m_bWoundHeling)
                             {
-                                if (m_ConfluenceValues != null)
+                                if (m_ConfluenceValues != null && pointindex >= 0)
                                 {
                                     // Confluence values are keyed by the well string followed by
                                     // the point's MoveIndex as five digits, e.g. MoveIndex 3 gives
