@@ -16,6 +16,7 @@ namespace JuLIStage
     {
         private void AllImageRendering(object param)
         {
+            bool bRenderLock = false;
             try
             {
                 if (FolderList.SelectedRows.Count == 0)
@@ -157,6 +158,7 @@ namespace JuLIStage
                 if (!m_bImageRendering)
                 {
                     m_bImageRendering = true;
+                    bRenderLock = true;
                     if (m_bStopImageRendering)
                     {
                         m_bStopImageRendering = false;
@@ -416,6 +418,8 @@ namespace JuLIStage
             }
             catch (Exception)
             {
+                if (bRenderLock)
+                    m_bImageRendering = false;
             }
         }
         /// <summary>
@@ -573,6 +577,7 @@ namespace JuLIStage
                                             break;
 
                                         int nSaveCount = 0;
+                                        bool[] bFinish = new bool[4];
                                         Global.CHANNEL channelSave = Global.CHANNEL.NONE;
                                         for (int k = 0; k <= 3; k++)
                                         {
@@ -597,6 +602,7 @@ namespace JuLIStage
                                                             ClassFunctions.GetBitmapBuffer(img, out bits[k]);
                                                         }
 
+                                                        bFinish[k] = true;
                                                         ++nSaveCount;
                                                         channelSave = (Global.CHANNEL)k;
                                                     }
@@ -632,11 +638,10 @@ namespace JuLIStage
                                             }
                                             else
                                             {                                                
-                                                // Unlike the overview, this merge is masked by
-                                                // m_PreviewMode rather than per-tile presence. A
-                                                // channel enabled but not saved for this tile may
-                                                // reuse a buffer left from an earlier tile.
-                                                buff = ClassFunctions.ImageMerge(MyMergeImageResolution, 1, bits, m_SnapImageBrightness, m_SnapImageContrast, m_PreviewMode);
+                                                // As in the overview, this merge is masked by
+                                                // per-tile presence, so channels not found for
+                                                // this tile are kept out of the merge.
+                                                buff = ClassFunctions.ImageMerge(MyMergeImageResolution, 1, bits, m_SnapImageBrightness, m_SnapImageContrast, bFinish);
                                             }
 
                                             RectangleF newRect = new RectangleF(i * m_ProjecteInfo.m_ImageResolution.Width, j * m_ProjecteInfo.m_ImageResolution.Height, m_ProjecteInfo.m_ImageResolution.Width, m_ProjecteInfo.m_ImageResolution.Height);
