@@ -400,7 +400,7 @@ namespace JuLIStage
                     {
                         // The gate runs from the press point to the current point,
                         // semi-transparent over the snapshot.
-                        gc.FillRectangle(gate, new Rectangle(m_OldPlateDown, new Size(m_NewPlateDown.X - m_OldPlateDown.X, m_NewPlateDown.Y - m_OldPlateDown.Y)));
+                        gc.FillRectangle(gate, new Rectangle(Math.Min(m_OldPlateDown.X, m_NewPlateDown.X), Math.Min(m_OldPlateDown.Y, m_NewPlateDown.Y), Math.Abs(m_NewPlateDown.X - m_OldPlateDown.X), Math.Abs(m_NewPlateDown.Y - m_OldPlateDown.Y)));
                     }
                 }
                 ClassFunctions.ChangePictureBoxImage(picExportPlate, temp, this, false);
@@ -418,7 +418,7 @@ namespace JuLIStage
         {
             if (m_bPlateDown == true && m_bPlateMove == true)
             {
-                RectangleF GateRect = new RectangleF(m_OldPlateDown, new Size(m_NewPlateDown.X - m_OldPlateDown.X, m_NewPlateDown.Y - m_OldPlateDown.Y));
+                RectangleF GateRect = new RectangleF(Math.Min(m_OldPlateDown.X, m_NewPlateDown.X), Math.Min(m_OldPlateDown.Y, m_NewPlateDown.Y), Math.Abs(m_NewPlateDown.X - m_OldPlateDown.X), Math.Abs(m_NewPlateDown.Y - m_OldPlateDown.Y));
                 foreach (PLATEPOINT point in m_ExportPointInfo)
                 {
                     // Maps a point's stage position to plate-drawing pixels, using distance from
