@@ -643,6 +643,7 @@ namespace JuLIStage
                                 if ((x >= 0) && (x < this.m_ProjecteInfo.m_nScanX))
                                 {
                                     int imgCnt = 0;
+                                    bool[] imgLoaded = new bool[4];
                                     Global.CHANNEL selectCH = Global.CHANNEL.NONE;
 
                                     for (int ch_index = 0; ch_index <= 3; ch_index++)
@@ -671,6 +672,7 @@ namespace JuLIStage
                                                         ClassFunctions.GetBitmapBuffer(bitmapSrc, out imageBuffer[ch_index]);
                                                     }
 
+                                                    imgLoaded[ch_index] = true;
                                                     imgCnt++;
                                                     selectCH = (Global.CHANNEL)ch_index;
                                                 }
@@ -704,10 +706,10 @@ namespace JuLIStage
                                             ClassFunctions.SetChannelImage(ref imageMerge, this.m_ProjecteInfo.m_ImageResolution, selectCH, false);
                                         }
                                     }
-                                    else
+                                    else if (imgCnt > 0)
                                     {
                                         imageMerge = ClassFunctions.ImageMerge(this.m_ProjecteInfo.m_ImageResolution, 1,
-                                                                                     imageBuffer, this.m_SnapImageBrightness, this.m_SnapImageContrast, this.m_PreviewMode);
+                                                                                     imageBuffer, this.m_SnapImageBrightness, this.m_SnapImageContrast, imgLoaded);
                                     }
 
                                     // Stitched coordinates are already in source pixels, so the
