@@ -566,6 +566,7 @@ namespace JuLIStage
         {
             // Nothing is deleted from an empty string, which also keeps Remove from being called
             // with index -1.
+            this.m_string = this.txtEditBox.Text;
             if (this.m_string.Length > 0)
             {
                 int selectionStart = this.txtEditBox.SelectionStart;
@@ -685,6 +686,7 @@ namespace JuLIStage
             // Appends 11 characters: two-digit year, month and day, an underscore, then the
             // 24-hour hour and minute. It is always added at the end, whatever the caret position.
             string str = now.ToString("yyMMdd_HHmm");
+            this.m_string = this.txtEditBox.Text;
             this.m_string += str;
             this.txtEditBox.Text = this.m_string;
             this.txtEditBox.SelectionStart = this.m_string.Length;
