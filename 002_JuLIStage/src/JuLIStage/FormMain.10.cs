@@ -630,7 +630,7 @@ namespace JuLIStage
                 }
             }
 
-            PLATEPOINT[] MovePoint = new PLATEPOINT[PointList.Count];
+            PLATEPOINT[] MovePoint = new PLATEPOINT[PointList.Count + (ScanInfo.m_bRestorePosition ? 1 : 0)];
 
             // Subtracting a negated offset adds it. With ViewResolution 1000 wide and a start of
             // -1.5, the first X is m_ScanPoint.X - 1500.
@@ -642,6 +642,7 @@ namespace JuLIStage
             {
                 MovePoint[i] = new PLATEPOINT((int)(MovePoint[i - 1].X - (nDistanceX * -PointList[i].X)), (int)(MovePoint[i - 1].Y - (nDistanceY * -PointList[i].Y)), 0, 0, m_PreviewVesselInfo.m_VesselInfo);
             }
+            if (ScanInfo.m_bRestorePosition) MovePoint[PointList.Count] = new PLATEPOINT(m_ScanPoint.X, m_ScanPoint.Y, 0, 0, m_PreviewVesselInfo.m_VesselInfo);
             string[] ScanImageSavePath = new string[4];
 
             // The camera starts with BRIGHT settings because the first tile runs in forward order.
@@ -679,7 +680,7 @@ namespace JuLIStage
 
                 // With m_bRestorePosition the last point is a move only and is not imaged or
                 // recorded.
-                if (ScanInfo.m_bRestorePosition ? (i < PointList.Count - 1) : (i < PointList.Count)) // restore position is check
+                if (i < PointList.Count) // restore position is check
                 {
                     m_PlateCompletePoint.Add(m_Serial.m_StagePosition.Clone() as PLATEPOINT);
 
@@ -727,7 +728,7 @@ namespace JuLIStage
 
                             if (!TimelapseStatusCheck()) break;
 
-                            ScanSnapCameraBuffer(ScanInfo, m_ScanInfo, i, channel, ScanInfo.m_DefaultPoint.MoveIndex, ScanInfo.m_DefaultPoint.MoveIndex == 1 && i == MovePoint.Length - 1, ScanInfo.m_DefaultPoint.Row, ScanInfo.m_DefaultPoint.Column);
+                            ScanSnapCameraBuffer(ScanInfo, m_ScanInfo, i, channel, ScanInfo.m_DefaultPoint.MoveIndex, ScanInfo.m_DefaultPoint.MoveIndex == 1 && i == PointList.Count - 1, ScanInfo.m_DefaultPoint.Row, ScanInfo.m_DefaultPoint.Column);
 
                             if (!TimelapseStatusCheck()) break;
 
