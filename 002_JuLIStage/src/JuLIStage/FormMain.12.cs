@@ -121,9 +121,11 @@ namespace JuLIStage
                     {
                         return false;
                     }
-                    // This is the Z read before autofocus ran, not the focused Z. The z-stack
+                    // This is the Z read after autofocus ran, the focused Z. The z-stack
                     // offsets for this channel are based on it.
-                    nPointZbyCHannel[nChannel] = PBcurPoint.Z;
+                    bool bFocusStatus;
+                    PLATEPOINT pFocusPoint = StagePositionRead(true, true, out bFocusStatus);
+                    nPointZbyCHannel[nChannel] = bFocusStatus == true ? pFocusPoint.Z : PBcurPoint.Z;
 
                     int nTryCount = 6;
                     int nTriedImaging = 0;
@@ -507,7 +509,7 @@ namespace JuLIStage
                                     return false;
                                 }
                                 // This is an absolute Z. Each step is m_nZStackDepth, measured
-                                // from the channel's pre-autofocus Z.
+                                // from the channel's focused Z.
                                 int movePos = (nPointZbyCHannel[nChannel] + i * m_TimelapseInfo.m_nZStackDepth);
                                 if (m_TimelapseInfo.m_nZStackMethod == Global.ZSTACK_METHOD.UP)
                                     movePos = nPointZbyCHannel[nChannel] + (m_TimelapseInfo.m_nZStackRange * 2 - i) * m_TimelapseInfo.m_nZStackDepth;
