@@ -653,8 +653,9 @@ namespace JuLIStage
 
                         // The current overview is renamed to a timestamped temp name before the
                         // new buffer is written under the real name. The temp file is deleted
-                        // whatever the outcome. The name has one-second resolution, so an existing
-                        // temp name is skipped and the loop tries again.
+                        // after a good write and restored after a failed one. The name has
+                        // one-second resolution, so an existing temp name is skipped and the loop
+                        // tries again.
                         for (int j = 0; j < 10; j++)
                         {
                             Thread.Sleep(50);
@@ -674,7 +675,18 @@ namespace JuLIStage
                                 {
                                     if (File.Exists(tmpFile))
                                     {
-                                        File.Delete(tmpFile);
+                                        if (Donechk)
+                                        {
+                                            File.Delete(tmpFile);
+                                        }
+                                        else
+                                        {
+                                            if (File.Exists(SaveImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString()))
+                                            {
+                                                File.Delete(SaveImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString());
+                                            }
+                                            File.Move(tmpFile, SaveImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString());
+                                        }
                                     }
                                 }
                                 catch
