@@ -445,9 +445,8 @@ namespace JuLIStage
 
                             // m_nAFInterval and m_nAPInterval must be nonzero, because modulo by
                             // zero throws.
-                            if (tempFocusCount % m_TimelapseInfo.m_nAFInterval == 0)
+                            if (tempFocusCount++ % m_TimelapseInfo.m_nAFInterval == 0)
                             {
-                                tempFocusCount++;
                                 nSummaryFocusCount++;
                                 foreach (PLATEPOINT tplateoptionpoints in listMovePlatePoint)
                                 {
