@@ -782,7 +782,7 @@ namespace JuLIStage
                     bufferAdd = null;
                     // The whole stitch image is rewritten after each tile, so tiles accumulate
                     // across calls.
-                    ClassFunctions.ImageSave(ImageAdd, CAMERA.CameraResolution, StitchFilePath, false, m_TimelapseInfo.m_ImageFormat);
+                    ClassFunctions.ImageSave(ImageAdd, new Size(FormMain.StitchResolution.Width, FormMain.StitchResolution.Height), StitchFilePath, false, m_TimelapseInfo.m_ImageFormat);
                 }
                 else
                 {
