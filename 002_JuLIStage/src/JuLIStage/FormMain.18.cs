@@ -63,7 +63,7 @@ namespace JuLIStage
             int i = (c - 1) * m_PreviewVesselInfo.m_VesselInfo.nX + r - 1;
 
             // 11.0.3.0 (d0229)
-            if (i > m_PreviewVesselInfo.m_VesselInfo.nX * m_PreviewVesselInfo.m_VesselInfo.nY && !m_bPlateMove)
+            if (i >= m_PreviewVesselInfo.m_VesselInfo.nX * m_PreviewVesselInfo.m_VesselInfo.nY && !m_bPlateMove)
             {
                 m_bPlateDown = false;
                 m_bPlateMove = false;
