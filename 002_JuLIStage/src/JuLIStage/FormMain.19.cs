@@ -178,8 +178,9 @@ namespace JuLIStage
                         {
                             focus = pplist[0].m_ChannelFocus[(int)m_PreviewMode];
 
-                            for (int i = (int)m_PreviewMode; i <= (int)Global.CHANNEL.ALL; i--)
+                            for (int i = (int)m_PreviewMode; i <= (int)Global.CHANNEL.ALL; i++)
                             {
+                                if (i == (int)Global.CHANNEL.NONE) continue;
                                 if (i == (int)Global.CHANNEL.ALL)
                                 {
                                     focus = pplist[0].Z;
