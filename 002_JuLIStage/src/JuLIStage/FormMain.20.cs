@@ -98,7 +98,8 @@ namespace JuLIStage
         {
           m_CameraSettingSlider[0].moveToValue(m_CameraSetInfo.CameraValue(mode).EXPOSURE);
           // The exposure label shows the converted time in milliseconds, not the raw slider value.
-          m_CameraSettingLabel[0].Text = m_Camera.ExposureTimeValue((ulong)m_CameraSetInfo.CameraValue(mode).EXPOSURE).ToString("### ms");
+          if (m_Camera != null)
+            m_CameraSettingLabel[0].Text = m_Camera.ExposureTimeValue((ulong)m_CameraSetInfo.CameraValue(mode).EXPOSURE).ToString("### ms");
         }
 
         if (m_CameraSetInfo.CameraValue(mode).GAIN != m_CameraSettingSlider[1].Value)
