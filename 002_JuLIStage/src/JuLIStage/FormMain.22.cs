@@ -144,6 +144,8 @@ namespace JuLIStage
                     }
                 }
 
+                if (string.IsNullOrWhiteSpace(txtName.Text))
+                    return;
                 m_TimelapseInfo.m_ProjectPath = m_databasepath + "\\TIMELAPSE\\" + txtName.Text;
                 ClassFunctions.CreateDirectory(m_databasepath + "\\TIMELAPSE", false);
                 DirectoryInfo projectPath = new DirectoryInfo(m_TimelapseInfo.m_ProjectPath);
@@ -519,13 +521,26 @@ namespace JuLIStage
                     }
                     catch
                     {
+                        HideProgress(false);
+                        ShowAlertMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_CAPTURE_FAIL), false, true, false);
                     }
                 }
+                else
+                {
+                    HideProgress(false);
+                    ShowAlertMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_CAPTURE_FAIL), false, true, false);
+                }
+            }
+            else
+            {
+                HideProgress(false);
+                ShowAlertMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_CAPTURE_FAIL), false, true, false);
             }
         }
         private void CaptureThread16BitToSave(object objects)
         {
             string fileName = objects as string;
+            bool bSaved = false;
 
             SetCameraPause(false);
 
@@ -591,7 +606,7 @@ namespace JuLIStage
                                 Array.Copy(Snap, i * CAMERA.CameraResolution.Width * 2, m_SnapImages16BitSave, (CAMERA.CameraResolution.Height - (i + 1)) * CAMERA.CameraResolution.Width * 2, CAMERA.CameraResolution.Width * 2);
                             }
 
-                            Lumenera.USB.dll.LucamSaveImageEx(m_Camera.m_hLT365, CAMERA.CameraResolution.Width, CAMERA.CameraResolution.Height, dll.LucamPixelFormat.LUCAM_PF_16, m_SnapImages16BitSave, fileName);
+                            bSaved = Lumenera.USB.dll.LucamSaveImageEx(m_Camera.m_hLT365, CAMERA.CameraResolution.Width, CAMERA.CameraResolution.Height, dll.LucamPixelFormat.LUCAM_PF_16, m_SnapImages16BitSave, fileName);
                         }
                     }
                     catch
@@ -608,6 +623,8 @@ namespace JuLIStage
 
             SetCameraPlay(true);
             HideProgress(false);
+            if (!bSaved)
+                ShowAlertMessage(GetCaption(ClassLanguagePack.KEY.DETAIL_CAPTURE_FAIL), false, true, false);
 
         }
         private void UserMoveThread(object objects)
