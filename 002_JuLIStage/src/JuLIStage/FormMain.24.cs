@@ -26,11 +26,13 @@ namespace JuLIStage
 			SetCameraPause(false);
 
 			List<PLATEPOINT> points = new List<PLATEPOINT>();
-			// PointIndex is 1-based into m_PlateDefaultPoint; outside 1..Count the method returns
-			// before the progress is hidden or m_bMakeMapThread is cleared.
+			// PointIndex is 1-based into m_PlateDefaultPoint; outside 1..Count the method hides
+			// the progress, clears m_bMakeMapThread and returns.
 			if (m_PreviewVesselInfo.m_VesselInfo.PointIndex <= 0 ||
 				m_PreviewVesselInfo.m_VesselInfo.PointIndex > m_PlateDefaultPoint.Count)
 			{
+				m_bMakeMapThread = false;
+				HideProgress(false);
 				return;
 			}
 
@@ -358,9 +360,8 @@ namespace JuLIStage
 
             for (int i = 0; i < m_LoadMapInfo.Length; i++)
             {
-                // Every slot of m_LoadMapInfo is read without a null check here, unlike the search
-                // loop above.
-                if (m_LoadMapInfo[i].bMakeMap == false)
+                // Empty slots of m_LoadMapInfo are skipped, as in the search loop above.
+                if (m_LoadMapInfo[i] == null || m_LoadMapInfo[i].bMakeMap == false)
                     continue;
                 m_MapXml.AddMapInfo(m_LoadMapInfo[i]);
             }
