@@ -142,9 +142,8 @@ namespace JuLIStage
         {
             if ((Global.VIEWMODE)Tag == Global.VIEWMODE.PREVIEWLABEL)
             {
-                // Silently ignores indices out of range. value == Count still passes this check
-                // and then fails in SelectedIndex.
-                if (LabelList.Items.Count < value || value < 0 || LabelList.Items.Count == 0)
+                // Out-of-range or negative indexes and an empty list are ignored.
+                if (LabelList.Items.Count <= value || value < 0 || LabelList.Items.Count == 0)
                     return;
 
                 LabelList.SelectedIndex = value;
