@@ -7,8 +7,8 @@ namespace JuLIStage
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormMain));
             this.trbRFPContrast.Cursor = System.Windows.Forms.Cursors.Hand;
             this.trbRFPContrast.Location = new System.Drawing.Point(183, 364);
-            this.trbRFPContrast.MaxValue = 0D;
-            this.trbRFPContrast.MinValue = 0D;
+            this.trbRFPContrast.MaxValue = 100D;
+            this.trbRFPContrast.MinValue = -100D;
             this.trbRFPContrast.Name = "trbRFPContrast";
             this.trbRFPContrast.Size = new System.Drawing.Size(190, 30);
             this.trbRFPContrast.SliderVertical = false;
