@@ -117,6 +117,7 @@ namespace JuLIStage
 
                 Process.Start(m_softwarepath + "\\" + Properties.Resources.software_path);
                 Application.Exit();
+                return;
             }
 
             //Stage LOG : 3 months ago LOG delete
