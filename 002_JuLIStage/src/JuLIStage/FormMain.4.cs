@@ -229,7 +229,8 @@ namespace JuLIStage
             m_CameraSettingSlider[0].moveToValue(m_CameraSetInfo.CameraValue(m_PreviewMode).EXPOSURE);
             // The label shows the exposure converted by the camera into milliseconds; the "### ms"
             // format shows an empty number part for values that round to zero.
-            m_CameraSettingLabel[0].Text = (1.0 * m_Camera.ExposureTimeValue((ulong)m_CameraSetInfo.CameraValue(m_PreviewMode).EXPOSURE)).ToString("### ms");
+            if (m_Camera != null)
+                m_CameraSettingLabel[0].Text = (1.0 * m_Camera.ExposureTimeValue((ulong)m_CameraSetInfo.CameraValue(m_PreviewMode).EXPOSURE)).ToString("### ms");
 
             // Gain Control
             m_CameraSettingSlider[1].moveToValue(m_CameraSetInfo.CameraValue(m_PreviewMode).GAIN);
@@ -854,8 +855,10 @@ namespace JuLIStage
                         if (m_bPseudoColor)
                         {
                             // The pseudo-colour output replaces bitmap; the earlier bitmap
-                            // reference is dropped here without Dispose.
-                            using (IplImage ipl = BitmapConverter.ToIplImage((Bitmap)bitmap.Clone()))
+                            // is disposed here.
+                            using (Bitmap original = bitmap)
+                            using (Bitmap clone = (Bitmap)original.Clone())
+                            using (IplImage ipl = BitmapConverter.ToIplImage(clone))
                             using (IplImage ipl_pseuCol = new IplImage(ipl.Size, BitDepth.U8, 3))
                             {
                                 ClassFunctions.ConvertToPseudoColor(ipl, ipl_pseuCol, lutData, m_PreviewMode);
