@@ -190,7 +190,11 @@ namespace JuLIStage
 									if (this.m_bMapMode == true && this.m_bMapModeCapture == true)
 									{
 										if (m_MouseType == MouseButtons.Right)
+										{
+											preview.Dispose();
+											bitmap.Dispose();
 											return true;
+										}
 										else
 											dDistance *= (this.m_MapInfo.CameraResolution.Width / this.m_MapInfo.SubMapResolution.Width);
 									}
