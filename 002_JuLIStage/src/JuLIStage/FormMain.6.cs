@@ -559,6 +559,8 @@ namespace JuLIStage
                     // unless m_TotalTime is a floating type.
                     if (int.TryParse(txtnCycle.Text, out cycle))
                     {
+                        int prevInterval = m_TimelapseInfo.m_Interval;
+                        long prevTotal = m_TimelapseInfo.m_TotalTime;
                         if (m_LastTimeType == TimeLapseTimeType.TotalTime)
                         {
                             // Spread the total time over the new cycle count, then clamp to at
@@ -582,18 +584,13 @@ namespace JuLIStage
                         }
 
                         // A negative total means the product overflowed or a negative value came
-                        // in. The count is then reverted to the previous cycle value, the interval
-                        // is recomputed from it, and false is reported.
+                        // in. The cycle, interval and total are then restored to their previous
+                        // values, and false is reported.
                         if (m_TimelapseInfo.m_TotalTime < 0)
                         {
                             cycle = m_TimelapseInfo.m_Cycle;
-                            m_TimelapseInfo.m_Interval = (int)(m_TimelapseInfo.m_TotalTime / cycle);
-                            if (m_TimelapseInfo.m_Interval < 60)
-                            {
-                                m_TimelapseInfo.m_Interval = 60;
-                            }
-                            m_TimelapseInfo.m_Interval = m_TimelapseInfo.m_Interval - (m_TimelapseInfo.m_Interval % 60);
-                            m_TimelapseInfo.m_TotalTime = m_TimelapseInfo.m_Interval * cycle;
+                            m_TimelapseInfo.m_Interval = prevInterval;
+                            m_TimelapseInfo.m_TotalTime = prevTotal;
                             bAppended = false;
                         }
 
