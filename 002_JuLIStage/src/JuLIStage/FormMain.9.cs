@@ -173,6 +173,7 @@ namespace JuLIStage
                             // only when the saved index is inside the list. The reset is needed
                             // because pause handling may have changed j since the failure.
                             j = nConnFailPoint;
+                            nConnFailPoint = -1;
                         }
                         //
                         m_bSerialReadFail = false;
@@ -894,6 +895,7 @@ namespace JuLIStage
                         do
                         {
                             m_Serial.AxisInitialize(false, false, true);
+                            endTime = DateTime.Now;
 
                             do
                             {
