@@ -266,7 +266,6 @@ namespace JuLIStage
             }
 
             TEMPLEMACHING tempMatch = new TEMPLEMACHING(matchImage, rtBase.Size);
-            m_bTempleMatchThread = true;
             while (m_bTempleMatchThread)
             {
                 System.Threading.Thread.Sleep(100);
@@ -408,6 +407,7 @@ namespace JuLIStage
             else if (sender.Equals(btnFluidigmLeft)) MoveX = CurrentSelectX - 1;
             else if (sender.Equals(btnFluidigmRight)) MoveX = CurrentSelectX + 1;
             
+            if (MoveX < 0 || MoveY < 0 || MoveX >= m_PreviewVesselInfo.m_VesselInfo.nX || MoveY >= m_PreviewVesselInfo.m_VesselInfo.nY) return;
             nPoint = MoveX * m_PreviewVesselInfo.m_VesselInfo.nY + (MoveY + 1);
             if (nPoint > 0) MovePlatePoint(nPoint - 1, true);
         }
