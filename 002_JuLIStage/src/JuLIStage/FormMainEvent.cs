@@ -401,6 +401,7 @@ namespace JuLIStage
                 if (chkOptionGFP.m_bLock) { chkOptionGFP.SetImageLock(false); }
                 if (chkOptionRFP.m_bLock) { chkOptionRFP.SetImageLock(false); }
                 if (chkOptionDAPI.m_bLock) { chkOptionDAPI.SetImageLock(false); }
+                for (int ind = 0; ind < 4; ind++) { m_TimelapseInfo.m_bChannelSave[ind] = m_OptionButton[ind].m_bLock; }
 
                 if (m_TimelapseInfo.m_bScan)
                 {
