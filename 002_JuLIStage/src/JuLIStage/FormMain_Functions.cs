@@ -655,7 +655,10 @@ namespace JuLIStage {
             PLATEPOINT OffsetPoint = null;
             bool bDefaultResult = false;
             PLATEPOINT Oldpoint = this.StagePositionRead(true, true, out bDefaultResult);
-            if (threadinfo.m_bUseSavePoint) {
+            if (!bDefaultResult) {
+                this.PrintLog(string.Format("#########################StagePositionEachMove read fail1, break!!!!", new object[] {  }));
+            }
+            if (bDefaultResult && threadinfo.m_bUseSavePoint) {
                 this.PrintLog("# point start: [" + threadinfo.m_nPointIndex.ToString() + "]");
                 int MoveFixRange = this.m_MoveFixRange;
                 int retryCount = 0;
@@ -706,10 +709,12 @@ namespace JuLIStage {
             OffsetPoint = null;
             this.m_PreviewVesselInfo.m_VesselInfo.PointIndex = threadinfo.m_nPointIndex;
             this.m_PreviewVesselInfo.m_FullViewVesselInfo.PointIndex = threadinfo.m_nPointIndex;
-            if (m_bTimelapseThread) {
-                PositionbyStagePoint(this.m_PreviewVesselInfo.m_VesselInfo.VesselType, Oldpoint, this.m_PlateMovePoint);
-            } else {
-                PositionbyStagePoint(this.m_PreviewVesselInfo.m_VesselInfo.VesselType, Oldpoint, this.m_PlateDefaultPoint);
+            if (null != Oldpoint) {
+                if (m_bTimelapseThread) {
+                    PositionbyStagePoint(this.m_PreviewVesselInfo.m_VesselInfo.VesselType, Oldpoint, this.m_PlateMovePoint);
+                } else {
+                    PositionbyStagePoint(this.m_PreviewVesselInfo.m_VesselInfo.VesselType, Oldpoint, this.m_PlateDefaultPoint);
+                }
             }
             if (threadinfo.m_bHideProgress) {
                 HideProgress(false);
