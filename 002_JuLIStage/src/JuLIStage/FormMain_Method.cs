@@ -80,11 +80,11 @@ namespace JuLIStage
                                 videoWriter.WriteFrame(iplImageResult);
                             }
 
-                            // After a frame is written, its buffer is released and its slot nulled
-                            // so a long time-lapse does not keep every frame in memory.
+                            // After a frame is written, its buffer is released so a long time-lapse
+                            // does not keep every frame in memory; the slot keeps its record time
+                            // for the timing file.
                             param.m_VideoSet[nFrameIndex].m_bUse = true;
                             param.m_VideoSet[nFrameIndex].Dispose();
-                            param.m_VideoSet[nFrameIndex] = null;
                         }
                         catch (Exception ex)
                         {
