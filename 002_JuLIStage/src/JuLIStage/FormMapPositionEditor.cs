@@ -232,6 +232,10 @@ namespace JuLIStage
                     bmp = null;
                 }
             }
+            if (bDrawArea)
+            {
+                ShowedAreaImageDraw(bDrawArea);
+            }
         }
         private void ShowedAreaImageDraw(bool bDrawArea)
         {
