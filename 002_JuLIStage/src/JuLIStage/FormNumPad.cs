@@ -239,6 +239,7 @@ namespace JuLIStage
                 else if((Global.NUMPADTAG)this.Tag == Global.NUMPADTAG.TIMELAPSECYCLE)
                 {
                     this.NumPadTextChange?.Invoke((Global.NUMPADTAG)this.Tag, btnControl.text_under, true);
+                    m_string += btnControl.text_under;
                 }
             }
             else
