@@ -412,7 +412,7 @@ namespace JuLIStage
 
             int nWellSelectedIndex = GetSelectWellPointIndex();
             if (nWellSelectedIndex == -1)
-                nWellSelectedIndex = m_nSelectWellIndex;
+                nWellSelectedIndex = m_PointInfo == null ? -1 : m_PointInfo.FindIndex(p => p.WellIndex == m_nSelectWellIndex);
 
             // Returns when there is no usable list entry. m_nSelectWellIndex has already been
             // updated at this point.
