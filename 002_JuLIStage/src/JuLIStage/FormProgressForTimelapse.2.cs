@@ -526,6 +526,7 @@ namespace JuLIStage
                         if (m_bViewDown || m_bStopStitchImageRendering)
                             break;
 
+                        bool[] bChannelUsed = new bool[4];
                         int ImageCount = 0;
                         Global.CHANNEL ch1 = Global.CHANNEL.NONE;
 
@@ -550,6 +551,7 @@ namespace JuLIStage
                                         using (Bitmap file = new Bitmap(name))
                                             ClassFunctions.GetBitmapBuffer(file, out colorImage[nCh]);
 
+                                        bChannelUsed[nCh] = true;
                                         ImageCount++;
                                         ch1 = (Global.CHANNEL)nCh;
                                     }
@@ -569,9 +571,9 @@ namespace JuLIStage
                             {
                                 byte[] bright = new byte[4] { 100, 100, 100, 100 };
                                 double[] color = new double[4];
-                                // The merge takes the preview mode flags rather than the per-tile
-                                // found flags, and it uses the camera resolution.
-                                mergedImage = ClassFunctions.ImageMerge(CAMERA.CameraResolution, 1, colorImage, bright, color, ((FormMain)Owner).m_TimelapseStatusInfo.m_PreviewMode);
+                                // The merge takes the per-tile found flags and uses the image
+                                // resolution.
+                                mergedImage = ClassFunctions.ImageMerge(info.m_ImageResolution, 1, colorImage, bright, color, bChannelUsed);
                             }
 
                             RectangleF rcDraw = new RectangleF(nCol * info.m_ImageResolution.Width, nRow * info.m_ImageResolution.Height, 
