@@ -640,11 +640,11 @@ namespace JuLIStage
             }
 
             // Index 0, meaning unparsed or empty, and the current well are ignored.
-            if (nMoveIndex > 0 && nMoveIndex != m_nSelectWellIndex)
+            if (nMoveIndex > 0 && nMoveIndex - 1 != m_nSelectWellIndex)
             {
-                int MoveX = nMoveIndex / m_VesselInfo.nY;
-                int MoveY = nMoveIndex % m_VesselInfo.nY;
-                TimelapsePreview(MoveX + 1, MoveY);
+                int MoveX = (nMoveIndex - 1) / m_VesselInfo.nY;
+                int MoveY = (nMoveIndex - 1) % m_VesselInfo.nY;
+                TimelapsePreview(MoveX + 1, MoveY + 1);
             }
         }
 
