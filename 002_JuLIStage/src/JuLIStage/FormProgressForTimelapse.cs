@@ -40,9 +40,9 @@ namespace JuLIStage
                 // well number, row-major with nX wells per row. For example, with nX = 12, row 2
                 // and column 3 give (2 - 1) * 12 + 3 = 15, i.e. m_bWellStatus[14].
                 int nNumber = (aa.m_TimelapseStatusInfo.m_positionY - 1) * dishinfo.nX + aa.m_TimelapseStatusInfo.m_positionX;
-                // The bound only rejects numbers above Length; a number of 0 passes and the next
-                // line indexes with -1.
-                if (nNumber < 0 || m_bWellStatus.Length < nNumber)
+                // The bound rejects numbers outside 1..Length, so the next line stays inside the
+                // array.
+                if (nNumber < 1 || m_bWellStatus.Length < nNumber)
                     return;
                 // The well being imaged right now is shown as in progress, overriding the COMPLETE
                 // or USED state set above. Wells still in state NONE keep it, so an unused well is
