@@ -168,8 +168,8 @@ namespace JuLIStage
                     }
                     else
                     {
-                        total = m_ProgessMessageMainIndex;
-                        current = m_ProgessMessageMainStep;
+                        total = m_ProgessMessageMainStep;
+                        current = m_ProgessMessageMainIndex;
                     }
                     // Pixels per unit of progress. With 445 px and a total of 40, that is 11.125
                     // px, so a current of 13 fills about 145 px.
@@ -294,7 +294,15 @@ namespace JuLIStage
                 {
                     // Polling runs off the UI thread, so every control update is marshalled onto
                     // it.
-                    Invoke(new ProgressStep(DelegateProgressStep));
+                    try
+                    {
+                        Invoke(new ProgressStep(DelegateProgressStep));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The form was closed or disposed between the flag check and the call.
+                        return;
+                    }
                 }
                 else
                 {
