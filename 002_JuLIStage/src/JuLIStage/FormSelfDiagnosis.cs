@@ -11,7 +11,7 @@ namespace JuLIStage
     {
         private PREVIEWINFO m_PreviewInfo = new PREVIEWINFO();
         private bool m_bSelfDiagnosisThread = false;
-        private bool m_bSelfDiagnosisThreadClose = false;
+        private bool m_bSelfDiagnosisThreadClose = true;
 
         /*************************************************************************/
         /*                           생성 및 소멸                                   */
@@ -114,10 +114,10 @@ namespace JuLIStage
                             g.DrawLine(pe, new Point(DestRect.Width / 2, 0), new Point(DestRect.Width / 2, DestRect.Height));
                             g.DrawRectangle(pe, new Rectangle(DestRect.Width / 4, DestRect.Height / 4, DestRect.Width / 2, DestRect.Height / 2));
                         }
-                        // Labels sit at the box corners and centre, using intensity indexes 0, 0,
+                        // Labels sit at the box corners and centre, using intensity indexes 0, 2,
                         // 1, 3 and 4 as written. "00.00" pads the value, so 5.3 shows as "05.30".
                         g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 4, DestRect.Height / 4));
-                        g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 4 * 3, DestRect.Height / 4));
+                        g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[2].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 4 * 3, DestRect.Height / 4));
                         g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[1].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 4, DestRect.Height / 4 * 3));
                         g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[3].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 4 * 3, DestRect.Height / 4 * 3));
                         g.DrawString(((FormMain)this.Owner).m_Camera.m_pIntensity[4].ToString("00.00"), new Font("Segoe UI", 14), Brushes.Red, new Point(DestRect.Width / 2, DestRect.Height / 2));
@@ -153,7 +153,10 @@ namespace JuLIStage
                 m_bSelfDiagnosisThread = false;
                 return;
             }
+            if (this.m_bSelfDiagnosisThreadClose == false)
+                return;
             txtLog.Clear();
+            this.m_bSelfDiagnosisThreadClose = false;
             this.m_bSelfDiagnosisThread = true;
             ThreadPool.QueueUserWorkItem(new WaitCallback(SelfDiagnosisThread), null);
             btnStart.Text = "stop";
