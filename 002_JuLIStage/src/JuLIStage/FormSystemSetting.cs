@@ -244,6 +244,15 @@ namespace JuLIStage
             // reach these handlers.
             if (Visible == true && m_Serial != null && m_Serial.GetSerialStatus() == true)
             {
+                m_Serial.m_Delegate.ReadStageZeroPoint -= new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
+                m_Serial.m_Delegate.ReadLongDistance -= new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
+                m_Serial.m_Delegate.ReadShortDistance -= new Global.DELEGATE.DelegateReadDistance(ReadShortDistance);
+                m_Serial.m_Delegate.FilterProfileRead -= new Global.DELEGATE.DelegateFilterProfileRead(FilterProfileRead);
+                m_Serial.m_Delegate.FilterStrokeRead -= new Global.DELEGATE.DelegateFilterStrokeRead(FilterStrokeRead);
+                m_Serial.m_Delegate.ReadSerialNo -= new Global.DELEGATE.DelegateReadSerialNo(ReadSerialNo);
+                m_Serial.m_Delegate.SetFirmwareVersion -= new Global.DELEGATE.DelegateSetFirmwareVersion(SetFirmwareVersion);
+                m_Serial.m_Delegate.HeatingReadVersion -= new Global.DELEGATE.DelegateHeatingReadVersion(HeatingReadVersion);
+
                 m_Serial.m_Delegate.ReadStageZeroPoint += new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
                 m_Serial.m_Delegate.ReadLongDistance += new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
                 m_Serial.m_Delegate.ReadShortDistance += new Global.DELEGATE.DelegateReadDistance(ReadShortDistance);
@@ -842,7 +851,7 @@ namespace JuLIStage
             }
             m_Delegate.PrintLog(string.Format("# firmware file read is complete."));
 
-            // Cosmetic progress only: the bar grows by Count / 25 every 250 ms. Example: 2000
+            // Cosmetic progress only: the bar grows by Count / 25 (at least 1) every 250 ms. Example: 2000
             // lines gives steps of 80 and about 6.25 s in 25 ticks. With an empty file the loop is
             // skipped.
             int waitting = fileContent.Count;
@@ -851,7 +860,7 @@ namespace JuLIStage
             while (nProgressPercent < nMaxSize)
             {
                 Thread.Sleep(250);
-                nProgressPercent += nMaxSize / 25;
+                nProgressPercent += Math.Max(1, nMaxSize / 25);
                 if (nProgressPercent > nMaxSize) nProgressPercent = nMaxSize;
                 //update download1 progressbar
                 m_Delegate.ChangeProgressMessageStep(bThread == true ? 1 : 2, nProgressPercent, waitting);
@@ -1109,7 +1118,7 @@ namespace JuLIStage
             while (nProgressPercent < nMaxSize)
             {
                 Thread.Sleep(250);
-                nProgressPercent += nMaxSize / 25;
+                nProgressPercent += Math.Max(1, nMaxSize / 25);
                 if (nProgressPercent > nMaxSize) nProgressPercent = nMaxSize;
                 //update download2 progressbar
                 m_Delegate.ChangeProgressMessageStep(bThread == true ? 3 : 4, nProgressPercent, waitting);
