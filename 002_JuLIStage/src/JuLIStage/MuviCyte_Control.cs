@@ -57,6 +57,9 @@ namespace JuLIStage
         public void StopListenSocket()
         {
             m_bSocketEnd = true;
+            Socket listenSocket = m_ListenSocket;
+            if (listenSocket != null) listenSocket.Close();
+            if (m_ServerListenThread != null) m_ServerListenThread.Join();
         }
 
         void ListenToClientThread()
@@ -239,9 +242,10 @@ namespace JuLIStage
 
         public void RecvToClient(byte[] message, int nLength)
         {
+            if (nLength < 3) return;
             Int32 dataLength = (((message[1] << 8) & 0xff00) | (message[2] & 0x00ff));
 
-            if ((message[0] != STX) || (message[dataLength + 3] != ETX))
+            if ((message[0] != STX) || (dataLength + 3 >= nLength) || (message[dataLength + 3] != ETX))
             {
                 string tmp = null;
                 for (int i = 0; i < nLength; i++)
@@ -387,6 +391,7 @@ namespace JuLIStage
 
 
         private byte[] byteReceiveMsg = new byte[1024];
+        private int m_nReceivePending;
 
 
         private Thread Send_Thread;
@@ -418,7 +423,7 @@ namespace JuLIStage
         {
             try
             {
-                while (bRecvThread)
+                while (bRecvThread && Recv_Thread == Thread.CurrentThread)
                 {
                     Thread.Sleep(1);
                     if (End != Front)
@@ -668,6 +673,7 @@ namespace JuLIStage
 
                 bConnectServer = true;
 
+                m_nReceivePending = 1;
                 m_ConnetSock.BeginReceive(byteReceiveMsg, 0, byteReceiveMsg.Length, SocketFlags.None, new AsyncCallback(CallBack_ReceiveMsg), byteReceiveMsg);
 
                 End = Front = 0;
@@ -726,7 +732,7 @@ namespace JuLIStage
                 intSize = m_ConnetSock.EndSend(Result);
                 intSize = state.Length;
                 if (intSize < 0) Disconnect();
-                else
+                else if (Interlocked.CompareExchange(ref m_nReceivePending, 1, 0) == 0)
                 {
                     m_ConnetSock.BeginReceive(byteReceiveMsg, 0, byteReceiveMsg.Length, SocketFlags.None, new AsyncCallback(CallBack_ReceiveMsg), byteReceiveMsg);
                 }
@@ -778,8 +784,10 @@ namespace JuLIStage
 
         public void Disconnect()
         {
+            bRecvThread = false;
             if (m_ConnetSock != null)
             {
+                m_nReceivePending = 0;
                 m_ConnetSock.Close();
                 m_ConnetSock = null;
 
