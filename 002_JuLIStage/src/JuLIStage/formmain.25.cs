@@ -45,7 +45,8 @@ namespace JuLIStage
             // list, because it is used below as PointIndex - 1.
             if (m_PreviewVesselInfo.m_VesselInfo.PointIndex <= 0 || m_PreviewVesselInfo.m_VesselInfo.PointIndex > m_PlateDefaultPoint.Count)
             {
-
+                m_bMakeMapThread = false;
+                HideProgress(false);
                 return;
             }
             bool Cap_Y = false; PLATEPOINT stage = StagePositionRead(true, true, out Cap_Y);
@@ -658,10 +659,19 @@ namespace JuLIStage
             string wellindex = (string)objects;
 
             m_MapInfo = new MAPINFO();
-            // If the well has no XML entry, the method returns without touching the progress
-            // dialog or any controls.
+            // If the well has no XML entry, the load button is released, the progress dialog is
+            // closed and the method returns.
             if (!m_MapXml.LoadMapInfo(ref m_MapInfo, wellindex))
             {
+                if (this.InvokeRequired)
+                {
+                    this.Invoke(new MethodInvoker(() => { btnLoadMap.SetImageLock(false); }));
+                }
+                else
+                {
+                    btnLoadMap.SetImageLock(false);
+                }
+                HideProgress(false);
                 return;
             }
             m_MapInfo.WellIndex = wellindex;
@@ -910,7 +920,7 @@ namespace JuLIStage
                 return;
             }
             //each screen 길이에 따른 dx dy 계산
-            PointF screenPoint = new PointF((mouse.X / picScreenSize.Width) * picScreenSize.Width,
+            PointF screenPoint = new PointF(((int)mouse.X / picScreenSize.Width) * picScreenSize.Width,
                         (float)(addY * picScreenSize.Height)); //fullscreen point
             PointF resizePoint = new PointF(mouse.X - screenPoint.X, mouse.Y - screenPoint.Y); //resize each screen size
 
