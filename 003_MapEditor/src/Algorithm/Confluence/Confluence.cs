@@ -391,6 +391,7 @@ namespace Algorithm.Confluence
         }
     }
 
+    [Serializable]
     class ConfluenceValueList2
     {
         private string FileName = "ConfluenceValueList2.osl";
