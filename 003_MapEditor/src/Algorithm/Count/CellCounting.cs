@@ -95,7 +95,7 @@ namespace Algorithm.Count
                     for (int Y = 0; Y < normalsize.Height; Y++)
                     {
                         for (int X = 0; X < normalsize.Width; X++)
-                            if (X % multiple == 0 && Y % multiple == 0)
+                            if (X % multiple == 0 && Y % multiple == 0 && X / multiple < smallsize.Width && Y / multiple < smallsize.Height)
                                 BlackBuffer[(Y / multiple) * smallsize.Width + (X / multiple)] = confluence.m_RegionMask[Y * normalsize.Width+ X];
                     }
 
