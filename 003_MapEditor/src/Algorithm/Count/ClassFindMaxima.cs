@@ -876,6 +876,7 @@ namespace Algorithm.Count
                 }
             }
 
+            if (this.m_MarkImage != null)
             using (IplImage img4 = new IplImage(new CvSize(this.m_ImageSize.Width, this.m_ImageSize.Height), BitDepth.U8, 1))
             {
                 Marshal.Copy(this.m_MarkImage, 0, img4.ImageData, img4.ImageSize);
@@ -887,6 +888,7 @@ namespace Algorithm.Count
                 }
             }
 
+            if (this.m_SegmentedImage != null)
             using (IplImage img5 = new IplImage(new CvSize(this.m_ImageSize.Width, this.m_ImageSize.Height), BitDepth.U8, 1))
             {
                 Marshal.Copy(this.m_SegmentedImage, 0, img5.ImageData, img5.ImageSize);
@@ -2066,8 +2068,8 @@ namespace Algorithm.Count
             // single grey value.
             if (nmax > nmin)
             {
-                double min = stats[0] + nmin * h_max;
-                double max = stats[1] + nmax * h_max;
+                double min = nmin * h_max;
+                double max = nmax * h_max;
 
                 if (bNormalize)
                     Normalize(ref Image, width, height, min, max);
@@ -2484,7 +2486,7 @@ namespace Algorithm.Count
         /// <summary>
         /// Runs a 3-point filter in place along one line with stride inc. preInPixel keeps the
         /// unfiltered value so results do not feed into later points, and the end points reuse
-        /// themselves as the missing neighbour. A type equal to MAXIMUM takes the maximum and
+        /// themselves as the missing neighbour. A type equal to SUBBG_MAXIMUM takes the maximum and
         /// returns the summed rise; any other type averages. Example of averaging: 0, 3, 6 becomes
         /// 1, 3, 5.
         /// </summary>
@@ -2502,7 +2504,7 @@ namespace Algorithm.Count
                 outValue = preInPixel;
                 preInPixel = inPixel;
                 if (i < length - 1) inPixel = pixels[currPixelIdx + inc];
-                if (type == MAXIMUM)
+                if (type == SUBBG_MAXIMUM)
                 {
                     currPixelValue = outValue > inPixel ? outValue : inPixel;
                     if (preInPixel > currPixelValue) currPixelValue = preInPixel;
