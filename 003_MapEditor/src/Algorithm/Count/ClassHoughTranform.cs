@@ -173,6 +173,11 @@ namespace Algorithm.Count
 
                     x0 = 0; y0 = (int)b;
                     x1 = cvTmp.Width - 1; y1 = (int)((a * x1) + b);
+                    if (theta == 0)
+                    {
+                        x0 = rho; y0 = 0;
+                        x1 = rho; y1 = cvTmp.Height - 1;
+                    }
 
 
                     // The strongest line gets 255 and weaker ones scale down; 20 votes against a
