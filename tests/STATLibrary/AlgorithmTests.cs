@@ -54,18 +54,18 @@ namespace Tests.STATLibrary
         [Fact]
         public void CellCountingDetectsRoundCellsAndAveragesTheirIntensity()
         {
-            // The mask grid is a quarter of the image; the image rows are 1936 pixels long.
+            // The mask grid is a quarter of the image on each axis.
             var small = new Size(40, 20);
             byte[] mask = new byte[small.Width * small.Height];
-            byte[] image = new byte[1936 * 80];
+            byte[] image = new byte[160 * 80];
             foreach (var cell in new[] { new { X = 10, Y = 10, Level = 100 }, new { X = 30, Y = 10, Level = 200 } })
             {
                 for (int y = 0; y < small.Height; y++)
                     for (int x = 0; x < small.Width; x++)
                         if ((x - cell.X) * (x - cell.X) + (y - cell.Y) * (y - cell.Y) <= 25) mask[y * small.Width + x] = 255;
                 for (int y = 0; y < 80; y++)
-                    for (int x = 0; x < 1936; x++)
-                        if ((x - cell.X * 4) * (x - cell.X * 4) + (y - cell.Y * 4) * (y - cell.Y * 4) <= 400) image[y * 1936 + x] = (byte)cell.Level;
+                    for (int x = 0; x < 160; x++)
+                        if ((x - cell.X * 4) * (x - cell.X * 4) + (y - cell.Y * 4) * (y - cell.Y * 4) <= 400) image[y * 160 + x] = (byte)cell.Level;
             }
 
             List<Point> cells = Algorithm.Count.CellCounting.Detect(ref mask, 8, 8, small, 2);

@@ -73,9 +73,10 @@ namespace Algorithm.Gating
                 {
                     for (int x = 0; x < filter.GetLength(1); x++)
                     {
-                        // Rows are 1936 pixels wide here, whatever size smallsize gives.
-                        int index = (startPointY + y) * 1936 + (startPointX + x);
-                        if (index < _BlackBuffer.Length)
+                        // Rows are four times the small grid width; columns past the right edge are skipped.
+                        int width = _smallsize.Width * 4;
+                        int index = (startPointY + y) * width + (startPointX + x);
+                        if ((startPointX + x) < width && index < _BlackBuffer.Length)
                         {
                             value = _BlackBuffer[index] * (int)filter[y, x];
                             sum += value;
