@@ -498,8 +498,8 @@ namespace Algorithm.Intensity
             {
                 foreach(IntensityOfCycleImage pointIntensity in PointsIntensity)
                 {
-                    if (pointIntensity == null) result = true;
-                    else result = false;
+                    if (pointIntensity == null) { result = false; break; }
+                    else result = true;
                 }
             }
             return result;
