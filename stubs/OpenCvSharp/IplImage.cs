@@ -41,6 +41,7 @@ namespace OpenCvSharp
         public int Height { get; }
         public BitDepth Depth { get; }
         public int NChannels { get; }
+        public int WidthStep => step;
         public CvSize Size => new CvSize(Width, Height);
 
         internal X.MatType Type => X.MatType.MakeType(Depth == BitDepth.F32 ? X.MatType.CV_32F : X.MatType.CV_8U, NChannels);

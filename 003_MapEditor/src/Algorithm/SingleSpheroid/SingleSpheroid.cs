@@ -358,14 +358,15 @@ namespace Algorithm.SingleSpheroid
                 using (IplImage grayImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
                 {
                     // The input must be packed BGR, 3 bytes per pixel, at least Width × 3 × Height
-                    // bytes, with no row padding, because the whole block is copied in one go.
-                    Marshal.Copy(inBuffer, 0, colorImage.ImageData, m_ImageSize.Width * 3 * m_ImageSize.Height);
+                    // bytes, with no row padding; each row is copied into the image's padded row.
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(inBuffer, y * m_ImageSize.Width * 3, new IntPtr(colorImage.ImageData.ToInt64() + (long)y * colorImage.WidthStep), m_ImageSize.Width * 3);
                     Cv.CvtColor(colorImage, grayImage, ColorConversion.BgrToGray);
-                    // outgBuffer is the plain grayscale image before correction; ImageSize counts
-                    // bytes including row padding, so it equals Width × Height only when the row
-                    // width needs no padding.
-                    outgBuffer = new byte[grayImage.ImageSize];
-                    Marshal.Copy(grayImage.ImageData, outgBuffer, 0, grayImage.ImageSize);
+                    // outgBuffer is the plain grayscale image before correction, packed as
+                    // Width × Height bytes without row padding.
+                    outgBuffer = new byte[m_ImageSize.Width * m_ImageSize.Height];
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(new IntPtr(grayImage.ImageData.ToInt64() + (long)y * grayImage.WidthStep), outgBuffer, y * m_ImageSize.Width, m_ImageSize.Width);
 
                     using (IplImage smoothImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
                     {
