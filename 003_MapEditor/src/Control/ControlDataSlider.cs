@@ -187,7 +187,7 @@ namespace STATLibrary.Control
             // The extra half mover keeps the whole mover inside the bar at the far end of the
             // range.
             int only_bar_height =
-                this.Size.Height - (margin_top + margin_bottom + (mover.Size.Height / 2));
+                (bVertical ? this.Size.Height : this.Size.Width) - (margin_top + margin_bottom + ((bVertical ? mover.Size.Height : mover.Size.Width) / 2));
 
             // Calcutation for one value height
             gab = only_bar_height / (max_value - min_value);
@@ -410,7 +410,7 @@ namespace STATLibrary.Control
             int val;
             val = CalcValue(_point);
 
-            if (val == -1)
+            if (val == int.MinValue)
             {
                 bMouseDown = false;
                 this.value = min_value;
@@ -418,7 +418,7 @@ namespace STATLibrary.Control
 
                 LocationChangeEvent();
             }
-            else if (val == -2)
+            else if (val == int.MaxValue)
             {
                 bMouseDown = false;
                 this.value = max_value;
@@ -450,14 +450,14 @@ namespace STATLibrary.Control
             int val;
             val = CalcValue(_point);
 
-            if (val == -1)
+            if (val == int.MinValue)
             {
                 bMouseDown = false;
                 this.value = min_value;
                 mover.Location = CalcPoint(this.value);
                 LocationChangeEvent();
             }
-            else if (val == -2)
+            else if (val == int.MaxValue)
             {
                 bMouseDown = false;
                 this.value = max_value;
@@ -487,9 +487,9 @@ namespace STATLibrary.Control
             int val;
             val = CalcValue(_point);
 
-            if (val == -1)
+            if (val == int.MinValue)
                 val = (int)min_value;
-            else if (val == -2)
+            else if (val == int.MaxValue)
                 val = (int)max_value;
         }
 
@@ -550,8 +550,9 @@ namespace STATLibrary.Control
         /// <summary>
         /// Maps a mover top-left point back to a value, rounding to the nearest unit by adding 0.5
         /// before truncation. Example: gab 3.32, Y 185, margin_top 19 gives 166 / 3.32 + 0.5 =
-        /// 50.5, so 50. Vertical: past the bottom returns MaxValue and above the top returns -1.
-        /// Horizontal: -1 at either end.
+        /// 50.5, so 50. Vertical: past the end that maps to max returns int.MaxValue, past the
+        /// other int.MinValue. Horizontal: past the left returns int.MinValue, past the right
+        /// int.MaxValue (the other way round when reversed).
         /// </summary>
         private int CalcValue(Point _point)
         {
@@ -561,10 +562,10 @@ namespace STATLibrary.Control
             {
                 if (this.Size.Height - margin_bottom < _point.Y + mover.Size.Height / 2)
                 {
-                    return (int)MaxValue; 
+                    return bReverse ? int.MinValue : int.MaxValue;
                 }
                 else if (margin_top > _point.Y)
-                    return -1;
+                    return bReverse ? int.MaxValue : int.MinValue;
 
                 if (bReverse)
                     val = (int)(max_value - (int)(((_point.Y - margin_top) / gab) + 0.5));
@@ -574,9 +575,9 @@ namespace STATLibrary.Control
             else
             {
                 if (margin_top > _point.X)
-                    return val;
+                    return bReverse ? int.MaxValue : int.MinValue;
                 else if (this.Size.Width - margin_bottom < _point.X + mover.Size.Width / 2)
-                    return val;
+                    return bReverse ? int.MinValue : int.MaxValue;
 
                 if (bReverse)
                     val = (int)(max_value - (int)(((_point.X - margin_top) / gab) + 0.5));
