@@ -176,7 +176,7 @@ namespace STATLibrary.Control
 
             // e.Location is relative to the handle. Moving off it across the track ends the drag,
             // and the handle snaps back to the current value.
-            if (bVertical && (e.Location.X >= 0 && e.Location.X <= mover.Width))
+            if (bVertical && (e.Location.Y >= 0 && e.Location.Y <= mover.Height))
             {
 
             }
