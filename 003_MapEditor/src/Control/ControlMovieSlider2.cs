@@ -320,6 +320,12 @@ namespace STATLibrary.Control
 
         public void moveToValue(double _value1, double _value2)
         {
+            if (this.InvokeRequired)
+            {
+                this.Invoke((MethodInvoker)delegate() { moveToValue(_value1, _value2); });
+                return;
+            }
+
             Point point = new Point(margin_top + (int)(gab * (_value1 - min_value)) - (mover1.Size.Width / 2), m_x);
             mover1.Location = point;
             
