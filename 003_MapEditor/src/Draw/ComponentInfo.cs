@@ -481,22 +481,21 @@ namespace Draw
                 byte[] bufferShink = new byte[size.Width / nDivide * 3 * (size.Height / nDivide)];
                 // This keeps every nDivide-th pixel on each axis and does no averaging. The source
                 // buffer is read as packed 3-byte pixels with no row padding.
-                for(int j = 0;j<size.Height;j++)
+                for(int j = 0;j<size.Height / nDivide * nDivide;j++)
                 {
                     if ((j % nDivide) != 0)
                     {
                         continue;
                     }
-                    for(int i =0;i<size.Width;i++)
+                    for(int i =0;i<size.Width / nDivide * nDivide;i++)
                     {
                         if ((i % nDivide) != 0)
                         {
                             continue;
                         }
                         int index = j*size.Width*3+i*3;
-                        // When Width is not a multiple of nDivide, the last kept column of a row
-                        // gets i/nDivide equal to Width/nDivide. It then writes into the first
-                        // pixel of the next scaled row.
+                        // When Width or Height is not a multiple of nDivide, the remaining columns
+                        // or rows are not visited, so each kept pixel stays in its scaled row.
                         int setIndex = (j/nDivide)*((size.Width/nDivide))*3+(i/nDivide)*3;
                         bufferShink[setIndex] = bufferd[index];
                         bufferShink[setIndex + 1] = bufferd[index + 1];
