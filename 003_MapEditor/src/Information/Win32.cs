@@ -134,10 +134,7 @@ namespace Information
             try
             {
                 // Animation errors are ignored so that Visible is still switched.
-                if (ctl.IsAccessible)
-                {
-                    bool change = AnimateWindow(ctl.Handle, msec, flags);
-                }
+                bool change = AnimateWindow(ctl.Handle, msec, flags);
             }
             catch
             { }
