@@ -146,6 +146,8 @@ namespace MapEditor
         /// </summary>
         private void UpdateWellChart()
         {
+            if (m_nSelectWellChannel == -1) return;
+
             int nSelectWellIndex = GraphValue.m_DrawComponentInfo.GetSelectedWellIndex();
             int nSelectMoveIndex = GraphValue.m_DrawComponentInfo.GetSelectedMoveIndex();
             string strSelectWell = GraphValue.m_DrawComponentInfo.GetCurrentSeletedWellString();
@@ -301,6 +303,11 @@ namespace MapEditor
                 {
                     ser = WellChart.Series[strPostionName];
                     itm = (LegendItem)ser.Tag;
+                    if (m_analysis != AnalysisType.Single_Spheroid)
+                    {
+                        ser.Enabled = value.bUsed;
+                        itm.Cells[0].Image = Environment.CurrentDirectory + (value.bUsed ? "\\chk_checked.png" : "\\chk_unchecked.png");
+                    }
                 }
 
                 if (GraphValue.m_Unit.m_XAxisType == Unit.XAXISTYPE.CYCLE)
@@ -317,11 +324,12 @@ namespace MapEditor
                 if (value.bUsed)
                 {
                     bUsed = true;
+                    ser.BorderDashStyle = ChartDashStyle.Solid;
                 }
                 else
                 {
-                    // This dash style is set only for excluded positions. A reused series that
-                    // becomes included again keeps the dashed style.
+                    // This dash style is set only for excluded positions. Included positions are
+                    // drawn solid.
                     ser.BorderDashStyle = ChartDashStyle.DashDotDot;
                 }
 
@@ -674,7 +682,7 @@ namespace MapEditor
             string strSelectWell = GraphValue.m_DrawComponentInfo.GetCurrentSeletedWellString();
 
             Dictionary<string, AnalysisValues> dicAnalysisValues = GraphValue.m_AnalysisValues;
-            if (!dicAnalysisValues.ContainsKey(strSelectWell)) return;
+            if (strSelectWell == null || !dicAnalysisValues.ContainsKey(strSelectWell)) return;
             AnalysisValues analysisValue = dicAnalysisValues[strSelectWell];
 
             foreach (KeyValuePair<string, PositionValue1> kv in analysisValue.PositionValues)
@@ -698,9 +706,9 @@ namespace MapEditor
                 {
                     if (m_analysis == AnalysisType.Scratch)
                     {
-                        // This Scratch name has no "_", unlike the name built in UpdateWellChart,
-                        // so an unrenamed Scratch series is not matched by IndexOf here.
-                        strPostionName = strSelectWell + posValue.PointIndex.ToString("00000");
+                        // This Scratch name has the "_", like the name built in UpdateWellChart,
+                        // so an unrenamed Scratch series is matched by IndexOf here.
+                        strPostionName = strSelectWell + "_" + posValue.PointIndex.ToString("00000");
                         strSearchPostionName = strSelectWell + posValue.PointIndex.ToString("00000");
 
                         if (posValue.Legend != null && !posValue.Legend.Equals(strSearchPostionName))
@@ -754,7 +762,7 @@ namespace MapEditor
             GraphValue.SetParamValue();
 
             Dictionary<string, AnalysisValues> dicAnalysisValues = GraphValue.m_AnalysisValues;
-            if (!dicAnalysisValues.ContainsKey(strSelectWell)) return;
+            if (strSelectWell == null || !dicAnalysisValues.ContainsKey(strSelectWell)) return;
             AnalysisValues analysisValue = dicAnalysisValues[strSelectWell];
 
             foreach (KeyValuePair<string, PositionValue1> kv in analysisValue.PositionValues)
@@ -782,7 +790,7 @@ namespace MapEditor
             GraphValue.SetParamValue();
 
             Dictionary<string, AnalysisValues> dicAnalysisValues = GraphValue.m_AnalysisValues;
-            if (!dicAnalysisValues.ContainsKey(strSelectWell)) return;
+            if (strSelectWell == null || !dicAnalysisValues.ContainsKey(strSelectWell)) return;
             AnalysisValues analysisValue = dicAnalysisValues[strSelectWell];
 
             foreach (KeyValuePair<string, PositionValue1> kv in analysisValue.PositionValues)
