@@ -93,16 +93,22 @@ namespace MapEditor
 
                         PlateMap.WellValue wellValue = analysisValue.Values[this.m_ValueType].WellValue;
 
-                        // Skips a well that has no counts for this channel and Y-axis unit, or no
-                        // entry for this cycle. The Mean, Median, StErr and StDev lookups below
-                        // are indexed the same way, so they rely on this guard.
-                        if (wellValue.Count[this.m_nSelectRawChannel] == null || wellValue.Count[this.m_nSelectRawChannel].Count <= 0 || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || !wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex))
+                        // Skips a well that has no counts for this channel and Y-axis unit, as the
+                        // column setup does. A well with no entry for this cycle keeps its cell
+                        // empty. The Mean, Median, StErr and StDev lookups below are indexed the
+                        // same way, so they rely on this guard.
+                        if (wellValue.Count[this.m_nSelectRawChannel] == null || wellValue.Count[this.m_nSelectRawChannel].Count <= 0 || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
                             continue;
+                        if (!wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex))
+                        {
+                            value.Add(double.NaN);
+                            continue;
+                        }
 
                         Dictionary<int, double> dValue = null;
                         // Only one statistic is taken, chosen by m_RawDataType. If the chosen one
-                        // has no entry for this cycle, dValue stays null and the well adds
-                        // nothing.
+                        // has no entry for this cycle, dValue stays null and the well's cell
+                        // stays empty.
                         if (this.m_RawDataType == RawDataType.Mean && wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.Mean[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
                         else if (this.m_RawDataType == RawDataType.Median && wellValue.Median[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.Median[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
                         else if (this.m_RawDataType == RawDataType.Error && wellValue.StErr[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex)) dValue = wellValue.StErr[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType];
@@ -110,9 +116,11 @@ namespace MapEditor
 
                         if (dValue != null)
                             value.Add(dValue[nIndex]);
+                        else
+                            value.Add(double.NaN);
                     }
 
-                    if (value.Count > 0) this.AddConfluenceWellsAvg(nIndex, value.ToArray(), null, null, false);
+                    if (value.Any(v => !double.IsNaN(v))) this.AddConfluenceWellsAvg(nIndex, value.ToArray(), null, null, false);
                 }
             }
             else
@@ -127,32 +135,43 @@ namespace MapEditor
                     foreach (KeyValuePair<string, PlateMap.AnalysisValues> data in myList)
                     {
                         PlateMap.AnalysisValues analysisValue = data.Value;
+                        if (!analysisValue.Values.ContainsKey(this.m_ValueType)) continue;
+
+                        // A well that got no position columns in the setup adds no values.
+                        PlateMap.WellValue wellValue = analysisValue.Values[this.m_ValueType].WellValue;
+                        if (wellValue.Count == null || wellValue.Count.Length <= this.m_nSelectRawChannel || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
+                            continue;
 
                         foreach (KeyValuePair<string, PlateMap.PositionValue1> pair in analysisValue.PositionValues)
                         {
                             PlateMap.PositionValue1 poistionValue = pair.Value;
 
-                            if (!poistionValue.Value.ContainsKey(this.m_ValueType)) continue;
+                            if (!poistionValue.Value.ContainsKey(this.m_ValueType)) { value.Add(double.NaN); continue; }
 
                             // Skips a position whose per-channel array is missing or too short to
                             // hold the selected channel.
                             if (poistionValue.Value[this.m_ValueType].Value == null || poistionValue.Value[this.m_ValueType].Value.Length <= this.m_nSelectRawChannel)
+                            {
+                                value.Add(double.NaN);
                                 continue;
+                            }
 
                             Dictionary<int, Dictionary<int, double>> dValue = poistionValue.Value[this.m_ValueType].Value[this.m_nSelectRawChannel];
-                            // dValue is keyed by cycle. The Count check only bounds the key by the
-                            // number of entries. The inner Values.Count check bounds the Y-axis
-                            // unit the same way.
+                            // dValue is keyed by cycle, so the cycle key is checked directly. The
+                            // inner Values.Count check bounds the Y-axis unit by the number of
+                            // entries.
                             if (dValue != null
-                                && dValue.Count > nIndex
+                                && dValue.ContainsKey(nIndex)
                                 && dValue[nIndex].Values.Count > this.GraphValue.m_Unit.m_YAxisType
                                 )
                             {
                                 value.Add(dValue[nIndex][this.GraphValue.m_Unit.m_YAxisType]);
                             }
+                            else
+                                value.Add(double.NaN);
                         }
                     }
-                    if (value.Count > 0) this.AddConfluenceWellsAvg(nIndex, value.ToArray(), null, null, false);
+                    if (value.Any(v => !double.IsNaN(v))) this.AddConfluenceWellsAvg(nIndex, value.ToArray(), null, null, false);
                 }
             }
             this.ListRawData.Refresh();
@@ -240,6 +259,9 @@ namespace MapEditor
             AddRow.Cells[this.ListRawData.Columns["Elapsed Time"].Index].Value = bsubTitle ? subitem2 : Information.SoftwareInfo.TimeToString(this.GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * nindex);
             for (int columnIndex = 0; columnIndex < values.Length; columnIndex++)
             {
+                // A NaN value marks a column with no data for this cycle and leaves the cell empty.
+                if (double.IsNaN(values[columnIndex])) continue;
+
                 // Outside Scratch, intensity values are shown rounded and without the unit factor.
                 if (this.m_analysis != Information.AnalysisType.Scratch && this.m_ValueType == PlateMap.INTENSITY)
                 {
