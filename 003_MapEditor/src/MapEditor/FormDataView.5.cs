@@ -148,12 +148,12 @@ namespace MapEditor
                         {
                             if (posKV1.Value.bUsed == false) continue;
                             
-                            // A position with no data for this view type adds no cell to the row.
-                            if (posKV1.Value.Value.ContainsKey(m_ValueType) == false) continue;
+                            // A position with no data for this view type adds an empty cell to the row.
+                            if (posKV1.Value.Value.ContainsKey(m_ValueType) == false) { sb.Append("\t"); continue; }
                             PlateMap.PositionValue2 posValue2 = (posKV1.Value.Value[m_ValueType]);
                             
-                            if (posValue2.Value[m_nSelectWellChannel] != null && posValue2.Value[m_nSelectWellChannel].ContainsKey(cy) == false) continue;
-                            if (posValue2.Value[m_nSelectWellChannel][cy].ContainsKey(GraphValue.m_Unit.m_YAxisType) == false) continue;
+                            if (posValue2.Value[m_nSelectWellChannel] == null || posValue2.Value[m_nSelectWellChannel].ContainsKey(cy) == false) { sb.Append("\t"); continue; }
+                            if (posValue2.Value[m_nSelectWellChannel][cy].ContainsKey(GraphValue.m_Unit.m_YAxisType) == false) { sb.Append("\t"); continue; }
                             
                             // The raw value is scaled by the same unit factor as the summary
                             // values.
@@ -175,12 +175,12 @@ namespace MapEditor
 
                             if (m_bShowMedian)
                             {
-                                if (wellValues.WellValue.Median[m_nSelectWellChannel] != null && wellValues.WellValue.Median[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.Median[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].Count > cy)
+                                if (wellValues.WellValue.Median[m_nSelectWellChannel] != null && wellValues.WellValue.Median[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.Median[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(cy))
                                     wValue = wellValues.WellValue.Median[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType][cy];
                             }
                             else
                             {
-                                if (wellValues.WellValue.Mean[m_nSelectWellChannel] != null && wellValues.WellValue.Mean[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.Mean[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].Count > cy)
+                                if (wellValues.WellValue.Mean[m_nSelectWellChannel] != null && wellValues.WellValue.Mean[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.Mean[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(cy))
                                     wValue = wellValues.WellValue.Mean[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType][cy];
                             }
                             // The median or mean is scaled after selection. Standard error and
@@ -191,14 +191,14 @@ namespace MapEditor
                             sb.Append("\t");
 
                             wValue = 0;
-                            if (wellValues.WellValue.StErr[m_nSelectWellChannel] != null && wellValues.WellValue.StErr[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.StErr[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].Count > cy)
+                            if (wellValues.WellValue.StErr[m_nSelectWellChannel] != null && wellValues.WellValue.StErr[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.StErr[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(cy))
                                 wValue = wellValues.WellValue.StErr[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType][cy] * result;
 
                             sb.Append(wValue.ToString(PlateMap.Unit.GetStringFormat(m_analysis, m_ValueType, GraphValue.m_Unit.m_YAxisType, true)));
                             sb.Append("\t");
 
                             wValue = 0;
-                            if (wellValues.WellValue.StDev[m_nSelectWellChannel] != null && wellValues.WellValue.StDev[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.StDev[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].Count > cy)
+                            if (wellValues.WellValue.StDev[m_nSelectWellChannel] != null && wellValues.WellValue.StDev[m_nSelectWellChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) && wellValues.WellValue.StDev[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(cy))
                                 wValue = wellValues.WellValue.StDev[m_nSelectWellChannel][GraphValue.m_Unit.m_YAxisType][cy] * result;
 
                             sb.Append(wValue.ToString(PlateMap.Unit.GetStringFormat(m_analysis, m_ValueType, GraphValue.m_Unit.m_YAxisType, true)));
