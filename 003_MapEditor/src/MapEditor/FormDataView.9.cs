@@ -466,6 +466,21 @@ namespace MapEditor
                 if (option.m_WoundConfluenceType == ResultOption.ConfluenceTypeType.MM2 && chkWoundConfluenceMM.Checked == false)
                     chkWoundConfluenceMM.Checked = true;
 
+                if (option.m_bWoundArea == true && chkWoundAreaON.Checked == false)
+                    chkWoundAreaON.Checked = true;
+
+                if (option.m_bWoundArea == false && chkWoundAreaOFF.Checked == false)
+                    chkWoundAreaOFF.Checked = true;
+
+                if (option.m_WoundAreaType == ResultOption.ConfluenceTypeType.PERCENT && chkWoundAreaPercent.Checked == false)
+                    chkWoundAreaPercent.Checked = true;
+
+                if (option.m_WoundAreaType == ResultOption.ConfluenceTypeType.uM2 && chkWoundAreaUM.Checked == false)
+                    chkWoundAreaUM.Checked = true;
+
+                if (option.m_WoundAreaType == ResultOption.ConfluenceTypeType.MM2 && chkWoundAreaMM.Checked == false)
+                    chkWoundAreaMM.Checked = true;
+
                 if (option.m_bWoundWidth == true && chkWoundWidthON.Checked == false)
                     chkWoundWidthON.Checked = true;
 
