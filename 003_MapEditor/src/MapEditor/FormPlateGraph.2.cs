@@ -30,8 +30,8 @@ namespace MapEditor
                     projInfo.m_ImageResolution,
                     projInfo.m_MagnificationInfo.ViewResolution,
                     m_ValueType,
-                    GraphValue.m_Unit.m_YAxisType,
-                    GraphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
+                    graphValue.m_Unit.m_YAxisType,
+                    graphValue.m_DrawComponentInfo.m_VesselInfo.UpRadiusX);
             // Stays at DateTime's default value when the axis is not a date axis or when the
             // creation time fails to parse; the date labels then count from that default.
             DateTime startTime = new DateTime();
@@ -467,7 +467,7 @@ namespace MapEditor
             }
             else
             {
-                foreach (KeyValuePair<string, AnalysisValues> analysisValues in GraphValue.m_AnalysisValues)
+                foreach (KeyValuePair<string, AnalysisValues> analysisValues in graphValue.m_AnalysisValues)
                 {
                     string analysisKey = analysisValues.Key;
                     AnalysisValues analysis = analysisValues.Value;
