@@ -429,6 +429,8 @@ namespace MapEditor
                 fpma.Description = m_Param.m_Compounds[key].Description;
                 if (fpma.ShowDialog(this) == DialogResult.OK)
                 {
+                    if (fpma.Description != key && m_Param.m_Compounds.ContainsKey(fpma.Description))
+                        return;
                     // The old key is removed first so that a changed Description can be stored
                     // under its new key.
                     m_Param.m_Compounds.Remove(key);
@@ -624,6 +626,8 @@ namespace MapEditor
                 fpma.Description = m_Param.m_CellTypes[key].Description;
                 if (fpma.ShowDialog(this) == DialogResult.OK)
                 {
+                    if (fpma.Description != key && m_Param.m_CellTypes.ContainsKey(fpma.Description))
+                        return;
                     m_Param.m_CellTypes.Remove(key);
                     PlateCellGroup.CellCondition condition = new PlateCellGroup.CellCondition();
                     condition.Color = fpma.DilutionColor;
@@ -796,6 +800,8 @@ namespace MapEditor
                 fpma.Description = m_Param.m_Conditions[key].Description;
                 if (fpma.ShowDialog(this) == DialogResult.OK)
                 {
+                    if (fpma.Description != key && m_Param.m_Conditions.ContainsKey(fpma.Description))
+                        return;
                     m_Param.m_Conditions.Remove(key);
                     PlateCellGroup.CellCondition condition = new PlateCellGroup.CellCondition();
                     condition.Color = fpma.DilutionColor;
@@ -1047,6 +1053,14 @@ namespace MapEditor
 
             if (temp != null)
             {
+                // In export mode the caller fixes the vessel. A file for a different vessel is
+                // refused before anything is replaced.
+                if (m_bExport && m_Param.m_PlateCellGroup.VesselType != temp.m_PlateCellGroup.VesselType)
+                {
+                    m_MessageClass.ShowAlertMessage("The selected file's vessle type is different from the current vessel type and can not be applied.", false, true, false);
+                    return;
+                }
+
                 // The delegates and mouse handlers must be detached from the old cell group before
                 // m_Param is replaced. Once the replacement happens, these -= calls would name the
                 // new group's methods, and the old handlers would stay attached to the picture
@@ -1061,14 +1075,6 @@ namespace MapEditor
                 bool[,] used = null;
                 if (m_bExport)
                 {
-                    // In export mode the caller fixes the vessel. A file for a different vessel is
-                    // refused before anything is replaced.
-                    if (m_Param.m_PlateCellGroup.VesselType != temp.m_PlateCellGroup.VesselType)
-                    {
-                        m_MessageClass.ShowAlertMessage("The selected file's vessle type is different from the current vessel type and can not be applied.", false, true, false);
-                        return;
-                    }
-
                     // The caller's used-well mask is kept and re-applied to the loaded map, so the
                     // mask stored in the file does not decide which wells are usable.
                     used = m_Param.m_PlateCellGroup.m_bUsed;
