@@ -4604,15 +4604,14 @@ namespace MapEditor
                                         if (_countValue[dataType3].ContainsKey(i) == false)
                                             _countValue[dataType3].Add(i, 0);
 
-                                        // A missing unit replaces the local reference with a fresh
-                                        // dictionary. Values after that go to the fresh dictionary
-                                        // and not into TotalValue.
+                                        // A missing unit is added to TotalValue with a starting
+                                        // value of 0.
                                         if (_minTotalValue.ContainsKey(dataType3) == false)
-                                            _minTotalValue = new Dictionary<int, double>() { { dataType3, 0 } };
+                                            _minTotalValue.Add(dataType3, 0);
 
 
                                         if (_maxTotalValue.ContainsKey(dataType3) == false)
-                                            _maxTotalValue = new Dictionary<int, double>() { { dataType3, 0 } };
+                                            _maxTotalValue.Add(dataType3, 0);
 
 
                                         if (positionValue1.bUsed)
