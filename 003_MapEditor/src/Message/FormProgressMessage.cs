@@ -144,7 +144,16 @@ namespace STATLibrary.Message
             // sleeps.
             if (this.InvokeRequired)
             {
-                this.Invoke(new MethodInvoker(delegate { DelegateProgressStep(); }));
+                try
+                {
+                    this.Invoke(new MethodInvoker(delegate { DelegateProgressStep(); }));
+                }
+                catch (ObjectDisposedException)
+                {
+                }
+                catch (InvalidOperationException)
+                {
+                }
                 return;
             }
 
@@ -169,10 +178,10 @@ namespace STATLibrary.Message
                     }
                     else
                     {
-                        // Without sub-steps, MainIndex is used as the total and MainStep as the
+                        // Without sub-steps, MainStep is used as the total and MainIndex as the
                         // done count.
-                        current = m_ProgessMessageMainIndex;
-                        next = m_ProgessMessageMainStep;
+                        current = m_ProgessMessageMainStep;
+                        next = m_ProgessMessageMainIndex;
                     }
 
                     // This is double division, so a zero total does not throw here.
