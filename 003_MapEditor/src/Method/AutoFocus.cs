@@ -183,12 +183,11 @@ namespace Method
                     {
                         for (int j = 27; j < srcImage.Width - 27; j++)
                         {
-                            // With i starting at 27, only the second clause can hold, so the rows
-                            // counted are 27 through 274. Line 161 applies the same rule to
-                            // columns.
-                            if ((i < 27 && i < 127) || (i < 275 && i < 375))
+                            // Only rows 28 through 126 and 276 through 374 are counted. The next
+                            // test applies the same rule to columns.
+                            if ((i > 27 && i < 127) || (i > 275 && i < 375))
                             {
-                                if ((j < 27 && j < 127) || (j < 275 && j < 375))
+                                if ((j > 27 && j < 127) || (j > 275 && j < 375))
                                 {
                                     if (fftBuffer[i * srcImage.Width + j] != 0)
                                         value++;
