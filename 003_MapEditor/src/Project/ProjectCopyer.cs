@@ -120,7 +120,7 @@ namespace Project
         {
             
             _importDirPath = new DirectoryInfo(filePath);
-            Thread projectImport = new Thread(ProjectImportPorcess);
+            Thread projectImport = new Thread(() => { try { ProjectImportPorcess(); } catch (Exception ex) { Console.WriteLine(ex.Message); } });
             projectImport.Start();
         }
 
