@@ -75,9 +75,8 @@ namespace Project
             DirectoryInfo[] allProject = rootDir.GetDirectories();
             if (allProject.Length == 0) return false;
 
-            // ProjectList is null when the constructor returned early, so this line throws instead
-            // of returning false in that case.
-            if (this.ProjectList.Length < 1) return false;
+            // ProjectList is null when the constructor returned early, so that case returns false.
+            if (this.ProjectList == null || this.ProjectList.Length < 1) return false;
 
             return true;
         }
