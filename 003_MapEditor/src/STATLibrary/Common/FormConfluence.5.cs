@@ -314,9 +314,9 @@ namespace STATLibrary.Common
                             param.bSaveFile = true;
                             param.bShowResult = false;
                             param.bHideProgress = false;
-                            // Elapsed time is the cycle count multiplied by the cycle index. The
+                            // Elapsed time is the interval multiplied by the cycle index. The
                             // mask is built only on cycle 0.
-                            param.elapsedTime = m_DrawComponentInfo.projectManager.ProjectInfo.m_Cycle * p;
+                            param.elapsedTime = m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * p;
                             param.bChannel = bChannel;
                             param.mskCycle = (p == 0);
                             param.bScan = m_DrawComponentInfo.projectManager.ProjectInfo.m_bScan;
@@ -342,12 +342,12 @@ namespace STATLibrary.Common
 
                                 if (m_DrawComponentInfo.projectManager.ProjectInfo.m_bScan)
                                 {
-                                    imgPath[k] += "\\SCAN " + (p + 1).ToString("00000") + "\\" + nTileIndex.ToString("00000");
                                     // In scan mode the wound and mask references always point to
                                     // the first scan folder, so each cycle is compared with the
                                     // initial scratch. Without scan they point to image 00000.
                                     woundPath = imgPath[k] + "\\SCAN " + 1.ToString("00000") + "\\" + nTileIndex.ToString("00000");
                                     mskPath = imgPath[k] + "\\SCAN " + 1.ToString("00000") + "\\" + nTileIndex.ToString("00000");
+                                    imgPath[k] += "\\SCAN " + (p + 1).ToString("00000") + "\\" + nTileIndex.ToString("00000");
                                 }
                                 else
                                 {
@@ -496,8 +496,8 @@ namespace STATLibrary.Common
                 Algorithm.Count.ClassFindMaxima.ClassWoundResult2 rr = m_Results[wellName];
 
                 // Closure speed starts at cycle 1. Cycle p's wound confluence percent, per hour,
-                // over an elapsed time of m_Interval×p, is truncated to an int. For example, 30 at
-                // p 2 with an interval of 1800 gives (int)(0.3×3600/3600) = 0.
+                // over an elapsed time of m_Interval×p, is stored as is. For example, 30 at
+                // p 2 with an interval of 1800 gives 0.3×3600/3600 = 0.3.
                 for (int p = 1; p < m_DrawComponentInfo.projectManager.ProjectInfo.m_Cycle; p++)
                 {
                     int pre_p = p - 1;
@@ -513,7 +513,7 @@ namespace STATLibrary.Common
                         if (d.ContainsKey(0) && d[0].Count > pre_p && d[0].Count > p)
                         {
                             double num = d[0][p][k];
-                            e[0][p][k] = e[1][p][k] = e[2][p][k] = e[3][p][k] = e[4][p][k] = e[5][p][k] = (int)(num / 100.0 * 3600.0 / (m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * p));
+                            e[0][p][k] = e[1][p][k] = e[2][p][k] = e[3][p][k] = e[4][p][k] = e[5][p][k] = (num / 100.0 * 3600.0 / (m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * p));
                         }
                     }
                 }
