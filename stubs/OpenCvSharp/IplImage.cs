@@ -98,6 +98,7 @@ namespace OpenCvSharp
         public void MinMaxLoc(out double minVal, out double maxVal) => Cv.MinMaxLoc(this, out minVal, out maxVal);
 
         public void Not(IplImage dst) => Cv.Not(this, dst);
+        public void Zero() => Mat.SetTo(0);
 
         public void Line(CvPoint pt1, CvPoint pt2, CvScalar color, int thickness = 1) =>
             X.Cv2.Line(Mat, Cv.P(pt1), Cv.P(pt2), Cv.S(color), thickness);

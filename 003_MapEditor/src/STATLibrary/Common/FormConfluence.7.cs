@@ -523,6 +523,7 @@ namespace STATLibrary.Common
                     if (MaxContour != null)
                     {
                         processImg2 = new IplImage(processImg1.Width, processImg1.Height, processImg1.Depth, processImg1.NChannels);
+                        processImg2.Zero();
                         // A thickness of -1 draws the contour filled. The offset undoes pt, which
                         // is zero here.
                         Cv.DrawContours(processImg2, MaxContour, CvColor.White, CvColor.White, -1, -1, LineType.Link8, new CvPoint(-pt.X, -pt.Y));
