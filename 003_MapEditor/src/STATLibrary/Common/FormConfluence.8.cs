@@ -156,6 +156,8 @@ namespace STATLibrary.Common
                         readFileStream.Close();
                     }
                 }
+                else
+                    throw new FileNotFoundException();
             }
             catch (Exception ex)
             {
