@@ -49,6 +49,9 @@ namespace STATLibrary.Common
                 if (nMax > MaximumIntensityGationLevel)
                     nMax = MaximumIntensityGationLevel;
 
+                if (nMax < 0)
+                    nMax = 0;
+
                 // Min is kept below max. Min 250 with max 200 becomes 195, and min 3 with max 3
                 // becomes -2, which the next check raises to 0.
                 if (nMin >= nMax)
