@@ -21,6 +21,7 @@ namespace STATLibrary.Common
         /// <param name="param">미사용</param>
         private void AllImageRendering(object param)
         {
+            bool bRenderStarted = false;
             // 특정 타이밍에서 에러 발생으로 인한 try catch 적용.
             try
             {
@@ -168,6 +169,7 @@ namespace STATLibrary.Common
                 {
                     // 이미지 렌더링 본격 시작 - 중복 방지 플래그 on
                     m_bImageRendering = true;
+                    bRenderStarted = true;
 
                     // 강제 종료한 후 바로 해당 메서드에 들어온 경우엔 강제 종료한 다음 다시 이미지를 그려야 하니 로딩을 중단한다.
                     if (m_bStopImageRendering)
@@ -452,6 +454,8 @@ namespace STATLibrary.Common
             }
             catch
             {
+                if (bRenderStarted)
+                    m_bImageRendering = false;
 
             }
         }
@@ -637,6 +641,7 @@ namespace STATLibrary.Common
                                         break;
 
                                     int nImgCnt = 0;
+                                    bool[] bChannelEnable = new bool[4];
                                     CHANNEL CurrChannel = CHANNEL.NONE;
 
                                     // 채널별 이미지 불러오기
@@ -681,6 +686,7 @@ namespace STATLibrary.Common
                                         {
                                             BitmapHandler.Handler.GetBitmapBuffer(image, out bImage[i]);
                                         }
+                                        bChannelEnable[i] = true;
                                         nImgCnt++;
                                         CurrChannel = (CHANNEL)i;
                                     }
@@ -721,7 +727,7 @@ namespace STATLibrary.Common
                                     }
                                     else
                                         NewImage = BitmapHandler.Handler.ImageMerge(m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution,
-                                        1, bImage, m_SnapImageBrightness, m_SnapImageContrast, m_PreviewMode);
+                                        1, bImage, m_SnapImageBrightness, m_SnapImageContrast, bChannelEnable);
 
                                     // The rectangle of this tile in stitched full-resolution
                                     // coordinates.
