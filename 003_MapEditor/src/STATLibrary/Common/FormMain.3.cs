@@ -525,7 +525,7 @@ namespace STATLibrary.Common
                                 // brightness/contrast routine serves every channel.
                                 if ((int)currentChannel != (int)CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref mergeBuffer, this.m_Preview.m_PreImageSize, currentChannel, CHANNEL.BRIGHT, false);
                                 BitmapHandler.Handler.SetContrastAndBrightness(ref mergeBuffer, this.m_Preview.m_PreImageSize.Width, this.m_Preview.m_PreImageSize.Height, this.m_SnapImageBrightness[(int)currentChannel] - 100, (int)this.m_SnapImageContrast[(int)currentChannel]);
-                                if ((int)currentChannel != (int)CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref mergeBuffer, this.m_Preview.m_PreImageSize, currentChannel, currentChannel, false);
+                                if ((int)currentChannel != (int)CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref mergeBuffer, this.m_Preview.m_PreImageSize, CHANNEL.BRIGHT, currentChannel, false);
                             }
                             else
                             {
