@@ -341,7 +341,12 @@ namespace STATLibrary.Common
                                     // The overwrite flag replaces the main image for this cycle.
                                     // The stack slice itself stays in place, so the stack remains
                                     // available for a later choice or rollback.
-                                    File.Copy(sReferencePath, sfilePath, true);
+                                    try
+                                    {
+                                        File.Copy(sReferencePath, sfilePath, true);
+                                    }
+                                    catch (IOException) { }
+                                    catch (UnauthorizedAccessException) { }
                                 }
                             }
                         }
