@@ -321,6 +321,7 @@ namespace STATLibrary.Common
                             if (m_DrawComponentInfo.projectManager.ProjectInfo.m_bScan)
                             {
                                 btnSelectAnalysis.SetImageEnable(false);
+                                return;
                             }
                         }
                         break;
