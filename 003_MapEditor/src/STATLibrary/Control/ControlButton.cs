@@ -145,6 +145,7 @@ namespace STATLibrary.Control
             m_bImageMode = false;
             FlatAppearance.BorderSize = nBolderSize;
             m_Angle = nAngle;
+            if (Text != "") m_rmString = Text;
         }
         public void InitColorButton(Color[] bgColors, Color[] txtColors, Color[] BolderColors, int nBolderSize, int nAngle, string text = "")
         {
@@ -263,9 +264,12 @@ namespace STATLibrary.Control
 
             if (bDisable == false)
             {
-                // Also needs m_Image[disable], which the guard above does not check.
+                // Uses m_Image[disable] only when that slot exists and holds an image.
                 if (m_bImageMode)
-                    BackgroundImage = new Bitmap(m_Image[disable], Size);
+                {
+                    if (m_Image.Length > disable && m_Image[disable] != null)
+                        BackgroundImage = new Bitmap(m_Image[disable], Size);
+                }
                 else
                 {
                     BackColor = m_BgColor[disable];
