@@ -503,16 +503,18 @@ namespace STATLibrary.Control
             // last, so moving back inside the span pulls in that end.
             if (nIndex < m_SPoint && nIndex < m_EPoint)
             {
+                if (m_bLeft == false) m_EPoint = m_SPoint;
                 m_bLeft = true;
                 m_SPoint = nIndex;
             }
-            else if (nIndex > m_SPoint && nIndex < m_EPoint)
+            else if (nIndex >= m_SPoint && nIndex <= m_EPoint)
             {
                 if (m_bLeft) m_SPoint = nIndex;
                 else m_EPoint = nIndex;
             }
             else if (nIndex > m_SPoint && nIndex > m_EPoint)
             {
+                if (m_bLeft == true) m_SPoint = m_EPoint;
                 m_bLeft = false;
                 m_EPoint = nIndex;
             }
