@@ -443,14 +443,13 @@ namespace Xml
         #region < Create Node >
 
         /// <summary>
-        /// innerXml is parsed as markup, not escaped as text. A value containing '&lt;' or '&amp;',
-        /// such as a folder named "A&amp;B", throws XmlException. Callers must pass text without
-        /// markup characters.
+        /// innerXml is stored as text and escaped on save, not parsed as markup. A value containing
+        /// '&lt;' or '&amp;', such as a folder named "A&amp;B", is kept as written.
         /// </summary>
         protected XmlNode CreateNode(XmlDocument xmlDoc, string name, string innerXml)
         {
             XmlNode node = xmlDoc.CreateElement(string.Empty, name, string.Empty);
-            node.InnerXml = innerXml;
+            node.InnerText = innerXml;
             return node;
         }
         #endregion
@@ -1169,8 +1168,8 @@ namespace Xml
             /* PROJECT */
             DirectoryInfo folder = new DirectoryInfo(projecteinfo.m_ProjectPath);
             node = doc.CreateElement(XML_PROJECT);
-            // Name and path go through CreateNode as markup, so a folder name containing '&' or
-            // '<' throws.
+            // Name and path go through CreateNode as text, so a folder name containing '&' or
+            // '<' is escaped.
             node.AppendChild(CreateNode(doc, XML_NAME, folder.Name));
             node.AppendChild(CreateNode(doc, XML_PATH, folder.FullName));
             // The folder's creation time on disk, written as yyyy-MM-dd HH:mm:ss.
@@ -1284,7 +1283,7 @@ namespace Xml
             /* WELL INFO */
             node = doc.CreateElement(XML_WELLINFO);
 
-            // The root WELLINFO always names wells by letter and column for every vessel type, and
+            // The root WELLINFO names wells by letter and column, or by P number for Fluidigm, and
             // stores X, Y, Z and both indexes for each point. Points are matched by WellString, so
             // a point whose WellString matches no generated name is not saved.
             node.SetAttribute(XML_X, string.Format("{0}", dishinfo.nX));
@@ -1298,6 +1297,9 @@ namespace Xml
                     // column 2 gives "B03". The loaders rebuild the same names, so the format must
                     // match on both sides.
                     string wellNoString = string.Format("{0}{1:00}", (char)(65 + row), column + 1);
+                    if (projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM ||
+                        projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM_HT)
+                        wellNoString = "P" + (row + 1 + column * dishinfo.nY).ToString("00");
                     wellNode = doc.CreateElement(wellNoString);
                     // Wells start as USED FALSE with NUMBER 0, and become TRUE once any point
                     // matches.
@@ -1865,9 +1867,9 @@ namespace Xml
 
                 rootNode = doc.SelectSingleNode(XML_PROJECTINFO);
                 node = rootNode.SelectSingleNode(XML_TIMELAPSE);
-                // The double is formatted with the current culture. LoadProjectInfo reads
-                // ELAPSETIME with int.Parse, so only whole values load back.
-                node.SelectSingleNode(XML_ELAPSETIME).InnerText = string.Format("{0}", nElapseTime);
+                // The value is stored as a whole number, because LoadProjectInfo reads
+                // ELAPSETIME with int.Parse.
+                node.SelectSingleNode(XML_ELAPSETIME).InnerText = string.Format("{0}", (int)nElapseTime);
 
                 doc.Save(XmlPath);
             }
@@ -2022,10 +2024,12 @@ namespace Xml
                         string wellNoString = string.Format("{0}{1:00}", (char)(65 + row), column + 1);
                         if (projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM || projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM_HT)
                             wellNoString = "P" + (row + 1 + column * dishinfo.nY).ToString("00");
-                        // The index compared with ConfluenceValue.WellIndex is always row-major,
-                        // even when the element is named by the column-major P number. Row 1,
+                        // The index compared with ConfluenceValue.WellIndex is row-major for
+                        // plates and equals the column-major P number for Fluidigm. Row 1,
                         // column 2 on a 12-column plate gives 1 * 12 + 2 + 1 = 15.
                         int nWellIndex = row * dishinfo.nX + column + 1;
+                        if (projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM || projecteinfo.m_VesselType == Information.VESSELTYPE.FLUIDIGM_HT)
+                            nWellIndex = row + 1 + column * dishinfo.nY;
 
                         subNode = childNode.SelectSingleNode(wellNoString);
                         if (subNode == null) subNode = doc.CreateElement(wellNoString);
@@ -2198,10 +2202,10 @@ namespace Xml
                                                         if (pointNode.Attributes[GetChannelXmlString((Information.CHANNEL)k)].Value == XML_TRUE)
                                                         {
                                                             if (ValueArr.Values[k] == null) ValueArr.Values[k] = new List<double>();
-                                                            // Each sample is read with int.Parse.
-                                                            // SetConfluenceValue formats doubles, so only whole
-                                                            // numbers load back.
-                                                            ValueArr.Values[k].Add((double)int.Parse(valueNode.Attributes[GetChannelXmlString((Information.CHANNEL)k)].Value));
+                                                            // Each sample is read with double.Parse,
+                                                            // matching the doubles SetConfluenceValue
+                                                            // formats.
+                                                            ValueArr.Values[k].Add(double.Parse(valueNode.Attributes[GetChannelXmlString((Information.CHANNEL)k)].Value));
                                                         }
                                                 }
                                             }
