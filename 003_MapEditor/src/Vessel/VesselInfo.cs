@@ -250,7 +250,7 @@ namespace Vessel
             m_DrawWellHorizonSpace = (WellView.Width - ((WellView.X - PlateWellPoint.X) * 2) - (m_DrawWellRadiusX * 2)) / 2;
             m_DrawWellVerticalSpace = (WellView.Height - ((WellView.Y - PlateWellPoint.Y) * 2) - (m_DrawWellRadiusY * 2)) / 2;
 
-            m_DrawWellArea = new RectangleF(WellView.X, WellView.Y, (float)(WellView.Width - ((WellView.X + m_DrawWellHorizonSpace) * 2)), (float)(WellView.Height - ((WellView.Y + m_DrawWellVerticalSpace) * 2)));                
+            m_DrawWellArea = new RectangleF(WellView.X, WellView.Y, (float)(WellView.Width - ((WellView.X - PlateWellPoint.X + m_DrawWellHorizonSpace) * 2)), (float)(WellView.Height - ((WellView.Y - PlateWellPoint.Y + m_DrawWellVerticalSpace) * 2)));                
         }
 
         /// <summary>
