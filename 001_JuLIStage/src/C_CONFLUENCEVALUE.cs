@@ -51,13 +51,12 @@ namespace JuLIStage
         public List<C_CONFLUENCEVALUEPARAM> m_ConfluenceList = null;
         public C_CONFLUENCEVALUEPARAMINFO()
         {
-            m_nIndex = -1;
+            m_nIndex = 0;
             m_ConfluenceList = new List<C_CONFLUENCEVALUEPARAM>();
         }
         /// <summary>
         /// Returns the next entry and moves the cursor on, or null once every entry has been handed
-        /// out. Call Clear before the first Use, because the constructor leaves the cursor at -1,
-        /// which is not a valid list index.
+        /// out.
         /// </summary>
         public C_CONFLUENCEVALUEPARAM Use()
         {
