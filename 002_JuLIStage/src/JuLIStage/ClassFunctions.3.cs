@@ -342,10 +342,14 @@ namespace JuLIStage
             }
             else if ((bChannel[(int)COLORINDEX.Brightfield] == true) && (Images[(int)COLORINDEX.Brightfield] != null) && (Images1[(int)COLORINDEX.Brightfield] != null))
             {
-                // Brightfield-only output keeps its full converted buffer, so it is not copied
-                // into a resized result size.
-                Result = new byte[Images1[(int)COLORINDEX.Brightfield].ImageSize];
-                Marshal.Copy(Images1[(int)COLORINDEX.Brightfield].ImageData, Result, 0, Images1[(int)COLORINDEX.Brightfield].ImageSize);
+                // Brightfield-only output keeps its full converted image, copied row by row so any
+                // IplImage row padding is left out.
+                IplImage bright = Images1[(int)COLORINDEX.Brightfield];
+                Result = new byte[bright.Width * 3 * bright.Height];
+                for (int y = 0; y < bright.Height; ++y)
+                {
+                    Marshal.Copy(new IntPtr(bright.ImageData.ToInt64() + (long)y * bright.WidthStep), Result, y * bright.Width * 3, bright.Width * 3);
+                }
             }
             else
             {
