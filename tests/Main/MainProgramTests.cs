@@ -111,6 +111,28 @@ namespace Tests.Main
             Assert.Equal(0, merged[2]);
         }
 
+        // A merge whose rows are not a multiple of 4 bytes (5 pixels): a GFP image alone and a brightfield image
+        // alone each come out pixel for pixel.
+        [Fact]
+        public void ImageMergeKeepsEachPixelOfAnOddWidthImage()
+        {
+            Size size = new Size(5, 3);
+            byte[] gfp = new byte[size.Width * size.Height * 3], bright = new byte[gfp.Length];
+            for (int p = 0; p < gfp.Length; p += 3)
+            {
+                gfp[p + 1] = (byte)(10 + p * 5);
+                bright[p] = bright[p + 1] = bright[p + 2] = (byte)(200 - p * 4);
+            }
+            byte[] levels = { 100, 100, 100, 100 };
+
+            byte[] green = ClassFunctions.ImageMerge(size, 1, new[] { null, gfp, null, null }, levels, new double[4], new[] { false, true, false, false });
+            byte[] grey = ClassFunctions.ImageMerge(size, 1, new[] { bright, null, null, null }, levels, new double[4], new[] { true, false, false, false });
+
+            Assert.NotNull(green);
+            Assert.Equal(gfp, green);
+            Assert.Equal(bright, grey);
+        }
+
         // The main program's log start and a system log line written to the day's file.
         [Fact]
         public void ClassLogWritesTheSystemLog()
