@@ -147,5 +147,25 @@ namespace Tests.Main
             log.StopLogThread();
             Assert.Contains(": stage init", File.ReadAllText(file));
         }
+
+        // 300 lines logged at once, faster than the writer drains them: the buffer's first 200 all reach the file.
+        [Fact]
+        public void ClassLogKeepsTheLinesOfAFullBuffer()
+        {
+            string folder = TestFolder.Make();
+            ClassLog log = new ClassLog();
+            log.StartLogThread(folder, folder + "\\LOG\\\\Log.db", false);
+            for (int i = 0; i < 300; i++) log.PrintLog(null, folder, "line " + i + ".");
+            string file = Path.Combine(folder, "LOG", string.Format("{0:yyyyMMdd}_System.log", DateTime.Now));
+            string text = "";
+            for (int i = 0; i < 1000 && !text.Contains(": line 199."); i++)
+            {
+                Thread.Sleep(20);
+                if (File.Exists(file))
+                    using (FileStream s = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite)) text = new StreamReader(s).ReadToEnd();
+            }
+            log.StopLogThread();
+            for (int i = 0; i < 200; i++) Assert.Contains(": line " + i + ".", text);
+        }
     }
 }
