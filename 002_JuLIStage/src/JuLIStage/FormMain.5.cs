@@ -133,12 +133,11 @@ namespace JuLIStage
 							}
 
 							// The intensity values are placed at the quarter points and the center
-							// of the alignment box. Index 2 is never displayed, and index 0 is
-							// shown at both top corners.
+							// of the alignment box.
 							if (m_Camera != null)
 							{
 								g.DrawString(m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14f, FontStyle.Regular), Brushes.Red, new Point(PreviewSize.Width / 4, PreviewSize.Height / 4));
-								g.DrawString(m_Camera.m_pIntensity[0].ToString("00.00"), new Font("Segoe UI", 14f, FontStyle.Regular), Brushes.Red, new Point(PreviewSize.Width / 4 * 3, PreviewSize.Height / 4));
+								g.DrawString(m_Camera.m_pIntensity[2].ToString("00.00"), new Font("Segoe UI", 14f, FontStyle.Regular), Brushes.Red, new Point(PreviewSize.Width / 4 * 3, PreviewSize.Height / 4));
 
 								g.DrawString(m_Camera.m_pIntensity[1].ToString("00.00"), new Font("Segoe UI", 14f, FontStyle.Regular), Brushes.Red, new Point(PreviewSize.Width / 4, PreviewSize.Height / 4 * 3));
 								g.DrawString(m_Camera.m_pIntensity[3].ToString("00.00"), new Font("Segoe UI", 14f, FontStyle.Regular), Brushes.Red, new Point(PreviewSize.Width / 4 * 3, PreviewSize.Height / 4 * 3));
