@@ -76,9 +76,8 @@ namespace JuLIStage
             {
                 m_bPlateDown = false;
                 
-                // Width and height go negative when the drag ran up or left. Rectangle.Contains
-                // then matches nothing, so only down-right drags select.
-                Rectangle area = new Rectangle(m_OldPlateDown, new Size(m_NewPlateDown.X - m_OldPlateDown.X, m_NewPlateDown.Y - m_OldPlateDown.Y));
+                // The rectangle spans both corners, so a drag in any direction selects.
+                Rectangle area = new Rectangle(Math.Min(m_OldPlateDown.X, m_NewPlateDown.X), Math.Min(m_OldPlateDown.Y, m_NewPlateDown.Y), Math.Abs(m_NewPlateDown.X - m_OldPlateDown.X), Math.Abs(m_NewPlateDown.Y - m_OldPlateDown.Y));
                 
                 int nSelectedCount = 0;
                 foreach (PLATEPOINT point in m_PlateUserSelectPoint)
