@@ -144,7 +144,7 @@ namespace JuLIStage
                         g.DrawImage(newBitmap, new Point(0, 0));
 
                         using (SolidBrush br = new SolidBrush(Color.FromArgb(100, Global.SoftwareInfo.DRALAREN_GREEN1)))
-                            g.FillRectangle(br, new Rectangle(m_OldPlateDown, new Size(m_NewPlateDown.X - m_OldPlateDown.X, m_NewPlateDown.Y - m_OldPlateDown.Y)));
+                            g.FillRectangle(br, new Rectangle(Math.Min(m_OldPlateDown.X, m_NewPlateDown.X), Math.Min(m_OldPlateDown.Y, m_NewPlateDown.Y), Math.Abs(m_NewPlateDown.X - m_OldPlateDown.X), Math.Abs(m_NewPlateDown.Y - m_OldPlateDown.Y)));
 
                         if (m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH100)
                         {
