@@ -1016,15 +1016,14 @@ namespace JuLIStage
                         {
                             childNode3.Attributes.Append(xmldoc.CreateAttribute(XML_SPACINGX));
                         }
-                        // Spacing is truncated to an int by the cast. For example, 9.8 is stored
-                        // as 9. The radius values are written unconverted.
-                        childNode3.Attributes[XML_SPACINGX].Value = string.Format("{0}", (int)nType.m_SpacingX);
+                        // Spacing is stored with its fraction, like the radius values.
+                        childNode3.Attributes[XML_SPACINGX].Value = string.Format("{0}", nType.m_SpacingX);
 
                         if (childNode3.Attributes[XML_SPACINGY] == null)
                         {
                             childNode3.Attributes.Append(xmldoc.CreateAttribute(XML_SPACINGY));
                         }
-                        childNode3.Attributes[XML_SPACINGY].Value = string.Format("{0}", (int)nType.m_SpacingY);
+                        childNode3.Attributes[XML_SPACINGY].Value = string.Format("{0}", nType.m_SpacingY);
 
                         if (childNode3.Attributes[XML_UPRADIUSX] == null)
                         {
