@@ -779,11 +779,10 @@ namespace Xml
                     plateInfoNode.Attributes[XML_ROWOFFSET].Value = string.Format("{0}", p.m_OffSet.Y);
 
                     if (plateInfoNode.Attributes[XML_SPACINGX] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_SPACINGX));
-                    // Spacing is truncated to int when written and read back as a double, so 9.7
-                    // is stored as "9" and loads as 9.0.
-                    plateInfoNode.Attributes[XML_SPACINGX].Value = string.Format("{0}", (int)p.m_SpacingX);
+                    // Spacing is written with its fraction and read back as a double.
+                    plateInfoNode.Attributes[XML_SPACINGX].Value = string.Format("{0}", p.m_SpacingX);
                     if (plateInfoNode.Attributes[XML_SPACINGY] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_SPACINGY));
-                    plateInfoNode.Attributes[XML_SPACINGY].Value = string.Format("{0}", (int)p.m_SpacingY);
+                    plateInfoNode.Attributes[XML_SPACINGY].Value = string.Format("{0}", p.m_SpacingY);
 
                     if (plateInfoNode.Attributes[XML_UPRADIUSX] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_UPRADIUSX));
                     plateInfoNode.Attributes[XML_UPRADIUSX].Value = string.Format("{0}", p.m_UpRadiusX);
@@ -932,9 +931,9 @@ namespace Xml
                     plateInfoNode.Attributes[XML_ROWOFFSET].Value = string.Format("{0}", p.m_OffSet.Y);
 
                     if (plateInfoNode.Attributes[XML_SPACINGX] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_SPACINGX));
-                    plateInfoNode.Attributes[XML_SPACINGX].Value = string.Format("{0}", (int)p.m_SpacingX);
+                    plateInfoNode.Attributes[XML_SPACINGX].Value = string.Format("{0}", p.m_SpacingX);
                     if (plateInfoNode.Attributes[XML_SPACINGY] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_SPACINGY));
-                    plateInfoNode.Attributes[XML_SPACINGY].Value = string.Format("{0}", (int)p.m_SpacingY);
+                    plateInfoNode.Attributes[XML_SPACINGY].Value = string.Format("{0}", p.m_SpacingY);
 
                     if (plateInfoNode.Attributes[XML_UPRADIUSX] == null) plateInfoNode.Attributes.Append(doc.CreateAttribute(XML_UPRADIUSX));
                     plateInfoNode.Attributes[XML_UPRADIUSX].Value = string.Format("{0}", p.m_UpRadiusX);
