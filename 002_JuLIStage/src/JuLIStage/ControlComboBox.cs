@@ -73,8 +73,8 @@ namespace JuLIStage
         {
             this.m_bDropItem_MouseMove = true;
             int index = (int) (((float) e.Location.Y) / this.m_Interval);
-            // Positions past the last entry keep the previous highlight.
-            if (index < this.m_DropImages.Length)
+            // Positions outside the entries keep the previous highlight.
+            if ((index >= 0) && (index < this.m_DropImages.Length))
             {
                 this.m_DropItem.BackgroundImage = this.m_DropImages[index];
             }
