@@ -62,6 +62,7 @@ namespace STATLibrary.Control
 
         int m_Angle = 0;
         string m_rmString = "";
+        Bitmap m_ScaledImage;
         #endregion
 
         #endregion
@@ -205,9 +206,9 @@ namespace STATLibrary.Control
                 if (m_Image[over] == null) return;
 
                 // Creates a new bitmap scaled to the button's size on each call; the previous
-                // background bitmap is not disposed.
-                if (m_bLock) BackgroundImage = new Bitmap(m_Image[over], Size);
-                else BackgroundImage = new Bitmap(m_Image[normal], Size);
+                // one is disposed.
+                if (m_bLock) SetScaledImage(new Bitmap(m_Image[over], Size));
+                else SetScaledImage(new Bitmap(m_Image[normal], Size));
             }
             else
             {
@@ -268,7 +269,7 @@ namespace STATLibrary.Control
                 if (m_bImageMode)
                 {
                     if (m_Image.Length > disable && m_Image[disable] != null)
-                        BackgroundImage = new Bitmap(m_Image[disable], Size);
+                        SetScaledImage(new Bitmap(m_Image[disable], Size));
                 }
                 else
                 {
@@ -278,7 +279,10 @@ namespace STATLibrary.Control
                 }
 
                 if (m_Angle != 0)
+                {
+                    Update();
                     GenerateTexture();
+                }
             }
             else ImageInvalidate();
         }
@@ -298,8 +302,8 @@ namespace STATLibrary.Control
                 if (m_Image[normal] == null) return;
                 if (m_Image[over] == null) return;
 
-                if (m_bLock) BackgroundImage = new Bitmap(m_Image[normal], Size);
-                else BackgroundImage = new Bitmap(m_Image[over], Size);
+                if (m_bLock) SetScaledImage(new Bitmap(m_Image[normal], Size));
+                else SetScaledImage(new Bitmap(m_Image[over], Size));
             }
             else
             {
@@ -330,8 +334,8 @@ namespace STATLibrary.Control
                 if (m_Image[normal] == null) return;
                 if (m_Image[over] == null) return;
 
-                if (m_bLock) BackgroundImage = new Bitmap(m_Image[over], Size);
-                else BackgroundImage = new Bitmap(m_Image[normal], Size);
+                if (m_bLock) SetScaledImage(new Bitmap(m_Image[over], Size));
+                else SetScaledImage(new Bitmap(m_Image[normal], Size));
             }
             else
             {
@@ -359,8 +363,8 @@ namespace STATLibrary.Control
                 if (m_Image[normal] == null) return;
                 if (m_Image[over] == null) return;
 
-                if (m_bLock) BackgroundImage = new Bitmap(m_Image[over], Size);
-                else BackgroundImage = new Bitmap(m_Image[normal], Size);
+                if (m_bLock) SetScaledImage(new Bitmap(m_Image[over], Size));
+                else SetScaledImage(new Bitmap(m_Image[normal], Size));
             }
             else
             {
@@ -410,6 +414,14 @@ namespace STATLibrary.Control
                     screen.DrawString(m_rmString, this.Font, sbr, (int)(x_right_position - (int)sizef.Width / 2), (int)y_right_position - (int)sizef.Height / 2);
                 }
             }
+        }
+
+        private void SetScaledImage(Bitmap scaled)
+        {
+            Bitmap old = m_ScaledImage;
+            m_ScaledImage = scaled;
+            BackgroundImage = scaled;
+            if (old != null && old != scaled) old.Dispose();
         }
 
         /// <summary> 
