@@ -24,6 +24,7 @@ namespace JuLIStage
         public bool m_bImageMode;
         int m_Angle;
         string m_rmString = "";
+        Bitmap m_ScaledImage;
 
         public ControlButton()
         {
@@ -211,11 +212,11 @@ namespace JuLIStage
 
                 if (m_bLock == true)
                 {
-                    BackgroundImage = new Bitmap(m_Image[over], Size);
+                    SetScaledImage(new Bitmap(m_Image[over], Size));
                 }
                 else
                 {
-                    BackgroundImage = new Bitmap(m_Image[normal], Size);
+                    SetScaledImage(new Bitmap(m_Image[normal], Size));
                 }
             }
             else
@@ -317,7 +318,7 @@ namespace JuLIStage
             {
                 if (m_bImageMode == true)
                 {
-                    BackgroundImage = new Bitmap(m_Image[disable], Size);
+                    SetScaledImage(new Bitmap(m_Image[disable], Size));
                 }
                 else
                 {
@@ -355,11 +356,11 @@ namespace JuLIStage
 
                 if (m_bLock)
                 {
-                    BackgroundImage = new Bitmap(m_Image[normal], Size);
+                    SetScaledImage(new Bitmap(m_Image[normal], Size));
                 }
                 else
                 {
-                    BackgroundImage = new Bitmap(m_Image[over], Size);
+                    SetScaledImage(new Bitmap(m_Image[over], Size));
                 }
             }
             else
@@ -401,11 +402,11 @@ namespace JuLIStage
 
                 if (m_bLock)
                 {
-                    BackgroundImage = new Bitmap(m_Image[over], Size);
+                    SetScaledImage(new Bitmap(m_Image[over], Size));
                 }
                 else
                 {
-                    BackgroundImage = new Bitmap(m_Image[normal], Size);
+                    SetScaledImage(new Bitmap(m_Image[normal], Size));
                 }
             }
             else
@@ -447,11 +448,11 @@ namespace JuLIStage
 
                 if (m_bLock)
                 {
-                    BackgroundImage = new Bitmap(m_Image[over], Size);
+                    SetScaledImage(new Bitmap(m_Image[over], Size));
                 }
                 else
                 {
-                    BackgroundImage = new Bitmap(m_Image[normal], Size);
+                    SetScaledImage(new Bitmap(m_Image[normal], Size));
                 }
             }
             else
@@ -530,6 +531,14 @@ namespace JuLIStage
         #endregion
 
         #region Dispose, Initial, Variable
+        private void SetScaledImage(Bitmap scaled)
+        {
+            Bitmap old = m_ScaledImage;
+            m_ScaledImage = scaled;
+            BackgroundImage = scaled;
+            if (old != null && old != scaled) old.Dispose();
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
