@@ -74,6 +74,26 @@ namespace Tests.MapMode
             finally { LeaveMapMode(); }
         }
 
+        // Job 12: a well stored in the older layout, one NSCAN count for both axes, loads with that count on each axis.
+        [Fact]
+        public void MapInfoOfTheOlderLayoutLoadsItsSingleScanCount()
+        {
+            string path = Path.Combine(w.Dir, "OLDMAPINFO.XML");
+            File.WriteAllText(path, "<" + ClassXml.XML_MAPINFO + "/>");
+            ClassXml xml = new ClassXml(path);
+            xml.AddMapInfo(new MAPINFO { WellIndex = "A01", ScanRangeX = 3, ScanRangeY = 3, Divide = 1 });
+            var doc = new System.Xml.XmlDocument();
+            doc.Load(path);
+            System.Xml.XmlNode well = doc.SelectSingleNode(ClassXml.XML_MAPINFO + "/" + ClassXml.XML_WELLINFO + "/A01");
+            well.RemoveChild(well.SelectSingleNode(ClassXml.XML_NSCANX));
+            well.RemoveChild(well.SelectSingleNode(ClassXml.XML_NSCANY));
+            well.AppendChild(doc.CreateElement(ClassXml.XML_NSCAN)).InnerText = "3";
+            doc.Save(path);
+            MAPINFO loaded = new MAPINFO();
+            Assert.True(xml.LoadMapInfo(ref loaded, "A01"));
+            Assert.Equal((3, 3), (loaded.ScanRangeX, loaded.ScanRangeY));
+        }
+
         // Job 12, FormMapNavigator: dragging the selection a quarter of the map right and down centres it on the lower
         // right tile and the stage moves there; minimise folds the window to its title and back; refresh renders the
         // map into the preview; close shuts the navigator.
