@@ -75,7 +75,7 @@ namespace JuLIStage
                 }
             }
 
-            PLATEPOINT[] movepoint = new PLATEPOINT[MovePoint.Count];
+            PLATEPOINT[] movepoint = new PLATEPOINT[MovePoint.Count + (ScanInfo.m_bRestorePosition ? 1 : 0)];
             // Offsets are in view units. Subtracting the size times the negated offset adds width
             // or height per unit. Example: a 1000-pixel view with offset -1.5 starts 1500 left of
             // the scan point.
@@ -92,6 +92,7 @@ namespace JuLIStage
                     0, 0,
                     m_PreviewVesselInfo.m_VesselInfo);
             }
+            if (ScanInfo.m_bRestorePosition) movepoint[MovePoint.Count] = new PLATEPOINT(m_ScanPoint.X, m_ScanPoint.Y, 0, 0, m_PreviewVesselInfo.m_VesselInfo);
 
             m_Camera.SetCamera(m_CameraSetInfo.CameraValue(Global.CHANNEL.BRIGHT));
 
@@ -176,9 +177,9 @@ namespace JuLIStage
                         if (!ReadingOK || !TimelapseStatusCheck())
                             break;
 
-                        // With restore-position off, every field is captured. With it on, the last
-                        // entry is skipped.
-                        if ((!ScanInfo.m_bRestorePosition && i < MovePoint.Count) || (ScanInfo.m_bRestorePosition && i < MovePoint.Count - 1)) //원상복귀 옵션을 실행했을 경우에는 제일 마지막에 아래쪽으로 이동하지 않도록 함.
+                        // Every field is captured. With restore-position on, the last entry is the
+                        // move back to the scan point and is skipped.
+                        if (i < MovePoint.Count) //원상복귀 옵션을 실행했을 경우에는 제일 마지막에 아래쪽으로 이동하지 않도록 함.
                         {
                             //2. 이동된 좌표 저장 - 촬상된 좌표로 저장
                             m_PlateCompletePoint.Add(m_Serial.m_StagePosition.Clone() as PLATEPOINT);
@@ -190,7 +191,7 @@ namespace JuLIStage
                                 break;
 
                             //3. 현재 좌표에항 이미지 촬영하여 저장
-                            List<TIMELAPSESCANIMAGESAVEPARAM> ResultOne = ScanSnapCameraBuffer(ScanInfo, m_ScanInfo, i, (Global.CHANNEL)SnapMode, ScanInfo.m_DefaultPoint.MoveIndex, ScanInfo.m_DefaultPoint.MoveIndex == 1 && i == movepoint.Length - 1, ScanInfo.m_DefaultPoint.Row, ScanInfo.m_DefaultPoint.Column);
+                            List<TIMELAPSESCANIMAGESAVEPARAM> ResultOne = ScanSnapCameraBuffer(ScanInfo, m_ScanInfo, i, (Global.CHANNEL)SnapMode, ScanInfo.m_DefaultPoint.MoveIndex, ScanInfo.m_DefaultPoint.MoveIndex == 1 && i == MovePoint.Count - 1, ScanInfo.m_DefaultPoint.Row, ScanInfo.m_DefaultPoint.Column);
                             // The coordinate log is written once per channel, at the first field
                             // only.
                             if(i == 0)
