@@ -361,7 +361,7 @@ namespace JuLIStage
                 // already exists. Otherwise the well is not added to the complete points either.
                 for (int i = 0; i < m_LoadMapInfo.Length; i++)
                 {
-                    if (m_LoadMapInfo[i].WellIndex.Equals(m_MapInfo.WellIndex))
+                    if (m_LoadMapInfo[i] != null && m_LoadMapInfo[i].WellIndex.Equals(m_MapInfo.WellIndex))
                     {
                         tempindex = i; break;
                     }
@@ -388,7 +388,7 @@ namespace JuLIStage
             }
             for (int i = 0; i < m_LoadMapInfo.Length; i++)
             {
-                if (m_LoadMapInfo[i].bMakeMap)
+                if (m_LoadMapInfo[i] != null && m_LoadMapInfo[i].bMakeMap)
                 {
                     m_MapXml.AddMapInfo(m_LoadMapInfo[i]);
                 }
