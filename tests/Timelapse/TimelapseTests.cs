@@ -137,6 +137,20 @@ namespace Tests.Timelapse
             Assert.False(Directory.Exists(run.Dir));
             run.W.Click("btnTimelapseCancel");
         }
+
+        // A protocol with no name starts nothing and offers no overwrite (of the whole TIMELAPSE folder): the earlier
+        // projects stay.
+        [Fact]
+        public void NoNameKeepsTheEarlierProjects()
+        {
+            string kept = Path.Combine(run.W.Dir, "TIMELAPSE", "TL_KEPT");
+            Directory.CreateDirectory(kept);
+            run.Start("", 1, 1, info => run.W["m_bOverWrittenCheckPass"] = false, play: false, opens: false);
+            Assert.Null(run.Progress);
+            Assert.True(Directory.Exists(kept));
+            run.W.Click("btnTimelapseCancel");
+            Directory.Delete(kept);
+        }
     }
 
     /// <summary>A time-lapse run driven from the main window, as the user runs it.</summary>
