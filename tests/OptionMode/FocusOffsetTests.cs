@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using JuLIStage;
 using Lumenera.USB;
@@ -75,6 +76,39 @@ namespace Tests.OptionMode
             {
                 if (!was) w.Click("chkManualFocus");
                 w.Click("btnPreviewMode");
+                w.MoveZTo(focus);
+            }
+        }
+
+        // Job 9: with manual focus, a move to a well that an option point overlaps takes that point's focus; with no
+        // channel's focus kept there, the point's Z.
+        [Fact]
+        public void MoveToAnOptionPointWithoutChannelFocusTakesItsZ()
+        {
+            int focus = Scene.FocusZ;
+            bool was = Protocol.m_bManualFocus;
+            var points = (List<PLATEPOINT>)w["m_PlateOptionPoint"];
+            PLATEPOINT well = w.Form.m_PlateDefaultPoint[1];
+            PLATEPOINT point = well.Clone() as PLATEPOINT;
+            point.Z = focus + 30;
+            point.m_ChannelFocus = new[] { -1, -1, -1, -1 };
+            w.Option();
+            try
+            {
+                if (!was) w.Click("chkManualFocus");
+                w.Ui(() => points.Add(point));
+                w.Ui(() => w.Form.MovePlatePoint(1, true, false));
+                MainWindow.MainWindow.Wait(() => { PLATEPOINT at = w.Position(); return at.X == well.X && at.Z == focus + 30; }, 30);
+            }
+            finally
+            {
+                w.Ui(() => points.Remove(point));
+                if (!was) w.Click("chkManualFocus");
+                w.Click("btnPreviewMode");
+                // Back to the first well, where the tests after expect the stage.
+                PLATEPOINT first = w.Form.m_PlateDefaultPoint[0];
+                w.Ui(() => w.Form.MovePlatePoint(0, true, false));
+                MainWindow.MainWindow.Wait(() => { PLATEPOINT at = w.Position(); return at.X == first.X && at.Y == first.Y; }, 30);
                 w.MoveZTo(focus);
             }
         }
