@@ -451,7 +451,8 @@ namespace Algorithm.SingleSpheroid
 
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
             {
-                Marshal.Copy(processImg, 0, processImage.ImageData, m_ImageSize.Width * m_ImageSize.Height);
+                for (int y = 0; y < m_ImageSize.Height; y++)
+                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
                 if(m_bprocess)
                 processImage.SaveImage(testPath + "1.jpg");
                 //Opencv Dilation // Erosion사용
@@ -645,11 +646,13 @@ namespace Algorithm.SingleSpheroid
                 // flatimg is created and released without being used.
                 using (IplImage flatimg = Cv.CreateImage(new CvSize(m_ImageSize.Width + nBackGroundAndHoleThreshold, m_ImageSize.Height + nBackGroundAndHoleThreshold), BitDepth.U8, 1))
                 {
-                    Marshal.Copy(processImg, 0, processImage.ImageData, m_ImageSize.Width * m_ImageSize.Height);
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
                     // Adaptive threshold with a 201-pixel Gaussian block and offset 1: pixels
                     // brighter than their local weighted mean minus 1 become 255.
                     Cv.AdaptiveThreshold(processImage,processImage, 255, AdaptiveThresholdType.GaussianC, ThresholdType.Binary, 201, 1);
-                    Marshal.Copy(processImage.ImageData, processImg, 0, m_ImageSize.Width * m_ImageSize.Height);
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), processImg, y * m_ImageSize.Width, m_ImageSize.Width);
                 }
             }
 
@@ -661,7 +664,8 @@ namespace Algorithm.SingleSpheroid
                 nMinsize = nMinsize*2;
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))            
             {
-                Marshal.Copy(processImg, 0, processImage.ImageData, m_ImageSize.Width * m_ImageSize.Height);
+                for (int y = 0; y < m_ImageSize.Height; y++)
+                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
 
                 // Kernel is user_level − 3. With user_level 1 or 2 it is negative, and the order
                 // flips to dilate then erode with its absolute value; e.g. user_level 1 gives
@@ -879,9 +883,11 @@ namespace Algorithm.SingleSpheroid
             {
                 using (IplImage flatimg = Cv.CreateImage(new CvSize(m_ImageSize.Width + nBackGroundAndHoleThreshold, m_ImageSize.Height + nBackGroundAndHoleThreshold), BitDepth.U8, 1))
                 {
-                    Marshal.Copy(processImg, 0, processImage.ImageData, m_ImageSize.Width * m_ImageSize.Height);
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
                     Cv.AdaptiveThreshold(processImage, processImage, 255, AdaptiveThresholdType.GaussianC, ThresholdType.Binary, 201, 1);
-                    Marshal.Copy(processImage.ImageData, processImg, 0, m_ImageSize.Width * m_ImageSize.Height);
+                    for (int y = 0; y < m_ImageSize.Height; y++)
+                        Marshal.Copy(new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), processImg, y * m_ImageSize.Width, m_ImageSize.Width);
                 }
             }
 
@@ -889,7 +895,8 @@ namespace Algorithm.SingleSpheroid
 
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
             {
-                Marshal.Copy(processImg, 0, processImage.ImageData, m_ImageSize.Width * m_ImageSize.Height);
+                for (int y = 0; y < m_ImageSize.Height; y++)
+                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
                 if (m_bprocess)
                 {
                     processImage.SaveImage(testPath + string.Format("{0}.jpg", nCounter++));
