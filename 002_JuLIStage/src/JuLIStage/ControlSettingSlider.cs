@@ -156,13 +156,13 @@ namespace JuLIStage
                 }
 
                 int newValue = CalcValue(newPoint);
-                if (newValue == -1 || newValue == -2)
+                if (newValue == int.MinValue || newValue == int.MaxValue)
                 {
-                    if (newValue == -1)
+                    if (newValue == int.MinValue)
                     {
                         value = (int)min_value;
                     }
-                    else if (newValue == -2)
+                    else if (newValue == int.MaxValue)
                     {
                         value = (int)max_value;
                     }
@@ -235,13 +235,13 @@ namespace JuLIStage
             }
             int newValue = CalcValue(newPoint);
             // Reaching either end pins the value to that bound and ends the drag.
-            if (newValue == -1 || newValue == -2)
+            if (newValue == int.MinValue || newValue == int.MaxValue)
             {
-                if (newValue == -1)
+                if (newValue == int.MinValue)
                 {
                     value = (int)min_value;
                 }
-                else if (newValue == -2)
+                else if (newValue == int.MaxValue)
                 {
                     value = (int)max_value;
                 }
@@ -295,11 +295,11 @@ namespace JuLIStage
                 point = new Point(e.Location.X - (mover.Size.Width / 2), m_x);
             }
             int movevalue = CalcValue(point);
-            if (movevalue == -1)
+            if (movevalue == int.MinValue)
             {
                 movevalue = (int)min_value;
             }
-            else if (movevalue == -2)
+            else if (movevalue == int.MaxValue)
             {
                 movevalue = (int)max_value;
             }
@@ -347,11 +347,11 @@ namespace JuLIStage
 
             int newValue = CalcValue(point);
 
-            if (newValue == -1)
+            if (newValue == int.MinValue)
             {
                 newValue = (int)min_value;
             }
-            else if (newValue == -2)
+            else if (newValue == int.MaxValue)
             {
                 newValue = (int)max_value;
             }
@@ -413,7 +413,7 @@ namespace JuLIStage
         /// 포지션의 y좌표와 슬라이더의 값 계산
         /// </summary>
         /// <param name="_point">포지션 좌표</param>
-        /// <returns>return int -1, -2  예외상황..
+        /// <returns>return int.MinValue, int.MaxValue  예외상황..
         ///                      그 외    정상적인 값</returns>
         private int CalcValue(Point _point)
         {
@@ -423,11 +423,11 @@ namespace JuLIStage
                 // 예외처리
                 if (this.Size.Height - margin_bottom < _point.Y + mover.Size.Height / 2)
                 {
-                    return -1;
+                    return int.MinValue;
                 }
                 if (margin_top > _point.Y)
                 {
-                    return -2;
+                    return int.MaxValue;
                 }
 
                 // Inverts the vertical mapping: the top of the track is max_value. Adding 0.5
@@ -440,11 +440,11 @@ namespace JuLIStage
             {
                 if (margin_top > _point.X)
                 {
-                    return -1;
+                    return int.MinValue;
                 }
                 if (this.Size.Width - margin_bottom < _point.X + mover.Size.Width / 2)
                 {
-                    return -2;
+                    return int.MaxValue;
                 }
                 value = (int)(((_point.X) - margin_top) / gab + 0.5) + (int)min_value;
 
