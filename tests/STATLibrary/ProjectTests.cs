@@ -52,6 +52,25 @@ namespace Tests.STATLibrary
         }
 
         [Fact]
+        public void ComponentInfoShrinksAnImageOfOddSizeToEveryOtherPixel()
+        {
+            string root = TestFolder.Make();
+            var size = new Size(5, 3);
+            string project = TestProject.Make(root, "TL_1", 1, 2, size);
+            using (Bitmap image = TestProject.Plain(size, 0))
+            {
+                for (int y = 0; y < size.Height; y++) for (int x = 0; x < size.Width; x++) image.SetPixel(x, y, Color.FromArgb(10 * x + 100 * y, 10 * x + 100 * y, 10 * x + 100 * y));
+                TestProject.SaveImage(project, 1, "BRIGHT", 1, image);
+            }
+            var info = new Draw.ComponentInfo(root, new Size(302, 194), new Size(168, 168));
+
+            byte[] buffer = info.GetImage(Information.CHANNEL.BRIGHT, "A01", 1, 1, 2);
+
+            // Pixels (0,0) and (2,0) of the 5x3 image, three bytes each.
+            Assert.Equal(new byte[] { 0, 0, 0, 20, 20, 20 }, buffer);
+        }
+
+        [Fact]
         public void ConfluenceValuesSavedInTheProjectFileLoadBack()
         {
             string project = TestProject.Make(TestFolder.Make(), "TL_1", 1, 2, new Size(8, 6));
