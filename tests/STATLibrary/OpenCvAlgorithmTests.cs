@@ -38,6 +38,20 @@ namespace Tests.STATLibrary
         }
 
         [Fact]
+        public void FindMaximaOnAHalvedImageWithoutSegmentationGivesItsResultAtFullSize()
+        {
+            var size = new Size(128, 128);
+            byte[] image = Spots(size, 5, 1, new[] { 32, 32, 6, 200 }, new[] { 90, 40, 6, 180 }, new[] { 60, 96, 6, 220 });
+            var maxima = new Algorithm.Count.ClassFindMaxima(size, 2);
+            maxima.m_AnalysisParam.m_nTolerance[(int)Information.CHANNEL.GFP] = 20;
+
+            Assert.True(maxima.GetFindMaximaProcess(image, Information.CHANNEL.GFP));
+
+            Assert.Equal(3, maxima.m_AnalysisParam.m_AnalysisRes[(int)Information.CHANNEL.GFP].Count);
+            Assert.Equal(size.Width * size.Height, maxima.m_ProcessImage.Length);
+        }
+
+        [Fact]
         public void SingleSpheroidOutlinesTheRoundSpheroidOfABrightFieldImage()
         {
             // Wide enough that the picture's own frame, traced first, is too long to pass as round (as with camera frames).
