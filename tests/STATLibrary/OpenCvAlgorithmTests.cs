@@ -51,11 +51,14 @@ namespace Tests.STATLibrary
             Assert.Equal(size.Width * size.Height, maxima.m_ProcessImage.Length);
         }
 
-        [Fact]
-        public void SingleSpheroidOutlinesTheRoundSpheroidOfABrightFieldImage()
+        // Wide enough that the picture's own frame, traced first, is too long to pass as round (as with camera frames);
+        // 1922 pixels make rows that are no multiple of four bytes.
+        [Theory]
+        [InlineData(1920)]
+        [InlineData(1922)]
+        public void SingleSpheroidOutlinesTheRoundSpheroidOfABrightFieldImage(int width)
         {
-            // Wide enough that the picture's own frame, traced first, is too long to pass as round (as with camera frames).
-            var size = new Size(1920, 480);
+            var size = new Size(width, 480);
             string path = Path.Combine(TestFolder.Make(), "00000.PNG");
             using (Bitmap image = TestProject.Plain(size, 200))
             {
