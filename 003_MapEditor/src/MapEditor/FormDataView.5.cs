@@ -297,9 +297,11 @@ namespace MapEditor
                     if (analysisValue.Values.ContainsKey(m_ValueType) == false) continue;
                     PlateMap.WellValue wellValue = analysisValue.Values[m_ValueType].WellValue;
 
-                    // Wells with no count entry for this cycle are skipped, so every later well on
-                    // that line shifts one column left.
-                    if (wellValue.Count[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(ci) == false) continue;
+                    // Wells without a column in the table are skipped, as the column setup does. A
+                    // well with no value for this cycle leaves its cell empty.
+                    if (wellValue.Count[m_nSelectRawChannel] == null || wellValue.Count[m_nSelectRawChannel].Count <= 0 || !wellValue.Count[m_nSelectRawChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) || wellValue.Count[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].Count <= 0) continue;
+                    if (wellValue.Count[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(ci) == false) { wellAverage.Add(double.NaN); continue; }
+                    int nCount = wellAverage.Count;
 
                     // Whichever statistic is chosen, its values are collected into wellAverage.
                     // The list name does not restrict it to means.
@@ -323,10 +325,11 @@ namespace MapEditor
                         if (wellValue.StDev[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(ci))
                             wellAverage.Add(wellValue.StDev[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType][ci]);
                     }
+                    if (wellAverage.Count == nCount) wellAverage.Add(double.NaN);
                 }
 
 
-                if (wellAverage.Count > 0)
+                if (wellAverage.Any(v => !double.IsNaN(v)))
                 {
                     double result = PlateMap.Unit.GetFactor(m_analysis, GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution,
                         GraphValue.m_DrawComponentInfo.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution, m_ValueType, GraphValue.m_Unit.m_YAxisType,
@@ -346,9 +349,10 @@ namespace MapEditor
                     double[] wa = wellAverage.ToArray();
                     for (int wai = 0; wai < wa.Length; wai++)
                     {
-                        // Each value is scaled into the selected unit. No tab follows the last
-                        // value, so the line has no trailing empty cell.
-                        sb.Append((result * wa[wai]).ToString(PlateMap.Unit.GetStringFormat(m_analysis, m_ValueType, GraphValue.m_Unit.m_YAxisType, true)));
+                        // Each value is scaled into the selected unit, and a NaN leaves its cell
+                        // empty. No tab follows the last value, so the line has no trailing empty
+                        // cell.
+                        if (!double.IsNaN(wa[wai])) sb.Append((result * wa[wai]).ToString(PlateMap.Unit.GetStringFormat(m_analysis, m_ValueType, GraphValue.m_Unit.m_YAxisType, true)));
                         if (wai + 1 < wa.Length) sb.Append("\t");
                     }
                 }
