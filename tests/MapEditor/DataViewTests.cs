@@ -129,6 +129,41 @@ namespace Tests.MapEditor
         }
 
         [Fact]
+        public void RawDataOfAWellMissingACycleStaysUnderItsOwnWell()
+        {
+            // A01 has results for cycles 1 and 2 only (10/20 percent), A02 for all three (60/70/80).
+            using (FormDataView view = Viewer())
+            {
+                var values = new Dictionary<string, ConfluenceValue>();
+                foreach (var well in new[] { new[] { 10.0, 20 }, new[] { 60.0, 70, 80 } })
+                {
+                    var value = new ConfluenceValue { WellIndex = values.Count + 1, PointIndex = 1 };
+                    value.Values[0] = well.ToList();
+                    value.AvgIntensity[0] = well.ToList();
+                    values.Add("A0" + (values.Count + 1) + "00001", value);
+                }
+                var info = view.m_PlateCellGroup.GraphValue.m_DrawComponentInfo;
+                var graph = new PlateMap.GraphValues(AnalysisType.Growth_Curve) { m_DrawComponentInfo = info };
+                graph.ConvertValueFromConfluence(values, info.projectManager.ProjectInfo.m_MagnificationInfo.ViewResolution);
+                view.m_PlateCellGroup.GraphValue = graph;
+                Ui.Call(view, "ReadRawDataList");
+
+                DataGridView table = Ui.Get<DataGridView>(view, "ListRawData");
+                DataGridViewRow last = table.Rows[2];
+                Assert.Null(last.Cells["A01"].Value);
+                Assert.Equal(0.8, System.Math.Round((double)last.Cells["A02"].Value, 6));
+
+                Ui.Click(view, "btnExportRawData2_MouseDown");
+                string[] lines = Clipboard.GetText().Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
+                // The copied row holds the date, the elapsed time, then A01's and A02's values.
+                string[] row = lines.Single(l => l.Contains("(00002)")).Split('\t');
+                Assert.Equal(4, row.Length);
+                Assert.Equal("", row[2]);
+                Assert.Equal(0.8, double.Parse(row[3], System.Globalization.CultureInfo.InvariantCulture), 6);
+            }
+        }
+
+        [Fact]
         public void ExcludedWellLeavesThePlateSelection()
         {
             using (FormDataView view = Viewer())
