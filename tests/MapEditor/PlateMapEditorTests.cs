@@ -104,6 +104,22 @@ namespace Tests.MapEditor
         }
 
         [Fact]
+        public void CompoundEditedToTheDescriptionOfAnotherKeepsBothDefinitions()
+        {
+            using (FormPlateMapEditor editor = EditorWithCompound())
+            {
+                Ui.Answer<FormPlateMapAdd>(add => { add.DisplayName = "Drug B"; add.Description = "DB"; add.DialogResult = DialogResult.OK; });
+                Ui.Click(editor, "btnCompoundNew_MouseUp");
+                var list = Ui.Get<ListView>(editor, "lstCompound");
+                list.Items.Cast<ListViewItem>().Single(i => i.Text == "DA").Selected = true;
+                Ui.Answer<FormPlateMapAdd>(add => { add.Description = "DB"; add.DialogResult = DialogResult.OK; });
+                Ui.Click(editor, "btnCompoundEdit_MouseUp");
+                Assert.Equal(new[] { "DA", "DB" }, editor.m_Param.m_Compounds.Keys.OrderBy(k => k).ToArray());
+                Assert.Equal("Drug A", editor.m_Param.m_Compounds["DA"].Name);
+            }
+        }
+
+        [Fact]
         public void CellTypeIsDefinedEditedAndDeleted()
         {
             using (var editor = new FormPlateMapEditor(false, null))
