@@ -493,9 +493,9 @@ namespace STATLibrary.Common
                 param.bSaveFile = false;
                 param.bShowResult = true;
                 param.bHideProgress = true;
-                // Elapsed time is the cycle count multiplied by the selected frame index, so frame
+                // Elapsed time is the interval multiplied by the selected frame index, so frame
                 // 0 gives 0.
-                param.elapsedTime = m_DrawComponentInfo.projectManager.ProjectInfo.m_Cycle * m_nImageSelectedIndex;
+                param.elapsedTime = m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * m_nImageSelectedIndex;
                 param.bScan = false;
                 param.bChannel = m_FindMaxima.m_AnalysisParam.m_bChannel;
                 // Frame 0 is treated as the first cycle and as the mask cycle.
