@@ -502,10 +502,10 @@ namespace STATLibrary.Common
 
                                     closedWidth = tempResult.m_DataValues[MapEditor.PlateMap.WOUND_CONFLUENCE][0][m_nImageSelectedIndex][ch];
                                     // Wound closure speed is (confluence / 100) * 3600 / (interval
-                                    // * image index), truncated to int. For example, 500, an
+                                    // * image index), stored as is. For example, 500, an
                                     // interval of 600 and index 3 give 5 * 3600 / 1800 = 10. Index
                                     // 0 never reaches this, because of the check above.
-                                    int closedSpeed = (int)((closedWidth / 100) * 3600 /
+                                    double closedSpeed = ((closedWidth / 100) * 3600 /
                                         (m_DrawComponentInfo.projectManager.ProjectInfo.m_Interval * m_nImageSelectedIndex));
 
                                     // One speed value is written under all six sub-keys 0 to 5.
