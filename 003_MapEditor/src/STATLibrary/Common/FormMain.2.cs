@@ -344,7 +344,7 @@ namespace STATLibrary.Common
                                                 (int)m_SnapImageContrast[(int)CurrChannel]);
                                             if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
-                                                    m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel,
+                                                    m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CHANNEL.BRIGHT,
                                                     CurrChannel);
                                         }
                                         else
@@ -717,7 +717,7 @@ namespace STATLibrary.Common
 
                                             if (CurrChannel != CHANNEL.BRIGHT)
                                                 BitmapHandler.Handler.ChangeToChannel(ref NewImage,
-                                                m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CurrChannel, CurrChannel);
+                                                m_DrawComponentInfo.projectManager.ProjectInfo.m_ImageResolution, CHANNEL.BRIGHT, CurrChannel);
                                         }
                                         else
                                         {
