@@ -252,7 +252,7 @@ namespace STATLibrary.Common
                     {
                         if (channel != CHANNEL.BRIGHT) Handler.ChangeToChannel(ref image, imageSize, channel, CHANNEL.BRIGHT, false);
                         Handler.SetContrastAndBrightness(ref image, imageSize.Width, imageSize.Height, m_SnapImageBrightness[(int)channel] - 100, (int)m_SnapImageContrast[(int)channel]);
-                        if (channel != CHANNEL.BRIGHT) Handler.ChangeToChannel(ref image, imageSize, channel, channel, false);
+                        if (channel != CHANNEL.BRIGHT) Handler.ChangeToChannel(ref image, imageSize, CHANNEL.BRIGHT, channel, false);
                     }
                     else
                         Handler.SetChannelImage(ref image, imageSize, channel, false);
