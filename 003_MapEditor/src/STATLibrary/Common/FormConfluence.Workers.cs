@@ -188,7 +188,7 @@ namespace STATLibrary.Common
             {
                 if (sel != CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref image, size, sel, CHANNEL.BRIGHT, false);
                 BitmapHandler.Handler.SetContrastAndBrightness(ref image, size.Width, size.Height, m_SnapImageBrightness[(int)sel] - 100, (int)m_SnapImageContrast[(int)sel]);
-                if (sel != CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref image, size, sel, sel, false);
+                if (sel != CHANNEL.BRIGHT) BitmapHandler.Handler.ChangeToChannel(ref image, size, CHANNEL.BRIGHT, sel, false);
             }
             else if (sel != CHANNEL.BRIGHT)
                 BitmapHandler.Handler.SetChannelImage(ref image, size, sel, false);
