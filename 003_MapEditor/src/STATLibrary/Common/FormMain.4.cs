@@ -416,7 +416,12 @@ namespace STATLibrary.Common
                             // A missing default slice leaves that main image as it is.
                             if (File.Exists(sStackPath))
                             {
-                                if (File.Exists(sStackPath)) File.Copy(sStackPath, sfilePath, true);
+                                try
+                                {
+                                    if (File.Exists(sStackPath)) File.Copy(sStackPath, sfilePath, true);
+                                }
+                                catch (IOException) { }
+                                catch (UnauthorizedAccessException) { }
                             }
                         }
                     }
@@ -528,7 +533,12 @@ namespace STATLibrary.Common
                                 if (fileTemp.Exists)
                                 {
                                 }
-                                File.Copy(sStackPath, sfilePath, true);
+                                try
+                                {
+                                    File.Copy(sStackPath, sfilePath, true);
+                                }
+                                catch (IOException) { }
+                                catch (UnauthorizedAccessException) { }
                             }
                         }
                     }
