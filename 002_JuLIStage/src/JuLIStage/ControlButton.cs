@@ -134,6 +134,7 @@ namespace JuLIStage
             m_bImageMode = false;
             FlatAppearance.BorderSize = nBolderSize;
             m_Angle = nAngle;
+            if (Text != "") m_rmString = Text;
         }
 
         /// <summary>
@@ -289,7 +290,8 @@ namespace JuLIStage
             {
                 if (m_bImageMode)
                 {
-                    SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[disable], Size));
+                    if (m_Image.Length > disable && m_Image[disable] != null)
+                        SetScaledImage(new Bitmap((System.Drawing.Image)m_Image[disable], Size));
                 }
                 else
                 {
