@@ -101,6 +101,7 @@ namespace JuLIStage
             m_bImageMode = false;
             FlatAppearance.BorderSize = nBolderSize;
             m_Angle = nAngle;
+            if (Text != "") m_rmString = Text;
         }
 
         /// <summary>
@@ -318,7 +319,8 @@ namespace JuLIStage
             {
                 if (m_bImageMode == true)
                 {
-                    SetScaledImage(new Bitmap(m_Image[disable], Size));
+                    if (m_Image.Length > disable && m_Image[disable] != null)
+                        SetScaledImage(new Bitmap(m_Image[disable], Size));
                 }
                 else
                 {
