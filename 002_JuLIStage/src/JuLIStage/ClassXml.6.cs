@@ -24,7 +24,7 @@ namespace JuLIStage
             #region ProjectInfo
             eleItem = xmldoc.CreateElement(XML_PROJECT);
             eleItem.AppendChild(CreateNode(xmldoc, XML_NAME, di.Name));
-            eleItem.AppendChild(CreateNode(xmldoc, XML_PATH, di.FullName.Replace("&", "&amp;")));
+            eleItem.AppendChild(CreateNode(xmldoc, XML_PATH, di.FullName));
             // CreationTime is read from the project folder, not from the current time. Its format
             // is fixed, so the stored text does not depend on culture.
             eleItem.AppendChild(CreateNode(xmldoc, XML_TIME, di.CreationTime.ToString("yyyy-MM-dd HH:mm:ss")));

@@ -754,9 +754,9 @@ namespace JuLIStage
         protected XmlNode CreateNode(XmlDocument xmlDoc, string name, string innerXml)
         {
             XmlElement element = xmlDoc.CreateElement(string.Empty, name, string.Empty);
-            // InnerXml parses the string as markup, so text containing '<' or '&' is read as XML,
-            // and malformed markup throws XmlException. The element is created with no namespace.
-            element.InnerXml = innerXml;
+            // InnerText stores the string as text, so '<' or '&' is escaped on save. The element
+            // is created with no namespace.
+            element.InnerText = innerXml;
             return element;
         }
 
