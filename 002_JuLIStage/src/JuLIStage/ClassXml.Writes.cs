@@ -40,9 +40,9 @@ namespace JuLIStage
                     {
                         if (TargetNode.SelectSingleNode(XML_ELAPSETIME) != null)
                         {
-                            // Written with the current culture's number format, so a fractional
-                            // value may use a comma.
-                            TargetNode.SelectSingleNode(XML_ELAPSETIME).InnerText = string.Format("{0}", nElapseTime);
+                            // Written as a whole number, because LoadProjectInfo reads
+                            // ELAPSETIME with int.Parse.
+                            TargetNode.SelectSingleNode(XML_ELAPSETIME).InnerText = string.Format("{0}", (int)nElapseTime);
                         }
                     }
                 }
