@@ -44,6 +44,17 @@ namespace Tests.Timelapse
                 Assert.InRange(Run.Difference(Path.Combine(run.Bright(), image), frame), 0, 1);
         }
 
+        // A project named with '&': its project file is written, and the data viewer loads it back with that name.
+        [Fact]
+        public void AProjectNameWithAnAmpersandIsWrittenAndLoadsBack()
+        {
+            run.Start("TL_A&B", 1, 1);
+            run.End();
+            var project = new Project.ProjectManager(run.Dir);
+            Assert.Equal("TL_A&B", project.ProjectInfo.m_ProjectName);
+            Assert.Single(run.Images());
+        }
+
         // The scan protocol: each cycle images a 2 x 1 field of tiles around the position (a view apart, left one
         // first), each the camera's frame there, and STITCH.JPG holds them side by side at half size.
         [Fact]
