@@ -97,6 +97,26 @@ namespace Tests.Timelapse
             Assert.True(new FileInfo(avi + ".AVI").Length > 100000);
         }
 
+        // The real movie's timing file lists every recorded frame, numbered from 1, with its record time.
+        [Fact]
+        public void RealMovieTimingFileListsEachFrame()
+        {
+            run.Start("TL_MOVIE_INF", 1, 1, info =>
+            {
+                info.m_bRealAVIRecord = true;
+                info.m_nRealAVIRecord = 2;
+            });
+            run.End();
+            string inf = Path.Combine(run.Dir, "A01", "POINT 00001", "BRIGHT", "00000.INF");
+            // The timing file is complete once the recording is marked complete.
+            Window.Wait(() => run.W.Form.m_TimelapseImageInfo[0].bComplete, 30);
+            string[] lines = File.ReadAllLines(inf);
+            Assert.True(lines.Length > 1);
+            Assert.Equal("record time info", lines[0]);
+            for (int i = 1; i < lines.Length; i++)
+                Assert.Matches("^" + i.ToString("00000") + @", \d\d:\d\d:\d\d:\d\d\d$", lines[i]);
+        }
+
         // Pause holds the next cycle; play again resumes it and the run ends with both cycles.
         [Fact]
         public void PauseHoldsTheNextCycleUntilResumed()
