@@ -14,7 +14,7 @@ namespace Tests.Settings
         public FirmwareUpdateTests(MainWindow main) => this.main = main;
 
         /// <summary>An Intel hex data record.</summary>
-        static string Record(int address, params byte[] data)
+        internal static string Record(int address, params byte[] data)
         {
             byte[] r = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, 0 }.Concat(data).ToArray();
             return ":" + string.Concat(r.Concat(new[] { (byte)-r.Sum(b => b) }).Select(b => b.ToString("X2")));
@@ -40,6 +40,33 @@ namespace Tests.Settings
             // The stand-in's own log line reaches the test through its output pipe, after the program has seen the end.
             Wait(() => { lock (main.Device) return main.Device.Contains("firmware download complete: 31 records"); }, 10, "the device's record count");
             Assert.True(File.Exists(Path.Combine(main.Folder, "main.hex")));
+        }
+    }
+
+    /// <summary>The firmware update of a short file, on a main window and device of its own (an update leaves the
+    /// device in its loader for a while).</summary>
+    public class ShortFirmwareUpdateTests : IClassFixture<MainWindow>
+    {
+        readonly MainWindow main;
+
+        public ShortFirmwareUpdateTests(MainWindow main) => this.main = main;
+
+        // A file of fewer than 25 lines (progress step under 1) is sent to the end as well.
+        [Fact]
+        public void ShortHexFileIsSent()
+        {
+            string hex = Path.Combine(TestFolder.Make(), "main.hex");
+            File.WriteAllLines(hex, Enumerable.Range(0, 9).Select(i => FirmwareUpdateTests.Record(i * 4, (byte)i, 1, 2, 3)).Concat(new[] { ":00000001FF" }));
+            main.Pick = hex;
+            FormSystemSetting settings = main.OpenSettings();
+            Wait(() => Get<ushort>(Get<object>(settings, "m_DeviceParam"), "LongDistance") != 0);
+            using (new Restart(main))
+            {
+                main.Press(settings, "btnFWUpdate_MouseUp", false);
+                string done = main.Form.GetCaption(ClassLanguagePack.KEY.DETAIL_UPDATE_COMPLETE_RESTART);
+                Wait(() => { lock (main.Alerts) return main.Alerts.Contains(done); }, 90, "the completion notice");
+            }
+            Wait(() => { lock (main.Device) return main.Device.Contains("firmware download complete: 10 records"); }, 10, "the device's record count");
         }
     }
 }
