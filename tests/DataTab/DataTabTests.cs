@@ -205,7 +205,7 @@ namespace Tests.DataTab
             {
                 MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "A run", 1, 1, new[] { true, false, false, false }, Small);
                 string path = MakeProject(main, Global.PROJECTMODE.TIMELAPSE, "B run", 1, 1, new[] { true, true, false, false }, Small);
-                // The plate mosaic the time-lapse keeps for the all-image view (FormMain.13.cs).
+                // The plate mosaic the time-lapse keeps for the all-image view (FormMain.TimelapseSave.cs).
                 using (Bitmap mosaic = Plain(FormMain.AllImageResolution, 90))
                     mosaic.Save(Directory.CreateDirectory(path + "/TIMELINEIMAGES/BRIGHT").FullName + "/TIMELINE_POSITION00001_00000.PNG");
                 FormData data = Open(main);
