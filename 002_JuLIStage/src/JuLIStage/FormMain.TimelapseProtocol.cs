@@ -593,37 +593,37 @@ namespace JuLIStage
                 }
             }
 
-            Global.CHANNEL[] stby = new Global.CHANNEL[] { Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE};
-            Global.CHANNEL[] exc = new Global.CHANNEL[] { Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE};
-            // stby[ch] is the next saved channel after ch, or NONE. It lets the LED and camera be
+            Global.CHANNEL[] prefix = new Global.CHANNEL[] { Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE};
+            Global.CHANNEL[] suffix = new Global.CHANNEL[] { Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE};
+            // prefix[ch] is the next saved channel after ch, or NONE. It lets the LED and camera be
             // set up for the following channel while moving in forward order.
             for (int val = 0; val < 3; val++)
             {
-                stby[val] = Global.CHANNEL.NONE;
+                prefix[val] = Global.CHANNEL.NONE;
                 if (ScanInfo.m_bChannelSave[val])
                 {
                     for (int val2 = val + 1; val2 <= 3; val2++)
                     {
                         if (ScanInfo.m_bChannelSave[val2])
                         {
-                            stby[val] = (Global.CHANNEL)val2;
+                            prefix[val] = (Global.CHANNEL)val2;
                             break;
                         }
                     }
                 }
             }
-            // exc[ch] is the previous saved channel before ch, or NONE. It plays the same role
+            // suffix[ch] is the previous saved channel before ch, or NONE. It plays the same role
             // when the channel order runs in reverse.
             for (int val = 1; val <= 3; val++)
             {
-                exc[val] = Global.CHANNEL.NONE;
+                suffix[val] = Global.CHANNEL.NONE;
                 if (ScanInfo.m_bChannelSave[val])
                 {
                     for (int val2 = val - 1; val2 >= 0; val2--)
                     {
                         if (ScanInfo.m_bChannelSave[val2])
                         {
-                            exc[val] = (Global.CHANNEL)val2;
+                            suffix[val] = (Global.CHANNEL)val2;
                             break;
                         }
                     }
@@ -736,7 +736,7 @@ namespace JuLIStage
 
                             // Preloads the LED and camera for whichever saved channel comes next
                             // in the current direction.
-                            Global.CHANNEL channelchange = (bDirection == false) ? stby[(int)channel] : exc[(int)channel];
+                            Global.CHANNEL channelchange = (bDirection == false) ? prefix[(int)channel] : suffix[(int)channel];
 
                             if (channelchange != Global.CHANNEL.NONE && ScanInfo.m_bChannelSave[(int)channelchange])
                             {
