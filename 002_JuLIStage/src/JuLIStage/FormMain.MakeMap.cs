@@ -122,7 +122,7 @@ namespace JuLIStage
 
 			// Channel order flips after each grid spot, so the channel last captured at one spot
 			// is captured first at the next and needs no camera change between them.
-			bool rpntov = false;
+			bool bDirection = false;
             for (int i = 0; i < resultPoints.Count; i++)
 			{
                 // Each well counts ScanRangeX*ScanRangeY steps, plus one when autofocus runs.
@@ -273,12 +273,12 @@ namespace JuLIStage
                         byte[] temp = null;
                         for (int z = 0; z < 4; z++)
                         {
-                            // When rpntov is set, channels are walked from 3 down to 0.
-                            int j2 = (rpntov) ? 4 - z - 1 : z;
+                            // When bDirection is set, channels are walked from 3 down to 0.
+                            int j2 = (bDirection) ? 4 - z - 1 : z;
                             if (m_MapInfo.Channel[j2] == true)
                             {
                                 SnapCameraBuffer((Global.CHANNEL)j2, m_CameraSetInfo.CameraValue((Global.CHANNEL)j2), false, out temp, true, true, false, true, false);
-                                Global.CHANNEL prefixch = (rpntov) ? suffix[j2] : prefix[j2];
+                                Global.CHANNEL prefixch = (bDirection) ? suffix[j2] : prefix[j2];
                                 // The next channel's camera settings are applied right after this
                                 // snap, ahead of its own capture.
                                 if (prefixch != Global.CHANNEL.NONE && m_MapInfo.Channel[(int)prefixch] == true)
@@ -305,7 +305,7 @@ namespace JuLIStage
                                 ClassFunctions.ImageSave(m_MapInfo.MapImage[j2], m_MapInfo.MapResolution, prefixchannelDir + @"\STITCH", false, Global.IMAGEFORMAT.JPEG);
                             }
                         }
-                        rpntov = !rpntov;
+                        bDirection = !bDirection;
                         m_Camera.SetCamera(m_CameraSetInfo.CameraValue(Global.CHANNEL.BRIGHT));
 
                         temp = null;
