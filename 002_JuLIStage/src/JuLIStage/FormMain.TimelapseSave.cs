@@ -842,7 +842,7 @@ namespace JuLIStage
 
             CameraValueSetting(Global.CHANNEL.BRIGHT, false, false, true);
 
-            var Tapsetimg = new TIMELAPSERECORDENCODETHREADPARAM()
+            var param = new TIMELAPSERECORDENCODETHREADPARAM()
             {
                 m_VideoSet = new List<FRAMEINFO>(),
                 m_AviPath = SaveResultpath + ClassFunctions.GetChannelDirectory(Global.CHANNEL.BRIGHT) + @"\" + m_TimelapseStatusInfo.m_Index.ToString("00000"),
@@ -861,14 +861,14 @@ namespace JuLIStage
                 m_Codec = MOVIE.Codec.Xvid,
                 m_bTimelapseRecordMergeThread = false
             };
-            m_TimelapseStatusInfo.m_RecordWellIndex = Tapsetimg.m_WellIndex;
-            m_TimelapseStatusInfo.m_RecordPointIndex = Tapsetimg.m_PointIndex;
+            m_TimelapseStatusInfo.m_RecordWellIndex = param.m_WellIndex;
+            m_TimelapseStatusInfo.m_RecordPointIndex = param.m_PointIndex;
 
             m_TimelapseImageInfo[index].bComplete = false;
 
             // The merge thread is started before the first frame, so it can collect the encoded
             // chunks as they finish.
-            ThreadPool.QueueUserWorkItem(TimelapseRecordMergeThread, Tapsetimg);
+            ThreadPool.QueueUserWorkItem(TimelapseRecordMergeThread, param);
 
             int totalsec = m_TimelapseInfo.m_nRealAVIRecord;
             int cursec = 0;
@@ -914,12 +914,12 @@ namespace JuLIStage
 
                         // A new encode worker starts every 200 frames, and each worker handles its
                         // own chunk of m_VideoSet.
-                        if (Tapsetimg.m_nFrameIndex % Tapsetimg.m_EncodeFrameLength == 0)
+                        if (param.m_nFrameIndex % param.m_EncodeFrameLength == 0)
                         {
-                            Tapsetimg.m_EncodingThreadNo++;
-                            Tapsetimg.m_EncodeThreadFlag.Add(false);
+                            param.m_EncodingThreadNo++;
+                            param.m_EncodeThreadFlag.Add(false);
 
-                            ThreadPool.QueueUserWorkItem(TimelapseRecordEncodeThread, Tapsetimg);
+                            ThreadPool.QueueUserWorkItem(TimelapseRecordEncodeThread, param);
                         }
 
                         Array.Copy(m_Camera.m_Image, cbgbuffer, CAMERA.CameraStride * CAMERA.CameraResolution.Height);
@@ -929,7 +929,7 @@ namespace JuLIStage
 
                         // The same cbgbuffer is passed for every frame, so any per-frame copy must
                         // happen inside FRAMEINFO.
-                        Tapsetimg.m_VideoSet.Add(new FRAMEINFO(cbgbuffer, Tapsetimg.m_nFrameIndex++, CAMERA.CameraResolution, m_TimelapseInfo.m_nRealResizeImage,
+                        param.m_VideoSet.Add(new FRAMEINFO(cbgbuffer, param.m_nFrameIndex++, CAMERA.CameraResolution, m_TimelapseInfo.m_nRealResizeImage,
                             Global.CHANNEL.BRIGHT, nowTime, true, true));
 
                         // Duration is counted in wall-clock second changes, so the first counted
