@@ -1421,7 +1421,7 @@ namespace Algorithm.Count
 
                         int candiMaxInx = 0;
                         double currSumDir = 0;
-                        double Cur1orEduc = 0;
+                        double currMaxValue = 0;
                         ClassMaximaInfo mClassMaximaInfo = new ClassMaximaInfo();
                         loadOffset = 0;
                         for (; loadOffset < nListCount; loadOffset++)
@@ -1474,8 +1474,8 @@ namespace Algorithm.Count
                                 currSumDir += m_Image[equalOffsetHeight];
                                 // Value reports the highest m_Image pixel over the area, not the
                                 // processed value.
-                                if (Cur1orEduc < m_Image[equalOffsetHeight])
-                                    Cur1orEduc = m_Image[equalOffsetHeight];
+                                if (currMaxValue < m_Image[equalOffsetHeight])
+                                    currMaxValue = m_Image[equalOffsetHeight];
                             }
                         }
                         if (bResValidEdge)
@@ -1490,7 +1490,7 @@ namespace Algorithm.Count
                             // nSize counts every pixel within tolerance of the peak, in
                             // working-image pixels.
                             mClassMaximaInfo.nSize = nListCount;
-                            mClassMaximaInfo.Value = (int)Cur1orEduc;
+                            mClassMaximaInfo.Value = (int)currMaxValue;
                             AnalysisRes.Add(mClassMaximaInfo);
                         }
 
