@@ -727,8 +727,8 @@ namespace JuLIStage
                                                         // giving the figure shown with the micrometre
                                                         // caption.
                                                         dist = Math.Pow(dist, 0.5) * 0.5;
-                                                        var xratess = (double)m_ProjecteInfo.m_ImageResolution.Width / (double)mergeWidth;
-                                                        dist = dist * xratess;
+                                                        var xRatio = (double)m_ProjecteInfo.m_ImageResolution.Width / (double)mergeWidth;
+                                                        dist = dist * xRatio;
                                                         string caption = (dist / m_PreviewInfo.ZoomLevel).ToString("####.00 ") + m_Delegate.GetCaption(ClassLanguagePack.KEY.CAPTION_MICROMETER);
                                                         Point p1 = new Point(m_MouseNewPoint.X, m_MouseNewPoint.Y);
                                                         Point p2 = new Point(m_MouseOldPoint.X, m_MouseOldPoint.Y);
