@@ -21,7 +21,7 @@ namespace JuLIStage
 
 
 
-        private void dp()
+        private void LoadAndPlayVideo()
         {
             LoadVideo();
         }
@@ -29,7 +29,7 @@ namespace JuLIStage
         /// Closes the export panel and always unlocks the export button's image, even when the
         /// panel was already hidden.
         /// </summary>
-        private void dq()
+        private void HideDataExport()
         {
             if (panDataExport.Visible == true) panDataExport.Visible = false;
             btnDataExport.SetImageLock(false);
