@@ -8,7 +8,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using OpenCvSharp;
-using AI = OpenCvSharp.Extensions.BitmapConverter;
 
 namespace JuLIStage
 {
