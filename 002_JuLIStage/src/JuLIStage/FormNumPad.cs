@@ -184,7 +184,7 @@ namespace JuLIStage
             if(m.Msg == WM_KEYDOWN)
             {
                 int data = (int) m.WParam;
-                if((int) ((int) m.WParam) >= (int) Keys.NumPad0 && (int) ((int) m.WParam) <= (int) Keys.NumPad9)
+                if((int) m.WParam >= (int) Keys.NumPad0 && (int) m.WParam <= (int) Keys.NumPad9)
                 {
                     // Holds the pressed look until the matching WM_KEYUP.
                     number[(int) m.WParam - (int) Keys.NumPad0].Button.SetImageLock(true);
@@ -213,7 +213,7 @@ namespace JuLIStage
                         btnClear_Click(null, null); break;
                 }
 
-                if((int) ((int) m.WParam) >= (int) Keys.NumPad0 && (int) ((int) m.WParam) <= (int) Keys.NumPad9)
+                if((int) m.WParam >= (int) Keys.NumPad0 && (int) m.WParam <= (int) Keys.NumPad9)
                 {
                     number[(int) m.WParam - (int) Keys.NumPad0].Button.SetImageLock(false);
                 }
