@@ -84,15 +84,11 @@ namespace JuLIStage
 			// must hold at least one pixel.
 			buffer2 = new byte[buffer1.Length / 3];
 			int i = 0;
-			int num;
-			int num2;
 			do {
 				buffer2[i] = buffer1[i * 3 + (byte)nChannel];
-				num = buffer2.Length;
-				num2 = i + 1;
-				i = num2;
+				i++;
 			}
-			while (num > num2);
+			while (i < buffer2.Length);
 		}
 
 		// 스레드 메서드
