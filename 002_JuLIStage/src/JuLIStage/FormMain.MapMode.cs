@@ -431,75 +431,75 @@ public partial class FormMain : Form
     {
         // The +0.5 rounds the result up in most cases: 7.2 + 0.5 gives 8. Exact halves round to
         // even under Math.Round's default, so 8.0 + 0.5 gives 8.
-        int num = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2.0 / (double)this.m_MagnificationInfo.ViewResolution.Width + 0.5);
-        int num2 = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2.0 / (double)this.m_MagnificationInfo.ViewResolution.Height + 0.5);
+        int nRangeX = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2.0 / (double)this.m_MagnificationInfo.ViewResolution.Width + 0.5);
+        int nRangeY = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2.0 / (double)this.m_MagnificationInfo.ViewResolution.Height + 0.5);
         if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH35 || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH60 || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH100 || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.FLASK25 || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.FLASK75 || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.GLASS || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.SLIDER || this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.CCHIP)
         {
-            int num3 = 0;
-            int num4 = 0;
+            int nFactorX = 0;
+            int nFactorY = 0;
             if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH35)
             {
-                num3 = 9;
-                num4 = 9;
+                nFactorX = 9;
+                nFactorY = 9;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH60)
             {
-                num3 = 13;
-                num4 = 13;
+                nFactorX = 13;
+                nFactorY = 13;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.DISH100)
             {
-                num3 = 20;
-                num4 = 20;
+                nFactorX = 20;
+                nFactorY = 20;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.FLASK25)
             {
-                num3 = 15;
-                num4 = 7;
+                nFactorX = 15;
+                nFactorY = 7;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.FLASK75)
             {
-                num3 = 15;
-                num4 = 7;
+                nFactorX = 15;
+                nFactorY = 7;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.GLASS)
             {
-                num3 = 22;
-                num4 = 8;
+                nFactorX = 22;
+                nFactorY = 8;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.SLIDER)
             {
-                num3 = 9;
-                num4 = 9;
+                nFactorX = 9;
+                nFactorY = 9;
             }
             else if (this.m_PreviewVesselInfo.m_VesselInfo.VesselType == Global.VESSELTYPE.CCHIP)
             {
-                num3 = 9;
-                num4 = 9;
+                nFactorX = 9;
+                nFactorY = 9;
             }
             // Here no +0.5 is applied. Example: an UpRadiusX of 1000, a factor of 9 and a view
             // width of 2000 give 2000 × 9 / 2000 = 9.
-            num = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2.0 * (double)num3 / (double)this.m_MagnificationInfo.ViewResolution.Width);
-            num2 = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2.0 * (double)num4 / (double)this.m_MagnificationInfo.ViewResolution.Height);
+            nRangeX = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2.0 * (double)nFactorX / (double)this.m_MagnificationInfo.ViewResolution.Width);
+            nRangeY = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2.0 * (double)nFactorY / (double)this.m_MagnificationInfo.ViewResolution.Height);
         }
         // The range is shown as a tens combo and a units combo, so it is capped at 99.
-        if (num > 99)
+        if (nRangeX > 99)
         {
-            num = 99;
+            nRangeX = 99;
         }
-        if (num2 > 99)
+        if (nRangeY > 99)
         {
-            num2 = 99;
+            nRangeY = 99;
         }
         // The flag stays raised while the combo indices are set in code and is cleared after both
         // axes are written.
         this.m_bComboBoxSelectIndexChange = true;
         // 37 splits into tens index 3 and units index 7. The scan counts below are rebuilt from
         // the combos, giving 37 again.
-        this.cmbScanRangeX10.SelectedIndex = num / 10;
-        this.cmbScanRangeX.SelectedIndex = num % 10;
-        this.cmbScanRangeY10.SelectedIndex = num2 / 10;
-        this.cmbScanRangeY.SelectedIndex = num2 % 10;
+        this.cmbScanRangeX10.SelectedIndex = nRangeX / 10;
+        this.cmbScanRangeX.SelectedIndex = nRangeX % 10;
+        this.cmbScanRangeY10.SelectedIndex = nRangeY / 10;
+        this.cmbScanRangeY.SelectedIndex = nRangeY % 10;
         this.m_TimelapseInfo.m_nScanX = this.cmbScanRangeX.SelectedIndex;
         this.m_TimelapseInfo.m_nScanX += this.cmbScanRangeX10.SelectedIndex * 10;
         this.m_TimelapseInfo.m_nScanY = this.cmbScanRangeY.SelectedIndex;
@@ -515,21 +515,21 @@ public partial class FormMain : Form
     /// </summary>
     private void btnMapHoleWell_MouseUp(object sender, MouseEventArgs e)
     {
-        int num = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2f / (float)this.m_MagnificationInfo.ViewResolution.Width + 0.5);
-        int num2 = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2f / (float)this.m_MagnificationInfo.ViewResolution.Height + 0.5);
-        if (num > 99)
+        int nRangeX = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusX * 2f / (float)this.m_MagnificationInfo.ViewResolution.Width + 0.5);
+        int nRangeY = (int)Math.Round(this.m_PreviewVesselInfo.m_VesselInfo.UpRadiusY * 2f / (float)this.m_MagnificationInfo.ViewResolution.Height + 0.5);
+        if (nRangeX > 99)
         {
-            num = 99;
+            nRangeX = 99;
         }
-        if (num2 > 99)
+        if (nRangeY > 99)
         {
-            num2 = 99;
+            nRangeY = 99;
         }
         this.m_bComboBoxSelectIndexChange = true;
-        this.cmbMapRangeX10.SelectedIndex = num / 10;
-        this.cmbMapRangeX.SelectedIndex = num % 10;
-        this.cmbMapRangeY10.SelectedIndex = num2 / 10;
-        this.cmbMapRangeY.SelectedIndex = num2 % 10;
+        this.cmbMapRangeX10.SelectedIndex = nRangeX / 10;
+        this.cmbMapRangeX.SelectedIndex = nRangeX % 10;
+        this.cmbMapRangeY10.SelectedIndex = nRangeY / 10;
+        this.cmbMapRangeY.SelectedIndex = nRangeY % 10;
         this.m_bComboBoxSelectIndexChange = false;
     }
 
