@@ -310,13 +310,13 @@ public partial class FormMain : Form
                 if (this.m_PlateDefaultPoint.Count > num && 0 <= num)
                 {
                     string wellString = this.m_PlateDefaultPoint[num].WellString;
-                    int num2 = i * this.m_PreviewVesselInfo.m_VesselInfo.nX + j;
-                    this.m_LoadMapInfo[num2] = new MAPINFO();
-                    this.m_LoadMapInfo[num2].Magnification = mAPINFO.Magnification;
+                    int nWellIndex = i * this.m_PreviewVesselInfo.m_VesselInfo.nX + j;
+                    this.m_LoadMapInfo[nWellIndex] = new MAPINFO();
+                    this.m_LoadMapInfo[nWellIndex].Magnification = mAPINFO.Magnification;
                     // bMakeMap records whether a stored map was found for this well. The
                     // magnification is set before the load so that LoadMapInfo can use it.
-                    this.m_LoadMapInfo[num2].bMakeMap = this.m_MapXml.LoadMapInfo(ref this.m_LoadMapInfo[num2], wellString);
-                    this.m_LoadMapInfo[num2].WellIndex = wellString;
+                    this.m_LoadMapInfo[nWellIndex].bMakeMap = this.m_MapXml.LoadMapInfo(ref this.m_LoadMapInfo[nWellIndex], wellString);
+                    this.m_LoadMapInfo[nWellIndex].WellIndex = wellString;
                 }
             }
         }
