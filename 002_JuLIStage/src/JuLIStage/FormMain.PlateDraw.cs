@@ -95,15 +95,15 @@ namespace JuLIStage
                                 {
                                     // The array index runs row by row across nX columns, e.g. with
                                     // nX = 12 index 13 gives column 1, row 1.
-                                    int num3 = i % dishinfo.nX;
-                                    int num4 = i / dishinfo.nX;
-                                    ClassFunctions.PlateFillDrawByVessel(g, dishinfo, makeWellBrush, new RectangleF((float)(dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * num3)), (float)(dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * num4)), (float)((float)(dishinfo.DrawPlateRadiusX * 2.0)), (float)((float)(dishinfo.DrawPlateRadiusY * 2.0))));
+                                    int nColumn = i % dishinfo.nX;
+                                    int nRow = i / dishinfo.nX;
+                                    ClassFunctions.PlateFillDrawByVessel(g, dishinfo, makeWellBrush, new RectangleF((float)(dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * nColumn)), (float)(dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * nRow)), (float)((float)(dishinfo.DrawPlateRadiusX * 2.0)), (float)((float)(dishinfo.DrawPlateRadiusY * 2.0))));
                                     if (this.m_nSelectedPlateIndex == i)
                                     {
                                         // The selected well gets an inner fill inset by a quarter
                                         // radius on each side, so its size is 1.5 radii against
                                         // the outer 2 radii.
-                                        ClassFunctions.PlateFillDrawByVessel(g, dishinfo, mapWellBrush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * num3)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * num4)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
+                                        ClassFunctions.PlateFillDrawByVessel(g, dishinfo, mapWellBrush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * nColumn)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * nRow)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
                                     }
                                 }
                             }
@@ -174,10 +174,10 @@ namespace JuLIStage
                     else
                     {
                         
-                        int num4 = (point.WellIndex - 1) / dishinfo.nX;
-                        // num4 is the row and num5 the column; the subtraction already leaves the
+                        int nRow = (point.WellIndex - 1) / dishinfo.nX;
+                        // nRow is the row and num5 the column; the subtraction already leaves the
                         // remainder, so the final modulo changes nothing.
-                        int num5 = ((point.WellIndex - 1) - (num4 * dishinfo.nX)) % dishinfo.nX;
+                        int num5 = ((point.WellIndex - 1) - (nRow * dishinfo.nX)) % dishinfo.nX;
                         if (this.m_ViewMode != Global.VIEWMODE.OPTION)
                         {
                             SolidBrush brush = null;
@@ -205,7 +205,7 @@ namespace JuLIStage
                             // channel value needs its own case here.
                             if (this.m_PreviewMode != Global.CHANNEL.NONE)
                             {
-                                ClassFunctions.PlateFillDrawByVessel(g, dishinfo, brush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * num5)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * num4)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
+                                ClassFunctions.PlateFillDrawByVessel(g, dishinfo, brush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * num5)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * nRow)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
                                 brush.Dispose();
                                 brush = null;
                             }
