@@ -175,9 +175,9 @@ namespace JuLIStage
                     {
                         
                         int nRow = (point.WellIndex - 1) / dishinfo.nX;
-                        // nRow is the row and num5 the column; the subtraction already leaves the
+                        // nRow is the row and nColumn the column; the subtraction already leaves the
                         // remainder, so the final modulo changes nothing.
-                        int num5 = ((point.WellIndex - 1) - (nRow * dishinfo.nX)) % dishinfo.nX;
+                        int nColumn = ((point.WellIndex - 1) - (nRow * dishinfo.nX)) % dishinfo.nX;
                         if (this.m_ViewMode != Global.VIEWMODE.OPTION)
                         {
                             SolidBrush brush = null;
@@ -205,7 +205,7 @@ namespace JuLIStage
                             // channel value needs its own case here.
                             if (this.m_PreviewMode != Global.CHANNEL.NONE)
                             {
-                                ClassFunctions.PlateFillDrawByVessel(g, dishinfo, brush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * num5)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * nRow)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
+                                ClassFunctions.PlateFillDrawByVessel(g, dishinfo, brush, new RectangleF((float)((dishinfo.DrawPlateArea.X + (dishinfo.DrawHorizonDistance * nColumn)) + (dishinfo.DrawPlateRadiusX / 4.0)), (float)((dishinfo.DrawPlateArea.Y + (dishinfo.DrawVerticalDistance * nRow)) + (dishinfo.DrawPlateRadiusY / 4.0)), (float)((float)((dishinfo.DrawPlateRadiusX * 2.0) - (dishinfo.DrawPlateRadiusX / 2.0))), (float)((float)((dishinfo.DrawPlateRadiusY * 2.0) - (dishinfo.DrawPlateRadiusY / 2.0)))));
                                 brush.Dispose();
                                 brush = null;
                             }
