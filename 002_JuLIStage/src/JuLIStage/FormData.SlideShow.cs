@@ -80,63 +80,63 @@ namespace JuLIStage
 
         public void SliderPositionMoveUP(object tag, object subtag, double value)
         {
-            int num = -1;
-            int num2 = -1;
+            int nSetting = -1;
+            int nChannel = -1;
             // Each slider tag maps to a setting (0 brightness, 1 contrast) and a channel index; an
             // unknown tag leaves the index at -1 and returns.
             if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATABRIGHTBIRGHTNESS)
             {
-                num = 0;
-                num2 = (int)Global.CHANNEL.BRIGHT;
+                nSetting = 0;
+                nChannel = (int)Global.CHANNEL.BRIGHT;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATAGFPBIRGHTNESS)
             {
-                num = 0;
-                num2 = (int)Global.CHANNEL.GFP;
+                nSetting = 0;
+                nChannel = (int)Global.CHANNEL.GFP;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATARFPBIRGHTNESS)
             {
-                num = 0;
-                num2 = (int)Global.CHANNEL.RFP;
+                nSetting = 0;
+                nChannel = (int)Global.CHANNEL.RFP;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATADAPIBIRGHTNESS)
             {
-                num = 0;
-                num2 = (int)Global.CHANNEL.DAPI;
+                nSetting = 0;
+                nChannel = (int)Global.CHANNEL.DAPI;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATABRIGHTCONTRAST)
             {
-                num = 1;
-                num2 = (int)Global.CHANNEL.BRIGHT;
+                nSetting = 1;
+                nChannel = (int)Global.CHANNEL.BRIGHT;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATAGFPCONTRAST)
             {
-                num = 1;
-                num2 = (int)Global.CHANNEL.GFP;
+                nSetting = 1;
+                nChannel = (int)Global.CHANNEL.GFP;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATARFPCONTRAST)
             {
-                num = 1;
-                num2 = (int)Global.CHANNEL.RFP;
+                nSetting = 1;
+                nChannel = (int)Global.CHANNEL.RFP;
             }
             else if ((Global.SLIDERTAG)tag == Global.SLIDERTAG.DATADAPICONTRAST)
             {
-                num = 1;
-                num2 = (int)Global.CHANNEL.DAPI;
+                nSetting = 1;
+                nChannel = (int)Global.CHANNEL.DAPI;
             }
-            if (num2 < 0)
+            if (nChannel < 0)
             {
                 return;
             }
-            if (num == 0 && num2 >= 0)
+            if (nSetting == 0 && nChannel >= 0)
             {
-                m_LabelBrightness[num2].Text = value.ToString();
+                m_LabelBrightness[nChannel].Text = value.ToString();
                 // The slider value is kept as a byte, so the slider range has to stay within 0 to
                 // 255.
-                m_SnapImageBrightness[num2] = (byte)value;
+                m_SnapImageBrightness[nChannel] = (byte)value;
                 // The value is always stored, but the image is redrawn only when that channel is
                 // turned on in the merge.
-                if (!m_btnMerge[num2].m_bLock)
+                if (!m_btnMerge[nChannel].m_bLock)
                 {
                     return;
                 }
@@ -147,11 +147,11 @@ namespace JuLIStage
                     ReadImageThread();
                 }
             }
-            else if (num == 1)
+            else if (nSetting == 1)
             {
-                m_LabelContrast[num2].Text = value.ToString();
-                m_SnapImageContrast[num2] = (byte)value;
-                if (!m_btnMerge[num2].m_bLock)
+                m_LabelContrast[nChannel].Text = value.ToString();
+                m_SnapImageContrast[nChannel] = (byte)value;
+                if (!m_btnMerge[nChannel].m_bLock)
                 {
                     return;
                 }
