@@ -211,8 +211,8 @@ namespace JuLIStage
             {
                 // Without bDorvenor or an ROI, the frame is resized to 680x512. The centred 512x512
                 // crop then starts at x = 84, y = 0.
-                int nFFTWidth = 1936;
-                int nFFTHeight = 1456;
+                int nFFTWidth = CAMERA.CameraResolution.Width;
+                int nFFTHeight = CAMERA.CameraResolution.Height;
                 if ((!option.bDorvenor) && (!option.m_bROIAF))
                 {
                     nFFTWidth = 680;
