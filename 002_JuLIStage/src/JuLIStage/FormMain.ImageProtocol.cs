@@ -53,18 +53,18 @@ namespace JuLIStage
             // For each selected channel 0..2, this records the next selected channel after it, or
             // NONE if there is none. Example: with channels 0, 2 and 3 selected, the entries
             // become 2, NONE, 3, NONE. Channel 3 never has a successor.
-            Global.CHANNEL[] nFilterChangeDelay = new Global.CHANNEL[]
+            Global.CHANNEL[] prefix = new Global.CHANNEL[]
             {Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE, Global.CHANNEL.NONE};
             for (int nChannel = 0; nChannel < 3; nChannel++)
             {
-                nFilterChangeDelay[nChannel] = Global.CHANNEL.NONE;
+                prefix[nChannel] = Global.CHANNEL.NONE;
 
                 if (m_TimelapseInfo.m_bChannelSave[nChannel] && pParam.bChannel[nChannel])
                 {
                     for (int i = nChannel + 1; i <= 3; i++)
                         if (m_TimelapseInfo.m_bChannelSave[i] && pParam.bChannel[i])
                         {
-                            nFilterChangeDelay[nChannel] = (Global.CHANNEL)i;
+                            prefix[nChannel] = (Global.CHANNEL)i;
                             break;
                         }
                 }
@@ -337,10 +337,10 @@ namespace JuLIStage
                     // After a channel, the LED and camera are set up for the next selected channel
                     // so the next one starts ready. Otherwise the camera returns to the
                     // bright-field settings.
-                    if (nChannel != 3 && nFilterChangeDelay[nChannel] != Global.CHANNEL.NONE && m_TimelapseInfo.m_bChannelSave[(int)nFilterChangeDelay[nChannel]] == true && pParam.bChannel[(int)nFilterChangeDelay[nChannel]] == true)
+                    if (nChannel != 3 && prefix[nChannel] != Global.CHANNEL.NONE && m_TimelapseInfo.m_bChannelSave[(int)prefix[nChannel]] == true && pParam.bChannel[(int)prefix[nChannel]] == true)
                     {
-                        LedChange(new LEDCHANGEPARAM(nFilterChangeDelay[nChannel], (byte)m_CameraSetInfo.CameraValue(nFilterChangeDelay[nChannel]).LEDPOWER));
-                        m_Camera.SetCamera(m_CameraSetInfo.CameraValue(nFilterChangeDelay[nChannel]));
+                        LedChange(new LEDCHANGEPARAM(prefix[nChannel], (byte)m_CameraSetInfo.CameraValue(prefix[nChannel]).LEDPOWER));
+                        m_Camera.SetCamera(m_CameraSetInfo.CameraValue(prefix[nChannel]));
                     }
                     else
                     {
@@ -553,10 +553,10 @@ namespace JuLIStage
                         {
                             return false;
                         }
-                        if (nChannel != 3 && nFilterChangeDelay[nChannel] != Global.CHANNEL.NONE && m_TimelapseInfo.m_bChannelSave[(int)nFilterChangeDelay[nChannel]] == true && pParam.bChannel[(int)nFilterChangeDelay[nChannel]] == true)
+                        if (nChannel != 3 && prefix[nChannel] != Global.CHANNEL.NONE && m_TimelapseInfo.m_bChannelSave[(int)prefix[nChannel]] == true && pParam.bChannel[(int)prefix[nChannel]] == true)
                         {
-                            LedChange(new LEDCHANGEPARAM(nFilterChangeDelay[nChannel], (byte)m_CameraSetInfo.CameraValue(nFilterChangeDelay[nChannel]).LEDPOWER));
-                            m_Camera.SetCamera(m_CameraSetInfo.CameraValue(nFilterChangeDelay[nChannel]));
+                            LedChange(new LEDCHANGEPARAM(prefix[nChannel], (byte)m_CameraSetInfo.CameraValue(prefix[nChannel]).LEDPOWER));
+                            m_Camera.SetCamera(m_CameraSetInfo.CameraValue(prefix[nChannel]));
 
                         }
                         else
