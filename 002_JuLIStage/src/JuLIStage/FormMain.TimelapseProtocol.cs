@@ -113,7 +113,7 @@ namespace JuLIStage
 
         #endregion
 
-        #region -> Timware Function -
+        #region -> Timelapse Function -
 
         /// <summary>
         /// Runs the time-lapse schedule on a one-second tick and starts one ProtocolCaptureThread
