@@ -74,9 +74,9 @@ namespace JuLIStage
                 !m_TimelapseInfo.m_bConfluence && param.m_Channel != Global.CHANNEL.BRIGHT
                 )
             {
-                var IAPVP = new IMAGEAFTERPROCESSVALUEPARAM(param.m_ImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString(), param.m_Channel, true);
+                var processValue = new IMAGEAFTERPROCESSVALUEPARAM(param.m_ImagePath + m_TimelapseInfo.m_ImageFormat.GetImageFormatString(), param.m_Channel, true);
 
-                m_ImageAfterProcessValueParamInfo.m_ProcessValue.Add(IAPVP);
+                m_ImageAfterProcessValueParamInfo.m_ProcessValue.Add(processValue);
             }
         }
 
@@ -321,10 +321,10 @@ namespace JuLIStage
                                 m_TimelapseInfo.m_ImageFormat != IMAGEFORMAT.TIFF && !m_TimelapseInfo.m_bConfluence && i != 0 && m_bChannelColor
                                 )
                             {
-                                var IAPVP = new IMAGEAFTERPROCESSVALUEPARAM(m_TimelapseImageInfo[param.nPointIndex].ImagePath[i] + m_TimelapseInfo.m_ImageFormat.GetImageFormatString(), (Global.CHANNEL)i, true);
+                                var processValue = new IMAGEAFTERPROCESSVALUEPARAM(m_TimelapseImageInfo[param.nPointIndex].ImagePath[i] + m_TimelapseInfo.m_ImageFormat.GetImageFormatString(), (Global.CHANNEL)i, true);
 
-                                IAPVP.bAllImageSave = true;
-                                IAPVP.AllParam = new TIMELAPSECHPARAM {
+                                processValue.bAllImageSave = true;
+                                processValue.AllParam = new TIMELAPSECHPARAM {
                                     m_Channel = (Global.CHANNEL)i,
                                     m_Path = m_TimelapseInfo.m_ProjectPath + @"\" + "TIMELINEIMAGES",
                                     m_ImagePath = m_TimelapseImageInfo[param.nPointIndex].ImagePath[i] + m_TimelapseInfo.m_ImageFormat.GetImageFormatString(),
@@ -335,7 +335,7 @@ namespace JuLIStage
                                     m_nCycle = param.nCycle,
                                 };
 
-                                m_ImageAfterProcessValueParamInfo.m_ProcessValue.Add(IAPVP);
+                                m_ImageAfterProcessValueParamInfo.m_ProcessValue.Add(processValue);
                             }
                             else
                             {
