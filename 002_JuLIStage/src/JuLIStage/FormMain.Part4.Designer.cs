@@ -9,7 +9,7 @@ namespace JuLIStage
         /// <summary>
         /// The fourth piece of InitializeComponent: the end of btnWholeWell's block, the protocol
         /// option rows (stitching, Z-stack, auto focus, manual focus, image format, time-lapse
-        /// start), panAFManualSet, and the start of panPlate's block that Part5 finishes.
+        /// start), panAFManualSet, and the start of panPlate's block that InitializeComponentPart5 finishes.
         /// </summary>
         private void InitializeComponentPart4()
         {
