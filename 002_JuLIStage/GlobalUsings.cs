@@ -1,4 +1,4 @@
-// The files under src/CalviTra are pieces of the main program that name their namespace CalviTra.
+// The files under src/CalviTra were once namespace CalviTra; their qualified CalviTra.X names remain.
 global using CalviTra = JuLIStage;
 // Part 003's namespace Information is the main program's Global (Global.CHANNEL, Global.DELEGATE, ...).
 global using Global = Information;
