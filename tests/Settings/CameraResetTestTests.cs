@@ -22,8 +22,8 @@ namespace Tests.Settings
             main.Ui(() => main.Form.ChangeMainMode(Global.VIEWMODE.ADMINSYSTEM, false));
             FormAdminSystemSetting admin = main.Ui(() => main.Form.Controls.OfType<FormAdminSystemSetting>().Single());
             main.Ui(() => Call(admin, "button6_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), false);
-            ZalmeMexeraResetTest test = null;
-            Wait(() => (test = main.Ui(() => Application.OpenForms.OfType<ZalmeMexeraResetTest>().FirstOrDefault(f => f.Visible))) != null);
+            FormCameraResetTest test = null;
+            Wait(() => (test = main.Ui(() => Application.OpenForms.OfType<FormCameraResetTest>().FirstOrDefault(f => f.Visible))) != null);
             main.Ui(() =>
             {
                 foreach (string box in new[] { "thtSW", "txtHW", "txtCycle", "txtSWCapture", "txtHWCapture" }) Get<TextBox>(test, box).Text = "1";

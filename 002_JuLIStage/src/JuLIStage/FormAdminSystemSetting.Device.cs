@@ -710,7 +710,7 @@ namespace JuLIStage
             ((FormMain)Owner).m_bDeviceChangeContinue = true;
             ((FormMain)Owner).SetWndProcStart(false);
 
-            ZalmeMexeraResetTest frmCameraResetTest = new ZalmeMexeraResetTest(Owner);
+            FormCameraResetTest frmCameraResetTest = new FormCameraResetTest(Owner);
             frmCameraResetTest.ShowDialog();
 
             ((FormMain)Owner).m_bDeviceChangeContinue = false;

@@ -11,7 +11,7 @@ using OpenCvSharp;
 
 namespace JuLIStage
 {
-    public class ZalmeMexeraResetTest : Form
+    public class FormCameraResetTest : Form
     {
         /// <summary>
         /// This flag is shared by the UI thread and the worker. Stop and form close clear it, and
@@ -69,7 +69,7 @@ namespace JuLIStage
             public int nhwcaptureexposure;
         }
 
-        public ZalmeMexeraResetTest(Form owner)
+        public FormCameraResetTest(Form owner)
         {
             InitializeComponent();
             this.Owner = owner;
@@ -515,7 +515,7 @@ namespace JuLIStage
         /// Closing only clears the flag. The worker exits at its next check, which can come after a
         /// full cycle sleep or a reset wait of up to 120 s.
         /// </summary>
-        private void ZalmeMexeraResetTest_FormClosed(object sender, FormClosedEventArgs e)
+        private void FormCameraResetTest_FormClosed(object sender, FormClosedEventArgs e)
         {
             m_bCameraResetTestThread = false;
         }
@@ -906,7 +906,7 @@ namespace JuLIStage
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "Hardware";
             // 
-            // ZalmeMexeraResetTest
+            // FormCameraResetTest
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -920,12 +920,12 @@ namespace JuLIStage
             this.Controls.Add(this.label3);
             this.Controls.Add(this.btnStart);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
-            this.Name = "ZalmeMexeraResetTest";
+            this.Name = "FormCameraResetTest";
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Camera Reset Test";
             this.TopMost = true;
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.ZalmeMexeraResetTest_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FormCameraResetTest_FormClosed);
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
             this.groupBox2.ResumeLayout(false);
