@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Starts the main program under Mono: first the serial controller stand-in (stubs/SerialDevice/start.sh),
-# then 002_JuLIStage/bin/Debug/net48/JuLIStage.exe; stops the stand-in when the program ends.
+# then JuLIStage/bin/Debug/net48/JuLIStage.exe; stops the stand-in when the program ends.
 # Usage (from anywhere, after `dotnet build JuLIStage.sln`): ./start-main.sh [--no-device]
 # Without a display it runs under xvfb-run on a 1920x1080 screen (the window's own size).
 set -e
 root="$(cd "$(dirname "$0")" && pwd)"
-bin="$root/002_JuLIStage/bin/Debug/net48"
+bin="$root/JuLIStage/bin/Debug/net48"
 [ -f "$bin/JuLIStage.exe" ] || { echo "build first: dotnet build JuLIStage.sln" >&2; exit 1; }
 # The code's paths join folders with '\'; OpenCV's native library and Windows Forms share the process.
 export MONO_IOMAP=all DESKTOP_SESSION=kde

@@ -1,5 +1,5 @@
 // Stands in for the instrument's controller: the stage (X/Y/Z), focus motor, LED/UV, filter
-// changer, fan, camera driver and heater board that 002_JuLIStage/src/JuLIStage/SERIAL.cs drives
+// changer, fan, camera driver and heater board that JuLIStage/src/JuLIStage/SERIAL.cs drives
 // over a serial line. It is a plain device model, not the controller's firmware. It opens one end
 // of a socat pseudo-terminal pair (see start.sh), reads SERIAL's command frames
 // ('$' · length · Mid · Sid · 'C' · payload · checksum · '&') and writes the answer frames that

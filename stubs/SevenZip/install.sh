@@ -7,6 +7,6 @@
 set -e
 cd "$(dirname "$0")/../.."
 install -D stubs/SevenZip/7zG "/Program Files/7-Zip/7zG.exe"
-for dir in 002_JuLIStage/bin/Debug/net48 tests/bin/Debug/net48; do
+for dir in JuLIStage/bin/Debug/net48 tests/bin/Debug/net48; do
   ln -sf "/Program Files/7-Zip/7zG.exe" "$dir/C:\\Program Files\\7-Zip\\7zG.exe"
 done

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using JuLIStage;
 
-// The main program names part 003's namespace Information as Global (GlobalUsings.cs); these are
+// The main program names STATLibrary's namespace Information as Global (GlobalUsings.cs); these are
 // the members of it that only the main program uses.
 namespace Information
 {

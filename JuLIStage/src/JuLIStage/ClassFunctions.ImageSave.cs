@@ -19,7 +19,7 @@ namespace JuLIStage
     // The members of ClassFunctions its callers use that no part of it held.
     public partial class ClassFunctions
     {
-        // The image work part 003 holds in BitmapHandler.Handler, under the names the main program calls.
+        // The image work STATLibrary holds in BitmapHandler.Handler, under the names the main program calls.
         public static void BytesToBitmapFor24bppRgb(byte[] buffer, Size size, out Bitmap bitmap, bool bRotateFlipX = false)
         {
             BitmapHandler.Handler.BytesToBitmapFor24bppRgb(buffer, size, out bitmap, bRotateFlipX);

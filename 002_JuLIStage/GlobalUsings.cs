@@ -1,6 +1,0 @@
-// The files under src/CalviTra were once namespace CalviTra; their qualified CalviTra.X names remain.
-global using CalviTra = JuLIStage;
-// Part 003's namespace Information is the main program's Global (Global.CHANNEL, Global.DELEGATE, ...).
-global using Global = Information;
-// Part 001's forms name the main program's resources JuLIStageRecoder.Properties.Resources.
-global using JuLIStageRecoder = JuLIStage;
