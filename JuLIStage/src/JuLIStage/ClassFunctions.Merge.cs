@@ -330,10 +330,7 @@ namespace JuLIStage
                         Cv.AddWeighted(Images1[(int)COLORINDEX.Brightfield], 1.0, IplImageResult, 1.0, 0.0, IplImageResult);
                     }
 
-                    for (int y = 0; y < ResizeImageSize.Height; ++y)
-                    {
-                        Marshal.Copy(new IntPtr(IplImageResult.ImageData.ToInt64() + (long)y * IplImageResult.WidthStep), Result, y * ResizeImageSize.Width * 3, ResizeImageSize.Width * 3);
-                    }
+                    BitmapHandler.Handler.CopyRowsOut(IplImageResult, Result);
                 }
                 catch
                 {
@@ -346,10 +343,7 @@ namespace JuLIStage
                 // IplImage row padding is left out.
                 IplImage bright = Images1[(int)COLORINDEX.Brightfield];
                 Result = new byte[bright.Width * 3 * bright.Height];
-                for (int y = 0; y < bright.Height; ++y)
-                {
-                    Marshal.Copy(new IntPtr(bright.ImageData.ToInt64() + (long)y * bright.WidthStep), Result, y * bright.Width * 3, bright.Width * 3);
-                }
+                BitmapHandler.Handler.CopyRowsOut(bright, Result);
             }
             else
             {

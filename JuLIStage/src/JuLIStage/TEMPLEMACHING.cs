@@ -98,8 +98,7 @@ namespace JuLIStage
             {
 
                 System.Runtime.InteropServices.Marshal.Copy(subBitmap, 0, SourceImage.ImageData, SourceImage.ImageSize);
-                for (int y = 0; y < this.m_TempleSize.Height; y++)
-                    System.Runtime.InteropServices.Marshal.Copy(this.m_tmpTemple, y * this.m_TempleSize.Width * 3, new IntPtr(TempleImage.ImageData.ToInt64() + (long)y * TempleImage.WidthStep), this.m_TempleSize.Width * 3);
+                BitmapHandler.Handler.CopyRowsIn(this.m_tmpTemple, TempleImage);
 
                 // The acceptance threshold depends on the match method in use.
                 double limen = 0.921;

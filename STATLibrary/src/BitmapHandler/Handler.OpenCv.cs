@@ -26,5 +26,23 @@ namespace BitmapHandler
             Marshal.Copy(edges, 0, result.ImageData, edges.Length);
             return result;
         }
+
+        /// <summary>Copies a packed 8-bit buffer (Width × NChannels bytes a row, no padding) into an
+        /// image, row by row, so the image's own row padding (WidthStep) is kept out.</summary>
+        public static void CopyRowsIn(byte[] source, IplImage image)
+        {
+            int rowBytes = image.Width * image.NChannels;
+            for (int y = 0; y < image.Height; y++)
+                Marshal.Copy(source, y * rowBytes, new IntPtr(image.ImageData.ToInt64() + (long)y * image.WidthStep), rowBytes);
+        }
+
+        /// <summary>Copies an 8-bit image's rows into a packed buffer (Width × NChannels bytes a row),
+        /// leaving the image's row padding out.</summary>
+        public static void CopyRowsOut(IplImage image, byte[] target)
+        {
+            int rowBytes = image.Width * image.NChannels;
+            for (int y = 0; y < image.Height; y++)
+                Marshal.Copy(new IntPtr(image.ImageData.ToInt64() + (long)y * image.WidthStep), target, y * rowBytes, rowBytes);
+        }
     }
 }

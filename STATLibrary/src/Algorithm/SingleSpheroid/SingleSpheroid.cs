@@ -359,14 +359,12 @@ namespace Algorithm.SingleSpheroid
                 {
                     // The input must be packed BGR, 3 bytes per pixel, at least Width × 3 × Height
                     // bytes, with no row padding; each row is copied into the image's padded row.
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(inBuffer, y * m_ImageSize.Width * 3, new IntPtr(colorImage.ImageData.ToInt64() + (long)y * colorImage.WidthStep), m_ImageSize.Width * 3);
+                    BitmapHandler.Handler.CopyRowsIn(inBuffer, colorImage);
                     Cv.CvtColor(colorImage, grayImage, ColorConversion.BgrToGray);
                     // outgBuffer is the plain grayscale image before correction, packed as
                     // Width × Height bytes without row padding.
                     outgBuffer = new byte[m_ImageSize.Width * m_ImageSize.Height];
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(new IntPtr(grayImage.ImageData.ToInt64() + (long)y * grayImage.WidthStep), outgBuffer, y * m_ImageSize.Width, m_ImageSize.Width);
+                    BitmapHandler.Handler.CopyRowsOut(grayImage, outgBuffer);
 
                     using (IplImage smoothImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
                     {
@@ -451,8 +449,7 @@ namespace Algorithm.SingleSpheroid
 
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
             {
-                for (int y = 0; y < m_ImageSize.Height; y++)
-                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
+                BitmapHandler.Handler.CopyRowsIn(processImg, processImage);
                 if(m_bprocess)
                 processImage.SaveImage(testPath + "1.jpg");
                 //Opencv Dilation // Erosion사용
@@ -646,13 +643,11 @@ namespace Algorithm.SingleSpheroid
                 // flatimg is created and released without being used.
                 using (IplImage flatimg = Cv.CreateImage(new CvSize(m_ImageSize.Width + nBackGroundAndHoleThreshold, m_ImageSize.Height + nBackGroundAndHoleThreshold), BitDepth.U8, 1))
                 {
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
+                    BitmapHandler.Handler.CopyRowsIn(processImg, processImage);
                     // Adaptive threshold with a 201-pixel Gaussian block and offset 1: pixels
                     // brighter than their local weighted mean minus 1 become 255.
                     Cv.AdaptiveThreshold(processImage,processImage, 255, AdaptiveThresholdType.GaussianC, ThresholdType.Binary, 201, 1);
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), processImg, y * m_ImageSize.Width, m_ImageSize.Width);
+                    BitmapHandler.Handler.CopyRowsOut(processImage, processImg);
                 }
             }
 
@@ -664,8 +659,7 @@ namespace Algorithm.SingleSpheroid
                 nMinsize = nMinsize*2;
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))            
             {
-                for (int y = 0; y < m_ImageSize.Height; y++)
-                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
+                BitmapHandler.Handler.CopyRowsIn(processImg, processImage);
 
                 // Kernel is user_level − 3. With user_level 1 or 2 it is negative, and the order
                 // flips to dilate then erode with its absolute value; e.g. user_level 1 gives
@@ -883,11 +877,9 @@ namespace Algorithm.SingleSpheroid
             {
                 using (IplImage flatimg = Cv.CreateImage(new CvSize(m_ImageSize.Width + nBackGroundAndHoleThreshold, m_ImageSize.Height + nBackGroundAndHoleThreshold), BitDepth.U8, 1))
                 {
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
+                    BitmapHandler.Handler.CopyRowsIn(processImg, processImage);
                     Cv.AdaptiveThreshold(processImage, processImage, 255, AdaptiveThresholdType.GaussianC, ThresholdType.Binary, 201, 1);
-                    for (int y = 0; y < m_ImageSize.Height; y++)
-                        Marshal.Copy(new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), processImg, y * m_ImageSize.Width, m_ImageSize.Width);
+                    BitmapHandler.Handler.CopyRowsOut(processImage, processImg);
                 }
             }
 
@@ -895,8 +887,7 @@ namespace Algorithm.SingleSpheroid
 
             using (IplImage processImage = Cv.CreateImage(new CvSize(m_ImageSize.Width, m_ImageSize.Height), BitDepth.U8, 1))
             {
-                for (int y = 0; y < m_ImageSize.Height; y++)
-                    Marshal.Copy(processImg, y * m_ImageSize.Width, new IntPtr(processImage.ImageData.ToInt64() + (long)y * processImage.WidthStep), m_ImageSize.Width);
+                BitmapHandler.Handler.CopyRowsIn(processImg, processImage);
                 if (m_bprocess)
                 {
                     processImage.SaveImage(testPath + string.Format("{0}.jpg", nCounter++));
