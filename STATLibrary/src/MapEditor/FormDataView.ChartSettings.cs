@@ -299,7 +299,7 @@ namespace MapEditor
 
                     // Wells without a column in the table are skipped, as the column setup does. A
                     // well with no value for this cycle leaves its cell empty.
-                    if (wellValue.Count[m_nSelectRawChannel] == null || wellValue.Count[m_nSelectRawChannel].Count <= 0 || !wellValue.Count[m_nSelectRawChannel].ContainsKey(GraphValue.m_Unit.m_YAxisType) || wellValue.Count[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].Count <= 0) continue;
+                    if (!HasWellColumn(wellValue)) continue;
                     if (wellValue.Count[m_nSelectRawChannel][GraphValue.m_Unit.m_YAxisType].ContainsKey(ci) == false) { wellAverage.Add(double.NaN); continue; }
                     int nCount = wellAverage.Count;
 

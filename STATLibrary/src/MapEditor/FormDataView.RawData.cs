@@ -97,7 +97,7 @@ namespace MapEditor
                         // column setup does. A well with no entry for this cycle keeps its cell
                         // empty. The Mean, Median, StErr and StDev lookups below are indexed the
                         // same way, so they rely on this guard.
-                        if (wellValue.Count[this.m_nSelectRawChannel] == null || wellValue.Count[this.m_nSelectRawChannel].Count <= 0 || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
+                        if (!HasWellColumn(wellValue))
                             continue;
                         if (!wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].ContainsKey(nIndex))
                         {
@@ -139,7 +139,7 @@ namespace MapEditor
 
                         // A well that got no position columns in the setup adds no values.
                         PlateMap.WellValue wellValue = analysisValue.Values[this.m_ValueType].WellValue;
-                        if (wellValue.Count == null || wellValue.Count.Length <= this.m_nSelectRawChannel || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
+                        if (!HasPositionColumns(wellValue))
                             continue;
 
                         foreach (KeyValuePair<string, PlateMap.PositionValue1> pair in analysisValue.PositionValues)
@@ -213,7 +213,7 @@ namespace MapEditor
 
                 // A well gets a column only when it has at least one count for the selected
                 // channel and Y-axis unit.
-                if (wellValue.Count[this.m_nSelectRawChannel] == null || wellValue.Count[this.m_nSelectRawChannel].Count <= 0 || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
+                if (!HasWellColumn(wellValue))
                     continue;
 
                 this.ListRawData.Columns.Insert(nIndex++, new DataGridViewTextBoxColumn() { Name = data.Key, HeaderText = data.Key });
@@ -227,6 +227,24 @@ namespace MapEditor
             }
 
             return;
+        }
+
+        /// <summary>
+        /// Whether a well gets a column in the well table: it has counts for the selected channel
+        /// and Y-axis unit.
+        /// </summary>
+        private bool HasWellColumn(PlateMap.WellValue wellValue)
+        {
+            return !(wellValue.Count[this.m_nSelectRawChannel] == null || wellValue.Count[this.m_nSelectRawChannel].Count <= 0 || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0);
+        }
+
+        /// <summary>
+        /// Whether a well's positions get columns in the position table: its count array reaches
+        /// the selected channel and has counts for the Y-axis unit.
+        /// </summary>
+        private bool HasPositionColumns(PlateMap.WellValue wellValue)
+        {
+            return !(wellValue.Count == null || wellValue.Count.Length <= this.m_nSelectRawChannel || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0);
         }
 
         /// <summary>
@@ -315,7 +333,7 @@ namespace MapEditor
 
                 // A well whose count array does not reach the selected channel, or that has no
                 // counts for this Y-axis unit, adds no position columns.
-                if (wellValue.Count == null || wellValue.Count.Length <= this.m_nSelectRawChannel || !wellValue.Count[this.m_nSelectRawChannel].ContainsKey(this.GraphValue.m_Unit.m_YAxisType) || wellValue.Count[this.m_nSelectRawChannel][this.GraphValue.m_Unit.m_YAxisType].Count <= 0)
+                if (!HasPositionColumns(wellValue))
                     continue;
 
                 foreach (KeyValuePair<string, PlateMap.PositionValue1> pair in analysisValue.PositionValues)
