@@ -623,13 +623,6 @@ namespace JuLIStage
                 }
                 else
                 {
-                    childNode3 = childNode2.SelectSingleNode(XML_NSCANX);
-
-                    if (childNode3 == null)
-                    {
-                        return false;
-                    }
-
                     mapinfo.ScanRangeX = int.Parse(childNode3.InnerText);
 
                     childNode3 = childNode2.SelectSingleNode(XML_NSCANY);
