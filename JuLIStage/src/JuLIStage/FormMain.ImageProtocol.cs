@@ -122,10 +122,13 @@ namespace JuLIStage
                         return false;
                     }
                     // This is the Z read after autofocus ran, the focused Z. The z-stack
-                    // offsets for this channel are based on it.
-                    bool bFocusStatus;
-                    PLATEPOINT pFocusPoint = StagePositionRead(true, true, out bFocusStatus);
-                    nPointZbyCHannel[nChannel] = bFocusStatus == true ? pFocusPoint.Z : PBcurPoint.Z;
+                    // offsets for this channel are based on it, so it is read only for a z-stack.
+                    if (m_TimelapseInfo.m_bZStack == true)
+                    {
+                        bool bFocusStatus;
+                        PLATEPOINT pFocusPoint = StagePositionRead(true, true, out bFocusStatus);
+                        nPointZbyCHannel[nChannel] = bFocusStatus == true ? pFocusPoint.Z : PBcurPoint.Z;
+                    }
 
                     int nTryCount = 6;
                     int nTriedImaging = 0;
