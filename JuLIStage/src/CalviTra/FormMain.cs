@@ -292,9 +292,10 @@ namespace JuLIStage
                                 // The status and temperature are asked for again each time the
                                 // elapsed whole seconds are a multiple of 10. Ready is cleared
                                 // first so that only a fresh reply ends the loop.
-                                if ((int)Math.Abs(tsLap.TotalSeconds) % 10 == 0 && (int)Math.Abs(tsLap.TotalSeconds) != nLastRequestSec)
+                                int nLapSec = (int)Math.Abs(tsLap.TotalSeconds);
+                                if (nLapSec % 10 == 0 && nLapSec != nLastRequestSec)
                                 {
-                                    nLastRequestSec = (int)Math.Abs(tsLap.TotalSeconds);
+                                    nLastRequestSec = nLapSec;
                                     m_Serial.m_ResponseStatus.m_bHeatingReady = false;
                                     m_Serial.HeatingReadyStatusRequest();
                                     m_Serial.HeatingReadTempRequest();

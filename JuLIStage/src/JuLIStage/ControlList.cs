@@ -231,8 +231,7 @@ namespace JuLIStage
                                 // timer to keep requesting redraws.
                                 m_MoveXpoint += 10;
                                 m_bRefreshThread = true;
-                                if (!m_RefreshTimer.Enabled)
-                                    m_RefreshTimer.Enabled = true;
+                                m_RefreshTimer.Enabled = true;
                             }
                             else
                             {

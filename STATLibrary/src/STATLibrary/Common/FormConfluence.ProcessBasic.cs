@@ -263,8 +263,7 @@ namespace STATLibrary.Common
                             if (scanindex == 1) dTotalIntensity[COLORVALUE.NBRIGHT] = 0;
                             for (int k = COLORVALUE.NBRIGHT + 1; k < 4; k++)
                             {
-                                if (scanindex == 1) dTotalIntensity[k] = 0;
-                                if (scanindex == 1) nTotalIntensityCount[k] = 0;
+                                if (scanindex == 1) { dTotalIntensity[k] = 0; nTotalIntensityCount[k] = 0; }
                                 if (k != COLORVALUE.NBRIGHT && !bChannelAnalsis[k]) { continue; }
 
                                 if (m_Images[k] == null || m_SegmentedImages[k] == null) continue;
