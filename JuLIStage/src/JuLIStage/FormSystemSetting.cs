@@ -244,14 +244,7 @@ namespace JuLIStage
             // reach these handlers.
             if (Visible == true && m_Serial != null && m_Serial.GetSerialStatus() == true)
             {
-                m_Serial.m_Delegate.ReadStageZeroPoint -= new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
-                m_Serial.m_Delegate.ReadLongDistance -= new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
-                m_Serial.m_Delegate.ReadShortDistance -= new Global.DELEGATE.DelegateReadDistance(ReadShortDistance);
-                m_Serial.m_Delegate.FilterProfileRead -= new Global.DELEGATE.DelegateFilterProfileRead(FilterProfileRead);
-                m_Serial.m_Delegate.FilterStrokeRead -= new Global.DELEGATE.DelegateFilterStrokeRead(FilterStrokeRead);
-                m_Serial.m_Delegate.ReadSerialNo -= new Global.DELEGATE.DelegateReadSerialNo(ReadSerialNo);
-                m_Serial.m_Delegate.SetFirmwareVersion -= new Global.DELEGATE.DelegateSetFirmwareVersion(SetFirmwareVersion);
-                m_Serial.m_Delegate.HeatingReadVersion -= new Global.DELEGATE.DelegateHeatingReadVersion(HeatingReadVersion);
+                DetachSerialHandlers();
 
                 m_Serial.m_Delegate.ReadStageZeroPoint += new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
                 m_Serial.m_Delegate.ReadLongDistance += new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
@@ -1403,17 +1396,25 @@ namespace JuLIStage
         {
             if (m_Serial != null)
             {
-                // Removing with a new delegate instance works because delegates compare by target
-                // and method. Each -= drops one matching subscription.
-                m_Serial.m_Delegate.ReadStageZeroPoint -= new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
-                m_Serial.m_Delegate.ReadLongDistance -= new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
-                m_Serial.m_Delegate.ReadShortDistance -= new Global.DELEGATE.DelegateReadDistance(ReadShortDistance);
-                m_Serial.m_Delegate.FilterProfileRead -= new Global.DELEGATE.DelegateFilterProfileRead(FilterProfileRead);
-                m_Serial.m_Delegate.FilterStrokeRead -= new Global.DELEGATE.DelegateFilterStrokeRead(FilterStrokeRead);
-                m_Serial.m_Delegate.ReadSerialNo -= new Global.DELEGATE.DelegateReadSerialNo(ReadSerialNo);
-                m_Serial.m_Delegate.SetFirmwareVersion -= new Global.DELEGATE.DelegateSetFirmwareVersion(SetFirmwareVersion);
-                m_Serial.m_Delegate.HeatingReadVersion -= new Global.DELEGATE.DelegateHeatingReadVersion(HeatingReadVersion);
+                DetachSerialHandlers();
             }
+        }
+
+        /// <summary>
+        /// Removes this form's serial callbacks. Removing with a new delegate instance works because
+        /// delegates compare by target and method. Each -= drops one matching subscription, so the
+        /// form's show can call it before attaching them again.
+        /// </summary>
+        private void DetachSerialHandlers()
+        {
+            m_Serial.m_Delegate.ReadStageZeroPoint -= new Global.DELEGATE.DelegateReadStageZeroPoint(ReadStageZeroPoint);
+            m_Serial.m_Delegate.ReadLongDistance -= new Global.DELEGATE.DelegateReadDistance(ReadLongDistance);
+            m_Serial.m_Delegate.ReadShortDistance -= new Global.DELEGATE.DelegateReadDistance(ReadShortDistance);
+            m_Serial.m_Delegate.FilterProfileRead -= new Global.DELEGATE.DelegateFilterProfileRead(FilterProfileRead);
+            m_Serial.m_Delegate.FilterStrokeRead -= new Global.DELEGATE.DelegateFilterStrokeRead(FilterStrokeRead);
+            m_Serial.m_Delegate.ReadSerialNo -= new Global.DELEGATE.DelegateReadSerialNo(ReadSerialNo);
+            m_Serial.m_Delegate.SetFirmwareVersion -= new Global.DELEGATE.DelegateSetFirmwareVersion(SetFirmwareVersion);
+            m_Serial.m_Delegate.HeatingReadVersion -= new Global.DELEGATE.DelegateHeatingReadVersion(HeatingReadVersion);
         }
 
         /// <summary>
