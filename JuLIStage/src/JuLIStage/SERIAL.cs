@@ -871,9 +871,9 @@ namespace JuLIStage
 
         /// <summary>
         /// Clears the loop flags, closes the port and waits (up to a second each) for the reader and
-        /// the writer to end: a reader ending later would close the port that StartSerialThread
-        /// opens next, and a writer still running beside the next one sends a packet twice.
-        /// Always returns true.
+        /// the writer to end: a reader ending later, before StartSerialThread has started the next
+        /// one, would close the port that it opens, and a writer still running beside the next one
+        /// sends a packet twice. Always returns true.
         /// </summary>
         public bool StopSerialThread()
         {
@@ -898,7 +898,9 @@ namespace JuLIStage
         /// <summary>
         /// Reader loop. Every 10 ms it restarts check threads that have exited, recovers the port
         /// after an I/O error, and moves available bytes into the read ring. On exit it reports a
-        /// connection failure if it was not asked to stop, and otherwise closes the port.
+        /// connection failure if it was not asked to stop, and otherwise closes the port. A reader
+        /// that a restart has replaced ends at its next pass and leaves the port and the flags to
+        /// the new one.
         /// </summary>
         private void ReadDataThread()
         {
@@ -910,7 +912,7 @@ namespace JuLIStage
             this.m_WriteFront = 0;
 
             this.m_Step = READSTEP.STX;
-            while (m_bReadDataThread == true)
+            while (m_bReadDataThread == true && m_ReadDataThread == Thread.CurrentThread)
             {
                 Thread.Sleep(10);
                 if (m_bReadDataThread == true)
@@ -962,6 +964,7 @@ namespace JuLIStage
                     }
                 }
             }
+            if (m_ReadDataThread != Thread.CurrentThread) return;
             if (m_bReadDataThread == true)
             {
                 m_Delegate.SerialLog?.Invoke(string.Format("@ClassSerial: serial thread has problem.", 0));
