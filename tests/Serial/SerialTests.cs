@@ -102,5 +102,19 @@ namespace Tests.Serial
             Assert.Equal((10, 20, -30), (serial.m_StagePosition.X, serial.m_StagePosition.Y, serial.m_StagePosition.Z));
             Assert.Equal(Global.CHANNEL.DAPI, serial.m_ResponseStatus.m_FilterStatus);
         }
+
+        [Fact]
+        public void AStrayStartByteWithALengthTheRingCannotHoldIsSkipped()
+        {
+            // Line noise on the device's end: '$' and the length 0x1000 (4096), then the reply to a
+            // request.
+            using (FileStream line = new FileStream(Path.Combine(Path.GetDirectoryName(serial.PortName), "dev"), FileMode.Open, FileAccess.Write))
+                line.Write(new byte[] { 0x24, 0x10, 0x00 }, 0, 3);
+            Thread.Sleep(100);
+
+            serial.StageSerialCheckRequest();
+            Wait(() => serial.m_ResponseStatus.m_bDeviceSerialResponse);
+            Assert.Equal("SIM0001", serial.m_DeviceSerial.Trim('\0'));
+        }
     }
 }

@@ -1214,8 +1214,15 @@ namespace JuLIStage
                 }
                 m_DataLen = 0;
                 // Big-endian length: bytes 0x00 0x15 give 21. Values from 0x8000 upward become
-                // negative in Int16.
+                // negative in Int16. A length below the three header bytes, or one the ring cannot
+                // hold, follows a stray STX, so the search for STX starts again.
                 m_DataLen = (Int16)(((paramLength[0] << 8) & 0xff00) + paramLength[1]);
+                if (m_DataLen < 3 || m_DataLen >= QUEUE_SIZE)
+                {
+                    m_Step = READSTEP.STX;
+                    m_Delegate.SerialLog?.Invoke(string.Format("@ClassSerial: CheckData fail / READSTEP.LEN", 0));
+                    return;
+                }
                 m_Step = READSTEP.DATA;
 
                 if (this.AbleUseRecvQueue() == false) return;
