@@ -25,6 +25,21 @@ namespace Tests.STATLibrary
         }
 
         [Fact]
+        public void FileSerializeRebuildsNoTypeThatAnalysisDataDoesNotHold()
+        {
+            // A count result whose dictionary compares its keys with StringComparer.OrdinalIgnoreCase:
+            // the file then names that comparer, a core-library type no analysis file holds.
+            string project = TestFolder.Make();
+            var serialize = new Method.FileSerialize<System.Collections.Generic.Dictionary<string, Algorithm.Confluence.CountValue>>(Information.AnalysisType.Attached_Cell_Counting, project);
+            serialize.SaveData(new System.Collections.Generic.Dictionary<string, Algorithm.Confluence.CountValue>(System.StringComparer.OrdinalIgnoreCase) { { "A0100001", new Algorithm.Confluence.CountValue() } });
+
+            Assert.Null(serialize.LoadData());
+            // The same result with the default comparer loads.
+            serialize.SaveData(new System.Collections.Generic.Dictionary<string, Algorithm.Confluence.CountValue> { { "A0100001", new Algorithm.Confluence.CountValue() } });
+            Assert.Equal(-1, serialize.LoadData()["A0100001"].WellIndex);
+        }
+
+        [Fact]
         public void DongleCheckFindsNoDongleHere()
         {
             var dongles = new global::STATLibrary.Activation.ClassActivation.DongleInfo();

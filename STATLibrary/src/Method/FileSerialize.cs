@@ -55,6 +55,7 @@ namespace Method
                     {
                         BinaryFormatter formatter = new BinaryFormatter();
                         formatter.AssemblyFormat = FormatterAssemblyStyle.Simple;
+                        formatter.Binder = new AnalysisDataBinder();
                         file = (T)formatter.Deserialize(stream);
                         stream.Close();
                     }
