@@ -82,6 +82,22 @@ namespace Tests.Viewer
         }
 
         [Fact]
+        public void AResultFileNamingATypeNoResultHoldsIsNotLoaded()
+        {
+            using (var main = Open(DataFolder("TL_1", 1, 1, Camera), true))
+            {
+                var form = OpenAnalysis(main, "Growth_Curve");
+                // Keys compared by StringComparer.OrdinalIgnoreCase: the file names that comparer,
+                // a core-library type no result file holds. The load fails as on a broken file.
+                form.SaveConfluenceDataBasic(new Dictionary<string, Algorithm.Confluence.ConfluenceValue>(System.StringComparer.OrdinalIgnoreCase) { { "A0100001", new Algorithm.Confluence.ConfluenceValue() } });
+                Assert.Empty((Dictionary<string, Algorithm.Confluence.ConfluenceValue>)Call(form, "LoadAnalysisBasic"));
+
+                form.SaveConfluenceDataBasic(new Dictionary<string, Algorithm.Confluence.ConfluenceValue> { { "A0100001", new Algorithm.Confluence.ConfluenceValue() } });
+                Assert.Single((Dictionary<string, Algorithm.Confluence.ConfluenceValue>)Call(form, "LoadAnalysisBasic"));
+            }
+        }
+
+        [Fact]
         public void ASingleImageRunShowsItsResultOnceTheWorkIsDoneAndTheListClears()
         {
             using (var main = Open(DataFolder("TL_1", 1, 1, Camera), true))

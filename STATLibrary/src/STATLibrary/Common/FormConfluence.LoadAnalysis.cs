@@ -150,6 +150,7 @@ namespace STATLibrary.Common
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter readBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         readBinaryFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                        readBinaryFormatter.Binder = new Method.AnalysisDataBinder();
 
                         readFileStream.Position = 0;
                         dicResult = ((Dictionary<string, Algorithm.Confluence.ConfluenceValue>)readBinaryFormatter.Deserialize(readFileStream)).ToDictionary(i => i.Key, i => i.Value);
@@ -200,6 +201,7 @@ namespace STATLibrary.Common
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter readBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         readBinaryFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                        readBinaryFormatter.Binder = new Method.AnalysisDataBinder();
 
                         readFileStream.Position = 0;
                         var loadedValue = readBinaryFormatter.Deserialize(readFileStream);
@@ -269,6 +271,7 @@ namespace STATLibrary.Common
                     {
                         System.Runtime.Serialization.Formatters.Binary.BinaryFormatter readBinaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                         readBinaryFormatter.AssemblyFormat = System.Runtime.Serialization.Formatters.FormatterAssemblyStyle.Simple;
+                        readBinaryFormatter.Binder = new Method.AnalysisDataBinder();
 
                         readFileStream.Position = 0;
                         var loadedValue = readBinaryFormatter.Deserialize(readFileStream);
