@@ -144,6 +144,8 @@ namespace Algorithm.Count
                         maxValue1 = value;
                 }
             }
+            // Strongest first, by votes.
+            paramVoting.Sort((p, q) => q.value.CompareTo(p.value));
         }
 
         private void SaveLine()
@@ -160,7 +162,8 @@ namespace Algorithm.Count
 
                 for (int k = 0; k < count; k++)
                 {
-                    // Walks the list from the last entry back to the first.
+                    // Walks the list from the last entry back to the first, the weakest line
+                    // first, so the strongest lines are drawn over the others.
                     int index = paramVoting.Count - k - 1;
                     rho = paramVoting[index].rho;
                     theta = paramVoting[index].theta;
@@ -267,6 +270,8 @@ namespace Algorithm.Count
                     }
                 }
             }
+            // Strongest first, by votes, so the circle pass draws the strongest candidates.
+            paramVoting2.Sort((p, q) => q.value.CompareTo(p.value));
         }
 
         private void SaveCircle()
@@ -284,9 +289,8 @@ namespace Algorithm.Count
 
                 for (int k = 0; k < nPercent; k++)
                 {
-                    // This reduces to nPercent - k - 1, so the first nPercent entries in the order
-                    // they were added are drawn, last to first; with 500 entries, indices 4 down
-                    // to 0.
+                    // This reduces to nPercent - k - 1, so the first nPercent entries, the
+                    // strongest, are drawn, last to first; with 500 entries, indices 4 down to 0.
                     index = paramVoting2.Count() - (paramVoting2.Count() - nPercent) - k - 1;
 
                     double c = 255 * paramVoting2[index].value / maxValue1;
