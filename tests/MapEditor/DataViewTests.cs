@@ -180,6 +180,24 @@ namespace Tests.MapEditor
         }
 
         [Fact]
+        public void DoubleClickedWellIsTheOneUnderThePointer()
+        {
+            using (FormDataView view = Viewer())
+            {
+                var group = view.m_PlateCellGroup;
+                group.m_Cells["B03"].bUsed = true;
+                string well = null;
+                view.m_Delegate.SelectedPositionView = w => well = w;
+                // The middle of B03: past the margin and the row header, two cells across and one down.
+                SizeF margin = Ui.Get<SizeF>(group, "MarginSize"), cell = Ui.Get<SizeF>(group, "CellSize");
+                float x = margin.Width + Ui.Get<SizeF>(group, "RowHeaderSize").Width + cell.Width * 2.5f;
+                float y = margin.Height + Ui.Get<SizeF>(group, "ColumnHeaderSize").Height + cell.Height * 1.5f;
+                Ui.Call(view, "picPlateGraph_MouseDoubleClick", null, new MouseEventArgs(MouseButtons.Left, 2, (int)x, (int)y, 0));
+                Assert.Equal("B03", well);
+            }
+        }
+
+        [Fact]
         public void PlateMapEditedFromTheViewerIsKept()
         {
             using (FormDataView view = Viewer())

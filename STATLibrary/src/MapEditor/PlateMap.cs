@@ -1475,9 +1475,8 @@ namespace MapEditor
 
             /// <summary>
             /// While dragging, returns the first used well in the rectangle from the anchor to the
-            /// pointer. Otherwise it returns the first used well in dictionary order, wherever the
-            /// pointer is. Outside the margins it returns (0,0), which cannot be told apart from
-            /// well A01.
+            /// pointer. Otherwise it returns the used well under the pointer. With no such well, or
+            /// outside the margins, it returns (0,0), which cannot be told apart from well A01.
             /// </summary>
             public Point GetCellIndexByPoint(Point location)
             {
@@ -1524,7 +1523,7 @@ namespace MapEditor
                             return pt;
                         }
                     }
-                    else
+                    else if (cell.X == _nX && cell.Y == _nY)
                     {
                         pt = new Point(cell.X, cell.Y);
                         return pt;
