@@ -56,8 +56,9 @@ namespace STATLibrary.Message
             try
             {
                 // Any progress dialog still open is closed first, so only one progress dialog
-                // exists at a time.
-                HideProgressMessage();
+                // exists at a time. This runs on the window's thread, so the hide is called
+                // directly: an Invoke here would also run a worker's hide queued for the new dialog.
+                HideProgressMessageFunc();
                 if (m_ProgressMessage != null)
                     m_ProgressMessage.Dispose();
                 // The form is disposed when the dialog returns, yet the field still refers to it;
