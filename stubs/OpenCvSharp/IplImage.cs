@@ -89,6 +89,9 @@ namespace OpenCvSharp
 
         public void SaveImage(string fileName) => X.Cv2.ImWrite(Native.PathOf(fileName), Mat);
 
+        /// <summary>The image encoded in memory in the format the extension names (".png", ".jpg", ...).</summary>
+        public byte[] ToBytes(string ext) => Mat.ToBytes(ext);
+
         public CvScalar Sum()
         {
             X.Scalar s = X.Cv2.Sum(Mat);

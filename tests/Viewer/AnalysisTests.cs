@@ -173,7 +173,8 @@ namespace Tests.Viewer
                     // Wound confluence: the share of the first cycle's wound that cells have
                     // covered (hundredths of a percent); relative density stays on that scale.
                     Assert.InRange(a01[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0][c][0], (800 - bands[c]) / 800d * 10000 - 100, (800 - bands[c]) / 800d * 10000 + 100);
-                    Assert.InRange(a02[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0][c][0], 0, 100);
+                    // A02's wound stays as the first cycle found it: none of it is covered.
+                    Assert.Equal(0, a02[global::MapEditor.PlateMap.WOUND_CONFLUENCE][0][c][0]);
                     Assert.InRange(a01[global::MapEditor.PlateMap.RELATIVE_DENSITY][0][c][0], 0, 10000);
                 }
             }

@@ -322,10 +322,13 @@ namespace STATLibrary.Common
                             // m_SegmentedImages and results_WAM.
                             Array.Clear(results_IWM, 0, param.imgSize.Width * param.imgSize.Height);
 
+                            // The masks are written as PNG under their .JPG names (the readers go
+                            // by the content): the later cycles test them for exact zeros and count
+                            // their non-zero pixels, which JPEG's noise at the edges would change.
                             if (param.bSaveFile)
                             {
-                                Cv.SaveImage(savePath_IWM, iwm);
-                                Cv.SaveImage(savePath_WAM, wam);
+                                File.WriteAllBytes(savePath_IWM, iwm.ToBytes(".png"));
+                                File.WriteAllBytes(savePath_WAM, wam.ToBytes(".png"));
                             }
 
                             // iwm is inverted back so that FindObjectSize measures the wound
@@ -405,10 +408,11 @@ namespace STATLibrary.Common
                                     // In the follow-up cycle wound confluence is taken relative to
                                     // the earlier wound mask's foreground count.
                                     if (dWAMAreaRate != 0) dWAMAreaRate = dWAMAreaRate / dMaximaIWMArea * 10000d;
-                                    // Once nothing is left of the original wound, the width is
-                                    // zeroed as well, which overrides any value written from the
-                                    // earlier outline.
-                                    if (dWAMAreaRate == 0) valuesOfAnalysisData[MapEditor.PlateMap.WOUND_WIDTH][0][nCh] = 0;
+                                    // Once nothing is left of the original wound (every pixel of
+                                    // the earlier wound mask is covered), the width is zeroed as
+                                    // well, which overrides any value written from the earlier
+                                    // outline.
+                                    if (dWAMPure == dMaximaIWMArea) valuesOfAnalysisData[MapEditor.PlateMap.WOUND_WIDTH][0][nCh] = 0;
 
                                     valuesOfAnalysisData[MapEditor.PlateMap.WOUND_CONFLUENCE][0][nCh] = dWAMAreaRate;
                                     valuesOfAnalysisData[MapEditor.PlateMap.WOUND_AREA][0][nCh] = 10000d - dWAMAreaRate;
