@@ -398,6 +398,23 @@ namespace Tests.Admin
             Assert.Equal(new[] { "0", "0", "0" }, new[] { Text("txtDeviceRunningTime"), Text("txtCameraHWReset"), Text("txtSerialSWReset") });
         }
 
+        // A start whose read of the camera reset counters failed (DEVICEINFO.XML held by another program as InitializeThread
+        // read it) counts on from no 0: a software camera reset after it, as a failed snap asks one, recorded (the start's
+        // connect made the first), leaves the stored count.
+        [Fact]
+        public void CameraResetKeepsACountTheStartCouldNotRead()
+        {
+            FormMain form = main.Form;
+            string serial = form.m_Serial.m_DeviceSerial;
+            main.Ui(() => form.CreateDeviceInfo());
+            form.m_DeviceXml.SetDeviceCameraError(serial, 57, false);
+            using (new FileStream(Path.Combine(main.Folder, "DEVICEINFO.XML"), FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+                form.m_DeviceXml.GetDeviceCameraError(serial, out form.m_TotalSWReset, out form.m_TotalHWReset);
+            Assert.Equal(FormMain.CameraResetResult.OK, form.CameraReset(false, false, false));
+            form.m_DeviceXml.GetDeviceCameraError(serial, out int sw, out int hw);
+            Assert.Equal(57, sw);
+        }
+
         // btnRunZip packs the log folders into a workspace folder of the device, archives that with 7-Zip (the stand-in)
         // and uploads the archive to the log server (on this machine, named by JULISTAGE_LOG_SERVER); nothing is left.
         [Fact]

@@ -581,8 +581,9 @@ namespace JuLIStage
         }
         /// <summary>
         /// Reads the camera hardware and software reset counters and creates any missing nodes on
-        /// the way. A missing or non-integer counter reads as 0. The return value is always 0, and
-        /// the counts come only through the out parameters.
+        /// the way. A missing or non-integer counter reads as 0. If an exception is thrown, both read
+        /// -3, as the running-time getter's result does, and the callers count on from neither. The
+        /// return value is always 0, and the counts come only through the out parameters.
         /// </summary>
         public double GetDeviceCameraError(string DeviceSerial, out int nswreset, out int nhwreset)
         {
@@ -641,7 +642,8 @@ namespace JuLIStage
             }
             catch
             {
-
+                nswreset = -3;
+                nhwreset = -3;
             }
             m_bDeviceRunningTime = false;
             return 0;
@@ -719,7 +721,7 @@ namespace JuLIStage
 
         /// <summary>
         /// This mirrors the camera-error getter but works under the serial-error node. Counters
-        /// default to 0, and the return value is always 0.
+        /// default to 0 and read -3 after an exception, and the return value is always 0.
         /// </summary>
         public double GetDeviceSerialError(string DeviceSerial, out int nswreset, out int nhwreset)
         {
@@ -776,7 +778,8 @@ namespace JuLIStage
             }
             catch
             {
-
+                nswreset = -3;
+                nhwreset = -3;
             }
             m_bDeviceRunningTime = false;
             return 0;

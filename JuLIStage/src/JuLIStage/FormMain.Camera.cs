@@ -564,7 +564,8 @@ namespace JuLIStage
 
                 // These counters only grow, so the first reset of each kind is just counted and
                 // logged, and from the second one on each reset is also recorded in the device
-                // XML, creating that file first if it is missing.
+                // XML, creating that file first if it is missing; a count the start could not read
+                // (-3) is not counted on from.
                 if (m_nCameraSWReset > 1 || m_nCameraHWReset > 1)
                 {
                     PrintCameraLog(string.Format("@@@@@@@@@@@@@@@@@@@@@@@ Camera Current Count {0} @@@@@@@@@@@@@@@@@@@@@@@", nCameraCount));
@@ -576,7 +577,8 @@ namespace JuLIStage
                         {
                             if (!File.Exists(m_DeviceXml.XmlPath))
                                 CreateDeviceInfo();
-                            m_DeviceXml.SetDeviceCameraError(m_Serial.m_DeviceSerial, !bHardwareReset ? ++m_TotalSWReset : ++m_TotalHWReset, bHardwareReset);
+                            if ((bHardwareReset ? m_TotalHWReset : m_TotalSWReset) >= 0)
+                                m_DeviceXml.SetDeviceCameraError(m_Serial.m_DeviceSerial, !bHardwareReset ? ++m_TotalSWReset : ++m_TotalHWReset, bHardwareReset);
                         }
                     }
                     catch { }

@@ -196,8 +196,10 @@ namespace JuLIStage
                         }
 
                         // The reset counter is raised on every attempt, failed ones included, so
-                        // the device record counts tries rather than successes.
-                        m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
+                        // the device record counts tries rather than successes; a count the start
+                        // could not read (-3) is left as it is stored.
+                        if (m_SerialSWReset >= 0)
+                            m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
                     }
 
                     // The read-failure counter is cleared whether or not the reconnect worked.
@@ -787,7 +789,8 @@ namespace JuLIStage
                                             CreateDeviceInfo();
                                         }
 
-                                        m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
+                                        if (m_SerialSWReset >= 0)
+                                            m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
                                     }
 
                                     m_SerialReadFail = 0;
@@ -843,7 +846,8 @@ namespace JuLIStage
                         CreateDeviceInfo();
                     }
 
-                    m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
+                    if (m_SerialSWReset >= 0)
+                        m_DeviceXml.SetDeviceSerialError(m_Serial.m_DeviceSerial, ++m_SerialSWReset, false);
                 }
 
                 m_SerialReadFail = 0;
