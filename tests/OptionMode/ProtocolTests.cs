@@ -45,21 +45,19 @@ namespace Tests.OptionMode
             }
         }
 
-        // Job 10: the name typed on FormKeyboard (spaces cut), the interval from FormSetTime and the cycle count typed on
-        // FormNumPad come back into the protocol; the end time can't be set while the interval is 0 (the code's alert).
+        // Job 10: the name typed on FormKeyboard (spaces cut, an all-space name to nothing), the interval from FormSetTime
+        // and the cycle count typed on FormNumPad come back into the protocol; the end time can't be set while the interval
+        // is 0 (the code's alert).
         [Fact]
         public void NameIntervalAndCycleComeBackFromTheirPads()
         {
             w.Option();
             try
             {
-                w.Answer("FormKeyboard", f =>
-                {
-                    ((TextBox)Dialogs.Get(f, "txtEditBox")).Text = "  cells ";
-                    MainWindow.MainWindow.Press(f, "btnOK_Click");
-                });
-                w.Click("txtName");
+                TypeName("  cells ");
                 Assert.Equal("cells", Protocol.m_ProjectName);
+                TypeName("   ");
+                Assert.Equal("", Protocol.m_ProjectName);
 
                 SetInterval(0, 0);
                 Assert.Equal(0, Protocol.m_Interval);
@@ -84,6 +82,16 @@ namespace Tests.OptionMode
             {
                 w.Click("btnPreviewMode");
             }
+        }
+
+        void TypeName(string name)
+        {
+            w.Answer("FormKeyboard", f =>
+            {
+                ((TextBox)Dialogs.Get(f, "txtEditBox")).Text = name;
+                MainWindow.MainWindow.Press(f, "btnOK_Click");
+            });
+            w.Click("txtName");
         }
 
         void SetInterval(int hour, int min)

@@ -291,9 +291,9 @@ namespace JuLIStage
                     m_TimelapseInfo.m_ProjectName = txtName.Text;
                     string tmpProjectName = m_TimelapseInfo.m_ProjectName;
                     // Leading and trailing spaces are counted separately. Trailing ones are cut
-                    // first so that firstSpace still applies to the shortened string. An all-space
-                    // name counts its full length both ways; the first cut leaves an empty string,
-                    // and the second Substring call would then throw.
+                    // first so that firstSpace still applies to the shortened string. The trailing
+                    // count stops at the leading spaces, so an all-space name is counted once and
+                    // ends up empty.
                     int firstSpace = 0;
                     int lastSpace = 0;
                     for (int i = 0; i < tmpProjectName.Length; i++)
@@ -304,7 +304,7 @@ namespace JuLIStage
                         }
                         firstSpace++;
                     }
-                    for (int i = (tmpProjectName.Length - 1); i > -1; i--)
+                    for (int i = (tmpProjectName.Length - 1); i > firstSpace - 1; i--)
                     {
                         if (tmpProjectName[i] != ' ')
                         {
