@@ -47,7 +47,7 @@ namespace Tests.OptionMode
 
         // Job 10: the name typed on FormKeyboard (spaces cut, an all-space name to nothing), the interval from FormSetTime
         // and the cycle count typed on FormNumPad come back into the protocol; the end time can't be set while the interval
-        // is 0 (the code's alert).
+        // is 0 (the code's alert), and an interval of 0 set after the end time keeps it.
         [Fact]
         public void NameIntervalAndCycleComeBackFromTheirPads()
         {
@@ -77,6 +77,21 @@ namespace Tests.OptionMode
                 w.Click("txtnCycle");
                 Assert.Equal((12, 5400 * 12), (Protocol.m_Cycle, (int)Protocol.m_TotalTime));
                 Assert.Equal("12", w.Control<Control>("txtnCycle").Text);
+
+                // With the end time fixed last, an interval of 0 leaves the cycle count and the total, and the next
+                // interval still keeps the total.
+                SetInterval(1, 30);
+                w.Answer("FormSetTime", f =>
+                {
+                    ((DateTimePicker)Dialogs.Get(f, "dtpEndTime")).Value = DateTime.Now.AddHours(3).AddMinutes(1);
+                    MainWindow.MainWindow.Press(f, "btnOK_MouseUp");
+                });
+                w.Click("btnNumPadOpen0");
+                Assert.Equal((2, 10800), (Protocol.m_Cycle, (int)Protocol.m_TotalTime));
+                SetInterval(0, 0);
+                Assert.Equal((0, 2, 10800), (Protocol.m_Interval, Protocol.m_Cycle, (int)Protocol.m_TotalTime));
+                SetInterval(1, 0);
+                Assert.Equal((3, 10800), (Protocol.m_Cycle, (int)Protocol.m_TotalTime));
             }
             finally
             {

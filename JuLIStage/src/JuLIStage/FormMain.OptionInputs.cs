@@ -505,13 +505,14 @@ namespace JuLIStage
 
 
                     // If the total time was the last value fixed, the cycle count is recomputed so
-                    // that total stays. A zero interval here would throw on division.
+                    // that total stays. A zero interval leaves the cycle count and that record as
+                    // they are, so the next interval still keeps the total.
                     if (m_LastTimeType == FormMain.TimeLapseTimeType.Cycle || m_LastTimeType == FormMain.TimeLapseTimeType.None)
                     {
                         m_TimelapseInfo.m_TotalTime = m_TimelapseInfo.m_Interval * m_TimelapseInfo.m_Cycle;
                         m_LastTimeType = TimeLapseTimeType.None;
                     }
-                    else if (m_LastTimeType == FormMain.TimeLapseTimeType.TotalTime)
+                    else if (m_LastTimeType == FormMain.TimeLapseTimeType.TotalTime && m_TimelapseInfo.m_Interval != 0)
                     {
                         m_TimelapseInfo.m_Cycle = (int)(m_TimelapseInfo.m_TotalTime / m_TimelapseInfo.m_Interval);
                         m_LastTimeType = TimeLapseTimeType.None;
