@@ -128,6 +128,42 @@ namespace Tests.MapMode
             finally { LeaveMapMode(); }
         }
 
+        // Job 12, FormMapNavigator away from the map's well: with the stage moved on to A02 and A01's 3 x 1 map loaded
+        // again, dropping the selection on the map's bottom margin, below the scanned tiles, moves nothing and the progress
+        // wait shown for the move goes.
+        [Fact]
+        public void NavigatorDropBelowTheTilesOfAnotherWellsMapEndsItsWait()
+        {
+            VESSELINFO vessel = w.Form.m_PreviewVesselInfo.m_VesselInfo;
+            PLATEPOINT first = ((List<PLATEPOINT>)w["m_PlateDefaultPoint"])[0], second = ((List<PLATEPOINT>)w["m_PlateDefaultPoint"])[1];
+            try
+            {
+                MakeMap(() => w.Ui(() => { w.Control<ComboBox>("cmbMapRangeX").SelectedIndex = 3; w.Control<ComboBox>("cmbMapRangeY").SelectedIndex = 1; }));
+                w.Release("picPlate", MouseButtons.Left, (int)(vessel.DrawPlateArea.X + 1.5 * vessel.DrawHorizonDistance), (int)(vessel.DrawPlateArea.Y + 0.5 * vessel.DrawVerticalDistance));
+                MainWindow.MainWindow.Wait(() => w.Form.m_PreviewVesselInfo.m_VesselInfo.PointIndex == 2 && w.Serial.m_StagePosition.X == second.X && w.Serial.m_StagePosition.Y == second.Y);
+                Tests.OptionMode.Dialogs.Idle(w);
+                w.Release("picPlate", MouseButtons.Right, (int)(vessel.DrawPlateArea.X + 0.5 * vessel.DrawHorizonDistance), (int)(vessel.DrawPlateArea.Y + 0.5 * vessel.DrawVerticalDistance));
+                Post(w.Control<Control>("btnLoadMap"));
+                Ready(30);
+                Tests.OptionMode.Dialogs.Idle(w);
+
+                FormMapNavigator navi = Navigator;
+                PictureBox view = (PictureBox)typeof(FormMapNavigator).GetField("picView", All).GetValue(navi);
+                Size size = (Size)typeof(FormMapNavigator).GetField("m_ViewSize", All).GetValue(navi);
+                w.Ui(() => { Mouse(view, "OnMouseDown", size.Width / 2, size.Height / 2); Mouse(view, "OnMouseMove", size.Width / 2, size.Height * 2); Mouse(view, "OnMouseUp", size.Width / 2, size.Height * 2); });
+                Tests.OptionMode.Dialogs.Idle(w);
+                Assert.Equal((second.X, second.Y), (w.Serial.m_StagePosition.X, w.Serial.m_StagePosition.Y));
+            }
+            finally
+            {
+                // Back to A01, where the tests after make their maps.
+                w.Release("picPlate", MouseButtons.Left, (int)(vessel.DrawPlateArea.X + 0.5 * vessel.DrawHorizonDistance), (int)(vessel.DrawPlateArea.Y + 0.5 * vessel.DrawVerticalDistance));
+                MainWindow.MainWindow.Wait(() => w.Form.m_PreviewVesselInfo.m_VesselInfo.PointIndex == 1 && w.Serial.m_StagePosition.X == first.X && w.Serial.m_StagePosition.Y == first.Y);
+                Tests.OptionMode.Dialogs.Idle(w);
+                LeaveMapMode();
+            }
+        }
+
         // Job 12, load map: back in map mode, a right click on well A01 picks its map and Load Map rebuilds it from
         // MAP\<vessel>\A01 (MAPINFO.XML and the stitch), shows it and opens the navigator.
         [Fact]

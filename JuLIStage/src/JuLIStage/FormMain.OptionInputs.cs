@@ -68,9 +68,13 @@ namespace JuLIStage
             //Step 3 : Index 를 이용하여 실제 이동을 위한 CompletePoint를 계산한다.
             int selectIndex = (nYIndex * m_MapInfo.ScanRangeX) + nXIndex;
             // A click outside the scanned tiles yields an index past CompletePoint. In that case
-            // nothing moves and the progress wait is not hidden.
+            // nothing moves, and a progress wait shown for the move is hidden.
             if (m_MapInfo.CompletePoint.Count <= selectIndex)
             {
+                if ((bool)((object[])param)[1])
+                {
+                    HideProgress(false);
+                }
                 return;
             }
             // The point is cloned so the offsets added below do not alter the stored CompletePoint
