@@ -230,6 +230,30 @@ namespace Tests.MapMode
             }
         }
 
+        // Job 12, separate channels on a rotated image: a 1 x 2 map (odd columns, even rows) steps its rows as far apart
+        // as the single map does, the step shortened for the rotation by the row range.
+        [Fact]
+        public void SeparateChannelMapOfARotatedImageStepsAsTheSingleMap()
+        {
+            Action range = () => w.Ui(() => { w.Control<ComboBox>("cmbMapRangeX").SelectedIndex = 1; w.Control<ComboBox>("cmbMapRangeY").SelectedIndex = 2; });
+            Func<(int, int)> steps = () => (Map.CompletePoint[1].X - Map.CompletePoint[0].X, Map.CompletePoint[1].Y - Map.CompletePoint[0].Y);
+            w.Form.m_PreviewVesselInfo.m_ImageAngle = 1;
+            try
+            {
+                MakeMap(range);
+                (int, int) single = steps();
+                LeaveMapMode();
+                MakeMap(() => { range(); w.Click("btnMakeMapSeperateCh"); });
+                Assert.Equal(single, steps());
+            }
+            finally
+            {
+                w.Form.m_PreviewVesselInfo.m_ImageAngle = 0;
+                if (w.Control<ControlButton2>("btnMakeMapSeperateCh").m_bLock) w.Click("btnMakeMapSeperateCh");
+                LeaveMapMode();
+            }
+        }
+
         // Job 12, the mistake the code checks for: Make Map with no channel chosen says so and makes nothing.
         [Fact]
         public void MakeMapWithoutAChannelIsRefused()

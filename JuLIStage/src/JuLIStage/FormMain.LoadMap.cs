@@ -131,7 +131,7 @@ namespace JuLIStage
                 float nstepY = m_MapInfo.MagnificationInfo.ViewResolution.Height;
 
                 // With a rotated image the corners are cropped, so the step between tiles shrinks
-                // to keep the tiles touching. Both axes test ScanRangeX for odd or even.
+                // to keep the tiles touching, twice as much on an axis with an odd scan range.
                 if (m_PreviewVesselInfo.m_ImageAngle != 0d)
                 {
                     double rotateSize = ClassFunctions.GetRotateSize(CAMERA.CameraResolution, m_PreviewVesselInfo.m_ImageAngle);
@@ -140,7 +140,7 @@ namespace JuLIStage
                     float dp = ((float)m_MapInfo.MagnificationInfo.ViewResolution.Width / (float)CAMERA.CameraResolution.Width);
                     
                     nstepX -= (int)(rotateSize * (m_MapInfo.ScanRangeX % 2 == 0 ? 1d : 2d) * dp);
-                    nstepY -= (int)(rotateSize * (m_MapInfo.ScanRangeX % 2 == 0 ? 1d : 2d) * dp);
+                    nstepY -= (int)(rotateSize * (m_MapInfo.ScanRangeY % 2 == 0 ? 1d : 2d) * dp);
                 }
                 // The overlap is given in camera pixels and is scaled to view units by
                 // ViewResolution / CameraResolution. For example, an overlap of 100 px with a 2000
