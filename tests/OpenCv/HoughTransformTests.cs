@@ -18,24 +18,13 @@ namespace Tests.OpenCv
             byte[] img = new byte[w * h];
             for (int x = 0; x < w; x++) img[row * w + x] = 255;
 
-            Type type = typeof(Project.WorkSpace).Assembly.GetTypes().Single(t => t.Name == "ClassHoughTranform");
-            object hough = Activator.CreateInstance(type, true);
-            type.GetMethod("SetParam").Invoke(hough, new object[] { img, w, h });
-
-            string dir = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = TestFolder.Make();
-            try
+            using (Bitmap saved = Run(img, w, h, "RunT", "HT_Line.jpg"))
             {
-                type.GetMethod("RunT").Invoke(hough, null);
-                using (var saved = new Bitmap(Path.Combine(Environment.CurrentDirectory, "HT_Line.jpg")))
-                {
-                    Assert.Equal(new Size(w, h), saved.Size);
-                    int[] lit = Enumerable.Range(0, h).Where(y => saved.GetPixel(w / 2, y).R > 20).ToArray();
-                    Assert.Contains(row, lit);
-                    Assert.All(lit, y => Assert.InRange(y, row - 3, row + 3));
-                }
+                Assert.Equal(new Size(w, h), saved.Size);
+                int[] lit = Enumerable.Range(0, h).Where(y => saved.GetPixel(w / 2, y).R > 20).ToArray();
+                Assert.Contains(row, lit);
+                Assert.All(lit, y => Assert.InRange(y, row - 3, row + 3));
             }
-            finally { Environment.CurrentDirectory = dir; }
         }
 
         /// <summary>Where a short vertical row of pixels crosses a long horizontal one, the saved HT_Line.jpg is lit as
