@@ -1130,32 +1130,14 @@ namespace MapEditor
         /// for every type named in the stream, and any type rejected here throws a
         /// SerializationException, which btnPlateLoad_MouseUp already catches.
         /// </summary>
-        private sealed class PlateMapBinder : SerializationBinder
+        private sealed class PlateMapBinder : Method.TypeRestrictingBinder
         {
-            public override Type BindToType(string assemblyName, string typeName)
+            public PlateMapBinder() : base("plate map file")
             {
-                // The type is resolved from the names exactly as they appear in the stream. With
-                // FormatterAssemblyStyle.Simple the assembly name has no version. If the type
-                // cannot be found, GetType returns null and IsAllowed rejects it.
-                Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-                if (!IsAllowed(type))
-                    throw new SerializationException("Unexpected type in plate map file: " + typeName);
-                return type;
             }
 
-            /// <summary>
-            /// The rules are applied recursively. An array is judged by its element type. A generic
-            /// type is accepted only if every type argument is accepted and the generic type itself
-            /// also passes the assembly checks below.
-            /// </summary>
-            private static bool IsAllowed(Type type)
+            protected override bool Admits(Type type)
             {
-                if (type == null)
-                    return false;
-                if (type.IsArray)
-                    return IsAllowed(type.GetElementType());
-                if (type.IsGenericType && !type.GetGenericArguments().All(IsAllowed))
-                    return false;
                 // Types from the plate map, Information and System.Drawing assemblies are accepted
                 // whole, because MapEditorParam, VESSELTYPE and Color live there.
                 if (type.Assembly == typeof(PlateMap.MapEditorParam).Assembly || type.Assembly == typeof(VESSELTYPE).Assembly || type.Assembly == typeof(Color).Assembly)

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Runtime.Serialization;
 
 namespace Method
 {
@@ -11,7 +10,7 @@ namespace Method
     /// System.Collections.Generic collections of these. Any other type named in the file throws a
     /// SerializationException, which the loaders catch as a failed load.
     /// </summary>
-    public class AnalysisDataBinder : SerializationBinder
+    public class AnalysisDataBinder : TypeRestrictingBinder
     {
         private static readonly Type[] AnalysisTypes =
         {
@@ -26,25 +25,12 @@ namespace Method
             typeof(System.Drawing.Point)
         };
 
-        public override Type BindToType(string assemblyName, string typeName)
+        public AnalysisDataBinder() : base("analysis file")
         {
-            Type type = Type.GetType(string.Format("{0}, {1}", typeName, assemblyName));
-            if (!IsAllowed(type))
-                throw new SerializationException("Unexpected type in analysis file: " + typeName);
-            return type;
         }
 
-        /// <summary>
-        /// An array is judged by its element type, a generic type also by each type argument.
-        /// </summary>
-        private static bool IsAllowed(Type type)
+        protected override bool Admits(Type type)
         {
-            if (type == null)
-                return false;
-            if (type.IsArray)
-                return IsAllowed(type.GetElementType());
-            if (type.IsGenericType && !type.GetGenericArguments().All(IsAllowed))
-                return false;
             if (type.Assembly == typeof(object).Assembly)
                 return type.IsPrimitive || type == typeof(string) || type == typeof(DateTime) || type.Namespace == "System.Collections.Generic";
             return AnalysisTypes.Contains(type);
