@@ -125,12 +125,14 @@ namespace Tests.Settings
         }
 
         // btnSetFilterHolder_MouseUp → MoveSystemInitPosition: the filter turned to RFP ('G'), then the stage
-        // sent to the holder position (X 151909, Z 500; Y within the travel limits). The device is let fall quiet first: the tab's reading handlers wait on
-        // the window's thread, which the filter change holds while it waits for the device.
+        // sent to the holder position (X 151909, Z 500; Y within the travel limits). The tab's readings are let reach it and the device fall quiet first:
+        // the tab's reading handlers wait on the window's thread, which the filter change holds while it waits for the device.
         [Fact]
         public void FilterHolderSendsTheStageToItsPosition()
         {
             Wait(() => Get<ushort>(Get<object>(settings, "m_DeviceParam"), "LongDistance") != 0);
+            string unknown = main.Form.GetCaption(ClassLanguagePack.KEY.CAPTION_UNKNOWN);
+            Wait(() => main.Ui(() => Get<Label>(settings, "lblFWVersion2").Text) is string t && t != "UnKnown" && t != unknown);
             main.Quiet();
             int filters = main.Frames("FM").Length, moves = main.Frames("EB").Length;
             main.Press(settings, "btnSetFilterHolder_MouseUp", false);
